@@ -1,0 +1,15 @@
+using ixteTro;
+using UnityEngine;
+
+public class MapSociatyMineCollectEffect : MonoBehaviour
+{
+	void Start()
+	{
+
+	}
+
+	void Update()
+	{
+
+	}
+}

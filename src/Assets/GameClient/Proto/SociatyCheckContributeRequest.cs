@@ -1,0 +1,15 @@
+using System;
+using ProtoBuf;
+
+namespace ixteTro
+{
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"SociatyCheckContributeRequest")]
+	public class SociatyCheckContributeRequest : global::ProtoBuf.IExtensible
+	{
+		private global::ProtoBuf.IExtension extensionObject;
+
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+
+}

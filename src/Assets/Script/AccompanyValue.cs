@@ -1,0 +1,6 @@
+using ixteTro;
+
+public class AccompanyValue {
+    public GeneralPosition _position;
+    public RetainerType _type;
+}

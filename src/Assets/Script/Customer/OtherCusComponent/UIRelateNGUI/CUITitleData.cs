@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CUITitleData  {
+    public int _id;
+    public bool _isNew;
+    public bool _isHave;
+    public WSTitleInfo _wdTitleInfo = new WSTitleInfo();
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// 日志
+/// </summary>
+public class PGLog : MonoBehaviour
+{
+
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UI3DBuffIcon : MonoBehaviour {
+	public UISprite _sprite;
+	public int _buffId;
+}

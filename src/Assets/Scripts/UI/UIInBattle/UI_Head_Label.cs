@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UI_Head_Label : MonoBehaviour 
+{
+	public  UILabel _label;
+}

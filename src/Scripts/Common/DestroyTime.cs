@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DestroyTime : MonoBehaviour
+{
+	public float time = 5f;
+
+	private void Awake()
+	{
+		UnityEngine.Object.Destroy(base.gameObject, this.time);
+	}
+}

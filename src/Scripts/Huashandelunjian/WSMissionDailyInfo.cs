@@ -1,0 +1,6 @@
+using System.Security.Cryptography;
+using UnityEngine;
+using palmOnlineGame;
+
+public class WSMissionDailyInfo : WSOtherMissionInfo {
+}

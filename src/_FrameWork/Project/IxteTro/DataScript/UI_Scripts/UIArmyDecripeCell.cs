@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIArmyDecripeCell : MonoBehaviour
+{
+	public	UILabel 	_content;
+}

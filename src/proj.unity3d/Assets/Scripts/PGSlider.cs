@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PGSlider : UISlider {
+
+	void Start () 
+    {
+        base.OnStart();
+	}
+}

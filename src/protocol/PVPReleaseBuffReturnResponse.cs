@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+
+namespace ixteTro
+{
+  [Serializable]
+  [ProtoBuf.ProtoContract(Name = @"PVPReleaseBuffReturnResponse")]
+  public class PVPReleaseBuffReturnResponse : ProtoBuf.IExtensible
+  {
+
+    private long _officerId;
+    [ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"officerId", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+    public long officerId
+    {
+      get { return _officerId;}
+      set { _officerId = value; }
+    }
+
+    private readonly List<ReleaseBuffInfo> _releaseBuffInfos = new List<ReleaseBuffInfo>();
+    [ProtoBuf.ProtoMember(2, Name = @"releaseBuffInfos", DataFormat = ProtoBuf.DataFormat.Default)]
+    public List<ReleaseBuffInfo> releaseBuffInfos
+    {
+      get { return _releaseBuffInfos; }
+    }
+
+    private readonly List<killInfo> _killInfos = new List<killInfo>();
+    [ProtoBuf.ProtoMember(3, Name = @"killInfos", DataFormat = ProtoBuf.DataFormat.Default)]
+    public List<killInfo> killInfos
+    {
+      get { return _killInfos; }
+    }
+
+    private bool _isOver = (bool)false;
+    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name = @"isOver", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [DefaultValue((bool)false)]
+    public bool isOver
+    {
+      get { return _isOver; }
+      set { _isOver = value; }
+    }
+
+    private readonly List<long> _targetOfficerIds = new List<long>();
+    [ProtoBuf.ProtoMember(5, Name = @"targetOfficerIds", DataFormat = ProtoBuf.DataFormat.TwosComplement)]
+    public List<long> targetOfficerIds
+    {
+      get { return _targetOfficerIds; }
+    }
+    private ProtoBuf.IExtension extensionObject;
+    ProtoBuf.IExtension ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      => ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+  }
+}
