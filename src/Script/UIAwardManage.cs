@@ -10,7 +10,7 @@ public class UIAwardManage : MonoBehaviour
     {
     }
 
-    public static void ShowAwardUI(string title, DropResult dropResult, OnDelegateWithNoArgs del)
+    public static void ShowAwardUI(string title, DropResult dropResult, OnDelegateWithNoArgs del = null)
     {
         DestroyAwardUI();
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LibraryNameSpace;
 
 public class UIArenaFirst : MonoBehaviour {
 

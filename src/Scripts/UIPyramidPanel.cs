@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.IO;
 using ProtoBuf;
-using LibraryNameSpace;
 
 public class UIPyramidPanel : UIBase, OWTableViewDelegate {
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LibraryNameSpace;
 
 public class UI_Player_Data_Strength:MonoBehaviour {
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LibraryNameSpace;
 using System;
 
 public class UI_Strength_Panel_Lack : MonoBehaviour {

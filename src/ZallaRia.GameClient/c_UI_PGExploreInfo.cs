@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using HighlightingSystem;
 using UnityEngine;
 
 public class PGExploreInfo

@@ -1,5 +1,5 @@
 using UnityEngine;
-using QualityType = ixteTro.OfficerQualityLevel;
+using OfficerQualityType = ixteTro.OfficerQualityLevel;
 
 public class PGMathTool
 {
@@ -11,37 +11,37 @@ public class PGMathTool
         {
             switch (g._rankLevel)
             {
-                case QualityType.NORMAL:
+                case OfficerQualityType.NORMAL:
                     resultValue = 20;
                     break;
-                case QualityType.NORMALONE:
+                case OfficerQualityType.NORMALONE:
                     resultValue = 40;
                     break;
-                case QualityType.NORMALTWO:
+                case OfficerQualityType.NORMALTWO:
                     resultValue = 60;
                     break;
-                case QualityType.ZHEN:
+                case OfficerQualityType.ZHEN:
                     resultValue = 80;
                     break;
-                case QualityType.ZHENONE:
+                case OfficerQualityType.ZHENONE:
                     resultValue = 100;
                     break;
-                case QualityType.ZHENTWO:
+                case OfficerQualityType.ZHENTWO:
                     resultValue = 120;
                     break;
-                case QualityType.GUI:
+                case OfficerQualityType.GUI:
                     resultValue = 150;
                     break;
-                case QualityType.GUIONE:
+                case OfficerQualityType.GUIONE:
                     resultValue = 180;
                     break;
-                case QualityType.GUITWO:
+                case OfficerQualityType.GUITWO:
                     resultValue = 210;
                     break;
-                case QualityType.GUITHREE:
+                case OfficerQualityType.GUITHREE:
                     resultValue = 240;
                     break;
-                case QualityType.SHEN:
+                case OfficerQualityType.SHEN:
                     resultValue = 300;
                     break;
             }
@@ -63,37 +63,37 @@ public class PGMathTool
         }
         switch (g._rankLevel)
         {
-            case QualityType.NORMAL:
+            case OfficerQualityType.NORMAL:
                 resultValue *= 0.10f + (float)friendAdd / 100.0f;
                 break;
-            case QualityType.NORMALONE:
+            case OfficerQualityType.NORMALONE:
                 resultValue *= 0.13f + (float)friendAdd / 100.0f;
                 break;
-            case QualityType.NORMALTWO:
+            case OfficerQualityType.NORMALTWO:
                 resultValue *= 0.16f + (float)friendAdd / 100.0f;
                 break;
-            case QualityType.ZHEN:
+            case OfficerQualityType.ZHEN:
                 resultValue *= 0.19f + (float)friendAdd / 100.0f;
                 break;
-            case QualityType.ZHENONE:
+            case OfficerQualityType.ZHENONE:
                 resultValue *= 0.23f + (float)friendAdd / 100.0f;
                 break;
-            case QualityType.ZHENTWO:
+            case OfficerQualityType.ZHENTWO:
                 resultValue *= 0.27f + (float)friendAdd / 100.0f;
                 break;
-            case QualityType.GUI:
+            case OfficerQualityType.GUI:
                 resultValue *= 0.31f + (float)friendAdd / 100.0f;
                 break;
-            case QualityType.GUIONE:
+            case OfficerQualityType.GUIONE:
                 resultValue *= 0.35f + (float)friendAdd / 100.0f;
                 break;
-            case QualityType.GUITWO:
+            case OfficerQualityType.GUITWO:
                 resultValue *= 0.40f + (float)friendAdd / 100.0f;
                 break;
-            case QualityType.GUITHREE:
+            case OfficerQualityType.GUITHREE:
                 resultValue *= 0.45f + (float)friendAdd / 100.0f;
                 break;
-            case QualityType.SHEN:
+            case OfficerQualityType.SHEN:
                 resultValue *= 0.50f + (float)friendAdd / 100.0f;
                 break;
         }

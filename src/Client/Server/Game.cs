@@ -816,6 +816,7 @@ public partial class Game : SocketClassListener
         Unknown = 0,
         Self = 1,
         BeKick = 2,
+        BeDisconnect = 3,
     }
 
     public enum MySocketType

@@ -1,4 +1,3 @@
-using Debuger;
 using UnityEngine;
 using System;
 using System.Runtime.InteropServices;

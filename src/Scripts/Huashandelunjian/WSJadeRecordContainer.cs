@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Security.Cryptography;
 using UnityEngine;
-using palmOnlineGame;
 
 public class WSJadeRecordInfo {
 	public int _id;

@@ -1,6 +1,5 @@
 using System.Security.Cryptography;
 using UnityEngine;
-using palmOnlineGame;
 
 public class WSMineHoleType {
 	public int _id;

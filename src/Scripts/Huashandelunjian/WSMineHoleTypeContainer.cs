@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Security.Cryptography;
 using UnityEngine;
-using palmOnlineGame;
 
 public class WSMineHoleTypeContainer {
 	public List<WSMineHoleType> _prototypeList = new List<WSMineHoleType>();

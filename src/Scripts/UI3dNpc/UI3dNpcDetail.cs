@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using LibraryNameSpace;
 using System.Collections.Generic;
 
 public class UI3dNpcDetail : MonoBehaviour {

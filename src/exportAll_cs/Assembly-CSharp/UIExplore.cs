@@ -344,7 +344,7 @@ public class UIExplore : FingerEvent
 		yield return new WaitForSeconds(1.5f);
 		foreach (UIExploreStage stage in _platformList)
 		{
-			stage.RefreshIce();
+			stage.RefreshIce(StageShowType.None);
 		}
 	}
 

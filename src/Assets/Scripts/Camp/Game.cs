@@ -324,12 +324,6 @@ public partial class Game : SocketClassListener
 
     public int _eventGuideStep = 1;
 
-    public enum DisConnectType
-    {
-        LINK_ERROR,
-        LINK_NORMAL
-    }
-
     //断线类型
     private DisConnectType _disConectType;
 
@@ -617,7 +611,7 @@ public partial class Game : SocketClassListener
     /// <param name="title">标题栏文字</param>
     /// <param name="dropResult">掉落结果</param>
     /// <param name="del">无参数的回调函数</param>
-    public void ShowAwardUI(string title, DropResult dropResult, OnDelegateWithNoArgs del)
+    public void ShowAwardUI(string title, DropResult dropResult, OnDelegateWithNoArgs del = null)
     {
         UIAwardManage.ShowAwardUI(title, dropResult, del);
     }

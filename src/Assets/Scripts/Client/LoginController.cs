@@ -495,7 +495,7 @@ public class LoginController : MonoBehaviour
                 yield break;
             }
 
-            if (LoadStaticRes.Instance.result == LoadStaticRes.Result.doing)
+            if (LoadStaticRes.Instance.result == LoadStaticRes.Result.run)
             {
                 Loading.Instance.UpdateLoadProgress(LoadStaticRes.Instance.Progress * nextProgress + curProgress);
             }
@@ -519,7 +519,7 @@ public class LoginController : MonoBehaviour
                 yield break;
             }
 
-            if (LoadPlayerInfo.Instance.result == LoadPlayerInfo.Result.doing)
+            if (LoadPlayerInfo.Instance.result == LoadPlayerInfo.Result.run)
             {
                 Loading.Instance.UpdateLoadProgress(LoadPlayerInfo.Instance.Progress * nextProgress + curProgress);
             }

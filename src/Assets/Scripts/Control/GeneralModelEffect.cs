@@ -26,7 +26,7 @@ public class GeneralModelEffect : MonoBehaviour
 		
 		foreach(PGAni.PGAniEvent e in clip._list)
 		{
-			if(e._index == i && e._type == PGAni.EventType.ET_Effect)
+			if(e._index == i && e._type == WiEffectType.T_EFFECT)
 			{
 				StartCoroutine(PlayEffectBase(e._effectPath,e._enumType));
 			}

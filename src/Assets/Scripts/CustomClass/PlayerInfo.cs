@@ -424,16 +424,16 @@ public class PlayerInfo
     {
         if (decompose)
         {
-            List<GeneralInfo> ilist = new List<GeneralInfo>();
+            List<GeneralInfo> idleList = new List<GeneralInfo>();
             foreach (GeneralInfo g in _generalList)
             {
                 if (g.State == OfficerState.IDLE)
                 {
-                    ilist.Add(g);
+                    idleList.Add(g);
                 }
             }
-            SortList(ilist, true);
-            return ilist;
+            SortList(idleList, true);
+            return idleList;
         }
 
         List<GeneralInfo> blist = new List<GeneralInfo>();

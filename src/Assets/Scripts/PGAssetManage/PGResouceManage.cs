@@ -181,6 +181,17 @@ public class PGResouceManage : MonoBehaviour
         return sObj;
     }
 
+    // the short forms the panels use: a prefab, instantiated
+    public GameObject InstantiateRes(string path, string extraName = ".prefab")
+    {
+        return InstantiateRes(path, extraName, typeof(GameObject)) as GameObject;
+    }
+
+    public Object InstantiateRes(string path, Type T, bool autoDestroy)
+    {
+        return InstantiateRes(path, ".prefab", T, autoDestroy);
+    }
+
     public IEnumerator InstantiateRes(PGResultObject result, string path, string extraName, Type T, bool autoDestroy = true)
     {
         result.Reset();

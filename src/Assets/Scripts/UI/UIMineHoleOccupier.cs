@@ -57,7 +57,7 @@ public class UIMineHoleOccupier : MonoBehaviour
 		WSMessageDlg.DoModal (Language.Get ("邀请已发送至军团聊天频道"), true);
 		string str = Language.Get ("速度来人帮我守矿");
 		string link = string.Format ("[url=mine_guard:{0}][u][DEAE2E]{1}[-][/u][/url]", _worldMineHole._holeStateInfo.id, str);
-		ChatManage.Instance.SendChat (ixteTro.ChatChannelType.Society, link, ixteTro.PublicChatType.FunChat);
+		ChatManage.Instance.SendChat (ixteTro.ChatChannelType.Society, link, ixteTro.PublicChatType.FunChat, false);
 	}
 
 	void GuardHire (long roleId)

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public delegate void OnDelegateWithInt(int targetId);
-
 public class UIJadeLobbyCell : OWTableViewCell
 {
     public int _pageNum;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using ixteTro;
 using ProtoBuf;
-using BaseSocket;
 
 public class UIStorePanel : UIBase, OWTableViewDelegate
 {

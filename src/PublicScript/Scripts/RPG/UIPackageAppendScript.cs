@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using LanriNo;
 using ixteTro;
 using UnityEngine;
 

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using ProtoBuf;
 using ixteTro;
-using PG_CONSTANTS;
 
 public partial class Game : SocketClassListener
 {
@@ -884,6 +883,11 @@ public partial class Game : SocketClassListener
         return xml;
     }
 
+    public void Send(CMD cmd, Stream stream, bool doWaiting = false)
+    {
+        Send((int)cmd, stream, doWaiting);
+    }
+
     public void Send(int cmd, Stream stream, bool doWaiting=false)
     {
         if (_socket != null)
@@ -1091,6 +1095,11 @@ public partial class Game : SocketClassListener
             _socketCenterServer.SocketDisconnection();
             _socketCenterServer = null;
         }
+    }
+
+    public void SendCenterServer(CMD cmd, Stream stream, bool doWaiting = false)
+    {
+        SendCenterServer((int)cmd, stream, doWaiting);
     }
 
     public void SendCenterServer(int cmd, Stream stream, bool doWaiting = false)

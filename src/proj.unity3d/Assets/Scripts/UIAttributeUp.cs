@@ -84,7 +84,7 @@ public class UIAttributeUp : MonoBehaviour
         if (_instance == null)
         {
             GameObject prefab = (GameObject)PGResouceManage.Instance.InstantiateRes("/package_UI/public/UIAttributeUp", ".prefab", typeof(GameObject), false);
-            GameObject temp = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, prefab, UIRootManage.UIType.UI_TYPE_DEFAULT, UIPageName.None);
+            GameObject temp = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, prefab, null, UIRootManage.UIType.UI_TYPE_DEFAULT, UIPageName.None);
             UIAttributeUp panel = temp.GetComponent<UIAttributeUp>();
             _instance = panel;
             _instance._labels.Add(_instance._label);

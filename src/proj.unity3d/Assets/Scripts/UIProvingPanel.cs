@@ -146,7 +146,7 @@ public class UIProvingPanel : UIBase
 
         // 最后打开副本难度选择panel
         GameObject prefab = (GameObject)PGResouceManage.Instance.InstantiateRes("/package_UI/Proving/UIProvingPopPanel", ".prefab", typeof(GameObject), false);
-        GameObject temp = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, prefab, UIRootManage.UIType.UI_TYPE_DEFAULT, UIPageName.None);
+        GameObject temp = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, prefab, null, UIRootManage.UIType.UI_TYPE_DEFAULT, UIPageName.None);
         UIProvingPopPanel panel = temp.GetComponent<UIProvingPopPanel>();
         panel.init(_infoList[n], ChooseLevelCallback, BuyCount);
         panel.UpdateCount(instanceInfo._limitCount - provingInfo.currentFinishNum);
@@ -206,7 +206,7 @@ public class UIProvingPanel : UIBase
         }
 
         GameObject prefab = (GameObject)PGResouceManage.Instance.InstantiateRes("/package_UI/Instance/UIInstanceDropPanel", ".prefab", typeof(GameObject), false);
-        GameObject temp = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, prefab, UIRootManage.UIType.UI_TYPE_DEFAULT, UIPageName.None);
+        GameObject temp = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, prefab, null, UIRootManage.UIType.UI_TYPE_DEFAULT, UIPageName.None);
         UIInstanceDropScript stagePanel = temp.GetComponent<UIInstanceDropScript>();
         stagePanel.init(stageInfo, instanceInfo._strength, EnterFightCallback, WipeCallback);
         _curSelectedStage = n;
@@ -442,7 +442,7 @@ public class UIProvingPanel : UIBase
                         }
 
                         GameObject prefab = (GameObject)PGResouceManage.Instance.InstantiateRes("/package_UI/public/UITrophyPanel", ".prefab", typeof(GameObject), false);
-                        GameObject temp = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, prefab, UIRootManage.UIType.UI_TYPE_DEFAULT, UIPageName.None);
+                        GameObject temp = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, prefab, null, UIRootManage.UIType.UI_TYPE_DEFAULT, UIPageName.None);
                         UITrophyScript trophyPanel = temp.GetComponent<UITrophyScript>();
                         trophyPanel.init(resp.dropResults, false, StageType.provingStage);
 

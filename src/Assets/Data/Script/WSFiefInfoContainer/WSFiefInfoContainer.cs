@@ -64,17 +64,3 @@ public class WSFiefInfoContainer
     }
     #endregion
 }
-public class WSFiefItemInfo
-{
-    public int _id;
-    public string _name;
-    public string _icon;
-    public WSFiefQuality _quality;
-    public int _openLevel;
-    public int _position;
-    public int _baseOutput;
-    public int _levelOutputAdd;
-    public int _baseStorage;
-    public int _levelStorageAdd;
-    public int _minTime;
-}

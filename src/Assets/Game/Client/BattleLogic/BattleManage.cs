@@ -2004,7 +2004,7 @@ public class BattleManage : BattleManageBase
                     //目前只处理持续时间大于0的hp类buff
                     int dt = (int)buff.buffValue;
                     target.LostHp += buff.buffValue;
-                    target.PlayNumberEffect(buff.buffType, dt);
+                    target.PlayNumberEffect(buff.buffType, dt, string.Empty);
                     target.SetHp(target.CurHP + dt);
                 }
             }

@@ -40,7 +40,7 @@ public class UIStoreCell : OWTableViewCell
         _priceLabel.text = info.discountPrice + "";
         //历练值
 		PlayerInfo player = Game.getGame()._playerInfo;
-        uint nowExperience = player._skyladderExperience;
+        uint nowExperience = (uint)player._skyladderExperience;
         if (info.experienceValue > nowExperience)
         {
             _experienceLabel.text = Language.Get("需要历练值{0}", info.experienceValue);

@@ -10,7 +10,7 @@ public class BattleUnitInfo
     public int _rotate = 0;
     public BattleFormation _formation = null;
     public ixteTro.TeamType _rushType;
-    public BattleGeneralType _gType = null; // 兵种
+    public BattleGeneralType _gType; // 兵种
     public int _morale = 0;
     public int _moraleMax = 0;
     public bool _invisible = false;

@@ -438,7 +438,7 @@ public class UIMissionPanel : UIBase, OWTableViewDelegate
                 if (otherMissionResponse.messageResponse.state == 0)
                 {
                     COtherMission info = FindMissionInfo(otherMissionResponse.missionId);
-                    ixteTro.RewardResult rewardResult = otherMissionResponse.dropResult;
+                    ixteTro.DropResult rewardResult = otherMissionResponse.dropResult;
 
                     if (info != null)
                     {
@@ -489,7 +489,7 @@ public class UIMissionPanel : UIBase, OWTableViewDelegate
                     }
 
                     PlayerInfo py = Game.getGame()._playerInfo;
-                    ixteTro.RewardResult result = dalilyMissionAwardResponse.dropResult;
+                    ixteTro.DropResult result = dalilyMissionAwardResponse.dropResult;
                     py.UpdateItemsByDropresult(result, true);
                     Game.getGame().ShowAwardUI(Language.Get("完成:{0}", info._baseData._name), result, MissionRewardCallback);
                                                

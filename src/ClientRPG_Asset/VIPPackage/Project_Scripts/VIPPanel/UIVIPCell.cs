@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using WSDebug;
 
 public class UIVIPCell : OWTableViewCell
 {

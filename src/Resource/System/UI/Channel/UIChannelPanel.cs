@@ -1,4 +1,3 @@
-using PG.UnicodeDotNetLib;
 using ixteTro;
 using ProtoBuf;
 using System;

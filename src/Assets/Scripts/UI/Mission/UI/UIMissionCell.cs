@@ -1,6 +1,5 @@
 using UnityEngine;
 using ixteTro;
-using Debuger;
 
 public class UIMissionCell : OWTableViewCell
 {

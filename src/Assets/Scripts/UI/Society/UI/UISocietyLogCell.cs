@@ -1,5 +1,4 @@
 using UnityEngine;
-using Debuger;
 using ixteTro;
 
 public class UISocietyLogCell : OWTableViewCell

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using ixteTro;
-using ixteTroClient;
 
 //显示奖励的结果
 public class UIAwardPanel : MonoBehaviour
@@ -78,7 +77,7 @@ public class UIAwardPanel : MonoBehaviour
                 GameObject cardShowPrefab = (GameObject)PGResouceManage.Instance.InstantiateRes("/package_UI/public/UICardShowPanel", ".prefab", typeof(GameObject), false);
                 GameObject cardShowObj = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, cardShowPrefab);
                 UICardShowPanel cardShow = cardShowObj.GetComponent<UICardShowPanel>();
-                cardShow.init(dropItem._generalInfo);
+                cardShow.init(dropItem._generalInfo, null);
                 _cardShow = cardShow;
 
                 UIPanel rootPanel = this.gameObject.GetComponent<UIPanel>();

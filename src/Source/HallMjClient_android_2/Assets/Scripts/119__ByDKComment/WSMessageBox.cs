@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 
 public class WSMessageBox : MonoBehaviour {
+
+	public const int MB_OK = 0;
 	
 	public GameObject _btn1;
 	public GameObject _btn2;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using dataconfig;
 using System.Collections.Generic;
 
 public class UIArmyContentManage : MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using TELSAFEN.ToolsForUnity.Tools;
 
 public class UITaskMapElement : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using TELSAFEN.ToolsForUnity.Tools;
 
 public class UITaskMapElementBig : UITaskMapElement
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml;
 using System.IO;
 using System.Text;
-using TELSAFEN.ToolsForUnity.Tools;
 
 public class UITaskMapTool : MonoBehaviour
 {

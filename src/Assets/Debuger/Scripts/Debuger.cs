@@ -1,0 +1,31 @@
+using UnityEngine;
+
+// The game's static logger: writes through Unity's Debug while EnableLog is on (Global.LOG)
+public static class Debuger
+{
+    public static bool EnableLog = true;
+
+    public static void Log(object message)
+    {
+        if (EnableLog)
+        {
+            Debug.Log(message);
+        }
+    }
+
+    public static void LogWarning(object message)
+    {
+        if (EnableLog)
+        {
+            Debug.LogWarning(message);
+        }
+    }
+
+    public static void LogError(object message)
+    {
+        if (EnableLog)
+        {
+            Debug.LogError(message);
+        }
+    }
+}
