@@ -406,7 +406,12 @@ public enum ChannelType
     Android_Efun = 37,
     Android_Vtc = 38,
     Android_ElroTor_Google = 39,
-    Android_ElroTor_Asus = 40
+    Android_ElroTor_Asus = 40,
+    Android_Ralvilor = 41,
+    Channel_Normal = 42,
+    Channel_OurGame = 43,
+    Channel_ralviLor_iOS = 44,
+    NONE = -1
 }
 
 public enum ColorCorrectionMode
@@ -447,7 +452,8 @@ public enum EResLoadType
 {
     E_RESLOAD_TYPE_STATIC,
     E_RESLOAD_TYPE_DYNAMIC,
-    E_RESLOAD_TYPE_DYNAMIC_PART
+    E_RESLOAD_TYPE_DYNAMIC_PART,
+    E_RESLOAD_TYPE_FILE
 }
 
 public enum EResourceLoaderStatus
@@ -564,7 +570,8 @@ public enum GeneralPosition
     POSITION_2,
     POSITION_3,
     POSITION_4,
-    POSITION_5
+    POSITION_5,
+    GENERAL_POSITION_NONE = IDLE
 }
 
 public enum GeneralQuality
@@ -626,7 +633,9 @@ public enum LangType
 {
     Lang_zhCN,
     Lang_zhTW,
-    Lang_en
+    Lang_en,
+    LANG_CHINESE = Lang_zhCN,
+    Lang_cn = Lang_zhCN
 }
 
 public enum MineQuality
@@ -653,7 +662,9 @@ public enum NavTarget
 public enum NoticeType
 {
     Common,
-    Urgent
+    Urgent,
+    NoticeTypeStatic,
+    NoticeTypeDynamic
 }
 
 public interface OWTableViewDelegate
@@ -661,11 +672,6 @@ public interface OWTableViewDelegate
     OWTableViewCell ConfigCellAtTable(OWTableView table, int index);
 }
 
-public enum OWTableViewDirection
-{
-    Horizontal,
-    Vertical
-}
 
 public delegate void OnDelegateWithBool(bool b);
 
@@ -768,16 +774,19 @@ public enum RoleNodeType
     FOOT_STAY,
     ARM_L_FOLLOW,
     ARM_R_FOLLOW,
+    HEAD_TOP,
     ROLE_NODE_CAMERA = 100,
     ROLE_NODE_TARGET,
-    ROLE_NODE_COUNT
+    ROLE_NODE_COUNT,
+    ROLE_NODE_MAX
 }
 
 public enum RPGEffectType
 {
     Off,
     middle,
-    high
+    high,
+    normal
 }
 
 public enum RPGPlayerStatus
@@ -804,12 +813,6 @@ public interface SSScrollViewDataDelegate
     GameObject CellForRowAtIndex(int index);
 }
 
-public enum ScrollBarShowType
-{
-    NotDisplay,
-    Display,
-    WhenDragging
-}
 
 public enum SexType
 {
@@ -855,14 +858,6 @@ public enum SocketStatus
     SOCKET_STATUS_DISCONNECTION
 }
 
-public enum UIArmyDynamicState
-{
-    NULL = 1,
-    IMAGE,
-    DETAIL,
-    EQUIP,
-    ACCOMPANY
-}
 
 public enum UIArmyState
 {

@@ -34,7 +34,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<JadeTableReadyCancelRequest>(sample, req);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.JADE_TABLE_CANCEL_READY, sample, true);
+        getGame().Send(CMD.JADE_TABLE_READY_CANCEL, sample, true);
     }
 
     /// <summary>
@@ -137,7 +137,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize(sample, req);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.SOCIETY_BUFF, sample, false);
+        getGame().Send(CMD.ACTIVITY_SOCIETY_BUFF, sample, false);
     }
 
     #endregion
@@ -189,7 +189,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize(sample, req);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.ACTIVITY_ONLINE, sample, false);
+        getGame().Send(CMD.ACTIVITY_ONLINE_CHECK, sample, false);
     }
 
     #endregion
@@ -223,7 +223,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<PreventRunRequest>(sample, req);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().SendCenterServer(CMD.SKY_LADDER_IN_ROOM, sample, false);
+        getGame().SendCenterServer(CMD.SKY_LADDER_HEART_BEAT, sample, false);
     }
     #endregion
 
@@ -244,7 +244,7 @@ public partial class Game : SocketClassListener
         ProtoBuf.Serializer.Serialize<EquipRefineRequest>(stream, request);
         stream.Seek(0, SeekOrigin.Begin);
         
-        getGame().Send(CMD.EQUIP_REFINE, stream, true);
+        getGame().Send(CMD.CMD_EQUIP_REFINE, stream, true);
     }
 
     #endregion
@@ -262,7 +262,7 @@ public partial class Game : SocketClassListener
         Stream stream = new MemoryStream();
         ProtoBuf.Serializer.Serialize<TencentVerifyRequest>(stream, request);
         stream.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.TENCENT_GAME_CONFIRM, stream, true);
+        getGame().Send(CMD.Tencent_Verify, stream, true);
     }
 
     /// <summary>
@@ -295,7 +295,7 @@ public partial class Game : SocketClassListener
         Stream stream = new MemoryStream();
         ProtoBuf.Serializer.Serialize<TencentQueryRequest>(stream, request);
         stream.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.TENCENT_GAME_QUERY, stream, false);
+        getGame().Send(CMD.Tencent_Query, stream, false);
     }
 
     #endregion
@@ -316,7 +316,7 @@ public partial class Game : SocketClassListener
         Stream stream = new MemoryStream();
         ProtoBuf.Serializer.Serialize<ActivitySevenMissionRequest>(stream, request);
         stream.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.SEVEN_ACHIEVEMENT, stream, false);
+        getGame().Send(CMD.ACTIVITY_SEVEN_ACHIEVEMENT, stream, false);
     }
 
     /// <summary>
@@ -331,7 +331,7 @@ public partial class Game : SocketClassListener
         Stream stream = new MemoryStream();
         ProtoBuf.Serializer.Serialize<ActivitySevenHalfBuyRequest>(stream, request);
         stream.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.SEVEN_BUY_HALF, stream, false);
+        getGame().Send(CMD.ACTIVITY_SEVEN_BUY_HALF, stream, false);
     }
 
     /// <summary>
@@ -350,7 +350,7 @@ public partial class Game : SocketClassListener
         Stream stream = new MemoryStream();
         ProtoBuf.Serializer.Serialize<ActivitySevenDayAwardRequest>(stream, request);
         stream.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.SEVEN_GET_AWARD, stream, false);
+        getGame().Send(CMD.ACTIVITY_SEVEN_DAY_AWARD, stream, false);
     }
 
     /// <summary>
@@ -363,7 +363,7 @@ public partial class Game : SocketClassListener
         Stream stream = new MemoryStream();
         ProtoBuf.Serializer.Serialize<ActivitySevenInitRequest>(stream, request);
         stream.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.SEVEN_INIT, stream, true);
+        getGame().Send(CMD.ACTIVITY_SEVEN_INIT, stream, true);
     }
 
     #endregion
@@ -386,7 +386,7 @@ public partial class Game : SocketClassListener
         Stream stream = new MemoryStream();
         ProtoBuf.Serializer.Serialize<BuyLimitActivityRequest>(stream, request);
         stream.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.ACTIVITY_GIFT_DRAW, stream, false);
+        getGame().Send(CMD.ACTIVITY_GIFT_BUY, stream, false);
     }
 
     /// <summary>
@@ -415,7 +415,7 @@ public partial class Game : SocketClassListener
         Stream stream = new MemoryStream();
         ProtoBuf.Serializer.Serialize<ShowVipLimitActivityRequest>(stream, request);
         stream.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.ACTIVITY_VIPGIFT_INIT, stream, true);
+        getGame().Send(CMD.ACTIVITY_VIP_GIFT_INIT, stream, true);
     }
 
     /// <summary>
@@ -434,7 +434,7 @@ public partial class Game : SocketClassListener
         Stream stream = new MemoryStream();
         ProtoBuf.Serializer.Serialize<BuyVipLimitActivityRequest>(stream, request);
         stream.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.ACTIVITY_VIPGIFT_DRAW, stream, false);
+        getGame().Send(CMD.ACTIVITY_VIP_GIFT_BUY, stream, false);
     }
 
     #endregion
@@ -453,7 +453,7 @@ public partial class Game : SocketClassListener
         Stream stream = new MemoryStream();
         ProtoBuf.Serializer.Serialize<WXShareRequest>(stream, request);
         stream.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.ACTIVITY_WXSHARE_GET, stream, false);
+        getGame().Send(CMD.ACTIVITY_SHARE_GET, stream, false);
     }
 
     #endregion
@@ -503,7 +503,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<BuyFundRequest>(sample, req);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.ACTIVITY_FUND_BUY, sample, false);
+        getGame().Send(CMD.ACTIVITY_BUY_FUND, sample, false);
     }
 
     #endregion
@@ -519,7 +519,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<FightPvpCancelRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().SendCenterServer(CMD.FIGHT_PVP_CANCEL, sample, false);
+        getGame().SendCenterServer(CMD.PVP_CANCEL, sample, false);
     }
 
     #endregion
@@ -544,7 +544,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<ActivityNormalGetRequest>(sample, req);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.ACTIVITY_NORMAL, sample, true);
+        getGame().Send(CMD.ACTIVITY_NORMAL_GET, sample, true);
     }
 
     #endregion
@@ -561,7 +561,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<ActivityAllRequest>(sample, req);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.ACTIVITY_ALL, sample, true);
+        getGame().Send(CMD.ACTIVITY_CHECK, sample, true);
     }
     #endregion
 
@@ -622,7 +622,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<ActivityFirstChargeCheckRequest>(sample, req);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.ACTIVITY_FIRST_CHARGE, sample, false);
+        getGame().Send(CMD.ACTIVITY_FIRST_CHARGE_INIT, sample, false);
     }
     #endregion
     //==========================================
@@ -651,7 +651,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<MainMissionRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.CMD_MAIN_MISSION, sample, false);
+        getGame().Send(CMD.MAIN_MISSION, sample, false);
     }
 
     /// <summary>
@@ -664,7 +664,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<OtherMissionRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.CMD_OTHER_MISSION, sample, doWaiting);
+        getGame().Send(CMD.GET_ALL_OTHER_MISSION, sample, doWaiting);
     }
 
     /// <summary>
@@ -677,7 +677,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<DailyMissionRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.DAILY_MISSION, sample, true);
+        getGame().Send(CMD.MISSION_DAILY, sample, true);
 
     }
 
@@ -711,7 +711,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<PlayerMoneyRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.GET_PLAYER_MONEY, sample, waiting);
+        getGame().Send(CMD.CMD_PLAYER_MONEY_CHECK, sample, waiting);
     }
 
 
@@ -727,7 +727,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<RoleChangeNickNameRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.CHANGE_NICK, sample, true);
+        getGame().Send(CMD.CMD_ROLE_MODIFY_USERNAME, sample, true);
     }
 
     /// <summary>
@@ -741,7 +741,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<BuyStrengthRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.CMD_BUY_ENERGY, sample, true);
+        getGame().Send(CMD.CMD_BUY_STRENGTH, sample, true);
     }
 
     /// <summary>
@@ -756,7 +756,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<BuyMoneyRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.CMD_BUY_JINBI, sample, true);
+        getGame().Send(CMD.CMD_BUY_COIN, sample, true);
     }
     #endregion
     //==========================================
@@ -771,7 +771,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<IntoRoomRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.CMD_INTO_ROOM, sample, false);
+        getGame().Send(CMD.CMD_SELF_INTO_ROOM, sample, false);
     }
 
     /// <summary>
@@ -784,7 +784,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<LeaveRoomRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.CMD_LEAVE_ROOM, sample, false);
+        getGame().Send(CMD.CMD_SELF_LEAVE_ROOM, sample, false);
     }
 
     /// <summary>
@@ -798,7 +798,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<ChangeSceneRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.CHANGE_SCENCE, sample, false);
+        getGame().Send(CMD.CMD_CHANGE_SCENE, sample, false);
     }
 
     /// <summary>
@@ -814,7 +814,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<HeartBeatRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.HEART_BEAT, sample, false);
+        getGame().Send(CMD.CMD_HEART_BEAT, sample, false);
     }
 
 
@@ -860,7 +860,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<ShowTeamUnitsRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.CMD_TEAM_INFO, sample, doWaiting);
+        getGame().Send(CMD.CMD_GET_TEAM, sample, doWaiting);
     }
 
 
@@ -874,7 +874,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<BagItemsRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.CMD_REQUEST_ALLPROPS, sample, doWaiting);
+        getGame().Send(CMD.CMD_ALL_ITEMS, sample, doWaiting);
     }
 
     #endregion
@@ -891,7 +891,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<GlobalInstanceStateRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.CMD_INSTANCE_GLOBAL_STATE, sample, doWaiting);
+        getGame().Send(CMD.GLOBAL_INSTANCE_STATE, sample, doWaiting);
     }
 
     /// <summary>
@@ -905,7 +905,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<AllHeroInstanceRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.CMD_INSTANCE_ALL_HERO, sample, doWaiting);
+        getGame().Send(CMD.CMD_HERO_INSTANCE, sample, doWaiting);
     }
 
     /// <summary>
@@ -920,7 +920,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<HeroInstanceCountBuyRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.INSTANCE_HERO_BUY_COUNT, sample, true);
+        getGame().Send(CMD.CMD_HERO_BUY_COUNT, sample, true);
     }
 
     /// <summary>
@@ -933,7 +933,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<AllProvingInstanceRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.CMD_INSTANCE_ALL_PROVING, sample, false);
+        getGame().Send(CMD.PROVING_LIST, sample, false);
     }
     /// <summary>
     /// 请求开始试炼副本，无阵容需求
@@ -946,7 +946,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<ProvingFightStartRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.CMD_PROVING_FIGHT_START, sample, false);
+        getGame().Send(CMD.PROVING_FIGHT, sample, false);
     }
 
     /// <summary>
@@ -960,7 +960,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<ProvingFightCountBuyRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.INSTANCE_BUY_COUNT, sample, true);
+        getGame().Send(CMD.PROVING_COUNT_BUY, sample, true);
     }
 
     #endregion
@@ -979,7 +979,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<EquipComposeRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.EQUIP_COMPOSE, sample, true);
+        getGame().Send(CMD.CMD_COMPOSE_EQUIP, sample, true);
     }
 
     public void SendOneEquip(long id)
@@ -990,7 +990,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<ShowEquipRequest>(sample, req);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.CMD_EQUIPS_ONE, sample, true);
+        getGame().Send(CMD.CMD_ONE_EQUIP, sample, true);
     }
 
     /// <summary>
@@ -1005,7 +1005,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<ShowItemRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.ITEM_SHOW_DETAIL, sample, true);
+        getGame().Send(CMD.CMD_ONE_ITEM, sample, true);
     }
 
 
@@ -1021,7 +1021,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<RecoverItemUseRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.ITEM_USE_REQUEST, sample, true);
+        getGame().Send(CMD.CMD_ITEM_USE, sample, true);
     }
 
 
@@ -1090,7 +1090,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<RetainerChangeRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.CMD_RETAINER_CHANGE, sample, false);
+        getGame().Send(CMD.CMD_ACCOMPANY_CHANGE, sample, false);
 
     }
 
@@ -1146,7 +1146,7 @@ public partial class Game : SocketClassListener
         System.IO.Stream sample = new System.IO.MemoryStream();
         ProtoBuf.Serializer.Serialize<EquipChangeRequest>(sample, request);
         sample.Seek(0, SeekOrigin.Begin);
-        getGame().Send(CMD.EQUIP_CHANGE, sample, false);
+        getGame().Send(CMD.CMD_EQUIP_CHANGE, sample, false);
     }
 
     private ixteTro.EquipType ConvertEquipType(WSEquipType type)

@@ -111,7 +111,15 @@ namespace ixteTro
 		[global::ProtoBuf.ProtoEnum(Name=@"advancedPike", Value=4)]
 		advancedPike = 4,
 		[global::ProtoBuf.ProtoEnum(Name=@"advancedArcher", Value=5)]
-		advancedArcher = 5
+		advancedArcher = 5,
+		[global::ProtoBuf.ProtoEnum(Name=@"pincer", Value=6)]
+		pincer = 6,
+		[global::ProtoBuf.ProtoEnum(Name=@"footman", Value=7)]
+		footman = 7,
+		[global::ProtoBuf.ProtoEnum(Name=@"fanTeamType", Value=8)]
+		fanTeamType = 8,
+		// the plain formation: the same wire value as common
+		normal = common
 	}
 	
 	[global::ProtoBuf.ProtoContract(Name=@"UnitStatus")]

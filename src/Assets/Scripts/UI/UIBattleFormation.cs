@@ -845,7 +845,7 @@ public class UIBattleFormation : FingerEvent  {
         Stream s = new MemoryStream();
         ProtoBuf.Serializer.Serialize<SetUpArenaFormationRequest>(s, req);
         s.Seek(0, SeekOrigin.Begin);
-        Game.getGame().Send((int)CMD.ARENA_FORMATION_SET, s);
+        Game.getGame().Send((int)CMD.ARENA_FORMATION_SET_UP, s);
     }
     #endregion
 

@@ -76,7 +76,7 @@ public class UIMineRankPanel : MonoBehaviour, OWTableViewDelegate {
         
         if (_rankTag == 1 && index < _playerList.Count) {
 
-            GameObject obj = PGResouceManage.Instance.InstantiateRes("/package_UI/Mine/UIMineRankCell2", ".prefab", typeof(GameObject));
+            GameObject obj = (GameObject)PGResouceManage.Instance.InstantiateRes("/package_UI/Mine/UIMineRankCell2", ".prefab", typeof(GameObject));
             
             GameObject uiObj = UIRootManage.AddChild(table._uiTable.gameObject, obj);
             
@@ -87,7 +87,7 @@ public class UIMineRankPanel : MonoBehaviour, OWTableViewDelegate {
 
         } else if (_rankTag == 0 && index < _societyList.Count) {
 
-            GameObject obj = PGResouceManage.Instance.InstantiateRes("/package_UI/Mine/UIMineRankCell2", ".prefab", typeof(GameObject));
+            GameObject obj = (GameObject)PGResouceManage.Instance.InstantiateRes("/package_UI/Mine/UIMineRankCell2", ".prefab", typeof(GameObject));
             
             GameObject uiObj = UIRootManage.AddChild(table._uiTable.gameObject, obj);
             

@@ -57,7 +57,7 @@ public class UIReconverCell : OWTableViewCell
 			_labelNumber.text = string.Empty;
 		}
 		
-		if(item._itemType == ItemType.equip)
+		if(item._itemType == ixteTro.ItemType.equip)
 		{
 			NGUITools.SetActive(_labelLv.transform.parent.gameObject,true);
 			_labelLv.text = ((CEquipInfo)item)._level.ToString();

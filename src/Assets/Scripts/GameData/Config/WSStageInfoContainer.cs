@@ -41,7 +41,7 @@ public class WSStageInfo
     }
 }
 
-public class WSCommonStageContainer
+public class WSCommonStageContainer : WSStageInfoContainer
 {
     public List<WSStageInfo> _prototypeList = new List<WSStageInfo>();
 
@@ -126,7 +126,7 @@ public class WSCommonStageContainer
     }
 }
 
-public class WSEliteStageContainer
+public class WSEliteStageContainer : WSStageInfoContainer
 {
     public List<WSStageInfo> _prototypeList = new List<WSStageInfo>();
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
+using Games.GlobalDefine;
 
 public class WS3dNpcInfo
 {

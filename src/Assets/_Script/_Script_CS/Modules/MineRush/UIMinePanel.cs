@@ -112,7 +112,7 @@ public class UIMinePanel : MonoBehaviour {
 
     private void InitSmallChatView() {
         if (_smallChatView == null) {
-            GameObject obj = PGResouceManage.Instance.InstantiateRes("/package_UI/Channel/UIChannelSmall", ".prefab", typeof(GameObject));
+            GameObject obj = (GameObject)PGResouceManage.Instance.InstantiateRes("/package_UI/Channel/UIChannelSmall", ".prefab", typeof(GameObject));
 
             GameObject uiObj = UIRootManage.AddChild(UIRootManage.Instance._anchorBottomLeft.gameObject, obj, null, UIRootManage.UIType.UI_TYPE_CHAT_SMALL);
    
@@ -129,7 +129,7 @@ public class UIMinePanel : MonoBehaviour {
 
     private void InitChatView() {
         if (_chatView == null) {
-            GameObject obj = PGResouceManage.Instance.InstantiateRes("/package_UI/Channel/UIChannelPanel", ".prefab", typeof(GameObject));
+            GameObject obj = (GameObject)PGResouceManage.Instance.InstantiateRes("/package_UI/Channel/UIChannelPanel", ".prefab", typeof(GameObject));
 
             GameObject uiObj = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, obj, null, UIRootManage.UIType.UI_TYPE_CHAT);
    
@@ -147,7 +147,7 @@ public class UIMinePanel : MonoBehaviour {
     }
 
     public void OpenRank() {
-        GameObject obj = PGResouceManage.Instance.InstantiateRes("/package_UI/Mine/UIMineRankPanel", ".prefab", typeof(GameObject));
+        GameObject obj = (GameObject)PGResouceManage.Instance.InstantiateRes("/package_UI/Mine/UIMineRankPanel", ".prefab", typeof(GameObject));
 
         GameObject uiObj = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, obj);
    
@@ -171,7 +171,7 @@ public class UIMinePanel : MonoBehaviour {
                 return;
             }
 
-            GameObject obj = PGResouceManage.Instance.InstantiateRes("/package_UI/Mine/UIMineHoleCheck", ".prefab", typeof(GameObject));
+            GameObject obj = (GameObject)PGResouceManage.Instance.InstantiateRes("/package_UI/Mine/UIMineHoleCheck", ".prefab", typeof(GameObject));
 
             GameObject uiObj = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, obj);
 
@@ -180,7 +180,7 @@ public class UIMinePanel : MonoBehaviour {
 
         } else if (info._societyInfo._baseInfo._id == _curMineHole._holeStateInfo.societyInfo.societyId) {
 
-            GameObject obj = PGResouceManage.Instance.InstantiateRes("/package_UI/Mine/UIMineHoleOccupier", ".prefab", typeof(GameObject));
+            GameObject obj = (GameObject)PGResouceManage.Instance.InstantiateRes("/package_UI/Mine/UIMineHoleOccupier", ".prefab", typeof(GameObject));
 
             GameObject uiObj = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, obj);
 
@@ -189,7 +189,7 @@ public class UIMinePanel : MonoBehaviour {
 
         } else {
 
-            GameObject obj = PGResouceManage.Instance.InstantiateRes("/package_UI/Mine/UIMineHoleAttacker", ".prefab", typeof(GameObject));
+            GameObject obj = (GameObject)PGResouceManage.Instance.InstantiateRes("/package_UI/Mine/UIMineHoleAttacker", ".prefab", typeof(GameObject));
 
             GameObject uiObj = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, obj);
 
@@ -213,7 +213,7 @@ public class UIMinePanel : MonoBehaviour {
 
     /* Occupy choose icon */
     private void ChooseIcon() {
-        GameObject obj = PGResouceManage.Instance.InstantiateRes("/package_UI/Player/UIChooseIconPanel", ".prefab", typeof(GameObject));
+        GameObject obj = (GameObject)PGResouceManage.Instance.InstantiateRes("/package_UI/Player/UIChooseIconPanel", ".prefab", typeof(GameObject));
             
         GameObject uiObj = UIRootManage.AddChild(transform.parent.gameObject, obj);
             
@@ -258,7 +258,7 @@ public class UIMinePanel : MonoBehaviour {
 
     /* Attack choose icon */
     private void AttckChooseIcon() {
-        GameObject obj = PGResouceManage.Instance.InstantiateRes("/package_UI/Player/UIChooseIconPanel", ".prefab", typeof(GameObject));
+        GameObject obj = (GameObject)PGResouceManage.Instance.InstantiateRes("/package_UI/Player/UIChooseIconPanel", ".prefab", typeof(GameObject));
             
         GameObject uiObj = UIRootManage.AddChild(transform.parent.gameObject, obj);
             
@@ -474,7 +474,7 @@ public class UIMinePanel : MonoBehaviour {
 
             if (response.messageResponse.state == 0) {
 
-                GameObject obj = PGResouceManage.Instance.InstantiateRes("/package_UI/Mine/UISocietyLog", ".prefab", typeof(GameObject));
+                GameObject obj = (GameObject)PGResouceManage.Instance.InstantiateRes("/package_UI/Mine/UISocietyLog", ".prefab", typeof(GameObject));
 
                 GameObject uiObj = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, obj);
 

@@ -15,14 +15,17 @@ public enum WSActivitySevenLoginAwardType
     Gold=1,
     Diamond,
     Game,
-    Special
+    Special,
+    Normal,
+    Choose_One
 }
 
 public enum WSActivitySevenHalfType
 {
     None = 0,
     GIFT = 1,
-    WeaponsProperty
+    WeaponsProperty,
+    Server_Limit
 }
 public class WSActivitySevenInfo
 {

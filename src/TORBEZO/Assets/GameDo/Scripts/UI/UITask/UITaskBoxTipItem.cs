@@ -11,7 +11,7 @@ public class UITaskBoxTipItem : MonoBehaviour
     {
         _labelCount.text = "x" + count+"：";
 
-        WSDropContainer dCont = Game.getGame()._wsDropInfoContainer;
+        WSDropInfoContainer dCont = Game.getGame()._wsDropInfoContainer;
         WSDropInfo dInfo = dCont.GetPrototype(dropId);
         if (dInfo != null)
         {

@@ -1,0 +1,771 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System.IO;
+using ixteTro;
+
+/// <summary>
+/// The city (RPG scene) manager, created by RPGManageOnLoad on the object "rpgManage".
+/// It links the city HUD (RPGManageUIScript) and the money bar (UIPlayerData), and is the page router:
+/// every page of the city is opened through OpenPage and, when its panel closes, the city view comes back.
+/// </summary>
+public class RPGManage : MonoBehaviour
+{
+    #region 界面路径
+    // The city HUD and the money bar
+    private const string PATH_CITY_UI = "/package_UI/RPG/UI_RPG_Main";
+    private const string PATH_PLAYER_DATA = "/package_UI/public/UIPlayerData";
+    private const string PATH_BUY_STRENGTH = "/package_UI/RPG/UIBuyStrengthBox";
+    private const string PATH_HELP = "/package_UI/RPG/UIHelpPanel";
+    private const string PATH_FORMATION = "/package_UI/Formation/UIBattleFormation";
+    private const string PATH_ARMY = "/package_UI/Army/UI_Army_Manage";
+    private const string PATH_WORLD_MINE_UI = "/package_UI/Mine/UIMinePanel";
+    private const string PATH_WORLD_MINE_MAP = "/package_mapMine/Prefab/MapWorldMine";
+    private const string PATH_SOCIETY_MINE_MAP = "/package_mapMine/Prefab/MapSociatyMine";
+
+    // Prefab of each page's panel (folder as the panel's cells and pop-ups use it)
+    private static readonly Dictionary<UIPageName, string> _pagePath = new Dictionary<UIPageName, string>
+    {
+        { UIPageName.Activity, "/package_UI/Activity/UI_Activity_Panel" },
+        { UIPageName.ActivitySeven, "/package_UI/Activity/UI_Activity_Seven" },
+        { UIPageName.AllCards, "/package_UI/Card/UIAllCardsPanel" },
+        { UIPageName.Arena, "/package_UI/PVP/UI_Normal_Pk_Panel" },
+        { UIPageName.Army, PATH_ARMY },
+        { UIPageName.BranchMission, "/package_UI/Mission/UIMissionPanel" },
+        { UIPageName.Explore, "/package_UI/Explore/UI_Explore_Panel" },
+        { UIPageName.FamousGeneral, "/package_UI/Famous/UIFamousPanel" },
+        { UIPageName.Fief, "/package_UI/Fief/UI_Fief_Panel" },
+        { UIPageName.FirstCharge, "/package_UI/Activity/UI_First_Charge_Panel" },
+        { UIPageName.Friend, "/package_UI/Contacts/UIContactsPanel" },
+        { UIPageName.Gift, "/package_UI/Activity/UI_Activity_Gift" },
+        { UIPageName.HeroInstance, "/package_UI/Instance/UIInstancePanel" },
+        { UIPageName.InstanceOverview, "/package_UI/Instance/UIInstanceOverview" },
+        { UIPageName.ItemWay, "/package_UI/Package/UIItemInfoPanel" },
+        { UIPageName.JADE, "/package_UI/Jade/UI_Jade_Lobby" },
+        { UIPageName.Mail, "/package_UI/Mail/UIMailPanel" },
+        { UIPageName.Manual, "/package_UI/Manual/UIManualPanel" },
+        { UIPageName.MoneyTree, "/package_UI/VIP/UIMoneyTreePanel" },
+        { UIPageName.Package, "/package_UI/Package/UIPackagePanel" },
+        { UIPageName.PointStore, "/package_UI/Store/UIPointStorePanel" },
+        { UIPageName.Proving, "/package_UI/Proving/UIProvingPanel" },
+        { UIPageName.ProvingAdd, "/package_UI/Proving/UIProvingPanel" },
+        { UIPageName.Pyramid, "/package_UI/Pyramid/UIPyramidPanel" },
+        { UIPageName.Ranking, "/package_UI/Ranking/UI_Ranking_Panel" },
+        { UIPageName.Reconver, "/package_UI/Package/UIReconverPanel" },
+        { UIPageName.Sign, "/package_UI/Sign/UISignPanel" },
+        { UIPageName.SkyLadder, "/package_UI/PvpRealtime/UI_Realtime_Pk_Panel" },
+        { UIPageName.Society, "/package_UI/Society/UI_Society_Check" },
+        { UIPageName.Stage, "/package_UI/Task/UI_Task_Map" },
+        { UIPageName.StageAdd, "/package_UI/Task/UI_Task_Map" },
+        { UIPageName.Store, "/package_UI/Store/UIStorePanel" },
+        { UIPageName.Tactics, "/package_UI/Tactics/UITacticsPanel" },
+        { UIPageName.Tavern, "/package_UI/Tavern/UITavernPanel" },
+        { UIPageName.Technology, "/package_UI/Technology/UI_Tech_Panel" },
+        { UIPageName.VipGift, "/package_UI/Activity/UI_Activity_Vip_Gift" },
+        { UIPageName.VIPIntro, "/package_UI/VIP/UIVIPPanel" },
+    };
+
+    // Pages whose feature opens at a player level (WSOpenLevelContainer)
+    private static readonly Dictionary<UIPageName, WSOpenType> _pageOpenType = new Dictionary<UIPageName, WSOpenType>
+    {
+        { UIPageName.Arena, WSOpenType.ARENA },
+        { UIPageName.Explore, WSOpenType.EXPLORE },
+        { UIPageName.FamousGeneral, WSOpenType.FAMOUS },
+        { UIPageName.Fief, WSOpenType.FIEF },
+        { UIPageName.HeroInstance, WSOpenType.STAGE_EQUIP },
+        { UIPageName.JADE, WSOpenType.JADE },
+        { UIPageName.Mail, WSOpenType.MAIL },
+        { UIPageName.MoneyTree, WSOpenType.MONEY_TREE },
+        { UIPageName.Proving, WSOpenType.STAGE_PROVING },
+        { UIPageName.ProvingAdd, WSOpenType.STAGE_PROVING },
+        { UIPageName.SkyLadder, WSOpenType.SKY_LADDER },
+        { UIPageName.Society, WSOpenType.SOCIETY },
+        { UIPageName.Tactics, WSOpenType.TACTICS },
+        { UIPageName.Technology, WSOpenType.TECH },
+    };
+    #endregion
+
+    private const int MSG_DIAMOND_SHORTAGE = 7001;
+    private const int MSG_MONEY_SHORTAGE = 7002;
+
+    public RPGManageUIScript _uiScript;
+    public UIPlayerData _playerDataScript;
+    public UIJadeLobby _jadeUI;
+
+    // the caller's callback of each open page, called with the page when it closes
+    private Dictionary<int, OnDelegateWithInt> _pageCloseCallback = new Dictionary<int, OnDelegateWithInt>();
+    private RPGPlayerManage _player;
+
+    #region 生命周期
+    void Awake()
+    {
+        Game.getGame()._rpgDelegate = this;
+        ChatManage.Instance._rpgDelegate = this;
+    }
+
+    void Start()
+    {
+        InitCityUI();
+
+        // pages that were open before a battle come back (UIRootManage hid them on the scene change)
+        UIRootManage.Instance.SetViewStatus(true);
+
+        // the city is where the loading that LoginController/RPGManageOnLoad started ends
+        Loading.Instance.LoadingFinished();
+        RefreshView();
+    }
+
+    void OnDestroy()
+    {
+        if (Game.getGame()._rpgDelegate == this)
+        {
+            Game.getGame()._rpgDelegate = null;
+        }
+        if (ChatManage.Instance._rpgDelegate == this)
+        {
+            ChatManage.Instance._rpgDelegate = null;
+        }
+    }
+
+    private void InitCityUI()
+    {
+        if (_uiScript == null)
+        {
+            _uiScript = FindObjectOfType(typeof(RPGManageUIScript)) as RPGManageUIScript;
+        }
+        if (_uiScript == null)
+        {
+            GameObject res = PGResouceManage.Instance.InstantiateRes(PATH_CITY_UI, ".prefab", typeof(GameObject), false) as GameObject;
+            GameObject go = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, res);
+            if (go != null)
+            {
+                _uiScript = go.GetComponent<RPGManageUIScript>();
+            }
+        }
+        if (_uiScript != null)
+        {
+            _uiScript.SetRpgManage(this);
+            _uiScript.Init();
+        }
+
+        if (_playerDataScript == null)
+        {
+            _playerDataScript = FindObjectOfType(typeof(UIPlayerData)) as UIPlayerData;
+        }
+        if (_playerDataScript == null)
+        {
+            GameObject res = PGResouceManage.Instance.InstantiateRes(PATH_PLAYER_DATA, ".prefab", typeof(GameObject), false) as GameObject;
+            GameObject go = UIRootManage.AddChild(UIRootManage.Instance._anchorTop.gameObject, res, null, UIRootManage.UIType.UI_TYPE_MONEY);
+            if (go != null)
+            {
+                _playerDataScript = go.GetComponent<UIPlayerData>();
+            }
+        }
+        if (_playerDataScript != null)
+        {
+            _playerDataScript.init(this);
+        }
+    }
+    #endregion
+
+    #region 页面
+    public void OpenPage(UIPageName page, int param = -1, OnDelegateWithInt callback = null)
+    {
+        switch (page)
+        {
+            case UIPageName.None:
+            case UIPageName.Child:
+                return;
+            case UIPageName.Setting:
+                // there is no settings page in this client
+                Debug.Log("RPGManage.OpenPage: no settings page");
+                return;
+            case UIPageName.Chat:
+                ChatManage.Instance.OpenChatView(ChatManage.ChannelTag.Public);
+                return;
+            case UIPageName.BuyStrength:
+                BuyStrength();
+                return;
+            case UIPageName.ArmyStrengthen:
+                OpenPage(UIPageName.Army, (int)UIArmyDynamicState.EQUIP, callback);
+                return;
+            case UIPageName.EliteStage:
+                OpenPage(UIPageName.Stage, param, callback);
+                return;
+        }
+
+        WSOpenType openType;
+        if (_pageOpenType.TryGetValue(page, out openType) && !Game.getGame().CheckOpen(openType, true))
+        {
+            return;
+        }
+
+        // a page already open is shown again instead of a second copy
+        UIRootManage.ResetViewInfo opened = UIRootManage.GetChild(page);
+        if (opened != null && opened._obj != null)
+        {
+            opened._obj.SetActive(true);
+            return;
+        }
+
+        string path;
+        if (!_pagePath.TryGetValue(page, out path))
+        {
+            Debug.LogError("RPGManage.OpenPage: no panel for page " + page);
+            return;
+        }
+        if (page == UIPageName.VIPIntro && LCClientConfig.Instance._clientConfig._isAppleCheck)
+        {
+            path = "/package_UI/VIP/UIVIPPanelForAppStore";
+        }
+
+        GameObject go = AddPage(path, page);
+        if (go == null)
+        {
+            return;
+        }
+
+        int tag = (int)page;
+        _pageCloseCallback[tag] = callback;
+        Game.getGame()._windowCount++;
+        if (_uiScript != null)
+        {
+            _uiScript.Show(false);
+        }
+
+        InitPage(go, page, param);
+    }
+
+    private GameObject AddPage(string path, UIPageName page)
+    {
+        GameObject res = PGResouceManage.Instance.InstantiateRes(path, ".prefab", typeof(GameObject), false) as GameObject;
+        if (res == null)
+        {
+            Debug.LogError("RPGManage: prefab not found " + path);
+            return null;
+        }
+        return UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, res, null, UIRootManage.UIType.UI_TYPE_DEFAULT, page);
+    }
+
+    // Calls the page panel's own init with what its signature asks: the tag (the page), the close delegate, this, the tab
+    private void InitPage(GameObject go, UIPageName page, int param)
+    {
+        int tag = (int)page;
+        OnDelegateWithInt close = OnPageClosed;
+        switch (page)
+        {
+            case UIPageName.Activity:
+                {
+                    UIActivityPanel panel = go.GetComponent<UIActivityPanel>();
+                    panel.InitBase(tag, close);
+                    panel.Init(this);
+                }
+                break;
+            case UIPageName.ActivitySeven:
+                go.GetComponent<UIActivitySeven>().Init(tag, close, this);
+                break;
+            case UIPageName.AllCards:
+                go.GetComponent<UIAllCardsScript>().init(tag, close, this);
+                break;
+            case UIPageName.Arena:
+                {
+                    UI_Normal_Pk_Panel panel = go.GetComponent<UI_Normal_Pk_Panel>();
+                    panel.InitBase(tag, close);
+                    panel.Init(this);
+                }
+                break;
+            case UIPageName.Army:
+                {
+                    UIArmyManage panel = go.GetComponent<UIArmyManage>();
+                    panel.InitBase(tag, close);
+                    panel.Init(this, param < 0 ? (int)UIArmyDynamicState.DETAIL : param);
+                }
+                break;
+            case UIPageName.BranchMission:
+                {
+                    UIMissionPanel.MissionType type = UIMissionPanel.MissionType.Daily;
+                    if (param >= (int)UIMissionPanel.MissionType.Target && param <= (int)UIMissionPanel.MissionType.Achievement)
+                    {
+                        type = (UIMissionPanel.MissionType)param;
+                    }
+                    go.GetComponent<UIMissionPanel>().init(tag, close, this, type);
+                }
+                break;
+            case UIPageName.Explore:
+                go.GetComponent<UIExplorePanel>().Init(tag, close, this);
+                break;
+            case UIPageName.FamousGeneral:
+                {
+                    UIFamousPanel.OPEN open = UIFamousPanel.OPEN.All;
+                    if (param >= (int)UIFamousPanel.OPEN.Wei && param <= (int)UIFamousPanel.OPEN.All)
+                    {
+                        open = (UIFamousPanel.OPEN)param;
+                    }
+                    go.GetComponent<UIFamousPanel>().Init(tag, close, this, open);
+                }
+                break;
+            case UIPageName.Fief:
+                go.GetComponent<UI_Fief_Panel>().UpdateView(tag, close, this);
+                break;
+            case UIPageName.FirstCharge:
+                {
+                    UIFirstChargePanel panel = go.GetComponent<UIFirstChargePanel>();
+                    panel.InitBase(tag, close);
+                    panel.Init(this);
+                }
+                break;
+            case UIPageName.Friend:
+                go.GetComponent<UIContactsPanel>().init(tag, close, this);
+                break;
+            case UIPageName.Gift:
+                go.GetComponent<UIActivityGift>().Init(tag, close, this);
+                break;
+            case UIPageName.HeroInstance:
+                {
+                    UIInstanceScript panel = go.GetComponent<UIInstanceScript>();
+                    panel.Init(tag, close, this);
+                    if (param > 0)
+                    {
+                        panel.OpenSpecifiedLevels(param);
+                    }
+                }
+                break;
+            case UIPageName.InstanceOverview:
+                go.GetComponent<UIInstanceOverview>().Init(tag, close, this);
+                break;
+            case UIPageName.ItemWay:
+                go.GetComponent<UIItemInfoPanel>().init(tag, close, this, param);
+                break;
+            case UIPageName.JADE:
+                _jadeUI = go.GetComponent<UIJadeLobby>();
+                _jadeUI.Init(delegate()
+                {
+                    _jadeUI = null;
+                    OnPageClosed(tag);
+                }, param);
+                break;
+            case UIPageName.Mail:
+                go.GetComponent<UIMailPanel>().init(tag, close, this);
+                break;
+            case UIPageName.Manual:
+                go.GetComponent<UIManualPanel>().init(tag, close, this);
+                break;
+            case UIPageName.MoneyTree:
+                go.GetComponent<UIMoneyTreePanel>().init(tag, close, this);
+                break;
+            case UIPageName.Package:
+                go.GetComponent<UIPackageScript>().Init(tag, close, this);
+                break;
+            case UIPageName.PointStore:
+                go.GetComponent<UIPointStorePanel>().init(tag, close, this, (StoreType)param);
+                break;
+            case UIPageName.Proving:
+            case UIPageName.ProvingAdd:
+                go.GetComponent<UIProvingPanel>().init(tag, close, this);
+                break;
+            case UIPageName.Pyramid:
+                go.GetComponent<UIPyramidPanel>().init(tag, close, this);
+                break;
+            case UIPageName.Ranking:
+                go.GetComponent<RankingPanel>().Init(tag, close, param > 0 ? (RankingType)param : RankingType.Level);
+                break;
+            case UIPageName.Reconver:
+                {
+                    UIReconverPanel.TAG t = UIReconverPanel.TAG.Generals;
+                    if (param >= (int)UIReconverPanel.TAG.Generals && param <= (int)UIReconverPanel.TAG.Equip)
+                    {
+                        t = (UIReconverPanel.TAG)param;
+                    }
+                    go.GetComponent<UIReconverPanel>().Init(tag, close, this, t);
+                }
+                break;
+            case UIPageName.Sign:
+                go.GetComponent<UISignPanel>().init(tag, close, this);
+                break;
+            case UIPageName.SkyLadder:
+                {
+                    UI_Realtime_Pk_Panel panel = go.GetComponent<UI_Realtime_Pk_Panel>();
+                    panel.InitBase(tag, close);
+                    panel.Init(this);
+                }
+                break;
+            case UIPageName.Society:
+                go.GetComponent<UISocietyCheckPanel>().Init(tag, close, this);
+                break;
+            case UIPageName.Stage:
+            case UIPageName.StageAdd:
+                go.GetComponent<UITaskMap>().Init(tag, close, this, param);
+                break;
+            case UIPageName.Store:
+                go.GetComponent<UIStorePanel>().init(tag, close, this, param > 0 ? (StoreType)param : StoreType.Normal);
+                break;
+            case UIPageName.Tactics:
+                go.GetComponent<UITacticsPanel>().init(tag, close, this);
+                break;
+            case UIPageName.Tavern:
+                go.GetComponent<UITavernPanel>().init(tag, close, this);
+                break;
+            case UIPageName.Technology:
+                go.GetComponent<UITechManage>().Init(tag, close, this);
+                break;
+            case UIPageName.VipGift:
+                go.GetComponent<UIActivityVipGift>().Init(tag, close, this);
+                break;
+            case UIPageName.VIPIntro:
+                {
+                    UIVIPPanel.PageTag t = UIVIPPanel.PageTag.Power;
+                    if (param >= (int)UIVIPPanel.PageTag.Recharge && param <= (int)UIVIPPanel.PageTag.Power)
+                    {
+                        t = (UIVIPPanel.PageTag)param;
+                    }
+                    go.GetComponent<UIVIPPanel>().init(tag, close, this, t);
+                }
+                break;
+        }
+    }
+
+    // Close delegate of every page: back to the city, then the opener's callback
+    private void OnPageClosed(int tag)
+    {
+        Game game = Game.getGame();
+        if (game._windowCount > 0)
+        {
+            game._windowCount--;
+        }
+
+        OnDelegateWithInt callback = null;
+        if (_pageCloseCallback.TryGetValue(tag, out callback))
+        {
+            _pageCloseCallback.Remove(tag);
+        }
+
+        RefreshView();
+
+        if (callback != null)
+        {
+            callback(tag);
+        }
+    }
+
+    /// <summary>
+    /// Back to the city: when no page is open, the HUD and the money bar show again with the current player data.
+    /// </summary>
+    public void RefreshView()
+    {
+        if (Game.getGame()._windowCount > 0)
+        {
+            if (_playerDataScript != null)
+            {
+                _playerDataScript.UpdateInfo();
+            }
+            return;
+        }
+
+        if (_uiScript != null)
+        {
+            _uiScript.Show(true);
+            _uiScript.updateHeadUI();
+            _uiScript.updateMissionUI();
+            _uiScript.UpdateFirstCharge();
+        }
+        if (_playerDataScript != null)
+        {
+            _playerDataScript.Appear();
+        }
+    }
+
+    public void ShowDataUI(bool show)
+    {
+        if (_playerDataScript == null)
+        {
+            return;
+        }
+        if (show)
+        {
+            _playerDataScript.Appear();
+        }
+        else
+        {
+            _playerDataScript.Disappear();
+        }
+    }
+
+    public void OpenFormation(UIFormationType type, List<WSStageUnitInfo> enemyList = null, OnDelegateWithNoArgs saveDel = null, OnDelegateWithNoArgs specialBackDel = null)
+    {
+        GameObject res = PGResouceManage.Instance.InstantiateRes(PATH_FORMATION, ".prefab", typeof(GameObject), false) as GameObject;
+        GameObject go = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, res, null, UIRootManage.UIType.UI_TYPE_DEFAULT, UIPageName.Child);
+        if (go == null)
+        {
+            return;
+        }
+        ShowDataUI(false);
+        UIBattleFormation formation = go.GetComponent<UIBattleFormation>();
+        formation.Init(delegate()
+        {
+            RefreshView();
+        }, this);
+        formation.Show(type, enemyList, saveDel, specialBackDel);
+    }
+
+    public void OpenArmy(List<GeneralInfo> generalList, GeneralInfo general, OnDelegateWithNoArgs closeDel = null)
+    {
+        GameObject res = PGResouceManage.Instance.InstantiateRes(PATH_ARMY, ".prefab", typeof(GameObject), false) as GameObject;
+        GameObject go = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, res, null, UIRootManage.UIType.UI_TYPE_DEFAULT, UIPageName.Child);
+        if (go == null)
+        {
+            return;
+        }
+        go.GetComponent<UIArmyManage>().Init(generalList, general, this, closeDel);
+    }
+
+    // The way to get an item through a stage: the stage map with that stage chosen
+    public void OpenAchieveWay(WSAchieveWayStageType stageType, int stageId, OnDelegateWithInt closeDel = null)
+    {
+        OpenPage(stageType == WSAchieveWayStageType.Elite ? UIPageName.EliteStage : UIPageName.Stage, stageId, closeDel);
+    }
+
+    public void OpenExplore()
+    {
+        OpenPage(UIPageName.Explore);
+    }
+
+    public void OpenHelp()
+    {
+        GameObject res = PGResouceManage.Instance.InstantiateRes(PATH_HELP, ".prefab", typeof(GameObject), false) as GameObject;
+        GameObject go = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, res, null, UIRootManage.UIType.UI_TYPE_DEFAULT, UIPageName.Child);
+        if (go != null)
+        {
+            go.GetComponent<UIHelpPanel>().Init(this);
+        }
+    }
+
+    public void OpenWorldMine(int holeId)
+    {
+        MapWorldMine map = null;
+        GameObject mapRes = PGResouceManage.Instance.InstantiateRes(PATH_WORLD_MINE_MAP, ".prefab", typeof(GameObject), false) as GameObject;
+        if (mapRes != null)
+        {
+            GameObject mapGo = Instantiate(mapRes) as GameObject;
+            map = mapGo.GetComponent<MapWorldMine>();
+        }
+
+        GameObject res = PGResouceManage.Instance.InstantiateRes(PATH_WORLD_MINE_UI, ".prefab", typeof(GameObject), false) as GameObject;
+        GameObject go = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, res, null, UIRootManage.UIType.UI_TYPE_DEFAULT, UIPageName.Child);
+        if (go == null)
+        {
+            return;
+        }
+        Game.getGame()._windowCount++;
+        ShowCity(false);
+        go.GetComponent<UIMinePanel>().init(CloseMap, this, map, holeId);
+    }
+
+    public void OpenSocietyMine()
+    {
+        GameObject mapRes = PGResouceManage.Instance.InstantiateRes(PATH_SOCIETY_MINE_MAP, ".prefab", typeof(GameObject), false) as GameObject;
+        if (mapRes == null)
+        {
+            Debug.LogError("RPGManage: prefab not found " + PATH_SOCIETY_MINE_MAP);
+            return;
+        }
+        GameObject mapGo = Instantiate(mapRes) as GameObject;
+        MapSociatyMine map = mapGo.GetComponent<MapSociatyMine>();
+        if (map == null)
+        {
+            Debug.LogError("RPGManage: no MapSociatyMine on " + PATH_SOCIETY_MINE_MAP);
+            return;
+        }
+        Game.getGame()._windowCount++;
+        ShowCity(false);
+        map.Init(CloseMap);
+    }
+
+    private void CloseMap()
+    {
+        if (Game.getGame()._windowCount > 0)
+        {
+            Game.getGame()._windowCount--;
+        }
+        RefreshView();
+    }
+
+    private void ShowCity(bool show)
+    {
+        if (_uiScript != null)
+        {
+            _uiScript.Show(show);
+        }
+        ShowDataUI(show);
+    }
+
+    public void OpenUrl(string url)
+    {
+        if (string.IsNullOrEmpty(url))
+        {
+            return;
+        }
+        // links written into chat, e.g. "mine_guard:<hole id>" (UIMineHoleOccupier)
+        const string MINE_GUARD = "mine_guard:";
+        if (url.StartsWith(MINE_GUARD))
+        {
+            int holeId;
+            if (int.TryParse(url.Substring(MINE_GUARD.Length), out holeId))
+            {
+                OpenWorldMine(holeId);
+            }
+        }
+        else if (url.StartsWith("http"))
+        {
+            Application.OpenURL(url);
+        }
+    }
+    #endregion
+
+    #region 资源检查
+    /// <summary>
+    /// Whether the player has the diamonds; if not, offers the recharge page.
+    /// </summary>
+    public bool CheckPlayerDiamond(long cost)
+    {
+        if (Game.getGame()._playerInfo._diamond >= cost)
+        {
+            return true;
+        }
+        WSMessageBox.DoModal(MessageBoxCallback, MSG_DIAMOND_SHORTAGE, Language.Get("提示"), Language.Get("钻石不足,是否前往充值?"), Language.Get("充值"), Language.Get("取消"));
+        return false;
+    }
+
+    /// <summary>
+    /// Whether the bag holds count wipe (sweep) tickets; the callers tell the player themselves.
+    /// </summary>
+    public bool CheckWipeItem(int count)
+    {
+        PlayerInfo playerInfo = Game.getGame()._playerInfo;
+        return playerInfo.GetItemCount(Game.getGame()._config.WipeItemId) >= count;
+    }
+
+    /// <summary>
+    /// Not enough money (coins): offers the money tree, where coins are bought.
+    /// </summary>
+    public void HandleMoneyShortage()
+    {
+        if (Game.getGame().CheckOpen(WSOpenType.MONEY_TREE, false))
+        {
+            WSMessageBox.DoModal(MessageBoxCallback, MSG_MONEY_SHORTAGE, Language.Get("提示"), Language.Get("金币不足,是否前往摇钱树?"), Language.Get("前往"), Language.Get("取消"));
+        }
+        else
+        {
+            WSMessageDlg.DoModal(Language.Get("金币不足"), true);
+        }
+    }
+
+    private void MessageBoxCallback(int userData, int btIndex)
+    {
+        if (btIndex != 1)
+        {
+            return;
+        }
+        if (userData == MSG_DIAMOND_SHORTAGE)
+        {
+            OpenPage(UIPageName.VIPIntro, (int)UIVIPPanel.PageTag.Recharge);
+        }
+        else if (userData == MSG_MONEY_SHORTAGE)
+        {
+            OpenPage(UIPageName.MoneyTree);
+        }
+    }
+
+    public void BuyStrength()
+    {
+        GameObject res = PGResouceManage.Instance.InstantiateRes(PATH_BUY_STRENGTH, ".prefab", typeof(GameObject), false) as GameObject;
+        GameObject go = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, res, null, UIRootManage.UIType.UI_TYPE_DIALOG);
+        if (go != null)
+        {
+            go.GetComponent<UIBuyStrengthBox>().init(this, delegate()
+            {
+                if (_playerDataScript != null)
+                {
+                    _playerDataScript.UpdateInfo();
+                }
+            });
+        }
+    }
+    #endregion
+
+    #region 任务 / 引导
+    // The main mission button: the mission page on its target (main line) tab
+    public void MissionClick()
+    {
+        OpenPage(UIPageName.BranchMission, (int)UIMissionPanel.MissionType.Target);
+    }
+
+    // After a mission reward: the HUD shows the current main mission
+    public void CheckMissionState()
+    {
+        if (_uiScript != null)
+        {
+            _uiScript.updateMissionUI();
+        }
+    }
+
+    public void ClickNpcGuide()
+    {
+        if (_uiScript != null)
+        {
+            _uiScript.HideNpcGuideUI();
+        }
+        MissionClick();
+    }
+
+    public void GoToSkyLadder()
+    {
+        if (!Game.getGame().IsSkyLadderOpenTime())
+        {
+            WSMessageDlg.DoModal(Language.Get("天梯尚未开启"), true);
+            return;
+        }
+        OpenPage(UIPageName.SkyLadder);
+    }
+    #endregion
+
+    #region 战斗
+    // The formation is set (Game._battleInfo): go to the battle; the open pages are kept hidden until the city is back
+    public void DirectStartBattle()
+    {
+        UIRootManage.Instance.SetViewStatus(false);
+        Game.LoadLevel("Battle");
+    }
+
+    // A fight that needs no formation (the real-time arena match has started)
+    public void StartBattleNoFormation()
+    {
+        DirectStartBattle();
+    }
+
+    public void SendRequestPlayerMove(CMD cmd)
+    {
+        if (_player == null)
+        {
+            _player = FindObjectOfType(typeof(RPGPlayerManage)) as RPGPlayerManage;
+        }
+        if (_player == null)
+        {
+            return;
+        }
+        Transform t = _player._myTransform != null ? _player._myTransform : _player.transform;
+
+        RoleMoveRequest request = new RoleMoveRequest();
+        request.direction = new Tag();
+        request.direction.x = t.forward.x;
+        request.direction.y = t.forward.z;
+        request.position = new Tag();
+        request.position.x = t.position.x;
+        request.position.y = t.position.z;
+        request.timestamp = Game.getGame().getTimeTag();
+
+        Stream stream = new MemoryStream();
+        ProtoBuf.Serializer.Serialize<RoleMoveRequest>(stream, request);
+        stream.Seek(0, SeekOrigin.Begin);
+        Game.getGame().Send((int)cmd, stream);
+    }
+    #endregion
+}

@@ -1,0 +1,20 @@
+// Replacement for NGUI: UISprite, a widget showing one named sprite of an atlas.
+using UnityEngine;
+
+public class UISprite : UIBasicSprite
+{
+    [SerializeField] private UIAtlas mAtlas;
+    [SerializeField] private string mSpriteName;
+
+    public UIAtlas atlas
+    {
+        get { return mAtlas; }
+        set { mAtlas = value; }
+    }
+
+    public string spriteName
+    {
+        get { return mSpriteName; }
+        set { mSpriteName = value; }
+    }
+}

@@ -1,0 +1,13 @@
+// Replacement for NGUI: UITexture, a widget showing a whole texture.
+using UnityEngine;
+
+public class UITexture : UIBasicSprite
+{
+    [SerializeField] private Texture mTexture;
+
+    public Texture mainTexture
+    {
+        get { return mTexture; }
+        set { mTexture = value; }
+    }
+}

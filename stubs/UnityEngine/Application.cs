@@ -1,0 +1,111 @@
+// Stand-in for the Unity engine: Application (levels through Engine's scene table, platform, data folders, Quit)
+using System;
+
+namespace UnityEngine
+{
+    public static class Application
+    {
+        private static string _loadedLevelName = "";
+        private static int _loadedLevel = -1;
+
+        // a desktop player: the iOS / Android / editor branches of the game stay off
+        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        public static bool isEditor { get { return false; } }
+        public static bool isPlaying { get { return true; } }
+        public static bool isMobilePlatform { get { return false; } }
+        public static bool isLoadingLevel { get { return false; } }
+        public static string unityVersion { get { return "4.7.2f1"; } }
+        public static string version { get { return "1.0"; } }
+        public static string bundleIdentifier { get { return "com.game.client"; } }
+        public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
+
+        public static string loadedLevelName { get { return _loadedLevelName; } }
+        public static int loadedLevel { get { return _loadedLevel; } }
+        public static int levelCount { get { return Engine.Scenes.Count; } }
+
+        public static string persistentDataPath { get { return Engine.PersistentDataPath; } }
+        public static string temporaryCachePath { get { return Engine.TemporaryCachePath; } }
+        public static string dataPath { get { return Engine.DataPath; } }
+        public static string streamingAssetsPath { get { return System.IO.Path.Combine(Engine.DataPath, "StreamingAssets"); } }
+
+        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
+
+        public static int targetFrameRate { get; set; }
+        public static bool runInBackground { get; set; }
+        public static ThreadPriority backgroundLoadingPriority { get; set; }
+
+        public static void LoadLevel(string name) { Engine.RequestLevel(name, false); }
+
+        public static void LoadLevelAdditive(string name) { Engine.RequestLevel(name, true); }
+
+        public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestLevel(name, false); }
+
+        public static AsyncOperation LoadLevelAdditiveAsync(string name) { return Engine.RequestLevel(name, true); }
+
+        public static void Quit() { Engine.QuitRequested = true; }
+
+        public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url); }
+
+        internal static void SetLoadedLevel(string name, int index)
+        {
+            _loadedLevelName = name;
+            _loadedLevel = index;
+        }
+
+        internal static void ResetState()
+        {
+            _loadedLevelName = "";
+            _loadedLevel = -1;
+            targetFrameRate = 0;
+            runInBackground = false;
+        }
+    }
+
+    public enum RuntimePlatform
+    {
+        OSXEditor = 0,
+        OSXPlayer = 1,
+        WindowsPlayer = 2,
+        OSXWebPlayer = 3,
+        OSXDashboardPlayer = 4,
+        WindowsWebPlayer = 5,
+        WindowsEditor = 7,
+        IPhonePlayer = 8,
+        Android = 11,
+        LinuxPlayer = 13,
+        LinuxEditor = 16,
+        WebGLPlayer = 17
+    }
+
+    public enum NetworkReachability
+    {
+        NotReachable = 0,
+        ReachableViaCarrierDataNetwork = 1,
+        ReachableViaLocalAreaNetwork = 2
+    }
+
+    public enum ThreadPriority
+    {
+        Low = 0,
+        BelowNormal = 1,
+        Normal = 2,
+        High = 4
+    }
+
+    public enum SystemLanguage
+    {
+        Chinese = 6,
+        English = 10,
+        French = 14,
+        German = 15,
+        Japanese = 22,
+        Korean = 23,
+        Russian = 30,
+        Spanish = 34,
+        Thai = 36,
+        Vietnamese = 39,
+        ChineseSimplified = 40,
+        ChineseTraditional = 41,
+        Unknown = 42
+    }
+}

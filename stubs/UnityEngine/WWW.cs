@@ -1,0 +1,232 @@
+// Stand-in for the Unity engine: WWW, reading file:// addresses and http on 127.0.0.1 / localhost only
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class WWW : IDisposable
+    {
+        private static readonly HttpClient _http = new HttpClient();
+
+        private readonly string _url;
+        private volatile bool _isDone;
+        private byte[] _bytes = new byte[0];
+        private string _error;
+        private string _text;
+
+        public WWW(string url) : this(url, (byte[])null)
+        {
+        }
+
+        public WWW(string url, WWWForm form) : this(url, form == null ? null : form.data)
+        {
+        }
+
+        public WWW(string url, byte[] postData)
+        {
+            _url = url ?? "";
+            threadPriority = ThreadPriority.Normal;
+            responseHeaders = new Dictionary<string, string>();
+            Start(postData);
+        }
+
+        private void Start(byte[] postData)
+        {
+            string url = _url.Trim();
+            if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) || (url.Length > 0 && Path.IsPathRooted(url) && !url.Contains("://")))
+            {
+                string path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? Uri.UnescapeDataString(url.Substring(7)) : url;
+                if (path.StartsWith("//")) path = path.Substring(1);
+                Task.Run(() => ReadFile(path));
+                return;
+            }
+            Uri uri;
+            if (!Uri.TryCreate(url, UriKind.Absolute, out uri) || (uri.Scheme != "http" && uri.Scheme != "https"))
+            {
+                Finish(null, "Malformed URL: " + url);
+                return;
+            }
+            if (!(uri.Host == "127.0.0.1" || uri.Host.Equals("localhost", StringComparison.OrdinalIgnoreCase)))
+            {
+                // only this machine is reachable
+                Finish(null, "Cannot resolve destination host: " + uri.Host);
+                return;
+            }
+            Task.Run(() => Fetch(uri, postData));
+        }
+
+        private void ReadFile(string path)
+        {
+            try
+            {
+                Finish(File.ReadAllBytes(path), null);
+            }
+            catch (Exception)
+            {
+                Finish(null, "Couldn't open file " + path);
+            }
+        }
+
+        private async Task Fetch(Uri uri, byte[] postData)
+        {
+            try
+            {
+                HttpResponseMessage response = postData == null
+                    ? await _http.GetAsync(uri).ConfigureAwait(false)
+                    : await _http.PostAsync(uri, new ByteArrayContent(postData)).ConfigureAwait(false);
+                byte[] body = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+                lock (responseHeaders)
+                {
+                    foreach (KeyValuePair<string, IEnumerable<string>> h in response.Headers)
+                    {
+                        responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
+                    }
+                }
+                if (!response.IsSuccessStatusCode)
+                {
+                    Finish(body, (int)response.StatusCode + " " + response.ReasonPhrase);
+                }
+                else
+                {
+                    Finish(body, null);
+                }
+            }
+            catch (Exception e)
+            {
+                Finish(null, e.Message);
+            }
+        }
+
+        private void Finish(byte[] bytes, string error)
+        {
+            _bytes = bytes ?? new byte[0];
+            _error = error;
+            _isDone = true;
+        }
+
+        public string url { get { return _url; } }
+
+        public bool isDone { get { return _isDone; } }
+
+        public float progress { get { return _isDone ? 1f : 0f; } }
+
+        public float uploadProgress { get { return _isDone ? 1f : 0f; } }
+
+        public int bytesDownloaded { get { return _isDone ? _bytes.Length : 0; } }
+
+        public string error { get { return _isDone ? _error : null; } }
+
+        public byte[] bytes { get { return _isDone ? _bytes : new byte[0]; } }
+
+        public int size { get { return bytes.Length; } }
+
+        public string text
+        {
+            get
+            {
+                if (!_isDone) return "";
+                if (_text == null)
+                {
+                    int skip = _bytes.Length >= 3 && _bytes[0] == 0xEF && _bytes[1] == 0xBB && _bytes[2] == 0xBF ? 3 : 0;
+                    _text = Encoding.UTF8.GetString(_bytes, skip, _bytes.Length - skip);
+                }
+                return _text;
+            }
+        }
+
+        public Dictionary<string, string> responseHeaders { get; private set; }
+
+        // no asset bundles on the desktop player
+        public AssetBundle assetBundle { get { return null; } }
+
+        public ThreadPriority threadPriority { get; set; }
+
+        public void Dispose()
+        {
+        }
+
+        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
+
+        public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) { return new WWW(url); }
+
+        public static string EscapeURL(string s) { return EscapeURL(s, Encoding.UTF8); }
+
+        public static string EscapeURL(string s, Encoding e)
+        {
+            if (s == null) return null;
+            StringBuilder sb = new StringBuilder();
+            foreach (byte b in e.GetBytes(s))
+            {
+                char c = (char)b;
+                if ((c >= 'a' && c <= 'z') || (c >= 'A' && c <= 'Z') || (c >= '0' && c <= '9') || c == '-' || c == '_' || c == '.' || c == '*')
+                {
+                    sb.Append(c);
+                }
+                else if (c == ' ')
+                {
+                    sb.Append('+');
+                }
+                else
+                {
+                    sb.Append('%').Append(((int)b).ToString("x2"));
+                }
+            }
+            return sb.ToString();
+        }
+
+        public static string UnEscapeURL(string s) { return UnEscapeURL(s, Encoding.UTF8); }
+
+        public static string UnEscapeURL(string s, Encoding e)
+        {
+            if (s == null) return null;
+            List<byte> bytes = new List<byte>();
+            for (int i = 0; i < s.Length; i++)
+            {
+                char c = s[i];
+                if (c == '+')
+                {
+                    bytes.Add((byte)' ');
+                }
+                else if (c == '%' && i + 2 < s.Length)
+                {
+                    bytes.Add(System.Convert.ToByte(s.Substring(i + 1, 2), 16));
+                    i += 2;
+                }
+                else
+                {
+                    bytes.AddRange(e.GetBytes(c.ToString()));
+                }
+            }
+            return e.GetString(bytes.ToArray());
+        }
+    }
+
+    public class WWWForm
+    {
+        private readonly StringBuilder _body = new StringBuilder();
+
+        public void AddField(string fieldName, string value)
+        {
+            if (_body.Length > 0) _body.Append('&');
+            _body.Append(WWW.EscapeURL(fieldName)).Append('=').Append(WWW.EscapeURL(value ?? ""));
+        }
+
+        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
+
+        public byte[] data { get { return Encoding.UTF8.GetBytes(_body.ToString()); } }
+
+        public Dictionary<string, string> headers
+        {
+            get
+            {
+                Dictionary<string, string> h = new Dictionary<string, string>();
+                h["Content-Type"] = "application/x-www-form-urlencoded";
+                return h;
+            }
+        }
+    }
+}
