@@ -11,7 +11,46 @@ public class EventDelegate
 
     [SerializeField] private MonoBehaviour mTarget;
     [SerializeField] private string mMethodName;
+    [SerializeField] private Parameter[] mParameters;
     private Callback mCachedCallback;
+
+    /// <summary>An argument of the method, set in the inspector: an object (a GameObject stands for its component of the argument's type).</summary>
+    [Serializable]
+    public class Parameter
+    {
+        public UnityEngine.Object obj;
+        public string field;
+
+        public Parameter()
+        {
+        }
+
+        public Parameter(UnityEngine.Object obj, string field)
+        {
+            this.obj = obj;
+            this.field = field;
+        }
+
+        public object GetValue(Type expectedType)
+        {
+            GameObject go = obj as GameObject;
+            Component comp = obj as Component;
+            if (go == null && comp != null && (expectedType == typeof(GameObject) || typeof(Component).IsAssignableFrom(expectedType)))
+            {
+                go = comp.gameObject;
+            }
+            if (go != null && expectedType != typeof(GameObject) && typeof(Component).IsAssignableFrom(expectedType))
+            {
+                return go.GetComponent(expectedType);
+            }
+            return go != null && expectedType == typeof(GameObject) ? go : (object)obj;
+        }
+    }
+
+    public Parameter[] parameters
+    {
+        get { return mParameters; }
+    }
 
     public EventDelegate()
     {
@@ -81,6 +120,11 @@ public class EventDelegate
         object[] args = new object[ps.Length];
         for (int i = 0; i < ps.Length; i++)
         {
+            if (mParameters != null && i < mParameters.Length && mParameters[i] != null)
+            {
+                args[i] = mParameters[i].GetValue(ps[i].ParameterType);
+                continue;
+            }
             args[i] = ps[i].HasDefaultValue ? ps[i].DefaultValue
                 : (ps[i].ParameterType.IsValueType ? Activator.CreateInstance(ps[i].ParameterType) : null);
         }

@@ -1,4 +1,4 @@
-// Stand-in for the native side of the channel SDKs: answers go back to the game as Unity's UnitySendMessage does.
+// Stand-in for the native side of the channel SDKs: answers go back to the game as Unity's UnitySendMessage does (on a later frame).
 using UnityEngine;
 
 /// <summary>
@@ -20,15 +20,22 @@ public class ChannelSDKAnswer
         Debug.Log(sdkName + " answers: " + msg);
         if (string.IsNullOrEmpty(_objName) || string.IsNullOrEmpty(_funcName))
         {
+            // not configured (the game's own channel configures only PalmLoginSDK): the answer takes its way back
+            PalmLoginSDK.Instance.AnswerForChannel(msg);
             return;
         }
-        GameObject go = GameObject.Find(_objName);
-        if (go == null)
+        string objName = _objName;
+        string funcName = _funcName;
+        SDKAnswerQueue.Post(() =>
         {
-            Debug.LogWarning(sdkName + ": no object " + _objName + " to answer");
-            return;
-        }
-        go.SendMessage(_funcName, msg);
+            GameObject go = GameObject.Find(objName);
+            if (go == null)
+            {
+                Debug.LogWarning(sdkName + ": no object " + objName + " to answer");
+                return;
+            }
+            go.SendMessage(funcName, msg);
+        });
     }
 
     /// <summary>

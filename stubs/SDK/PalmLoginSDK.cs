@@ -7,8 +7,8 @@ using UnityEngine;
 /// <summary>
 /// Signs in the account the person running the game gives (SDKAccount: GAME_ACCOUNT / GAME_PASSWORD, or the
 /// account remembered on this device after a sign-in or a registration). Accounts are held in a small file
-/// under Application.persistentDataPath; register and password change act on it. Answers go back through the
-/// callback given to ConfigPlatform ("configSuccess", "loginSuccess&userId&token", "loginFail", "logoutSuccess").
+/// under Application.persistentDataPath; register and password change act on it. Answers go back on the next frame
+/// through the callback given to ConfigPlatform ("configSuccess", "loginSuccess&userId&token", "loginFail", "logoutSuccess").
 /// </summary>
 public class PalmLoginSDK
 {
@@ -344,12 +344,19 @@ public class PalmLoginSDK
     }
     #endregion
 
+    // an answer of another channel SDK that was never configured (pay on the game's own channel) comes back the same way
+    public void AnswerForChannel(string msg)
+    {
+        Answer(msg);
+    }
+
     private void Answer(string msg)
     {
         Debug.Log("PalmLoginSDK answers: " + msg);
-        if (_callback != null)
+        OnEventCallback callback = _callback;
+        if (callback != null)
         {
-            _callback(msg);
+            SDKAnswerQueue.Post(() => callback(msg));
         }
     }
 }

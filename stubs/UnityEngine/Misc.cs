@@ -236,33 +236,42 @@ namespace UnityEngine
         public bool loop { get { return false; } }
     }
 
-    // keeps parameters and the state last played; a state played is at once at its end (normalizedTime 1)
+    // keeps parameters and the state last played; every state is a clip of one second that does not loop:
+    // normalizedTime counts from when the state was played (or first looked at) and goes on past 1 at its end
     public class Animator : Behaviour
     {
         public float speed = 1f;
         public bool applyRootMotion;
         private string _state;
+        private float _stateTime = -1f;
+
+        private void SetState(string state)
+        {
+            _state = state;
+            _stateTime = Time.time;
+        }
         private readonly Dictionary<string, object> _params = new Dictionary<string, object>();
 
         public static int StringToHash(string name) { return name == null ? 0 : name.GetHashCode(); }
 
-        public void Play(string stateName) { _state = stateName; }
+        public void Play(string stateName) { SetState(stateName); }
 
-        public void Play(string stateName, int layer) { _state = stateName; }
+        public void Play(string stateName, int layer) { SetState(stateName); }
 
-        public void Play(string stateName, int layer, float normalizedTime) { _state = stateName; }
+        public void Play(string stateName, int layer, float normalizedTime) { SetState(stateName); }
 
-        public void Play(int stateNameHash) { _state = "#" + stateNameHash; }
+        public void Play(int stateNameHash) { SetState("#" + stateNameHash); }
 
-        public void CrossFade(string stateName, float transitionDuration) { _state = stateName; }
+        public void CrossFade(string stateName, float transitionDuration) { SetState(stateName); }
 
-        public void CrossFade(string stateName, float transitionDuration, int layer) { _state = stateName; }
+        public void CrossFade(string stateName, float transitionDuration, int layer) { SetState(stateName); }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             AnimatorStateInfo info = new AnimatorStateInfo();
+            if (_stateTime < 0f) _stateTime = Time.time;
             info._name = _state;
-            info._normalizedTime = 1f;
+            info._normalizedTime = (Time.time - _stateTime) * speed;
             return info;
         }
 

@@ -12,7 +12,12 @@ namespace UnityEngine
     {
         private static readonly HttpClient _http = new HttpClient();
 
+        // how long one look at isDone waits for an answer still on its way: the frame loop runs faster than
+        // real time, so without it a 127.0.0.1 answer could miss a timeout counted in frames
+        private const int PollWaitMilliseconds = 10;
+
         private readonly string _url;
+        private readonly System.Threading.ManualResetEventSlim _done = new System.Threading.ManualResetEventSlim(false);
         private volatile bool _isDone;
         private byte[] _bytes = new byte[0];
         private string _error;
@@ -39,9 +44,13 @@ namespace UnityEngine
             string url = _url.Trim();
             if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) || (url.Length > 0 && Path.IsPathRooted(url) && !url.Contains("://")))
             {
-                string path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? Uri.UnescapeDataString(url.Substring(7)) : url;
+                string path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? url.Substring(7) : url;
+                // a query or fragment (e.g. "?t=123" against caches) is not part of the file name
+                int cut = path.IndexOfAny(new[] { '?', '#' });
+                if (cut >= 0) path = path.Substring(0, cut);
+                path = Uri.UnescapeDataString(path);
                 if (path.StartsWith("//")) path = path.Substring(1);
-                Task.Run(() => ReadFile(path));
+                ReadFile(path);
                 return;
             }
             Uri uri;
@@ -106,11 +115,19 @@ namespace UnityEngine
             _bytes = bytes ?? new byte[0];
             _error = error;
             _isDone = true;
+            _done.Set();
         }
 
         public string url { get { return _url; } }
 
-        public bool isDone { get { return _isDone; } }
+        public bool isDone
+        {
+            get
+            {
+                if (!_isDone) _done.Wait(PollWaitMilliseconds);
+                return _isDone;
+            }
+        }
 
         public float progress { get { return _isDone ? 1f : 0f; } }
 

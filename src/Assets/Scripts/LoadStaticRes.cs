@@ -117,8 +117,9 @@ public class LoadStaticRes : MonoBehaviour {
 		WS_MineInfo = 103,
 		WS_MineHoleType = 104,
 		WS_MineHoleInfo = 105,
-		WS_INITDATA = 106,
-		WS_FINISH = 107,
+		WS_SOCIETY_INFO = 106,
+		WS_INITDATA = 107,
+		WS_FINISH = 108,
 	}
 
 	private Result _result;				//进度条状态
@@ -227,7 +228,7 @@ public class LoadStaticRes : MonoBehaviour {
 			
 			int btn = (int)state;
 
-			mProgress= (float)btn / 107f;
+			mProgress= (float)btn / 108f;
 
 			if ((btn % 5) == 0) {
 				yield return 0;
@@ -1180,6 +1181,15 @@ public class LoadStaticRes : MonoBehaviour {
 					_result = Result.error;
 				}
 			}
+			else if( state == LoadStaticResState.WS_SOCIETY_INFO ) {
+				filePath = "p_sociaty";
+				textAsset = (TextAsset)PGResouceManage.Instance.InstantiateRes( dataPath + filePath, ".xml", typeof( TextAsset ), true );
+				Game.getGame()._wsSocietyContainer = WSSocietyInfoContainer.LoadData( textAsset );
+
+				if( Game.getGame()._wsSocietyContainer == null ) {
+					_result = Result.error;
+				}
+			}
 			else if( state == LoadStaticResState.WS_INITDATA ) {
 				InitData();
 			}
@@ -1189,6 +1199,12 @@ public class LoadStaticRes : MonoBehaviour {
 				}
 
 				_result = Result.success;
+			}
+
+			// stop at the first file that can't be read; LoginController shows the message and the state
+			if( _result == Result.error ) {
+				_errorMessage = Language.GetForUGUI( "读取{0}错误", dataPath + filePath );
+				yield break;
 			}
 		}  
 	}

@@ -24,6 +24,8 @@ public class RoleNodeManage : MonoBehaviour
 
 	public Transform _armR;
 
+	public Transform _headTop;
+
 	public RoleNode GetRoleNode(RoleNodeType type)
 	{
 		RoleNode roleNode = new RoleNode();
@@ -81,6 +83,10 @@ public class RoleNodeManage : MonoBehaviour
 		case RoleNodeType.ARM_R_FOLLOW:
 			transform = _armR;
 			roleNode._follow = true;
+			break;
+		case RoleNodeType.HEAD_TOP:
+			transform = _headTop;
+			roleNode._follow = false;
 			break;
 		}
 		if (transform == null)

@@ -18,8 +18,6 @@ public class UILoginServerInfo : MonoBehaviour
     }
 
     public const string PATH_SERVER_CHOOSE = "/package_UI/Login/UIServerChoosePanel";
-    public const string PATH_REGISTRATION = "/package_UI/Login/UIRegistrationPanel";
-    public const string PATH_MODIFY_PWD = "/package_UI/Login/UIModifyPwdPanel";
 
     public UILabel _labelServerName;
     public UILabel _labelServerState;
@@ -30,9 +28,36 @@ public class UILoginServerInfo : MonoBehaviour
     public GameObject _btnRegister;
     public GameObject _btnModifyPwd;
 
+    public const string PATH = "/package_UI/Login/UILoginServerInfo";
+    public const string SCENE = "serverChoose";
+
+    /// <summary>
+    /// Opens the login screen under the UI root's centre anchor. It is kept through the load of scene
+    /// "serverChoose" (which LoginController starts in the same frame) and closes when another scene loads.
+    /// </summary>
+    public static UILoginServerInfo Open()
+    {
+        GameObject res = PGResouceManage.Instance.InstantiateRes(PATH, ".prefab", typeof(GameObject), false) as GameObject;
+        GameObject go = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, res, null, UIRootManage.UIType.UI_TYPE_DEFAULT);
+        if (go == null)
+        {
+            return null;
+        }
+        UIRootManage.SetDontDestroyOnLoad(go);
+        return go.GetComponent<UILoginServerInfo>();
+    }
+
     void Start()
     {
         Init();
+    }
+
+    void OnLevelWasLoaded(int level)
+    {
+        if (Application.loadedLevelName.CompareTo(SCENE) != 0)
+        {
+            Destroy(gameObject);
+        }
     }
 
     public void Init()
@@ -97,6 +122,7 @@ public class UILoginServerInfo : MonoBehaviour
         if (server != null)
         {
             LoginController.Instance._curLoginServer = server;
+            LoginController.Instance.SaveLastLoginServer(id);
         }
         RefreshServer();
     }
@@ -106,22 +132,15 @@ public class UILoginServerInfo : MonoBehaviour
         LoginController.Instance.UserCenter();
     }
 
+    // the game's own accounts: the sign-in service opens its panels and answers them
     private void Register()
     {
-        UIRegistrationPanel panel = OpenPanel<UIRegistrationPanel>(PATH_REGISTRATION);
-        if (panel != null)
-        {
-            panel.init();
-        }
+        PalmLoginSDK.Instance.OpenRegisterPanel();
     }
 
     private void ModifyPwd()
     {
-        UIModifyPwdPanel panel = OpenPanel<UIModifyPwdPanel>(PATH_MODIFY_PWD);
-        if (panel != null)
-        {
-            panel.init();
-        }
+        PalmLoginSDK.Instance.OpenPwdModify();
     }
 
     private T OpenPanel<T>(string path) where T : Component

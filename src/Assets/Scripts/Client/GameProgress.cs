@@ -6,8 +6,8 @@ public static class GameProgress
 {
     public enum GameProgressType
     {
-        Game_Progress_Default,          // login, then the battle scene
-        Game_Progress_Frist,            // login before the first battle is done
+        Game_Progress_Default,          // login after the first battle: the city
+        Game_Progress_Frist,            // login before the first battle is done: the first battle
         Game_Progress_Logout,           // login again after a logout
         Game_Progress_Reconnection,     // reconnected outside the city
         Game_Progress_ReconnectionRPG,  // reconnected in the city

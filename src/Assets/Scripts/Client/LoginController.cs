@@ -123,12 +123,14 @@ public class LoginController : MonoBehaviour
             SetStatus(LoginStatus.Begin);
             
             AddNoticePanel();
+            UILoginServerInfo.Open();
         }
         else if (_loginType == LoginType.Login_type_Logout)
         {
             if (Application.loadedLevelName.CompareTo("serverChoose") != 0)
             {
                 Game.LoadLevel("serverChoose");
+                UILoginServerInfo.Open();
             }
 
             if (Global.Channel == ChannelType.Channel_PP_Jailbreak ||
@@ -533,7 +535,7 @@ public class LoginController : MonoBehaviour
 
         if (_loginType == LoginType.Login_type_reconnection)
         {
-            if (GameProgress.GetType() == GameProgress.GameProgressType.Game_Progress_Default)
+            if (GameProgress.GetType() == GameProgress.GameProgressType.Game_Progress_Frist)
             {
                 Game.LoadLevel("Battle");
             }
@@ -548,7 +550,7 @@ public class LoginController : MonoBehaviour
         }
         else
         { 
-            if (GameProgress.GetType() == GameProgress.GameProgressType.Game_Progress_Default)
+            if (GameProgress.GetType() == GameProgress.GameProgressType.Game_Progress_Frist)
             {
                 Game.LoadLevel("Battle");
             }
@@ -635,6 +637,14 @@ public class LoginController : MonoBehaviour
                 SetStatus(LoginStatus.SendGuide);
                 PlayerInfo playerInfo = Game.getGame()._playerInfo;
                 GATransit.SetUserInfo(playerInfo._roleId.ToString(), playerInfo._nickName, playerInfo._level, _curLoginServer._name);
+                UserLoginInfo loginInfo = new UserLoginInfo();
+                loginInfo._roleId = playerInfo._roleId;
+                loginInfo._name = playerInfo._nickName;
+                loginInfo._iconName = playerInfo._icon;
+                loginInfo._lv = playerInfo._level;
+                loginInfo._serverId = _curLoginServer._id;
+                loginInfo._userId = _userId;
+                UserLoginRecord.Instance.UpdateRecord(loginInfo);
 
                 //登录成功后 做点小事
                 SDKManage.getInstance().AfterLogin();

@@ -824,6 +824,8 @@ public partial class Game : SocketClassListener
         if (_socket == null)
         {
             _socketConnect = SocketConnectStatus.SOCKET_CONNECT_ING;
+            // a new connection: its first status is reported even when it equals the last one (fail after fail on reconnect)
+            _socketStatus = _nextSocketStatus = SocketStatus.SOCKET_STATUS_NULL;
             _socket = new SocketClass(this,0);
             _socket.SocketConnection(ipAddress, port);
             _curIpAddress = ipAddress;

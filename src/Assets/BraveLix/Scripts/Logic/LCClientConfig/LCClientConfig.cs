@@ -177,9 +177,9 @@ public class LCClientConfig
         public string _minClientVersion;
         public string _noticePath;
         public string _crashReportUrl = string.Empty;
-        public string _logReportUrl = "http://203.0.113.10:8081/client/dc/bi.do?log="; 
+        public string _logReportUrl = "http://127.0.0.1:8081/client/dc/bi.do?log="; 
         public bool _showPing;
         public int[] _peopleLimite = new int[3];
-        public string _facebookPath = @"http://192.168.1.45/config/docfile/facebook.xml";
+        public string _facebookPath = @"http://127.0.0.1/config/docfile/facebook.xml";
     }
 }

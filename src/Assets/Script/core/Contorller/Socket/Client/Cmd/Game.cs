@@ -920,6 +920,16 @@ public partial class Game : SocketClassListener
                     }
                 }
                 break;
+            case CMD.GET_PUB_INFO:
+                {
+                    // the tavern reads the draw counts and free-draw times from PlayerInfo (GetPubInfo)
+                    ShowPubResponse resp = Serializer.Deserialize<ShowPubResponse>(BytesToStream(data));
+                    if (resp.messageResponse.state == 0)
+                    {
+                        _playerInfo._pubInfoList = resp.pubInfos;
+                    }
+                }
+                break;
             #endregion
 
             #region  背包
