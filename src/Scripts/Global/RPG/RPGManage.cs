@@ -194,7 +194,7 @@ public class RPGManage : MonoBehaviour
         }
 
         WSOpenType openType;
-        if (_pageOpenType.TryGetValue(page, out openType) && false)
+        if (_pageOpenType.TryGetValue(page, out openType) && !Game.getGame().CheckOpen(openType, true))
         {
             return;
         }
@@ -225,7 +225,7 @@ public class RPGManage : MonoBehaviour
         }
 
         int tag = (int)page;
-
+        _pageCloseCallback[tag] = callback;
         Game.getGame()._windowCount++;
         if (_uiScript != null)
         {
@@ -437,6 +437,8 @@ public class RPGManage : MonoBehaviour
         {
             _pageCloseCallback.Remove(tag);
         }
+
+        RefreshView();
 
         if (callback != null)
         {

@@ -1,0 +1,137 @@
+using System.IO;
+using ixteTro;
+using UnityEngine;
+using Xunit;
+
+// Job "open a page from the city": scene "RPG" builds RPGManage and its HUD; the HUD's buttons open pages through RPGManage
+public class CityTests
+{
+    // The city of a player at the given level, who has won the first stage of chapter 1 with two stars
+    private static RPGManage EnterCity(int level)
+    {
+        GameWorld.Reset();
+        Receive(CMD.CMD_LOGIN, new LoginResponse { messageResponse = Ok(), roleId = 7 });
+        LoadStaticRes.Instance.Init();
+        GameWorld.RunUntil(() => LoadStaticRes.Instance.State == LoadStaticRes.LoadStaticResState.WS_FINISH, 200);
+        Assert.True(LoadStaticRes.Instance.IsLoadFinish(), LoadStaticRes.Instance.ErrorMessage);
+
+        Receive(CMD.CMD_GET_PLAYER_INFO, new PlayInfoResponse { messageResponse = Ok(), nickName = "Liu Bei", level = level });
+        InstanceInfo chapter1 = new InstanceInfo { instanceId = 1 };
+        chapter1.stageInfos.Add(new StageInfo { stageId = 101, star = 2, currentCount = 1 });
+        AllCommonInstanceResponse instances = new AllCommonInstanceResponse { messageResponse = Ok() };
+        instances.commonInstanceInfo.Add(chapter1);
+        Receive(CMD.CMD_ALL_COMMON_INSTANCE, instances);
+
+        // scene "RPG" holds RPGManageOnLoad: the loading bar (with a tip, read as MainGame reads them), the city scene, RPGManage
+        Game.getGame()._wsTipsInfoContainer = WSTipsInfoContainer.LoadData(Resources.Load("package_Data/p_tips") as TextAsset);
+        Engine.Scenes["RPG"] = () => new GameObject("RPGManageOnLoad", typeof(RPGManageOnLoad));
+        Engine.Scenes["scene_rpg"] = () => { };
+        Game.LoadLevel("RPG");
+        GameWorld.RunUntil(() => Object.FindObjectOfType(typeof(RPGManage)) != null, 60);
+        GameWorld.RunFrames(2);
+        RPGManage city = Object.FindObjectOfType(typeof(RPGManage)) as RPGManage;
+        Assert.Null(Object.FindObjectOfType(typeof(RPGManageOnLoad)));
+        Assert.Equal("scene_rpg", Application.loadedLevelName);
+        Assert.Null(Object.FindObjectOfType(typeof(UILoadingPanel)));
+        Assert.True(Engine.Exceptions.Count == 0, string.Join("\n----\n", Engine.Exceptions));
+        return city;
+    }
+
+    private static MessageResponse Ok()
+    {
+        return new MessageResponse { state = 0 };
+    }
+
+    // a server message as the socket hands it to the game
+    private static void Receive<T>(CMD cmd, T message)
+    {
+        MemoryStream stream = new MemoryStream();
+        ProtoBuf.Serializer.Serialize(stream, message);
+        Game.getGame().OnReceiveEvent((int)cmd, stream.ToArray());
+    }
+
+    private static Transform Find(string path)
+    {
+        Transform t = UIRootManage.Instance._anchorCenter.transform.Find(path);
+        Assert.True(t != null, "no object " + path);
+        return t;
+    }
+
+    private static string Sprite(Transform stage, string star)
+    {
+        return stage.Find("StarUI/" + star).GetComponent<UISprite>().spriteName;
+    }
+
+    [Fact]
+    public void StageButtonOpensTheStageMapFilledFromThePlayersStagesAndCloseShowsTheCity()
+    {
+        EnterCity(4);
+        GameObject hud = Find("UI_RPG_Main(Clone)").gameObject;
+        Assert.Equal(("Liu Bei", "4"), (Find("UI_RPG_Main(Clone)/Head/Name").GetComponent<UILabel>().text, Find("UI_RPG_Main(Clone)/Head/Level").GetComponent<UILabel>().text));
+
+        Assert.True(UICamera.Click(Find("UI_RPG_Main(Clone)/BtnTask").gameObject));
+        GameWorld.RunFrames(3);
+        Assert.True(Engine.Exceptions.Count == 0, string.Join("\n----\n", Engine.Exceptions));
+
+        // the map hides the city and opens on the player's chapter: one open chapter, its stages as the player left them
+        Assert.False(hud.activeSelf);
+        Assert.Equal(1, Game.getGame()._windowCount);
+        Assert.Equal("Chapter 1: Yellow Turbans", Find("UI_Task_Map(Clone)/Title").GetComponent<UILabel>().text);
+        Transform grid = Find("UI_Task_Map(Clone)/Table/Scroll/Grid");
+        Assert.Equal(1, grid.childCount);
+        Transform chapter = grid.GetChild(0).Find("UI_Task_Map_Chapter1(Clone)");
+        Assert.NotNull(chapter);
+        Transform won = chapter.Find("Stage1"), next = chapter.Find("Stage2"), locked = chapter.Find("Stage3");
+        Assert.Equal(new[] { "guanka_star", "guanka_star", "guanka_star2" }, new[] { Sprite(won, "Star1"), Sprite(won, "Star2"), Sprite(won, "Star3") });
+        Assert.True(won.Find("Flag").gameObject.activeSelf);
+        Assert.Equal("guanka_star2", Sprite(next, "Star1"));
+        Assert.NotNull(next.Find("UI_Select_Arrow(Clone)"));    // the first stage not won yet is the target
+        Assert.False(locked.Find("StarUI").gameObject.activeSelf);
+        Assert.Equal("2/9", chapter.Find("Box/Star").GetComponent<UILabel>().text);
+
+        Assert.True(UICamera.Click(Find("UI_Task_Map(Clone)/BtnClose").gameObject));
+        GameWorld.RunFrames(2);
+
+        Assert.Null(Object.FindObjectOfType(typeof(UITaskMap)));
+        Assert.Null(UIRootManage.GetChild(UIPageName.Stage));
+        Assert.True(hud.activeSelf);
+        Assert.Equal(0, Game.getGame()._windowCount);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void PageTheLevelHasNotOpenedShowsTheOpeningLevelInsteadOfThePage()
+    {
+        RPGManage city = EnterCity(4);
+
+        city.OpenPage(UIPageName.Technology);   // technology opens at level 12 (p_open_level)
+        GameWorld.RunFrames(1);
+
+        WSMessageDlg dlg = Object.FindObjectOfType(typeof(WSMessageDlg)) as WSMessageDlg;
+        Assert.NotNull(dlg);
+        Assert.Equal(Language.Get("君主等级达到{0}级开启", "12"), dlg._lbMsg.text);
+        Assert.Null(UIRootManage.GetChild(UIPageName.Technology));
+        Assert.Equal(0, Game.getGame()._windowCount);
+        Assert.True(Find("UI_RPG_Main(Clone)").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ItemSourceOpensTheMapOnItsStageAndClosingCallsTheOpenerBack()
+    {
+        RPGManage city = EnterCity(4);
+        int closed = -1;
+
+        city.OpenAchieveWay(WSAchieveWayStageType.Common, 101, tag => closed = tag);
+        GameWorld.RunFrames(3);
+
+        Transform chapter = Find("UI_Task_Map(Clone)/Table/Scroll/Grid").GetChild(0).Find("UI_Task_Map_Chapter1(Clone)");
+        Assert.NotNull(chapter.Find("Stage1/UI_Select_Arrow(Clone)"));
+        Assert.Null(chapter.Find("Stage2/UI_Select_Arrow(Clone)"));
+        Assert.Equal(-1, closed);
+
+        Assert.True(UICamera.Click(Find("UI_Task_Map(Clone)/BtnClose").gameObject));
+        GameWorld.RunFrames(1);
+        Assert.Equal((int)UIPageName.Stage, closed);
+        Assert.Empty(Engine.Exceptions);
+    }
+}

@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// The start (issue 13): scene "Default" through MainGame, the login screen, LoadStaticRes and LoadPlayerInfo to the
+// city, on the host's scene table, with the game server stand-in answering from the example answers folder
+public class StartTests : IDisposable
+{
+    private static readonly string Answers = Path.Combine(GameWorld.RepoRoot, "stubs", "GameServer", "answers");
+
+    [Fact]
+    public void StartRunsFromDefaultToTheCityShowingThePlayerOfTheAnswers()
+    {
+        using (GameServer server = GameServer.Start(Answers, 0, TextWriter.Null))
+        {
+            StartAndEnter(server.Port);
+            TestServer.RunUntil(() => Object.FindObjectOfType(typeof(RPGManage)) != null && Object.FindObjectOfType(typeof(UIPlayerData)) != null, 20000);
+            GameWorld.RunFrames(2);
+
+            Assert.Equal("scene_rpg", Application.loadedLevelName);
+            string ui = Host.Interface();
+            Assert.Contains("UI_RPG_Main(Clone)/Head/Name \"ZhaoYun\"", ui);
+            Assert.Contains("UI_RPG_Main(Clone)/Head/Level \"12\"", ui);
+            Assert.Contains("UIPlayerData(Clone)/Items/Money/Label \"23456\"", ui);
+            Assert.DoesNotContain("UILoadingPanel", ui);
+            Assert.DoesNotContain("UILoginServerInfo", ui);
+            Assert.Empty(Engine.Exceptions);
+        }
+    }
+
+    [Fact]
+    public void ServerNotRunningShowsTheConnectionFailedMessageBox()
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+
+        StartAndEnter(port);
+        TestServer.RunUntil(() => Object.FindObjectOfType(typeof(WSMessageBox)) != null);
+        WSMessageBox box = (WSMessageBox)Object.FindObjectOfType(typeof(WSMessageBox));
+        Assert.Equal(Language.Get("网络连接失败"), box._lbMsg.text);
+        Assert.Equal("serverChoose", Application.loadedLevelName);
+    }
+
+    public void Dispose()
+    {
+        SDKAccount.Account = null;
+        SDKAccount.Password = null;
+    }
+
+    // a fresh engine with the host's scenes, a data folder whose client config names the server on this port,
+    // and an account for the sign-in; loads "Default" and presses Enter on the login screen
+    private static void StartAndEnter(int port)
+    {
+        GameWorld.Reset();
+        string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"), "data");
+        Directory.CreateDirectory(Path.Combine(data, "Resources"));
+        string config = File.ReadAllText(Path.Combine(GameWorld.ResourcesPath, "client_config.xml"));
+        File.WriteAllText(Path.Combine(data, "Resources", "client_config.xml"), Regex.Replace(config, "prot=\"\\d+\"", "prot=\"" + port + "\""));
+        Engine.DataPath = data;
+        SDKAccount.Account = "tester";
+        SDKAccount.Password = "secret";
+        Host.AddScenes();
+
+        Engine.LoadLevelNow("Default");
+        TestServer.RunUntil(() => Object.FindObjectOfType(typeof(UILoginServerInfo)) != null && LoginController.Instance.IsSDKLoginSuccess);
+        UILoginServerInfo login = (UILoginServerInfo)Object.FindObjectOfType(typeof(UILoginServerInfo));
+        Assert.True(UICamera.Click(login._btnEnter));
+    }
+}
