@@ -22,6 +22,20 @@ public static class Host
         Engine.Scenes["RPG"] = () => new GameObject("RPGManageOnLoad", typeof(RPGManageOnLoad));
         Engine.Scenes["scene_rpg"] = () => { };
         Engine.Scenes["Battle"] = () => new GameObject("BattleManageOnLoad", typeof(BattleManageOnLoad));
+        Engine.Scenes["scene_battle_1"] = BattleMap;
+        Engine.Scenes["scene_battle_2"] = BattleMap;
+    }
+
+    /// <summary>
+    /// A battle map (p_battle_map's scene_name, loaded additively by the battle): its camera holds the map's script
+    /// (SceneConfig: the two sides' formation centres, the opening camera animation) and the fight camera's scripts.
+    /// </summary>
+    public static void BattleMap()
+    {
+        GameObject cam = new GameObject("MainCamera", typeof(Camera), typeof(Animator), typeof(CameraFinger), typeof(CameraFadeGray));
+        SceneConfig config = cam.AddComponent<SceneConfig>();
+        config._formationCenter1 = new Vector3(0, 0, -10);
+        config._formationCenter2 = new Vector3(0, 0, 10);
     }
 
     // Host [--data <folder>] [--fast]: --data keeps the player's data (PlayerPrefs, accounts) in that folder;

@@ -7,7 +7,7 @@ using Xunit;
 public class CityTests
 {
     // The city of a player at the given level, who has won the first stage of chapter 1 with two stars
-    private static RPGManage EnterCity(int level)
+    internal static RPGManage EnterCity(int level)
     {
         GameWorld.Reset();
         Receive(CMD.CMD_LOGIN, new LoginResponse { messageResponse = Ok(), roleId = 7 });
@@ -37,13 +37,13 @@ public class CityTests
         return city;
     }
 
-    private static MessageResponse Ok()
+    internal static MessageResponse Ok()
     {
         return new MessageResponse { state = 0 };
     }
 
     // a server message as the socket hands it to the game
-    private static void Receive<T>(CMD cmd, T message)
+    internal static void Receive<T>(CMD cmd, T message)
     {
         MemoryStream stream = new MemoryStream();
         ProtoBuf.Serializer.Serialize(stream, message);

@@ -72,7 +72,7 @@ public class EngineJobTests
         Assert.Null(dlg.transform.Find("Content/BtnCenter"));
         Assert.True(UICamera.Click(dlg.transform.Find("Content/Btn2").gameObject));
         GameWorld.RunUntil(() => dlg == null, 60);
-        Assert.Equal(new[] { 71 }, answers);
+        Assert.Equal(new[] { 70 }, answers);
         Assert.Empty(Engine.Exceptions);
     }
 

@@ -291,7 +291,7 @@ public class RPGManage : MonoBehaviour
                 }
                 break;
             case UIPageName.Explore:
-                go.GetComponent<UIExplorePanel>().Init(tag, close, this);
+                go.GetComponent<UIExplore>().Init(delegate { OnPageClosed(tag); }, this);
                 break;
             case UIPageName.FamousGeneral:
                 {

@@ -261,6 +261,17 @@ public class UISocietyManage : MonoBehaviour
 			}
 			break;
 		
+		case CMD.SOCIETY_SETTING:
+			// the join rule set in UISocietySetting (which reads it back from the base info)
+			SociatyChangeSetResponse rset = Serializer.Deserialize<SociatyChangeSetResponse>(Game.BytesToStream(data));
+			if(rset.messageResponse.state == 0){
+				PGSocietyBaseInfo base3 = Game.getGame()._playerInfo._societyInfo._baseInfo;
+				base3._joinLimitType = rset.limitType;
+				base3._joinLimitLevel = rset.limitLevel;
+			}else{
+				WSMessageDlg.DoModal(rset.messageResponse.msg,true);
+			}
+			break;
 		default:
 			break;
 		}

@@ -3,7 +3,7 @@ namespace Games.GlobalDefine
     // What a town NPC offers when clicked; read from the NPC config's "function" number (0 = nothing).
     public enum WSFunctionType
     {
-        INVALID = -1,
+        INVALID = 0,    // no function, as NONE: UI3dNpcDetail tests INVALID where RPGNPCManage tests NONE
         NONE = 0,
         SKY_LADDER = 1,
         SIGN = 2,

@@ -1,0 +1,190 @@
+using System;
+using ixteTro;
+using UnityEngine;
+using Xunit;
+
+// Job "fight a stage": the Battle scene's BattleManageOnLoad starts BattleManage on Game._battleInfo (the player's
+// general against a stage's units from the config), the frames run, the client sends its units' states (2004), and the
+// server's buff, death and end pushes (answers to that request, as the game server stand-in sends them) decide the fight
+public class BattleTests : IDisposable
+{
+    const int StageId = 101;        // one bandit
+    const int TwoUnitStage = 102;   // a bandit in front and one far behind
+
+    readonly TestServer _server = new TestServer();
+
+    public void Dispose()
+    {
+        _server.Dispose();
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void FightAStageRunsOnTheServersMessagesToItsResultPanel(bool victory)
+    {
+        var blow = new BuffStartResponse();
+        blow.fightBuffInfos.Add(new FightBuffInfo { officerId = 1, targetOfficerId = 2, buffType = ixteTro.BuffType.force, buffValue = 400, currentSpeed = 3, currentMorale = 20, currentTargetMorale = 10 });
+        var death = new BuffStartResponse { isOver = true };
+        death.killInfos.Add(victory ? new killInfo { officerId = 1, targetOfficerId = 2 } : new killInfo { officerId = 2, targetOfficerId = 1 });
+        _server.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, new FightInfoChangeResponse { messageResponse = new MessageResponse() });
+        _server.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, blow, (int)CMD.CMD_BUFF_START);
+        _server.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, death, (int)CMD.CMD_BUFF_START);
+        _server.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, new FightEndResponse { isVictory = victory, star = 3, dropResults = new DropResult() }, (int)CMD.CMD_FIGHT_END);
+
+        BattleManage battle = StartStageFight(StageId);
+        GeneralManage self = battle.FindGeneralManage(1);
+        GeneralManage enemy = battle.FindGeneralManage(2);
+
+        string panel = victory ? "UI_Battle_Result_Win" : "UI_Battle_Result_Lose";
+        TestServer.RunUntil(() => FindActive(panel) != null, 20000);
+        Assert.Contains(_server.Request<FightInfoChangeRequest>((int)CMD.CMD_FIGHT_INFO_CHANGE).fightInfos, i => i.officerId == 1);
+        Assert.Equal(400, enemy.LostHp);
+        Assert.True((victory ? enemy : self).IsDie());
+        Assert.False((victory ? self : enemy).IsDie());
+        Assert.Null(FindActive(victory ? "UI_Battle_Result_Lose" : "UI_Battle_Result_Win"));
+        Assert.Equal(victory ? 3 : 0, Game.getGame()._playerInfo.GetCommonStage(StageId)._star);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Rule: a skill of target type "enemies around me" (SELF_ENEMY) with radius 30 marks the enemies within 30 of the
+    // general while its cell is pressed, not those further; letting go releases it to the server (2010)
+    [Fact]
+    public void PressingAReadySkillMarksTheEnemiesWithinItsRadiusAndReleasesIt()
+    {
+        // the server fills the general's morale
+        var blow = new BuffStartResponse();
+        blow.fightBuffInfos.Add(new FightBuffInfo { officerId = 1, targetOfficerId = 2, buffType = ixteTro.BuffType.force, buffValue = 1, currentSpeed = 3, currentMorale = 100 });
+        _server.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, blow, (int)CMD.CMD_BUFF_START);
+        BattleManage battle = StartStageFight(TwoUnitStage);
+        GeneralManage self = battle.FindGeneralManage(1);
+        GeneralManage near = battle.FindGeneralManage(2);
+        GeneralManage far = battle.FindGeneralManage(3);
+        TestServer.RunUntil(() => self._morale >= 100);
+
+        GameObject cell = UnityEngine.Object.FindObjectOfType<UIBattleManage>()._selfCells[0].gameObject;
+        UICamera.Press(cell, true);
+        Assert.True(HeadSign(near).activeSelf);
+        Assert.False(HeadSign(far).activeSelf);
+        Assert.False(HeadSign(self).activeSelf);
+
+        UICamera.Press(cell, false);
+        TestServer.RunUntil(() => _server.RequestCmds().Contains((int)CMD.CMD_RELEASE_BUFF));
+        Assert.Equal(1, _server.Request<ReleaseBuffRequest>((int)CMD.CMD_RELEASE_BUFF).officerId);
+        Assert.False(HeadSign(near).activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    static GameObject HeadSign(GeneralManage g)
+    {
+        return (GameObject)typeof(GeneralManage).GetField("_headSign", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(g);
+    }
+
+    static GameObject FindActive(string prefix)
+    {
+        foreach (UIPanel p in UnityEngine.Object.FindObjectsOfType<UIPanel>())
+        {
+            if (p.gameObject.activeInHierarchy && p.gameObject.name.StartsWith(prefix))
+            {
+                return p.gameObject;
+            }
+        }
+        return null;
+    }
+
+    #region fight set-up
+
+    // the player's general against the stage's units from the config, on the stage's battle map;
+    // the frames run until the fight runs
+    BattleManage StartStageFight(int stageId)
+    {
+        GameWorld.Reset();
+        LoadConfig();
+        Game game = Game.getGame();
+        game._playerInfo = new PlayerInfo();
+        game._playerInfo._level = 30;
+        game._playerInfo._roleId = 77;
+        PGInstanceInfo instance = new PGInstanceInfo(true);
+        instance._baseInfo = game._wsCommonInstanceContainer.GetPrototype(1);
+        instance.InitStageList();
+        game._playerInfo._commonInstanceList.Add(instance);
+        _server.Connect();
+
+        BattleInfo info = new BattleInfo();
+        info._type = BattleType.PVE_NORMAL;
+        info._stageId = stageId;
+        info._stageType = StageType.commonStage;
+        info._battleSceneId = game._playerInfo.GetCommonStage(stageId)._baseInfo._sceneID;
+        info._isLeft = true;
+        info._timeLimit = 90;
+        info._selfRoleId = 77;
+        info._selfUnitList.Add(Unit(1, 11, new BattleFormation(0, 0), BattleGeneralType.BATTLE_GENERAL_SELF, 0));
+        long id = 2;
+        foreach (WSStageUnitInfo u in game._wsStageUnitContainer.GetPrototypeListByStageId(stageId))
+        {
+            BattleUnitInfo e = Unit(id++, u._generalID, u._formation, BattleGeneralType.BATTLE_GENERAL_ENEMY_AI, 180);
+            e._rushType = u._teamType;
+            info._enemyUnitList.Add(e);
+        }
+        info.InitMyComboSkill();
+        info.InitEnemyComboSkill();
+        game._battleInfo = info;
+
+        Host.AddScenes();
+        Game.LoadLevel("Battle");
+
+        BattleManage battle = null;
+        TestServer.RunUntil(() => (battle = UnityEngine.Object.FindObjectOfType<BattleManage>()) != null && IsRunning(battle));
+        return battle;
+    }
+
+    static bool IsRunning(BattleManage battle)
+    {
+        var field = typeof(BattleManageBase).GetField("_status", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        return field.GetValue(battle).ToString() == "BATTLE_STATUS_RUN";
+    }
+
+    static BattleUnitInfo Unit(long id, int dataId, BattleFormation pos, BattleGeneralType type, int rotate)
+    {
+        return new BattleUnitInfo
+        {
+            _gGeneralId = id, _dataId = dataId, _force = 100, _intellect = 50, _hpCurrent = 1000, _hpTotal = 1000,
+            _speed = 3, _rotate = rotate, _formation = pos, _gType = type, _morale = 0, _moraleMax = 100, _level = 10,
+        };
+    }
+
+    // the few containers a stage fight reads, from small XML texts through their own LoadData
+    static void LoadConfig()
+    {
+        Game game = Game.getGame();
+        game._wsTipsInfoContainer = WSTipsInfoContainer.LoadData(Xml("<item tips=\"Archers shoot far\"/>"));
+        game._wsCommonInstanceContainer = WSInstanceInfoContainer.LoadData(Xml("<item id=\"1\" name=\"Yellow Turbans\" limitLevel=\"1\" strength=\"6\"/>"));
+        game._wsCommonStageContainer = WSCommonStageContainer.LoadData(Xml("<item id=\"" + StageId + "\" name=\"Camp\" sceneId=\"1\" instanceId=\"1\" nextStageId=\"102\"/>"
+            + "<item id=\"" + TwoUnitStage + "\" name=\"Pass\" sceneId=\"1\" instanceId=\"1\"/>"));
+        game._wsSceneInfoContainer = WSSceneInfoContainer.LoadData(Xml("<item id=\"1\" name=\"Plain\" scene_name=\"/package_Scene/scene_battle_1\"/>"));
+        game._wsGeneralInfoContainer = WSGeneralInfoContainer.LoadData(Xml(
+            "<item id=\"11\" name=\"Guan Yu\" icon=\"g11\" model=\"/package_General_guanyu/Prefab/guanyu\" army_type=\"1\" radius=\"2\" active_skill=\"1001\" sound_skill=\"/package_Sound_battle/skill_guanyu\"/>"));
+        game._wsGeneralNpcContainer = WSGeneralNpcInfoContainer.LoadData(Xml(
+            "<item id=\"5001\" name=\"Bandit\" icon=\"n1\" model=\"/package_General_bandit/Prefab/bandit\" army_type=\"1\" radius=\"2\" active_skill=\"1001\"/>"));
+        game._wsStageUnitContainer = WSStageUnitContainer.LoadData(Xml(
+            "<item id=\"1\" stageId=\"" + StageId + "\" generalId=\"5001\" formation=\"0,0\" teamType=\"0\" technologyShow=\"1\"/>"
+            + "<item id=\"2\" stageId=\"" + TwoUnitStage + "\" generalId=\"5001\" formation=\"0,0\" teamType=\"0\" technologyShow=\"1\"/>"
+            + "<item id=\"3\" stageId=\"" + TwoUnitStage + "\" generalId=\"5001\" formation=\"0,-10\" teamType=\"0\" technologyShow=\"1\"/>"));
+        game._wsSkillInfoContainer = WSSkillInfoContainer.LoadData(Xml(
+            "<item id=\"1001\" name=\"Slash\" morale=\"100\" param1=\"5\" param2=\"30\" param3=\"1\" describe2=\"no target\"/>"));
+        game._wsArmyInfoContainer = WSArmyInfoContainer.LoadData(Xml(
+            "<item id=\"1\" name=\"Pike\" army_model=\"/package_Army_qiang/Prefab/qiang\" army_model_enemy=\"/package_Army_qiang/Prefab/qiang_enemy\" "
+            + "move_speed=\"3\" move_speed_p=\"4\" radius=\"1\" attack_radius=\"3\" attack_radius_p=\"3\" navMesh_radius=\"20\" navMesh_radius_p=\"20\" team_num=\"2\"/>"));
+        game._wsRoleUpgradeContainer = WSRoleUpgradeContainer.LoadData(Xml("<item lv=\"31\" exp=\"5000\"/>"));
+        game._wsBuffInfoContainer = WSBuffInfoContainer.LoadData(Xml(""));
+        game._wsComboSkillInfoContainer = WSComboSkillInfoContainer.LoadData(Xml(""));
+        game._wsTalentInfoContainer = WSTalentInfoContainer.LoadData(Xml(""));
+    }
+
+    static TextAsset Xml(string items)
+    {
+        return new TextAsset("<list>" + items + "</list>");
+    }
+
+    #endregion
+}

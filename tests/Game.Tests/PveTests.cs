@@ -1,0 +1,203 @@
+using System.Linq;
+using ixteTro;
+using UnityEngine;
+using Xunit;
+
+// Group "PvE and collection" (J42–J52): the pages opened from the city through RPGManage, with a test server answering
+public class PveTests
+{
+    private const string CENTER = "UIRoot_2D(Clone)/Camera/Anchor_Center/";
+
+    // the city of a player at the given level (CityTests.EnterCity), connected to a test server
+    private static TestServer City(int level, out RPGManage city)
+    {
+        city = CityTests.EnterCity(level);
+        TestServer server = new TestServer();
+        server.Connect();
+        return server;
+    }
+
+    private static GameObject Go(string path)
+    {
+        GameObject go = GameObject.Find(CENTER + path);
+        Assert.True(go != null, "no object " + path + "; exceptions: " + string.Join(" | ", Engine.Exceptions));
+        return go;
+    }
+
+    private static void Click(string path)
+    {
+        Assert.True(UICamera.Click(Go(path)), "not clickable " + path);
+        GameWorld.RunFrames(1);
+    }
+
+    private static string Dialog()
+    {
+        return Go("WSMessageDlgPrefab(Clone)/Content/Msg").GetComponent<UILabel>().text;
+    }
+
+    private static void CloseDialogs()
+    {
+        foreach (WSMessageDlg dlg in Object.FindObjectsOfType(typeof(WSMessageDlg)).Cast<WSMessageDlg>())
+        {
+            Object.DestroyImmediate(dlg.gameObject);
+        }
+    }
+
+    private static MessageResponse Ok()
+    {
+        return new MessageResponse { state = 0, msg = "ok" };
+    }
+
+    // J48: the HUD's battle button opens the overview, which asks the server which entries have news (30001)
+    // and greys and refuses the entries the player's level has not opened
+    [Fact]
+    public void OverviewShowsServerRedDotsAndRefusesEntriesAboveTheLevel()
+    {
+        using TestServer server = City(10, out RPGManage city);
+        server.Answer((int)CMD.GLOBAL_INSTANCE_STATE, new GlobalInstanceStateResponse { messageResponse = Ok(), Tactic = true, Proving = false });
+
+        Click("UI_RPG_Main(Clone)/BtnFunBattle");
+        const string OV = "UIInstanceOverview(Clone)/Grid/";
+        Net.RunUntil(() => GameObject.Find(CENTER + OV + "BtnTactics/UpdateState") != null);
+        Assert.Null(GameObject.Find(CENTER + "UI_RPG_Main(Clone)"));    // the city HUD is hidden
+        Assert.Null(GameObject.Find(CENTER + OV + "BtnProving/UpdateState"));
+        Assert.True(Go(OV + "BtnTactics").GetComponent<UISprite>().isGrey);     // tactics opens at 22
+        Assert.False(Go(OV + "BtnProving").GetComponent<UISprite>().isGrey);    // proving at 10
+
+        Click(OV + "BtnTactics");
+        Assert.Equal(Language.Get("君主等级达到{0}级开启", "22"), Dialog());
+        Assert.Null(UIRootManage.GetChild(UIPageName.Tactics));
+
+        Click(OV + "BtnProving");
+        Assert.NotNull(Object.FindObjectOfType(typeof(UIProvingPanel)));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // J51: the tactics list (5010) fills the cells and the count; an instance whose common stage is not won is refused;
+    // with no attempts left the buy button offers one for diamonds and the answer (5011) shows the new count
+    [Fact]
+    public void TacticsListRefusesLockedInstanceAndBuysAnAttempt()
+    {
+        using TestServer server = City(22, out RPGManage city);
+        Game.getGame()._playerInfo._diamond = 100;
+        server.Answer((int)CMD.TACTICS_LIST, new AllDestroyInstanceResponse { messageResponse = Ok(), remainCount = 0, buyCount = 0 });
+        server.Answer((int)CMD.TACTICS_BUY_COUNT, new BuyDestroyCountResponse { messageResponse = Ok(), remainCount = 1, buyCount = 1 });
+
+        city.OpenPage(UIPageName.Tactics);
+        const string P = "UITacticsPanel(Clone)/";
+        Net.RunUntil(() => GameObject.Find(CENTER + P + "Count") is GameObject c && c.GetComponent<UILabel>().text == Language.Get("剩余次数:{0}", 0));
+        UIInstanceCell[] cells = Go(P + "Table/Scroll/Grid").GetComponentsInChildren<UIInstanceCell>();
+        Assert.Equal(new[] { "Fire Tactics", "Water Tactics" }, cells.Select(c => c._instanceName.text));
+
+        Assert.True(UICamera.Click(cells[1].gameObject));     // needs stage 102, the player won only 101
+        GameWorld.RunFrames(1);
+        Assert.StartsWith(Language.Get("需要通关:{0}", ""), Dialog());
+        Assert.Null(GameObject.Find(CENTER + "UITacticsStagePanel(Clone)"));
+        CloseDialogs();
+
+        Click(P + "BtnBuy");
+        Assert.Equal(Language.Get("今天已经购买{0}次，还可以购买{1}次，是否花费{2}钻石购买一次？", 0, 1, 50), Go("WSMessageBoxPrefab(Clone)/Content/Msg").GetComponent<UILabel>().text);
+        Click("WSMessageBoxPrefab(Clone)/Content/Btn1");
+        Net.RunUntil(() => Go(P + "Count").GetComponent<UILabel>().text == Language.Get("剩余次数:{0}", 1));
+        Assert.Contains((int)CMD.TACTICS_BUY_COUNT, server.RequestCmds());
+        Assert.Equal(1, Game.getGame()._playerInfo._tacticsInstance._leftAttackCount);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // J50: the proving list (12001) marks the open trials; a trial above the level is refused, an open one shows its attempts left
+    [Fact]
+    public void ProvingListOpensTheTrialTheServerOpenedWithItsAttemptsLeft()
+    {
+        using TestServer server = City(10, out RPGManage city);
+        AllProvingInstanceResponse list = new AllProvingInstanceResponse { messageResponse = Ok() };
+        list.provingInstanceInfos.Add(new ProvingInstanceInfo { instanceId = 22001, currentFinishNum = 1 });
+        server.Answer((int)CMD.PROVING_LIST, list);
+
+        city.OpenPage(UIPageName.Proving);
+        Net.RunUntil(() => Game.getGame()._playerInfo._provingInstance._provingList.Count == 1);
+        GameWorld.RunFrames(1);
+        const string P = "UIProvingPanel(Clone)/";
+        Assert.Equal("Trial of Strength", Go(P + "Cell1/Name").GetComponent<UILabel>().text);
+        Assert.False(Go(P + "Cell1/Icon").GetComponent<UISprite>().isGrey);
+        Assert.True(Go(P + "Cell2/Icon").GetComponent<UISprite>().isGrey);
+
+        Click(P + "Cell2");
+        Assert.Equal(Language.Get("君主等级达到{0}级开启", "40"), Dialog());
+        Assert.Null(GameObject.Find(CENTER + "UIProvingPopPanel(Clone)"));
+
+        Click(P + "Cell1");
+        Assert.Equal(Language.Get("{0}次", "1"), Go("UIProvingPopPanel(Clone)/Count").GetComponent<UILabel>().text);
+        Assert.False(Go("UIProvingPopPanel(Clone)/Strength").transform.parent.Find("BtnBuy").gameObject.activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // J49: hero instances (5003): an instance with no attempts left shows the buy button; buying asks for diamonds and sends 5007
+    [Fact]
+    public void HeroInstanceWithoutAttemptsBuysOneForDiamonds()
+    {
+        using TestServer server = City(8, out RPGManage city);
+        Game.getGame()._playerInfo._diamond = 100;
+        AllHeroInstanceResponse list = new AllHeroInstanceResponse { messageResponse = Ok() };
+        list.heroInstanceInfos.Add(new HeroInstanceInfo { heroInstanceId = 22001, currentCount = 3 });
+        server.Answer((int)CMD.CMD_HERO_INSTANCE, list);
+
+        city.OpenPage(UIPageName.HeroInstance);
+        Net.RunUntil(() => Game.getGame()._playerInfo._heroInstance._heroInstanceList.Count == 1);
+        UIInstanceCell[] cells = Go("UIInstancePanel(Clone)/Table/Scroll/Grid").GetComponentsInChildren<UIInstanceCell>();
+        Assert.Equal(new[] { "Tiger Pass", "Red Cliff" }, cells.Select(c => c._instanceName.text));
+
+        Assert.True(UICamera.Click(cells[1].gameObject));
+        GameWorld.RunFrames(1);
+        Assert.Equal(Language.Get("君主等级达到{0}级开启", "40"), Dialog());
+
+        Assert.True(UICamera.Click(cells[0].gameObject));
+        GameWorld.RunFrames(1);
+        Assert.Equal(Language.Get("{0}次", "0"), Go("UIInstancePopPanel(Clone)/Count").GetComponent<UILabel>().text);
+        Click("UIInstancePopPanel(Clone)/BtnBuy");
+        Assert.Equal(Language.Get("是否花费{0}钻石购买次数？还可以购买{1}次", "50", "1"), Go("WSMessageBoxPrefab(Clone)/Content/Msg").GetComponent<UILabel>().text);
+        Click("WSMessageBoxPrefab(Clone)/Content/Btn1");
+        Net.RunUntil(() => server.RequestCmds().Contains((int)CMD.CMD_HERO_BUY_COUNT));
+        Assert.Equal(22001, server.Request<HeroInstanceCountBuyRequest>((int)CMD.CMD_HERO_BUY_COUNT).stageId);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    private static string Text(string path)
+    {
+        return Go(path).GetComponent<UILabel>().text;
+    }
+
+    // J42: the tavern shows the free draws from the server's pub info (3011); a paid gold draw without the diamonds
+    // offers the recharge instead, a free silver draw sends the draw (3010)
+    [Fact]
+    public void TavernShowsFreeDrawsAndSendsOnlyTheDrawThePlayerCanPay()
+    {
+        using TestServer server = City(4, out RPGManage city);
+        ShowPubResponse pub = new ShowPubResponse { messageResponse = Ok() };
+        pub.pubInfos.Add(new PubInfo { drawId = 22001, count = 2, leftTime = 0, discountPrice = 10 });
+        pub.pubInfos.Add(new PubInfo { drawId = 22002, discountPrice = 90 });
+        pub.pubInfos.Add(new PubInfo { drawId = 22003, leftTime = 3723000, discountPrice = 280 });
+        pub.pubInfos.Add(new PubInfo { drawId = 22004, discountPrice = 2300 });
+        server.Answer((int)CMD.GET_PUB_INFO, pub);
+
+        Click("UI_RPG_Main(Clone)/Fun/BtnDraw");
+        const string T = "UITavernPanel(Clone)/";
+        Net.RunUntil(() => GameObject.Find(CENTER + T + "Card2/Count") is GameObject c && c.GetComponent<UILabel>().text != "");
+        Assert.Equal("[f0c864]" + Language.Get("{0}后免费", "01:02:03") + "[-]", Text(T + "Card2/Count"));
+        Assert.Equal("280", Text(T + "Card2/Money"));
+        Assert.Equal((Language.Get("免费"), "[f0c864]" + Language.Get("免费次数：{0}", "3/5") + "[-]"), (Text(T + "Card1/Money"), Text(T + "Card1/Count")));
+
+        Click(T + "Card2");
+        Assert.Equal(("2300", "2500"), (Text("UITavernPop(Clone)/Discount"), Text("UITavernPop(Clone)/Price10/Label10")));
+        Click("UITavernPop(Clone)/Btn1");
+        GameWorld.RunFrames(15);
+        Assert.Equal(Language.Get("钻石不足,是否前往充值?"), Text("WSMessageBoxPrefab(Clone)/Content/Msg"));
+        Click("WSMessageBoxPrefab(Clone)/Content/Btn2");
+        GameWorld.RunFrames(15);
+
+        Click(T + "Card1");
+        Click("UITavernPop(Clone)/Btn1");
+        Net.RunUntil(() => server.RequestCmds().Contains((int)CMD.DRAW_CARD));
+        Assert.Equal(22001, server.Request<OfficerDrawRequest>((int)CMD.DRAW_CARD).drawId);
+        Assert.Empty(Engine.Exceptions);
+    }
+}

@@ -1,0 +1,258 @@
+using System.IO;
+using ixteTro;
+using UnityEngine;
+using Xunit;
+
+// Group "PvP and competition" (J53–J60, J73): each page opened from the city the way the game opens it,
+// its requests answered by a TestServer, what the player sees checked
+public class PvpTests
+{
+    private const string CENTER = "UIRoot_2D(Clone)/Camera/Anchor_Center/";
+
+    // The city of a level-30 player, connected to the test server
+    private static RPGManage EnterCity(TestServer server, int vip = 0)
+    {
+        GameWorld.Reset();
+        Receive(CMD.CMD_LOGIN, new LoginResponse { messageResponse = Ok(), roleId = 7 });
+        LoadStaticRes.Instance.Init();
+        GameWorld.RunUntil(() => LoadStaticRes.Instance.State == LoadStaticRes.LoadStaticResState.WS_FINISH, 200);
+        Receive(CMD.CMD_GET_PLAYER_INFO, new PlayInfoResponse { messageResponse = Ok(), nickName = "Liu Bei", level = 30, vipGrade = vip });
+        Game.getGame()._wsTipsInfoContainer = WSTipsInfoContainer.LoadData(Resources.Load("package_Data/p_tips") as TextAsset);
+        Engine.Scenes["RPG"] = () => new GameObject("RPGManageOnLoad", typeof(RPGManageOnLoad));
+        Engine.Scenes["scene_rpg"] = () => { };
+        Game.LoadLevel("RPG");
+        GameWorld.RunUntil(() => Object.FindObjectOfType(typeof(RPGManage)) != null, 60);
+        GameWorld.RunFrames(2);
+        server.Connect();
+        return Object.FindObjectOfType(typeof(RPGManage)) as RPGManage;
+    }
+
+    private static MessageResponse Ok()
+    {
+        return new MessageResponse { state = 0 };
+    }
+
+    private static void Receive<T>(CMD cmd, T message)
+    {
+        MemoryStream stream = new MemoryStream();
+        ProtoBuf.Serializer.Serialize(stream, message);
+        Game.getGame().OnReceiveEvent((int)cmd, stream.ToArray());
+    }
+
+    private static GameObject Find(string path)
+    {
+        Transform t = UIRootManage.Instance._anchorCenter.transform.Find(path);
+        GameObject go = t != null ? t.gameObject : null;
+        Assert.True(go != null, "no object " + path + "; exceptions: " + string.Join("\n----\n", Engine.Exceptions));
+        return go;
+    }
+
+    private static string Text(string path)
+    {
+        return Find(path).GetComponent<UILabel>().text;
+    }
+
+    private static void Click(string path)
+    {
+        Assert.True(UICamera.Click(Find(path)), "not clickable: " + path);
+    }
+
+    private static void WaitRequest(TestServer server, CMD cmd)
+    {
+        TestServer.RunUntil(() => server.RequestCmds().Contains((int)cmd));
+    }
+
+    // J55: the calendar asks for the month's list when it has opened, signing marks today's cell and shows the reward
+    [Fact]
+    public void SignCalendarListsTheMonthAndSigningShowsTheReward()
+    {
+        using TestServer server = new TestServer();
+        ShowSignInfosResponse list = new ShowSignInfosResponse { messageResponse = Ok(), curMonth = 5 };
+        list.signDataInfos.Add(new SignDataInfo { signCount = 2, dropId = 2, vipLevel = 0 });
+        list.signDataInfos.Add(new SignDataInfo { signCount = 1, dropId = 1, vipLevel = 2 });
+        server.Answer((int)CMD.CMD_SIGN_LIST, list);
+        server.Answer((int)CMD.CMD_SIGN, new SignResponse { messageResponse = Ok(), signCount = 1, signDataType = SignDataType.once });
+        RPGManage city = EnterCity(server);
+
+        city.OpenPage(UIPageName.Sign);
+        TestServer.RunUntil(() => GameObject.Find(CENTER + "UISignPanel(Clone)/Window/Table/Scroll/Grid") is GameObject g && g.transform.childCount == 2);
+        Assert.Equal(Language.Get("{0}月签到奖励", "5"), Text("UISignPanel(Clone)/Window/Title"));
+        Assert.Equal(Language.Get("本月已累计签到{0}次", "0"), Text("UISignPanel(Clone)/Window/Record"));
+        UISignCell[] cells = Find("UISignPanel(Clone)/Window/Table/Scroll/Grid").GetComponentsInChildren<UISignCell>();
+        Assert.Equal(new[] { "x100", "x10" }, System.Array.ConvertAll(cells, c => c._count.text));   // sorted by day
+        Assert.Equal((true, false), (cells[0]._vip.activeSelf, cells[1]._vip.activeSelf));
+        Assert.Equal("sp_sign_orange", cells[0]._state.spriteName);
+
+        Click("UISignPanel(Clone)/Window/BtnGet");
+        TestServer.RunUntil(() => GameObject.Find(CENTER + "UISignRewardPanel(Clone)") != null);
+        Assert.Equal(Language.Get("本月已累计签到{0}次", "1"), Text("UISignPanel(Clone)/Window/Record"));
+        Assert.Equal("sp_sign_purple", cells[0]._state.spriteName);
+        Assert.Equal(Language.Get("{0}领取双倍奖励", "VIP2"), Text("UISignRewardPanel(Clone)/Window/Vip"));
+        WaitRequest(server, CMD.CMD_GET_PLAYER_INFO);
+
+        // signed once, but the day's double needs VIP 2: the second click offers the VIP page instead of signing again
+        Click("UISignPanel(Clone)/Window/BtnGet");
+        GameWorld.RunFrames(1);
+        Assert.Single(server.RequestCmds().FindAll(c => c == (int)CMD.CMD_SIGN));
+        Assert.NotNull(Object.FindObjectOfType(typeof(WSMessageBox)));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // J73: the pyramid lists the invited players and their rewards; a reward is claimed, an invite code made
+    [Fact]
+    public void PyramidListsChildrenClaimsARewardAndCreatesACode()
+    {
+        using TestServer server = new TestServer();
+        PyramidChildListResponse children = new PyramidChildListResponse { messageResponse = Ok() };
+        children.childs.Add(new NodeInfo { nikeName = "Zhang Fei", level = 12 });
+        children.childs.Add(new NodeInfo { nikeName = "Ma Chao", level = 9 });
+        children.rewards.Add(new RewardInfo { id = 24001, finishCount = 5, useCount = 1 });
+        server.Answer((int)CMD.PYRAMID_CHILD_LIST, children);
+        server.Answer((int)CMD.PYRAMID_GET_REWARD, new PyramidGetRewardResponse { messageResponse = Ok(), id = 24001, dropResult = new DropResult() });
+        server.Answer((int)CMD.PYRAMID_CODE_CREATE, new PyramidCodeCreateResponse { messageResponse = Ok(), code = "LB7Q2" });
+        EnterCity(server);
+
+        Click("UI_RPG_Main(Clone)/BtnPyramid");
+        TestServer.RunUntil(() => GameObject.Find(CENTER + "UIPyramidPanel(Clone)/Rewards/Scroll/Grid") is GameObject g && g.transform.childCount == 1);
+        UIPyramidNodeCell[] nodes = Find("UIPyramidPanel(Clone)/Nodes/Scroll/Grid").GetComponentsInChildren<UIPyramidNodeCell>();
+        Assert.Equal(new[] { "Zhang Fei", "Ma Chao" }, System.Array.ConvertAll(nodes, c => c._name.text));
+        Assert.Equal("Lv.9", nodes[1]._level.text);
+        const string REWARD = "UIPyramidPanel(Clone)/Rewards/Scroll/Grid/UIPyramidRewardCell(Clone)/";
+        Assert.Equal("A friend reaches level 10", Text(REWARD + "Title"));
+        Assert.Equal("1/3", Text(REWARD + "Count"));
+        Assert.Equal(Language.Get("领取x{0}", 2), Text(REWARD + "BtnGet/Label"));   // 5 done, capped at 3, 1 taken
+
+        Click(REWARD + "BtnGet");
+        WaitRequest(server, CMD.PYRAMID_GET_REWARD);
+        Assert.Equal(24001, server.Request<PyramidGetRewardRequest>((int)CMD.PYRAMID_GET_REWARD).id);
+        TestServer.RunUntil(() => GameObject.Find(CENTER + REWARD + "Count") is GameObject c && c.GetComponent<UILabel>().text == "2/3");
+
+        Click("UIPyramidPanel(Clone)/BtnCall");
+        TestServer.RunUntil(() => GameObject.Find(CENTER + "UIPyramidCodePanel(Clone)") != null);
+        Assert.Equal("LB7Q2", Text("UIPyramidCodePanel(Clone)/Code"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // J58: the rankings open on the level list (the player's own place found by role id), switch to war power, show a player's detail
+    [Fact]
+    public void RankingsShowTheListsAndMyPlaceAndAPlayersDetail()
+    {
+        using TestServer server = new TestServer();
+        RankingLevelResponse level = new RankingLevelResponse { messageResponse = Ok() };
+        level.RankingLeverList.Add(new RankingInfo { ranking = 1, name = "Cao Cao", roleID = 3, roleLevel = 40, vipLevel = 3 });
+        level.RankingLeverList.Add(new RankingInfo { ranking = 2, name = "Liu Bei", roleID = 7, roleLevel = 30 });
+        server.Answer((int)CMD.RANKING_LEVEL, level);
+        RankingWarResponse war = new RankingWarResponse { messageResponse = Ok() };
+        war.RankingWarList.Add(new RankingInfo { ranking = 4, name = "Sun Quan", roleID = 5, roleWar = 9000 });
+        server.Answer((int)CMD.RANKING_WAR, war);
+        server.Answer((int)CMD.RANKING_CHECK, new RankingCheckResponse { messageResponse = Ok(), playerDetailInfo = new ArenaRankPlayerInfo { playerName = "Sun Quan", playerRankOrder = 4, playerPower = 9000 } });
+        EnterCity(server);
+
+        Click("UI_RPG_Main(Clone)/FunOther/BtnRanking");
+        const string GRID = "UI_Ranking_Panel(Clone)/Table/Scroll/Grid";
+        TestServer.RunUntil(() => GameObject.Find(CENTER + GRID) is GameObject g && g.GetComponentsInChildren<RankingCell>().Length == 2);
+        RankingCell[] cells = Find(GRID).GetComponentsInChildren<RankingCell>();
+        Assert.Equal(new[] { "Cao Cao", "Liu Bei" }, System.Array.ConvertAll(cells, c => c._label1.text));
+        Assert.Equal(("sp_first", "VIP3"), (cells[0]._levelIcon.spriteName, cells[0]._labelVipLevel.text));
+        Assert.Equal(Language.Get("我的排名:{0}", "2"), Text("UI_Ranking_Panel(Clone)/MyRank"));
+        Assert.Equal("btn_tab_select", Find("UI_Ranking_Panel(Clone)/BtnLevel/Background").GetComponent<UISprite>().spriteName);
+
+        // war power: not on the list
+        Click("UI_Ranking_Panel(Clone)/BtnWar");
+        TestServer.RunUntil(() => Text("UI_Ranking_Panel(Clone)/MyRank") == Language.Get("我的排名:{0}", Language.Get("未上榜")));
+        RankingCell cell = Find(GRID).GetComponentInChildren<RankingCell>();
+        Assert.Equal(("4", Language.Get("战力:{0}", Global.GetFormatNum(9000))), (cell._label0.text, cell._label3.text));
+
+        Assert.True(UICamera.Click(cell.gameObject));
+        TestServer.RunUntil(() => GameObject.Find(CENTER + "UI_Normal_Pk_Rank_Detail(Clone)") != null);
+        RankingCheckRequest check = server.Request<RankingCheckRequest>((int)CMD.RANKING_CHECK);
+        Assert.Equal((4, RankingType.War), (check.ranking, check.rankingType));
+        Assert.Equal("Sun Quan", Text("UI_Normal_Pk_Rank_Detail(Clone)/Window/Name"));
+        Assert.False(Find("UI_Normal_Pk_Rank_Detail(Clone)/Window").transform.Find("Society").gameObject.activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    private static ArenaPlayerInfo Enemy(string name, int rank)
+    {
+        return new ArenaPlayerInfo { playerName = name, playerRankOrder = rank, playerLevel = 20, playerPower = 1000 + rank };
+    }
+
+    // J56: the arena shows my rank, attempts and the opponents by rank; "change" asks for new ones; a challenge
+    // prepares an arena battle on that rank; with the cool-down running the button offers the diamond reset instead
+    [Fact]
+    public void ArenaShowsRankAttemptsOpponentsChangesThemAndChallenges()
+    {
+        using TestServer server = new TestServer();
+        ShowArenaResponse arena = new ShowArenaResponse { messageResponse = Ok(), rankOrder = 57, maxRankOrder = 30, attackCount = 1, maxAttackCount = 5, cleanAttackTimeCost = 20 };
+        arena.arenaPlayerInfos.AddRange(new[] { Enemy("Yuan Shao", 50), Enemy("Npc", 0), Enemy("Lu Bu", 40) });
+        server.Answer((int)CMD.ARENA_INIT, arena);
+        server.Answer((int)CMD.ARENA_RECORD, new ShowArenaRecordResponse { messageResponse = Ok() });
+        SearchPlayerResponse search = new SearchPlayerResponse { messageResponse = Ok() };
+        search.arenaPlayerInfos.AddRange(new[] { Enemy("Dong Zhuo", 55), Enemy("Ma Teng", 45), Enemy("Gongsun Zan", 52) });
+        server.Answer((int)CMD.ARENA_CHANGE_ENEMY, search);
+        RPGManage city = EnterCity(server);
+
+        city.OpenPage(UIPageName.Arena);
+        const string P = "UI_Normal_Pk_Panel(Clone)/";
+        TestServer.RunUntil(() => GameObject.Find(CENTER + P + "Center") != null);
+        Assert.Equal(("57", "4/5", Language.Get("换一批")), (Text(P + "Rank"), Text(P + "Bottom/Count"), Text(P + "Bottom/BtnChange/Label")));
+        Assert.Equal(new[] { "Lu Bu", "Yuan Shao", "Npc" }, new[] { Text(P + "Center/Enemy1/Name"), Text(P + "Center/Enemy2/Name"), Text(P + "Center/Enemy3/Name") });
+        Assert.Equal(Language.Get("排名:{0}", "10000+"), Text(P + "Center/Enemy3/Rank"));
+        Assert.Contains((int)CMD.ARENA_RECORD, server.RequestCmds());
+
+        Click(P + "Bottom/BtnChange");
+        TestServer.RunUntil(() => Text(P + "Center/Enemy1/Name") == "Ma Teng");
+        Assert.Equal(new[] { "Gongsun Zan", "Dong Zhuo" }, new[] { Text(P + "Center/Enemy2/Name"), Text(P + "Center/Enemy3/Name") });
+        Assert.True(Find(P + "Center/Cover").activeSelf);    // no new search for 3 seconds
+
+        Click(P + "Center/Enemy2/BtnBattle");
+        Assert.Equal((BattleType.PVP_NORMAL, 52), (Game.getGame()._battleInfo._type, Game.getGame()._battleInfo._attackRank));
+
+        // the next init has the attack cool-down running: the button resets it for diamonds
+        server.ClearAnswer((int)CMD.ARENA_INIT);
+        arena.nextAttackTime = 120000;
+        server.Answer((int)CMD.ARENA_INIT, arena);
+        Game.getGame().SendArenaInit(true);
+        TestServer.RunUntil(() => Text(P + "Bottom/BtnChange/Label") == Language.Get("立即重置"));
+        Assert.Equal("20", Text(P + "Bottom/Cost/Num"));
+        Click(P + "Center/Enemy1/BtnBattle");
+        Assert.Equal(Language.Get("重置时间将花费{0}钻石", "20"), Text("WSMessageBoxPrefab(Clone)/Content/Msg"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // J54: the mission page opens on the daily missions (finished first); a finished one is claimed: reward shown, mission gone
+    [Fact]
+    public void DailyMissionsListFinishedFirstAndClaimingRemovesTheMission()
+    {
+        using TestServer server = new TestServer();
+        DailyMissionResponse daily = new DailyMissionResponse { messageResponse = Ok() };
+        daily.OtherMissionInfos.Add(new OtherMissionInfo { missionId = 24002, progress = 1, isFinish = false });
+        daily.OtherMissionInfos.Add(new OtherMissionInfo { missionId = 24001, progress = 1, isFinish = true });
+        server.Answer((int)CMD.MISSION_DAILY, daily);
+        server.Answer((int)CMD.ACHIEVEMENT_HAVES, new AchievementHavesResponse { messageResponse = Ok() });
+        DropResult drop = new DropResult();
+        server.Answer((int)CMD.MISSION_DAILY_REWARD, new DailyMissionAwardResponse { messageResponse = Ok(), missionId = 24001, dropResult = drop });
+        EnterCity(server);
+
+        Click("UI_RPG_Main(Clone)/Mission/BtnBranchMission");
+        const string GRID = "UIMissionPanel(Clone)/Table/Scroll/Grid";
+        TestServer.RunUntil(() => GameObject.Find(CENTER + GRID) is GameObject g && g.GetComponentsInChildren<UIMissionCell>().Length == 2);
+        UIMissionCell[] cells = Find(GRID).GetComponentsInChildren<UIMissionCell>();
+        Assert.Equal(new[] { "Win the arena", "Sign in" }, System.Array.ConvertAll(cells, c => c._labelTitle.text));
+        Assert.Equal(("bg_wancheng", true), (cells[0]._spBg.spriteName, cells[0]._reward.activeSelf));
+        Assert.Equal("1/3", cells[1]._labelCount.text);
+        Assert.Equal("btn_tab_select", Find("UIMissionPanel(Clone)/BtnDaily/Background").GetComponent<UISprite>().spriteName);
+
+        Assert.True(UICamera.Click(cells[1].gameObject));     // not finished: nothing to claim
+        Assert.True(UICamera.Click(cells[0].gameObject));
+        TestServer.RunUntil(() => GameObject.Find(CENTER + "UIAwardPanel(Clone)") != null);
+        Assert.Single(server.RequestCmds().FindAll(c => c == (int)CMD.MISSION_DAILY_REWARD));
+        Assert.Equal(24001, server.Request<DailyMissionAwardRequest>((int)CMD.MISSION_DAILY_REWARD).missionId);
+        Assert.Equal(Language.Get("完成:{0}", "Win the arena"), Text("UIAwardPanel(Clone)/Window/Title"));
+        Assert.Equal(new[] { 24002 }, Game.getGame()._playerInfo._dailyMissionList.ConvertAll(m => m._id));
+
+        Click("UIAwardPanel(Clone)/Window/BtnOk");
+        TestServer.RunUntil(() => Find(GRID).GetComponentsInChildren<UIMissionCell>().Length == 1);
+        Assert.Empty(Engine.Exceptions);
+    }
+}
