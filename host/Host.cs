@@ -23,7 +23,7 @@ public static class Host
         Engine.Scenes["scene_rpg"] = () => { };
         Engine.Scenes["Battle"] = () => new GameObject("BattleManageOnLoad", typeof(BattleManageOnLoad));
         Engine.Scenes["scene_battle_1"] = BattleMap;
-        Engine.Scenes["scene_battle_2"] = BattleMap;
+        Engine.Scenes["scene_battle_2"] = SeaBattleMap;
     }
 
     /// <summary>
@@ -36,6 +36,18 @@ public static class Host
         SceneConfig config = cam.AddComponent<SceneConfig>();
         config._formationCenter1 = new Vector3(0, 0, -10);
         config._formationCenter2 = new Vector3(0, 0, 10);
+    }
+
+    /// <summary>
+    /// The sea battle map (scene id 2, the first battle's): a battle map whose camera also holds the two ships (OceanScene)
+    /// the armies stand on.
+    /// </summary>
+    public static void SeaBattleMap()
+    {
+        BattleMap();
+        OceanScene ocean = GameObject.Find("MainCamera").AddComponent<OceanScene>();
+        ocean._ship1 = new GameObject("Ship1");
+        ocean._ship2 = new GameObject("Ship2");
     }
 
     // Host [--data <folder>] [--fast]: --data keeps the player's data (PlayerPrefs, accounts) in that folder;
@@ -75,7 +87,7 @@ public static class Host
             {
                 if (line == "quit") return 0;
                 if (line == "ui") Console.Write(Interface());
-                else if (line.Length > 0) Console.WriteLine(Click(FindPath(line)) ? "clicked " + line : "no active object " + line);
+                else if (line.Length > 0) Console.WriteLine(Click(FindPath(line)) || Engine.PressGUIButton(line) ? "clicked " + line : "no active object " + line);
             }
             Engine.RunFrame(1f / 30f);
             next = next.AddSeconds(1.0 / 30);
@@ -122,6 +134,11 @@ public static class Host
         foreach (GameObject go in Engine.RootObjects())
         {
             Describe(go.transform, go.name, sb);
+        }
+        // the buttons an OnGUI script (a debug screen) drew in the last frame: type the label to press one
+        foreach (string label in Engine.GUIButtons)
+        {
+            sb.AppendLine("GUI \"" + label + "\" [click]");
         }
         return sb.ToString();
     }

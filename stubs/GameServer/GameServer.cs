@@ -98,6 +98,19 @@ public class GameServer : IDisposable
         }
     }
 
+    /// <summary>Closes the open connections (a dropped connection, as the player sees it) and keeps listening.</summary>
+    public void DropClients()
+    {
+        lock (_clients)
+        {
+            foreach (TcpClient c in _clients)
+            {
+                c.Close();
+            }
+            _clients.Clear();
+        }
+    }
+
     private void AcceptLoop()
     {
         while (!_stopped)

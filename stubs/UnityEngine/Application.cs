@@ -28,7 +28,7 @@ namespace UnityEngine
         public static string dataPath { get { return Engine.DataPath; } }
         public static string streamingAssetsPath { get { return System.IO.Path.Combine(Engine.DataPath, "StreamingAssets"); } }
 
-        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
+        public static NetworkReachability internetReachability { get { return Engine.InternetReachability; } }
 
         public static int targetFrameRate { get; set; }
         public static bool runInBackground { get; set; }

@@ -55,6 +55,21 @@ namespace UnityEngine
         // set by Application.Quit(); the host stops running frames
         public static bool QuitRequested { get; internal set; }
 
+        // what Application.internetReachability reports (a test may take the network away)
+        public static NetworkReachability InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+
+        // immediate-mode (OnGUI) buttons: the labels drawn in the last frame, and a press waiting for the next OnGUI
+        public static readonly List<string> GUIButtons = new List<string>();
+        internal static string _pressedGUIButton;
+
+        // a touch on the OnGUI button of this label (drawn in the last frame); false if none was drawn
+        public static bool PressGUIButton(string label)
+        {
+            if (!GUIButtons.Contains(label)) return false;
+            _pressedGUIButton = label;
+            return true;
+        }
+
         // exceptions thrown by game code inside lifecycle calls, coroutines and invokes (logged, as Unity does)
         public static readonly List<Exception> Exceptions = new List<Exception>();
 
@@ -116,6 +131,12 @@ namespace UnityEngine
             {
                 if (IsRunning(mb) && mb._started) Call(mb, "LateUpdate");
             }
+            GUIButtons.Clear();
+            foreach (MonoBehaviour mb in list)
+            {
+                if (IsRunning(mb) && mb._started) Call(mb, "OnGUI");
+            }
+            _pressedGUIButton = null;
             RunCoroutines(true);
             ProcessPendingLevels();
             ProcessDestroys(false);
@@ -150,6 +171,9 @@ namespace UnityEngine
             Exceptions.Clear();
             QuitRequested = false;
             _quitHandled = false;
+            InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            GUIButtons.Clear();
+            _pressedGUIButton = null;
             Time.ResetTime();
             Application.ResetState();
             Resources.ClearCache();

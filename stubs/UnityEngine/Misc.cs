@@ -1122,8 +1122,14 @@ namespace UnityEngine
         public static bool enabled = true;
         public static int depth;
 
-        public static bool Button(Rect position, string text) { return false; }
-        public static bool Button(Rect position, string text, GUIStyle style) { return false; }
+        // true in the OnGUI call after Engine.PressGUIButton(text)
+        public static bool Button(Rect position, string text)
+        {
+            Engine.GUIButtons.Add(text);
+            return text == Engine._pressedGUIButton;
+        }
+
+        public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, text); }
         public static void Label(Rect position, string text) { }
         public static void Label(Rect position, string text, GUIStyle style) { }
         public static void Box(Rect position, string text) { }

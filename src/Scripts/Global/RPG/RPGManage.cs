@@ -145,6 +145,7 @@ public class RPGManage : MonoBehaviour
         {
             _uiScript.SetRpgManage(this);
             _uiScript.Init();
+            _uiScript.UpdateGuide();    // the feature buttons locked by the player's level (Show only updates them when the HUD comes back)
         }
 
         if (_playerDataScript == null)
@@ -304,7 +305,7 @@ public class RPGManage : MonoBehaviour
                 }
                 break;
             case UIPageName.Fief:
-                go.GetComponent<UI_Fief_Panel>().UpdateView(tag, close, this);
+                go.GetComponent<UI_Fief_Panel>().Init(tag, close, this);
                 break;
             case UIPageName.FirstCharge:
                 {
@@ -466,6 +467,7 @@ public class RPGManage : MonoBehaviour
             _uiScript.updateHeadUI();
             _uiScript.updateMissionUI();
             _uiScript.UpdateFirstCharge();
+            _uiScript.UpdateArmyIconState(Game.getGame()._playerInfo.CheckGeneralChipCompose());
         }
         if (_playerDataScript != null)
         {

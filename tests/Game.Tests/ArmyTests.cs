@@ -1,0 +1,125 @@
+using System.Collections.Generic;
+using ixteTro;
+using UnityEngine;
+using Xunit;
+
+// J32–J41: the army page and what hangs off it (star-up, equipment, accompany, stats, cards, famous, technology)
+public class ArmyTests
+{
+    private static RPGManage City(params OfficerInfo[] officers)
+    {
+        RPGManage city = CityTests.EnterCity(20);
+        AllCardsResponse cards = new AllCardsResponse { messageResponse = CityTests.Ok() };
+        cards.officerList.AddRange(officers);
+        CityTests.Receive(CMD.CMD_ALL_CARDS, cards);
+        return city;
+    }
+
+    private static Transform Find(string path)
+    {
+        Transform t = UIRootManage.Instance._anchorCenter.transform.Find(path);
+        Assert.True(t != null, "no object " + path);
+        return t;
+    }
+
+    private static string Text(string path)
+    {
+        return Find(path).GetComponent<UILabel>().text;
+    }
+
+    // J32: the HUD opens the army on the first general of the team; a head shows another; + and level-up send 3007
+    [Fact]
+    public void ArmyPageShowsTheTeamAndLevelsAGeneralUp()
+    {
+        using TestServer server = new TestServer();
+        City(new OfficerInfo { officerId = 601, dataId = 21001, level = 10, position = 1, state = OfficerState.BATTLE, qLevel = OfficerQualityLevel.NORMAL },
+            new OfficerInfo { officerId = 602, dataId = 21002, level = 10, position = 2, state = OfficerState.BATTLE, qLevel = OfficerQualityLevel.NORMAL });
+        server.Connect();
+        Game.getGame()._playerInfo._cardSoul = 5000;
+        server.Answer((int)CMD.CMD_CARD_UPGRADE, new OfficerUpGradeResponse { messageResponse = CityTests.Ok(), officerId = 602, level = 2 });
+
+        Assert.True(UICamera.Click(Find("UI_RPG_Main(Clone)/Fun/BtnArmy").gameObject));
+        GameWorld.RunFrames(2);
+        const string ARMY = "UI_Army_Manage(Clone)/";
+        Assert.True(Engine.Exceptions.Count == 0, string.Join("\n----\n", Engine.Exceptions));
+        Assert.Equal("Ma Chao", Text(ARMY + "Main/Content/NameBorder/Name"));
+        Assert.Equal(Language.Get("武力") + 112, Text(ARMY + "Main/Dynamic/Card/Force"));   // 85 + 9 levels x3
+        Assert.True(UICamera.Click(Find(ARMY + "Main/Content/BtnImage").gameObject));
+        Assert.False(Find(ARMY + "Main/Dynamic/Card").gameObject.activeSelf);
+        Assert.Equal("Ma Chao", Text(ARMY + "Main/Dynamic/Detail/Name"));
+        Assert.True(Find(ARMY + "Heads/Head1/Arrow").gameObject.activeSelf);
+        Assert.Equal("sp_cross_green", Find(ARMY + "Heads/Head3/Cross").GetComponent<UISprite>().spriteName);   // an open, empty place
+
+        Assert.True(UICamera.Click(Find(ARMY + "Heads/Head2").gameObject));
+        Assert.Equal("Huang Zhong", Text(ARMY + "Main/Content/NameBorder/Name"));
+        Assert.Equal("Lv.10", Text(ARMY + "Main/Content/Info/Lv"));
+        Assert.Equal("1100", Text(ARMY + "Main/Content/LeftSide/Gold"));
+        Assert.True(UICamera.Click(Find(ARMY + "Main/Content/LeftSide/BtnJia").gameObject));
+        Assert.Equal(("2", "2300"), (Text(ARMY + "Main/Content/LeftSide/LevelValue"), Text(ARMY + "Main/Content/LeftSide/Gold")));
+        Assert.True(UICamera.Click(Find(ARMY + "Main/Content/LeftSide/BtnLevelUp").gameObject));
+        TestServer.RunUntil(() => Game.getGame()._playerInfo.GetGeneralWithGID(602).Lv == 12);
+        OfficerUpGradeRequest request = server.Request<OfficerUpGradeRequest>((int)CMD.CMD_CARD_UPGRADE);
+        Assert.Equal((602L, 2), (request.officerId, request.level));
+        Assert.Equal(2700, Game.getGame()._playerInfo._cardSoul);
+        Assert.Equal("Lv.12", Text(ARMY + "Main/Content/Info/Lv"));
+        Assert.True(Engine.Exceptions.Count == 0, string.Join("\n----\n", Engine.Exceptions));
+    }
+
+    // J33: the star button opens star-up at the step limit (star-up button, the talent it opens, its cost); star-up
+    // sends 3020, spends the stone and chips, and asks 3002 for the general, whose new star the army page takes
+    [Fact]
+    public void StarUpSpendsTheCostAndReloadsTheGeneral()
+    {
+        using TestServer server = new TestServer();
+        OfficerInfo ma = new OfficerInfo { officerId = 601, dataId = 21001, level = 20, position = 1, state = OfficerState.BATTLE, qLevel = OfficerQualityLevel.NORMAL, officerStar = 1, officerStep = 3 };
+        ma.officerStepLimits.AddRange(new[] { 0, 3 });
+        RPGManage city = City(ma);
+        BagItemsResponse bag = new BagItemsResponse { messageResponse = CityTests.Ok() };
+        bag.itemInfoList.Add(new ItemInfo { itemDataId = 7001, num = 2 });
+        bag.itemInfoList.Add(new ItemInfo { itemDataId = 21101, num = 22 });
+        CityTests.Receive(CMD.CMD_ALL_ITEMS, bag);
+        Game.getGame()._playerInfo._cardSoul = 2500;
+        server.Connect();
+        server.Answer((int)CMD.CMD_CARD_UPGRADE_STAR, new OfficerUpgradeStarResponse { messageResponse = CityTests.Ok(), officerId = 601, officerStar = 2 });
+        OfficerInfo after = new OfficerInfo { officerId = 601, dataId = 21001, level = 20, officerStar = 2 };
+        after.officerStepLimits.AddRange(new[] { 0, 3, 3 });
+        server.Answer((int)CMD.CMD_ONE_CARD, new OneCardResponse { messageResponse = CityTests.Ok(), officerInfo = after });
+
+        city.OpenPage(UIPageName.Army);
+        GameWorld.RunFrames(1);
+        Assert.True(UICamera.Click(Find("UI_Army_Manage(Clone)/Main/Content/BtnStar").gameObject));
+        GameWorld.RunFrames(2);
+        const string STAR = "UIGeneralsUpgradeStar(Clone)/";
+        Assert.True(Find(STAR + "BtnUpStar").gameObject.activeSelf);
+        Assert.False(Find(STAR + "BtnStepOne").gameObject.activeSelf);
+        Assert.Equal(Language.Get("解锁天赋:{0}", "Veteran"), Text(STAR + "Value/Talent"));   // star 2 opens the first star talent
+        Assert.Equal(3, Find(STAR + "Cost/Panel/Table").childCount);     // stone, chips, gold
+
+        Assert.True(UICamera.Click(Find(STAR + "BtnUpStar").gameObject));
+        TestServer.RunUntil(() => Game.getGame()._playerInfo.GetGeneralWithGID(601)._star == 2);
+        Assert.Equal(601L, server.Request<OfficerUpgradeStarRequest>((int)CMD.CMD_CARD_UPGRADE_STAR).officerId);
+        Assert.Equal(601L, server.Request<OneCardRequest>((int)CMD.CMD_ONE_CARD).officerId);
+        PlayerInfo player = Game.getGame()._playerInfo;
+        Assert.Equal((0, 2), (player.GetCItemInfoByItemId(7001)?._count ?? 0, player.GetCItemInfoByItemId(21101)._count));
+    }
+
+    // J38: a general's three values add quality, level, star, the friend bonus of a named retainer and a morale retainer
+    [Fact]
+    public void GeneralValueAddsQualityLevelStarAndRetainers()
+    {
+        OfficerInfo zhao = new OfficerInfo { officerId = 501, dataId = 101, level = 12, position = 1, state = OfficerState.BATTLE, qLevel = OfficerQualityLevel.ZHEN, officerStar = 1, officerStep = 1 };
+        zhao.officerStepLimits.AddRange(new[] { 0, 3 });
+        City(zhao,
+            new OfficerInfo { officerId = 502, dataId = 102, level = 1, state = OfficerState.ACCOMPANY, retainerPosition = 1, retainerType = RetainerType.FORCE, qLevel = OfficerQualityLevel.NORMAL },
+            new OfficerInfo { officerId = 503, dataId = 103, level = 1, state = OfficerState.ACCOMPANY, retainerPosition = 1, retainerType = RetainerType.MORALE, qLevel = OfficerQualityLevel.GUI });
+
+        PGValueInfo value = Game.getGame()._playerInfo.GetGeneralWithGID(501).GetValue();
+
+        // force 80 + 60% (a 3-star general at ZHEN) + 11 levels x3 + 2% (star 1, step 1) = 162.6, and Guan Yu, the named
+        // force friend, gives 10% + 5% of his 90; intellect 50 + 30 + 11 + 1 with no retainer; morale 150 (GUI) + 10
+        Assert.Equal(176.1f, value._force, 3);
+        Assert.Equal(92f, value._intellect, 3);
+        Assert.Equal(119.2f, value._troops, 3);
+        Assert.Equal(160f, value._morale, 3);
+    }
+}
