@@ -8,11 +8,11 @@ using Xunit;
 // answered by a TestServer on 127.0.0.1
 public class ShopActivityTests
 {
-    private const string CENTER = "UIRoot_2D(Clone)/Camera/Anchor_Center/";
-    private const string HUD = CENTER + "UI_RPG_Main(Clone)/";
+    internal const string CENTER = "UIRoot_2D(Clone)/Camera/Anchor_Center/";
+    internal const string HUD = CENTER + "UI_RPG_Main(Clone)/";
 
     // The city of a logged-in player, connected to a test server (config, static data and player info as the start loads them)
-    private static TestServer EnterCity(int level = 20, long diamond = 0, int vip = 0)
+    internal static TestServer EnterCity(int level = 20, long diamond = 0, int vip = 0)
     {
         GameWorld.Reset();
         TestServer server = new TestServer();
@@ -44,7 +44,7 @@ public class ShopActivityTests
     }
 
     // a server push as the socket hands it over: the game and the open panels get it on the next frame
-    private static void Push<T>(CMD cmd, T message)
+    internal static void Push<T>(CMD cmd, T message)
     {
         MemoryStream stream = new MemoryStream();
         ProtoBuf.Serializer.Serialize(stream, message);
@@ -52,24 +52,24 @@ public class ShopActivityTests
         GameWorld.RunFrames(1);
     }
 
-    private static GameObject Find(string path)
+    internal static GameObject Find(string path)
     {
         GameObject go = GameObject.Find(path);
         Assert.True(go != null, "no object " + path);
         return go;
     }
 
-    private static string Text(string path)
+    internal static string Text(string path)
     {
         return Find(path).GetComponent<UILabel>().text;
     }
 
-    private static void Click(string path)
+    internal static void Click(string path)
     {
         Assert.True(UICamera.Click(Find(path)), "click not handled: " + path);
     }
 
-    private static void NoExceptions()
+    internal static void NoExceptions()
     {
         Assert.True(Engine.Exceptions.Count == 0, string.Join("\n----\n", Engine.Exceptions));
     }

@@ -139,10 +139,11 @@ public enum WSEquipType
     Armor = 2,
     Cloak = 3,
     Token = 4,
-    Horse = 5,
-    Jewelry = 6,
-    Shoes = 7,
-    Tail = 8
+    // older names of the last slot: the game's loops over the four slots end at any of them
+    Horse = 4,
+    Jewelry = 4,
+    Shoes = 4,
+    Tail = 4
 }
 
 public enum WSExploreStageType

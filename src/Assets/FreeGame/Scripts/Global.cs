@@ -481,11 +481,7 @@ public class Global
         {
             case WSEquipType.Weapon: return Language.Get("武器");
             case WSEquipType.Armor: return Language.Get("护甲");
-            case WSEquipType.Horse: return Language.Get("坐骑");
-            case WSEquipType.Jewelry: return Language.Get("饰品");
-            case WSEquipType.Shoes: return Language.Get("鞋子");
             case WSEquipType.Cloak: return Language.Get("披风");
-            case WSEquipType.Tail: return Language.Get("尾饰");
             case WSEquipType.Token: return Language.Get("兵符");
             default: return string.Empty;
         }

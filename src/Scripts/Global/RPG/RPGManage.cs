@@ -145,7 +145,7 @@ public class RPGManage : MonoBehaviour
         {
             _uiScript.SetRpgManage(this);
             _uiScript.Init();
-            _uiScript.UpdateGuide();    // the feature buttons locked by the player's level (Show only updates them when the HUD comes back)
+            //_uiScript.UpdateGuide();    // the feature buttons locked by the player's level (Show only updates them when the HUD comes back)
         }
 
         if (_playerDataScript == null)
@@ -232,6 +232,7 @@ public class RPGManage : MonoBehaviour
         {
             _uiScript.Show(false);
         }
+        ChatManage.Instance.CloseSmallChatView();
 
         InitPage(go, page, param);
     }
@@ -473,6 +474,8 @@ public class RPGManage : MonoBehaviour
         {
             _playerDataScript.Appear();
         }
+        // the mini chat bar belongs to the city view (ChatManage.CloseChatView brings it back when no page is open)
+        ChatManage.Instance.OpenSmallChatView();
     }
 
     public void ShowDataUI(bool show)
@@ -595,6 +598,10 @@ public class RPGManage : MonoBehaviour
         if (_uiScript != null)
         {
             _uiScript.Show(show);
+        }
+        if (!show)
+        {
+            ChatManage.Instance.CloseSmallChatView();
         }
         ShowDataUI(show);
     }

@@ -998,6 +998,11 @@ public partial class Game : SocketClassListener
                 if (_socketConnect == SocketConnectStatus.SOCKET_CONNECT_SUCCESS)
                 {
                     _socketConnect = SocketConnectStatus.SOCKET_CONNECT_FAIL;
+                    // nothing said why (not kicked, not closed by the client): the server dropped the connection
+                    if (_disConectType == DisConnectType.Unknown)
+                    {
+                        _disConectType = DisConnectType.BeDisconnect;
+                    }
                     if (_disConectType == DisConnectType.BeKick)
                     {
                         WSMessageBox.DoModal(ButtonMessage, 10, Language.Get("提示"), Language.Get("网络已断开,请重新连接"), Language.Get("关闭"), null, false); 

@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using ixteTro;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// The battle's way in and out: the first (tutorial) battle with its prelude, talks and skip, the guides,
+// the formation page that starts a stage fight, and the result panels
+public class BattleFlowTests : IDisposable
+{
+    const string CENTER = "UIRoot_2D(Clone)/Camera/Anchor_Center/";
+
+    readonly TestServer _server = new TestServer();
+
+    public void Dispose()
+    {
+        _server.Dispose();
+    }
+
+    // J27 + J31: a new player's first fight: the prelude (skipped), the opening talk (clicked through), the story
+    // skip to the end, the first general's card, the random name; the guide is reported done (13002) and the city loads
+    [Fact]
+    public void FirstBattleRunsPreludeAndTalkThenSkipShowsCardNameAndReportsTheGuide()
+    {
+        _server.Answer((int)CMD.CMD_ROLE_MODIFY_USERNAME, new RoleChangeNickNameResponse { messageResponse = CityTests.Ok() });
+        LogIn(1);
+        Game.getGame()._playerInfo.AddPlayerOfficer(new OfficerInfo { officerId = 1, dataId = 101, level = 1, position = 1 });
+        Game.getGame()._wsFamilyInfocontainer = WSFamilyInfoContainer.LoadData(Resources.Load("package_Name/p_family") as TextAsset);
+        Game.getGame()._wsNameInfoContainer = WSNameInfoContainer.LoadData(Resources.Load("package_Name/p_name") as TextAsset);
+
+        Game.LoadLevel("Battle");
+        TestServer.RunUntil(() => Find("UI_Skip_Panel(Clone)/BtnSkip") is GameObject b && b.activeInHierarchy);
+        Assert.NotNull(Object.FindObjectOfType<BattleManageGuide>());
+        Assert.Null(Object.FindObjectOfType<BattleManage>());
+
+        Click("UI_Skip_Panel(Clone)/BtnSkip");
+        TestServer.RunUntil(() => Find("UITalkPanel(Clone)/Text") != null, 15000);
+        Assert.Equal("The rebels are coming. To arms!", Find("UITalkPanel(Clone)/Text").GetComponent<UILabel>().text);
+        Click("UITalkPanel(Clone)/Background");
+        TestServer.RunUntil(() => Find("UITalkPanel(Clone)") == null && Find("UI_Skip_Panel(Clone)/BtnSkipStory") is GameObject b && b.activeInHierarchy);
+
+        Click("UI_Skip_Panel(Clone)/BtnSkipStory");
+        TestServer.RunUntil(() => Find("UICardShowPanel(Clone)") != null);
+        Assert.Equal(Language.Get("获得") + "Zhao Yun", Find("UICardShowPanel(Clone)/Title").GetComponent<UILabel>().text);
+        Click("UICardShowPanel(Clone)/BtnClose");
+        TestServer.RunUntil(() => Find("UIModifyNamePanel(Clone)/Window/BtnSure") != null);
+        Click("UIModifyNamePanel(Clone)/Window/BtnSure");
+
+        TestServer.RunUntil(() => Object.FindObjectOfType<RPGManage>() != null, 15000);
+        Assert.Equal(26001, _server.Request<GuideFinishRequest>(13002).doneId);
+        Assert.True(Game.getGame()._playerInfo._guideManage.IsFirstBattleFinish());
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // J21: once the first battle is done and the elite stages open (level 8), a player with no elite star yet is pointed
+    // at the elite button by the non-forced guide, which goes once the button is pressed
+    [Fact]
+    public void StageMapPointsAtTheEliteButtonOnceEliteStagesOpen()
+    {
+        CityTests.EnterCity(8);
+        PGGuideManage guides = Game.getGame()._playerInfo._guideManage;
+        guides.InitGuide(new List<int> { 26001 });
+        guides.RefreshGuide();
+
+        Click("UI_RPG_Main(Clone)/BtnTask");
+        GameWorld.RunFrames(3);
+        GameObject guide = UIGuideNoForceManage._instance;
+        Assert.True(guide != null && guide.activeInHierarchy, "no guide " + string.Join(" | ", Engine.Exceptions));
+        Assert.Equal(Find("UI_Task_Map(Clone)/BtnElite").transform, guide.transform.parent);
+        Assert.False(guide.GetComponent<UI_Guide_No_Force_Panel>()._talkLeftUI.activeSelf);
+
+        Click("UI_Task_Map(Clone)/BtnElite");
+        GameWorld.RunFrames(2);
+        Assert.Null(UIGuideNoForceManage._instance);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // J28: a stage fight from the city goes through the formation page: it shows the formation the server keeps (2001),
+    // "start" saves it (2002) and then asks to fight the stage (2003); the answer's units make the battle, which loads
+    [Fact]
+    public void FormationPageSavesTheFormationThenStartsTheStageFightWithTheServersUnits()
+    {
+        FightStartResponse fight = new FightStartResponse { messageResponse = CityTests.Ok(), timeLimit = 90 };
+        Fighters(fight.fightUnits, fight.targetFightUnits);
+        _server.Answer((int)CMD.CMD_PVE_START, fight);
+        RPGManage city = CityWithGeneral();
+
+        // as the stage map's "fight" does (UITaskMap.StartBattle)
+        PGStageInfo stage = Game.getGame()._playerInfo.GetCommonStage(101);
+        Game.getGame()._battleInfo = new BattleInfo { _type = BattleType.PVE_NORMAL, _stageId = 101, _isLeft = true, _stageType = StageType.commonStage, _battleSceneId = stage._baseInfo._sceneID };
+        FightThroughFormation(city, stage._baseInfo._unitList);
+
+        TeamUnit saved = _server.Request<SetUpFormationRequest>((int)CMD.CMD_SAVE_FORMATION).formation.teamUnits[0];
+        Assert.Equal((11L, 1f, 2f), (saved.officerId, saved.position.x, saved.position.y));
+        Assert.Equal(101, _server.Request<FightStartRequest>((int)CMD.CMD_PVE_START).stageId);
+        List<int> cmds = _server.RequestCmds();
+        Assert.True(cmds.IndexOf((int)CMD.CMD_SAVE_FORMATION) < cmds.IndexOf((int)CMD.CMD_PVE_START));
+        BattleInfo battle = Game.getGame()._battleInfo;
+        Assert.Equal((101, 9001, 90), (battle._selfUnitList[0]._dataId, battle._enemyUnitList[0]._dataId, battle._timeLimit));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // J30: an arena challenge won: with the server's end pushes (rank 9006, level-up 1012, fight end 2008) the victory panel
+    // shows, then the arena rank panel and the level-up popup (levels and stamina before and after)
+    [Fact]
+    public void ArenaWinShowsTheNewRankAndTheLevelUpPopup()
+    {
+        FightArenaStartResponse fight = new FightArenaStartResponse { messageResponse = CityTests.Ok(), timeLimit = 90 };
+        Fighters(fight.fightUnits, fight.targetFightUnits);
+        _server.Answer((int)CMD.ARENA_BATTLE, fight);
+        _server.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, new ArenaFightResponse { currentRank = 12 }, (int)CMD.ARENA_BATTLE_RESULT);
+        _server.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, new RoleUpgradeResponse { level = 5, addStrength = 10 }, (int)CMD.CMD_ROLE_UPGRADE);
+        _server.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, new FightEndResponse { isVictory = true, dropResults = new DropResult() }, (int)CMD.CMD_FIGHT_END);
+        RPGManage city = CityWithGeneral();
+        Game.getGame()._playerInfo._dailyStrength = 30;
+
+        // as the arena's "challenge" does (UI_Normal_Pk_Panel)
+        Game.getGame()._battleInfo = new BattleInfo { _type = BattleType.PVP_NORMAL, _battleSceneId = Game.getGame()._config.PVPSceneId, _isLeft = true, _attackRank = 12 };
+        FightThroughFormation(city, null);
+
+        TestServer.RunUntil(() => Find("UI_Role_Upgrade(Clone)") != null && Find("UI_Battle_Result_Arena(Clone)") != null, 20000);
+        Assert.Equal(12, _server.Request<FightArenaStartRequest>((int)CMD.ARENA_BATTLE).rankOrder);
+        Assert.NotNull(Find("UI_Battle_Result_Win(Clone)"));
+        Assert.Equal("12", Find("UI_Battle_Result_Arena(Clone)/Rank").GetComponent<UILabel>().text);
+        string[] levels = Array.ConvertAll(new[] { "LevelPre", "LevelAfter", "StrengthPre", "StrengthAfter" }, n => Find("UI_Role_Upgrade(Clone)/Window/" + n).GetComponent<UILabel>().text);
+        Assert.Equal(new[] { "4", "5", "30", "40" }, levels);
+        Assert.Equal(5, Game.getGame()._playerInfo._level);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    #region set-up
+
+    // a player logged in (1003, 1002), the static data loaded, the socket on the test server, the guides done as given
+    // (LoginController's 13001 and RefreshGuide); the scenes of the host
+    void LogIn(int level, params int[] doneGuides)
+    {
+        GameWorld.Reset();
+        CityTests.Receive(CMD.CMD_LOGIN, new LoginResponse { messageResponse = CityTests.Ok(), roleId = 7 });
+        LoadStaticRes.Instance.Init();
+        GameWorld.RunUntil(() => LoadStaticRes.Instance.State == LoadStaticRes.LoadStaticResState.WS_FINISH, 200);
+        CityTests.Receive(CMD.CMD_GET_PLAYER_INFO, new PlayInfoResponse { messageResponse = CityTests.Ok(), nickName = "Liu Bei", level = level });
+        Game.getGame()._wsTipsInfoContainer = WSTipsInfoContainer.LoadData(Resources.Load("package_Data/p_tips") as TextAsset);
+        _server.Connect();
+        PGGuideManage guides = Game.getGame()._playerInfo._guideManage;
+        guides.InitGuide(new List<int>(doneGuides));
+        guides.RefreshGuide();
+        Host.AddScenes();
+    }
+
+    // the city of a level 4 player with one general (Zhao Yun, officer 11), on the test server, whose kept formation (2001)
+    // has him at (1, 2) and who may save it (2002)
+    RPGManage CityWithGeneral()
+    {
+        ShowFormationResponse shown = new ShowFormationResponse { messageResponse = CityTests.Ok(), formation = new Formation() };
+        shown.formation.teamUnits.Add(new TeamUnit { officerId = 11, position = new Tag { x = 1, y = 2 }, teamType = TeamType.common });
+        _server.Answer((int)CMD.CMD_GET_FORMATION, shown);
+        _server.Answer((int)CMD.CMD_SAVE_FORMATION, new SetUpFormationResponse { messageResponse = CityTests.Ok() });
+        RPGManage city = CityTests.EnterCity(4);
+        _server.Connect();
+        Host.AddScenes();
+        Game.getGame()._playerInfo.AddPlayerOfficer(new OfficerInfo { officerId = 11, dataId = 101, level = 5, position = 1 });
+        return city;
+    }
+
+    // the fight's units as the server sends them: Zhao Yun against one rebel (npc 9001)
+    static void Fighters(List<FightUnit> self, List<FightUnit> enemy)
+    {
+        self.Add(new FightUnit { officerId = 11, dataId = 101, hp = 1000, hpPercent = 1, speed = 3, position = new Tag { x = 1, y = 2 } });
+        enemy.Add(new FightUnit { officerId = 21, dataId = 9001, hp = 500, hpPercent = 1, speed = 3, position = new Tag { x = 6, y = 1 } });
+    }
+
+    // opens the formation page for Game._battleInfo and presses "start"; returns once the battle scene has its BattleManage
+    static void FightThroughFormation(RPGManage city, List<WSStageUnitInfo> enemies)
+    {
+        city.OpenFormation(UIFormationType.Battle, enemies);
+        TestServer.RunUntil(() => Find("UIFormationOperatePanel(Clone)/BtnStart") is GameObject b && b.activeInHierarchy);
+        Click("UIFormationOperatePanel(Clone)/BtnStart");
+        TestServer.RunUntil(() => Object.FindObjectOfType<BattleManage>() != null);
+    }
+
+    static GameObject Find(string path)
+    {
+        return GameObject.Find(CENTER + path);
+    }
+
+    static void Click(string path)
+    {
+        GameObject go = Find(path);
+        Assert.True(go != null, "no object " + path);
+        Assert.True(UICamera.Click(go), "nothing takes a click on " + path);
+        GameWorld.RunFrames(1);
+    }
+
+    #endregion
+}

@@ -1,0 +1,232 @@
+using System.IO;
+using ixteTro;
+using UnityEngine;
+using Xunit;
+
+// Group "fief, sky ladder, jade" (J53, J57, J59, J60): each page opened from the city the way the game opens it,
+// its requests answered by a TestServer, what the player sees checked
+public class JadeFiefTests
+{
+    private const string CENTER = "UIRoot_2D(Clone)/Camera/Anchor_Center/";
+
+    // The city of a level-30 player (CityTests' set-up), connected to the test server
+    private static RPGManage EnterCity(TestServer server)
+    {
+        RPGManage city = CityTests.EnterCity(30);
+        server.Connect();
+        return city;
+    }
+
+    private static MessageResponse Ok()
+    {
+        return CityTests.Ok();
+    }
+
+    private static GameObject Find(string path)
+    {
+        Transform t = UIRootManage.Instance._anchorCenter.transform.Find(path);
+        Assert.True(t != null, "no object " + path + "; exceptions: " + string.Join("\n----\n", Engine.Exceptions));
+        return t.gameObject;
+    }
+
+    private static string Text(string path)
+    {
+        return Find(path).GetComponent<UILabel>().text;
+    }
+
+    private static void Click(string path)
+    {
+        Assert.True(UICamera.Click(Find(path)), "not clickable: " + path);
+    }
+
+    private static bool Has(string path)
+    {
+        return GameObject.Find(CENTER + path) != null;
+    }
+
+    private static void WaitRequest(TestServer server, CMD cmd)
+    {
+        TestServer.RunUntil(() => server.RequestCmds().Contains((int)cmd));
+    }
+
+    // J53: the fief lists the plots (a ripe one shows its output, one above the player's level is locked);
+    // clicking the ripe plot harvests it: the gain is announced and added, the share panel shows it, sharing sends 7010
+    [Fact]
+    public void FiefHarvestsARipePlotAndSharesTheGain()
+    {
+        using TestServer server = new TestServer();
+        ShowCitysResponse cities = new ShowCitysResponse { messageResponse = Ok(), searchCost = 20 };
+        cities.cityInfos.Add(new CityInfo { cityId = 29001, seedItemId = 29101, gainValue = 150, ripeTime = 0 });
+        server.Answer((int)CMD.FIEF_GET_ALL, cities);
+        server.Answer((int)CMD.FIEF_GAIN, new CityGainResponse { messageResponse = Ok(), gainValue = 150, shareValue = 15 });
+        server.Answer((int)CMD.FIEF_SHARE, new CityShareResponse { messageResponse = Ok() });
+        RPGManage city = EnterCity(server);
+        int diamond = Game.getGame()._playerInfo._diamond;
+
+        city.OpenPage(UIPageName.Fief);
+        const string P = "UI_Fief_Panel(Clone)/";
+        TestServer.RunUntil(() => Find(P + "MyFief").activeSelf);
+        Assert.Equal(("Peach Garden", "150", "(20"), (Text(P + "MyFief/Plot1/Name"), Text(P + "MyFief/Plot1/Bubble/Value"), Text(P + "Bottom/BtnSearch/Cost")));
+        Assert.Equal("icon_diamond", Find(P + "MyFief/Plot1/Bubble/Icon").GetComponent<UISprite>().spriteName);
+        Assert.False(Find(P + "MyFief/Plot2/Bubble").activeSelf);
+
+        Click(P + "MyFief/Plot2/Logo");     // Red Cliff opens at level 40
+        Assert.Equal(Language.Get("君主等级达到{0}级开启", "40"), (Object.FindObjectOfType(typeof(WSMessageDlg)) as WSMessageDlg)._lbMsg.text);
+        Assert.DoesNotContain((int)CMD.FIEF_GAIN, server.RequestCmds());
+
+        Click(P + "MyFief/Plot1/Logo");
+        TestServer.RunUntil(() => Has("UI_Fief_Share_Panel(Clone)"));
+        Assert.Equal(29001, server.Request<CityGainRequest>((int)CMD.FIEF_GAIN).cityId);
+        Assert.Equal(diamond + 150, Game.getGame()._playerInfo._diamond);
+        const string S = "UI_Fief_Share_Panel(Clone)/Window/";
+        Assert.Equal(("Diamond seed", "150", "150", "15"), (Text(S + "Name"), Text(S + "Yield"), Text(S + "Earning"), Text(S + "Share")));
+
+        Click(S + "BtnShare");
+        WaitRequest(server, CMD.FIEF_SHARE);
+        TestServer.RunUntil(() => !Has("UI_Fief_Share_Panel(Clone)"));
+
+        Click(P + "BtnBack");
+        GameWorld.RunFrames(1);
+        Assert.Null(UIRootManage.GetChild(UIPageName.Fief));
+        Assert.Equal(0, Game.getGame()._windowCount);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // J57: the sky ladder shows my season record and the world ranks; inside the open hours (the server's clock says
+    // 12:30) "search" asks for a match, joins the center server, and on a match the ready answer starts the fight
+    [Fact]
+    public void SkyLadderShowsRanksMatchesThroughTheCenterServerAndStartsTheFight()
+    {
+        using TestServer server = new TestServer();
+        using TestServer center = new TestServer();
+        server.Answer((int)CMD.SKY_LADDER_INIT, new SkyLadderInitResponse { messageResponse = Ok(), rank = 12, winCount = 7, loseCount = 3, score = 1200, left = 2, straightWinNum = 4 });
+        SkyLadderRankResponse ranks = new SkyLadderRankResponse { messageResponse = Ok() };
+        ranks.rankInfos.Add(new SkyLadderRankInfo { playerRankOrder = 1, playerName = "Lu Bu", playerLevel = 40, score = 3000, vipLevel = 3 });
+        server.Answer((int)CMD.SKY_LADDER_RANK, ranks);
+        long noon = new System.DateTimeOffset(System.DateTime.Today.AddHours(12.5)).ToUnixTimeMilliseconds();
+        server.Answer((int)CMD.CMD_HEART_BEAT, new HeartBeatResponse { messageResponse = Ok(), lastHeartBeatTime = noon });
+        server.Answer((int)CMD.SKY_LADDER_SEARCH, new MatchingResponse { messageResponse = Ok(), matchingTime = 30 });
+        center.Answer((int)CMD.CENTER_LOGIN, new CenterLoginResponse { messageResponse = Ok() });
+        center.Answer((int)CMD.CENTER_LOGIN, new MatchingSuccessResponse(), (int)CMD.SKY_LADDER_SEARCH_SUCCESS);
+        center.Answer((int)CMD.CMD_PVP_READY, new PVPFightStartResponse { checkpointId = 1, isActive = true, enemyRoleId = 9 }, (int)CMD.CMD_PVP_START);
+        RPGManage city = EnterCity(server);
+        LoginController.Instance._centerServerIp = "127.0.0.1";     // as the login answer names it
+        LoginController.Instance._centerServerPort = center.Port;
+        Engine.Scenes["Battle"] = () => { };
+
+        city.OpenPage(UIPageName.SkyLadder);
+        const string P = "UI_Realtime_Pk_Panel(Clone)/";
+        TestServer.RunUntil(() => Text(P + "Me/Score") == "1200" && Find(P + "Rank/Table/Scroll/Grid").transform.childCount == 1);
+        Assert.Equal(("Warlord", "7 / 10", "4", "2"), (Text(P + "Me/Title"), Text(P + "Me/Win"), Text(P + "Me/WinContinue"), Text(P + "Me/Left")));
+        UI_Realtime_Pk_Rank_Cell cell = Find(P + "Rank/Table/Scroll/Grid").GetComponentInChildren<UI_Realtime_Pk_Rank_Cell>();
+        Assert.Equal(("sp_first", "Lu Bu", "3000"), (cell._spRank.spriteName, cell._labelName.text, cell._labelScore.text));
+
+        // outside the open hours (no server time yet) the search is refused
+        Click(P + "BtnSearch");
+        Assert.Equal(Language.Get("还未到开放时间哦"), (Object.FindObjectOfType(typeof(WSMessageDlg)) as WSMessageDlg)._lbMsg.text);
+        GameDontDestroy.Instance.startHeartBeat();     // as the login starts it
+        TestServer.RunUntil(() => Game.getGame().IsSkyLadderOpenTime());
+
+        Click(P + "BtnSearch");
+        TestServer.RunUntil(() => Has("UI_Realtime_Pk_Search_Result(Clone)"));
+        Assert.Equal(Game.getGame()._playerInfo._roleId, center.Request<CenterLoginRequest>((int)CMD.CENTER_LOGIN).roleId);
+        Assert.Equal(Language.Get("积分:") + 1200, Text("UI_Realtime_Pk_Search_Result(Clone)/Score"));
+
+        Click("UI_Realtime_Pk_Search_Result(Clone)/BtnReady");
+        TestServer.RunUntil(() => Application.loadedLevelName == "Battle");
+        Assert.Equal((BattleType.PVP_REAL_TIME, 9L), (Game.getGame()._battleInfo._type, Game.getGame()._battleInfo._enemyRoleId));
+        Game.getGame().DisconnetSocketCenterServer();
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    private const string LOBBY = "UI_Jade_Lobby(Clone)/";
+    private const string CELL = LOBBY + "Table/Scroll/Grid/UI_Jade_Lobby_Cell(Clone)/";
+
+    // The jade lobby opened from the city on page 1 of 2: table 1 with both seats free, table 2 with Cao Cao on the Xi seat;
+    // the server's clock and the player's jade counters (rob count 3, compose count 5, a failed rob cooling down 90 s) as pushed after login
+    private static RPGManage OpenJadeLobby(TestServer server)
+    {
+        JadeEnterLobbyResponse lobby = new JadeEnterLobbyResponse { messageResponse = Ok(), curPageNum = 1, totalPageNum = 2 };
+        lobby.tableInfos.Add(new JadeTableInfo { tableId = 1, tableName = "Table 1", dataId = 29401 });
+        lobby.tableInfos.Add(new JadeTableInfo { tableId = 2, tableName = "Table 2", dataId = 29401, playerXi = new JadeTablePlayerInfo { roleId = 3, name = "Cao Cao", icon = 1 } });
+        server.Answer((int)CMD.JADE_ENTER_LOBBY, lobby);
+        RPGManage city = EnterCity(server);
+        long now = System.DateTimeOffset.Now.ToUnixTimeMilliseconds();
+        CityTests.Receive(CMD.CMD_HEART_BEAT, new HeartBeatResponse { messageResponse = Ok(), lastHeartBeatTime = now });
+        CityTests.Receive(CMD.JADE_INIT, new JadeInitResponse { messageResponse = Ok(), leftRobCount = 3, leftTotalComposeCount = 5, robCdTime = now + 90000 });
+
+        city.OpenPage(UIPageName.JADE);
+        TestServer.RunUntil(() => Has(CELL + "Table1") && Text(CELL + "Table1/Name") == "Table 1");
+        return city;
+    }
+
+    // J59: the lobby shows the counters, the rob cool-down and page 1's tables; "right" asks for page 2;
+    // the cool-down is reset for diamonds after the confirmation
+    [Fact]
+    public void JadeLobbyBrowsesTablesAndResetsTheRobCoolDown()
+    {
+        using TestServer server = new TestServer();
+        JadeCheckPageResponse page2 = new JadeCheckPageResponse { messageResponse = Ok(), pageNum = 2 };
+        page2.tableInfos.Add(new JadeTableInfo { tableId = 5, tableName = "Table 5", dataId = 29401, isInCompose = false });
+        server.Answer((int)CMD.JADE_CHECK_PAGE, page2);
+        server.Answer((int)CMD.JADE_ROB_CD_RESET, new JadeRobCdResetResponse { messageResponse = Ok(), costDiamond = 200 });
+        OpenJadeLobby(server);
+        Game.getGame()._playerInfo._diamond = 500;
+
+        Assert.Equal(("3", "5", "1/2"), (Text(LOBBY + "Title/Rob"), Text(LOBBY + "Title/Compose"), Text(LOBBY + "Page")));
+        Assert.Equal(("icon_jade_yu", "0"), (Find(LOBBY + "Title/Items/Item1/Icon").GetComponent<UISprite>().spriteName, Text(LOBBY + "Title/Items/Item1/Count")));
+        Assert.StartsWith(Language.Get("抢夺失败冷却:") + "01:", Text(LOBBY + "RobCd"));
+        Assert.Equal(("Heirloom Seal", "Cao Cao", Language.Get("等待中")), (Text(CELL + "Table2/Jade"), Text(CELL + "Table2/NameXi"), Text(CELL + "Table2/State")));
+        Assert.False(Find(LOBBY + "BtnLeft").activeSelf);
+
+        Click(LOBBY + "BtnRight");
+        TestServer.RunUntil(() => Text(LOBBY + "Page") == "2/2" && Has(LOBBY + "Table/Scroll/Grid") && Find(LOBBY + "Table/Scroll/Grid").transform.GetChild(1).Find("Table1/Name").GetComponent<UILabel>().text == "Table 5");
+        Assert.Equal(2, server.Request<JadeCheckPageRequest>((int)CMD.JADE_CHECK_PAGE).pageNum);
+        Assert.False(Find(LOBBY + "Table/Scroll/Grid").transform.GetChild(1).Find("Table2").gameObject.activeSelf);
+
+        Click(LOBBY + "BtnRobCdReset");
+        Assert.Equal(Language.Get("是否花费{0}钻石立即重置抢夺冷却时间？", 200), Text("WSMessageBoxPrefab(Clone)/Content/Msg"));
+        Click("WSMessageBoxPrefab(Clone)/Content/Btn1");
+        TestServer.RunUntil(() => !Find(LOBBY + "BtnRobCdReset").activeSelf);
+        Assert.Equal((300, ""), (Game.getGame()._playerInfo._diamond, Text(LOBBY + "RobCd")));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // J60: a table opened from the lobby: sitting on the free Yu seat, calling for the Xi seat in the world chat, getting ready;
+    // a ready player cannot leave
+    [Fact]
+    public void JadeTableSitsCallsForHelpAndGetsReady()
+    {
+        using TestServer server = new TestServer();
+        JadeTablePlayerInfo me = new JadeTablePlayerInfo { roleId = 7, name = "Liu Bei", icon = 1 };
+        server.Answer((int)CMD.JADE_TABLE_SIT, new JadeTableSitResponse { messageResponse = Ok() });
+        server.Answer((int)CMD.JADE_TABLE_SIT, new JadeTablePlayerSitResponse { tableId = 1, seatType = JadeTableSeatType.Yu, player = me }, (int)CMD.JADE_TABLE_PLAYER_SIT);
+        server.Answer((int)CMD.JADE_TABLE_READY, new JadeTableReadyResponse { messageResponse = Ok() });
+        server.Answer((int)CMD.JADE_TABLE_READY, new JadeTablePlayerReadyResponse { tableId = 1, seatType = JadeTableSeatType.Yu }, (int)CMD.JADE_TABLE_PLAYER_READY);
+        OpenJadeLobby(server);
+
+        Assert.True(UICamera.Click(Find(CELL + "Table1")));
+        const string T = "UI_Jade_Table_Panel(Clone)/";
+        Assert.Equal((Language.Get("坐下"), Language.Get("坐下")), (Text(T + "Yu/Btn/Label"), Text(T + "Xi/Btn/Label")));
+        Assert.False(Find(T + "Chat").activeSelf);
+
+        Click(T + "Yu/Btn");
+        TestServer.RunUntil(() => Text(T + "Yu/Name") == "Liu Bei");
+        JadeTableSitRequest sit = server.Request<JadeTableSitRequest>((int)CMD.JADE_TABLE_SIT);
+        Assert.Equal((1, JadeTableSeatType.Yu), (sit.tableId, sit.seatType));
+        Assert.Equal(Language.Get("准备"), Text(T + "Yu/Btn/Label"));
+        Assert.StartsWith(Language.Get("准备倒计时:"), Text(T + "Time"));
+
+        Click(T + "Chat/BtnWorld");
+        WaitRequest(server, (CMD)17002);
+        SendChatInfoRequest call = server.Request<SendChatInfoRequest>(17002);
+        Assert.Equal((ChatChannelType.Public, Language.Get("第{0}页{1}({2}号桌)合成{3}，缺{4}，速来！", 1, "Table 1", 1, "Heirloom Seal", Language.Get("玺"))), (call.channelType, call.chatContent));
+
+        Click(T + "Yu/Btn");
+        TestServer.RunUntil(() => Text(T + "Yu/Btn/Label") == Language.Get("取消准备"));
+        Click(T + "Yu/BtnLeave");
+        Assert.Equal(Language.Get("准备状态下无法离开"), (Object.FindObjectOfType(typeof(WSMessageDlg)) as WSMessageDlg)._lbMsg.text);
+        Assert.DoesNotContain((int)CMD.JADE_TABLE_LEAVE, server.RequestCmds());
+        Assert.Empty(Engine.Exceptions);
+    }
+}
