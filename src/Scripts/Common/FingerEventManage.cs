@@ -49,21 +49,6 @@ public class FingerEventManage : MonoBehaviour
         _events.Remove(e);
     }
 
-    /// <summary>
-    /// Offers a gesture (e.g. r => r.OnFingerTap(0, pos, 1)) to the receivers; true when one took it.
-    /// </summary>
-    public bool Dispatch(System.Func<FingerEvent, bool> gesture)
-    {
-        foreach (FingerEvent e in _events.ToArray())
-        {
-            if (e != null && e.enabled && gesture(e))
-            {
-                return true;
-            }
-        }
-        return false;
-    }
-
     void OnApplicationQuit()
     {
         IsDestroying = true;

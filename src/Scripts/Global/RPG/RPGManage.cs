@@ -145,7 +145,7 @@ public class RPGManage : MonoBehaviour
         {
             _uiScript.SetRpgManage(this);
             _uiScript.Init();
-            //_uiScript.UpdateGuide();    // the feature buttons locked by the player's level (Show only updates them when the HUD comes back)
+            _uiScript.UpdateGuide();    // the feature buttons locked by the player's level (Show only updates them when the HUD comes back)
         }
 
         if (_playerDataScript == null)
@@ -293,7 +293,11 @@ public class RPGManage : MonoBehaviour
                 }
                 break;
             case UIPageName.Explore:
-                go.GetComponent<UIExplore>().Init(delegate { OnPageClosed(tag); }, this);
+                {
+                    UIExplore explore = go.GetComponent<UIExplore>();
+                    explore.Init(delegate { OnPageClosed(tag); }, this);
+                    explore.Show();
+                }
                 break;
             case UIPageName.FamousGeneral:
                 {

@@ -82,6 +82,9 @@ public class MapWorldMine : MonoBehaviour
                 return;
             }
             _holes[id] = view;
+            // a touch on the hole (the map's hole pick) asks the mine panel to handle it
+            UIEventTrigger trigger = obj.GetComponent<UIEventTrigger>() ?? obj.AddComponent<UIEventTrigger>();
+            trigger.onClick.Add(new EventDelegate(delegate { ClickHole(id); }));
         }
         view.Set(hole, ClickHole);
     }
