@@ -79,6 +79,7 @@ namespace UnityEngine
         private static readonly List<GameObject> _objects = new List<GameObject>();
         private static readonly List<MonoBehaviour> _behaviours = new List<MonoBehaviour>();
         private static readonly List<Coroutine> _coroutines = new List<Coroutine>();
+        private static long _waitCounter;
         private static readonly List<InvokeEntry> _invokes = new List<InvokeEntry>();
         private static readonly List<KeyValuePair<Object, float>> _destroyQueue = new List<KeyValuePair<Object, float>>();
         private static readonly List<PendingLevel> _pendingLevels = new List<PendingLevel>();
@@ -482,9 +483,12 @@ namespace UnityEngine
                 }
                 object y = top.Current;
                 c._waitFrame = Time.frameCount;
+                c._waitSeq = ++_waitCounter;
+                c._dueTime = Time.time;
                 if (y is WaitForSeconds)
                 {
                     c._waitUntil = Time.time + ((WaitForSeconds)y)._seconds;
+                    c._dueTime = c._waitUntil;
                 }
                 else if (y is WaitForEndOfFrame)
                 {
@@ -523,9 +527,13 @@ namespace UnityEngine
             return Time.time >= c._waitUntil;
         }
 
+        // Unity keeps waiting coroutines in one queue sorted by due time, equal times in the order they began waiting
+        // (a coroutine started inside another runs to its first yield first, so it is resumed before its starter)
         private static void RunCoroutines(bool endOfFrame)
         {
-            foreach (Coroutine c in _coroutines.ToArray())
+            Coroutine[] list = _coroutines.ToArray();
+            Array.Sort(list, (a, b) => a._dueTime != b._dueTime ? a._dueTime.CompareTo(b._dueTime) : a._waitSeq.CompareTo(b._waitSeq));
+            foreach (Coroutine c in list)
             {
                 if (c._done) continue;
                 if (endOfFrame ? c._endOfFrame : Ready(c)) Step(c);

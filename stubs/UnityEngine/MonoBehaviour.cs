@@ -88,6 +88,9 @@ namespace UnityEngine
         // what the coroutine waits for
         internal int _waitFrame;
         internal float _waitUntil;
+        // when it began waiting: Unity resumes due coroutines by due time, then in the order they began waiting
+        internal float _dueTime;
+        internal long _waitSeq;
         internal bool _endOfFrame;
         internal Func<bool> _until;
 

@@ -53,14 +53,14 @@ public class BattleFlowTests : IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J21: once the first battle is done and the elite stages open (level 8), a player with no elite star yet is pointed
-    // at the elite button by the non-forced guide, which goes once the button is pressed
+    // J21: once the first battle and the stage guide are done and the elite stages open (level 8), a player with no
+    // elite star yet is pointed at the elite button by the non-forced guide, which goes once the button is pressed
     [Fact]
     public void StageMapPointsAtTheEliteButtonOnceEliteStagesOpen()
     {
         CityTests.EnterCity(8);
         PGGuideManage guides = Game.getGame()._playerInfo._guideManage;
-        guides.InitGuide(new List<int> { 26001 });
+        guides.InitGuide(new List<int> { 26001, 35001 });
         guides.RefreshGuide();
 
         Click("UI_RPG_Main(Clone)/BtnTask");
@@ -74,6 +74,25 @@ public class BattleFlowTests : IDisposable
         GameWorld.RunFrames(2);
         Assert.Null(UIGuideNoForceManage._instance);
         Assert.Empty(Engine.Exceptions);
+    }
+
+    // J21: a forced stage guide (STAGE_2, after the first stage is won) masks the stage map and lifts the second stage
+    // above the mask once the chapter is built
+    [Fact]
+    public void StageMapForcedGuideLiftsTheNextStageAboveTheMask()
+    {
+        CityTests.EnterCity(4);
+        PGGuideManage guides = Game.getGame()._playerInfo._guideManage;
+        guides.InitGuide(new List<int> { 26001 });
+        guides.RefreshGuide();
+        Assert.True(guides.CheckCurGuide(WSGuideType.STAGE_2));
+
+        Click("UI_RPG_Main(Clone)/BtnTask");
+        GameWorld.RunFrames(3);
+        Assert.Empty(Engine.Exceptions);
+        GameObject guide = UIGuideNewManage._instance;
+        Assert.True(guide != null && guide.activeInHierarchy, "no forced guide");
+        Assert.Equal(guide.transform, Find("UI_Guide_New_Panel(Clone)/Stage2").transform.parent);
     }
 
     // J28: a stage fight from the city goes through the formation page: it shows the formation the server keeps (2001),

@@ -550,10 +550,10 @@ public class RPGManage : MonoBehaviour
     public void OpenWorldMine(int holeId)
     {
         MapWorldMine map = null;
-        GameObject mapRes = PGResouceManage.Instance.InstantiateRes(PATH_WORLD_MINE_MAP, ".prefab", typeof(GameObject), false) as GameObject;
-        if (mapRes != null)
+        // InstantiateRes hands back the map's own instance
+        GameObject mapGo = PGResouceManage.Instance.InstantiateRes(PATH_WORLD_MINE_MAP, ".prefab", typeof(GameObject), false) as GameObject;
+        if (mapGo != null)
         {
-            GameObject mapGo = Instantiate(mapRes) as GameObject;
             map = mapGo.GetComponent<MapWorldMine>();
         }
 
@@ -570,13 +570,12 @@ public class RPGManage : MonoBehaviour
 
     public void OpenSocietyMine()
     {
-        GameObject mapRes = PGResouceManage.Instance.InstantiateRes(PATH_SOCIETY_MINE_MAP, ".prefab", typeof(GameObject), false) as GameObject;
-        if (mapRes == null)
+        GameObject mapGo = PGResouceManage.Instance.InstantiateRes(PATH_SOCIETY_MINE_MAP, ".prefab", typeof(GameObject), false) as GameObject;
+        if (mapGo == null)
         {
             Debug.LogError("RPGManage: prefab not found " + PATH_SOCIETY_MINE_MAP);
             return;
         }
-        GameObject mapGo = Instantiate(mapRes) as GameObject;
         MapSociatyMine map = mapGo.GetComponent<MapSociatyMine>();
         if (map == null)
         {

@@ -32,7 +32,7 @@ public class WSUITools
 
     /// <summary>
     /// Makes a click on go call target's method methodName (through the object's UIEventTrigger,
-    /// added if missing; the click handler replaces any set before).
+    /// added if missing; the click handler replaces any set before); a method taking a GameObject gets go.
     /// </summary>
     public static void GetOrAddUIEventTrigger(GameObject go, MonoBehaviour target, string methodName)
     {
@@ -42,6 +42,15 @@ public class WSUITools
         }
         UIEventTrigger trigger = GetOrAddComponent<UIEventTrigger>(go);
         trigger.onClick.Clear();
+        // a handler that takes a GameObject gets the clicked object (NGUI's delegate parameter set to it)
+        System.Reflection.MethodInfo method = target.GetType().GetMethod(methodName,
+            System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic,
+            null, new[] { typeof(GameObject) }, null);
+        if (method != null)
+        {
+            trigger.onClick.Add(new EventDelegate(() => method.Invoke(target, new object[] { go })));
+            return;
+        }
         trigger.onClick.Add(new EventDelegate(target, methodName));
     }
 

@@ -1,0 +1,231 @@
+using System.Linq;
+using ixteTro;
+using UnityEngine;
+using Xunit;
+using static ShopActivityTests;
+
+// Group J79–J84: limited gift packs, the seven-day carnival, the activity centre, the online reward and titles, each
+// opened from the city the way the game opens it (ShopActivityTests' city), answered by a TestServer on 127.0.0.1
+public class ActivityTests
+{
+    // ms from now (the game's clock, Game.getTimeTag) to an activity's end: 2 days 3 hours 4 minutes and a margin
+    private static long EndIn2Days()
+    {
+        return Game.getGame().getTimeTag() + ((((2 * 24) + 3) * 60 + 4) * 60 + 30) * 1000L;
+    }
+
+    private static MessageResponse Ok()
+    {
+        return new MessageResponse();
+    }
+
+    // J79: the reward list's VIP gift button opens the packs (23011), centred on the player's own VIP; the own pack is bought
+    // (confirm, 23012: diamonds, items, reward pop-up, "bought"); the right arrow moves to a higher VIP's pack, whose
+    // purchase is refused for the VIP level and offers the recharge page
+    [Fact]
+    public void VipGiftBuysTheOwnVipPackAndSendsAHigherOneToRecharge()
+    {
+        using TestServer server = EnterCity(diamond: 500, vip: 1);
+        ShowVipLimitActivityResponse init = new ShowVipLimitActivityResponse { messageResponse = Ok(), endTime = EndIn2Days() };
+        VipLimitActivityAwardInfo own = new VipLimitActivityAwardInfo { vl = 1, num = 1, price = 100, _awardType = ActivityAwardType.AwardNormal };
+        own.itemInfos.Add(new ActivityItemInfo { itemId = 7001, count = 2 });
+        VipLimitActivityAwardInfo high = new VipLimitActivityAwardInfo { vl = 3, num = 1, price = 300, _awardType = ActivityAwardType.ChooseOne };
+        high.itemInfos.Add(new ActivityItemInfo { itemId = 3101, count = 1 });
+        high.itemInfos.Add(new ActivityItemInfo { itemId = 3102, count = 1 });
+        init.awards.Add(own);
+        init.awards.Add(high);
+        server.Answer((int)CMD.ACTIVITY_VIP_GIFT_INIT, init);
+        BuyVipLimitActivityResponse bought = new BuyVipLimitActivityResponse { messageResponse = Ok(), vl = 1, dropResult = new DropResult() };
+        bought.dropResult.itemInfos.Add(new ItemInfo { itemDataId = 7001, num = 2 });
+        server.Answer((int)CMD.ACTIVITY_VIP_GIFT_BUY, bought);
+
+        Click(HUD + "BtnReward");
+        Click(HUD + "RewardList/BtnVipGift");
+        const string PANEL = CENTER + "UI_Activity_Vip_Gift(Clone)/Window/";
+        TestServer.RunUntil(() => GameObject.Find(PANEL + "Time") is GameObject t && t.GetComponent<UILabel>().text != "");
+        UIActivityVipGift panel = Find(CENTER + "UI_Activity_Vip_Gift(Clone)").GetComponent<UIActivityVipGift>();
+        UIActivityVipGiftCell[] cells = Find(PANEL + "Table/Panel/Grid").GetComponentsInChildren<UIActivityVipGiftCell>();
+        Assert.Equal(("200", "100", "Upgrade stonex2"), (cells[0]._labelPriceOld.text, cells[0]._labelPriceNew.text, cells[0]._headList[0]._name.text));
+        Assert.Equal((false, false, true), (cells[0]._headList[1].gameObject.activeSelf, cells[0]._objChoose.activeSelf, cells[1]._objChoose.activeSelf));
+        Assert.Equal(Language.Get("{0}天{1}小时{2}分钟", "2", "3", "4"), Text(PANEL + "Time"));
+        Assert.Equal(Language.Get("{0}专属大礼包", "VIP1"), Text(PANEL + "VipTitle"));
+        Assert.Equal((false, true), (panel._btnLeft.activeSelf, panel._btnRight.activeSelf));
+
+        Click(PANEL + "BtnBuy");
+        GameWorld.RunFrames(1);
+        Assert.Equal(Language.Get("是否花费{0}钻石购买礼包?", "100"), Text(CENTER + "WSMessageBoxPrefab(Clone)/Content/Msg"));
+        Click(CENTER + "WSMessageBoxPrefab(Clone)/Content/BtnCenter");
+        TestServer.RunUntil(() => GameObject.Find(CENTER + "UIAwardPanel(Clone)") != null);
+        Assert.Equal(1, server.Request<BuyVipLimitActivityRequest>((int)CMD.ACTIVITY_VIP_GIFT_BUY).vl);
+        Assert.Equal((400L, 2), ((long)Game.getGame()._playerInfo._diamond, Game.getGame()._playerInfo.GetItemCount(7001)));
+        Assert.Equal(Language.Get("VIP限时礼包"), Text(CENTER + "UIAwardPanel(Clone)/Window/Title"));
+        Assert.Equal(Language.Get("已购买"), Text(PANEL + "BtnBuy/Label"));
+
+        Click(PANEL + "BtnRight");
+        Assert.Equal(Language.Get("{0}专属大礼包", "VIP3"), Text(PANEL + "VipTitle"));
+        Assert.Equal((true, false), (panel._btnLeft.activeSelf, panel._btnRight.activeSelf));
+        Click(PANEL + "BtnBuy");
+        GameWorld.RunFrames(1);
+        Assert.Equal(Language.Get("VIP等级不足,是否前往充值提升VIP等级？"), Text(CENTER + "WSMessageBoxPrefab(Clone)/Content/Msg"));
+        Click(CENTER + "WSMessageBoxPrefab(Clone)/Content/BtnCenter");
+        GameWorld.RunUntil(() => GameObject.Find(CENTER + "UIVIPPanel(Clone)") != null, 30);
+        Assert.Single(server.RequestCmds(), c => c == (int)CMD.ACTIVITY_VIP_GIFT_BUY);
+        NoExceptions();
+    }
+    // J80: the reward list's gift button opens the limited-time packs (23009), centred on the first one not sold out; a
+    // choose-one pack asks for a choice (none chosen: refused), then buys the chosen item (23010) and shows it
+    [Fact]
+    public void GiftChooseOnePackBuysTheChosenItem()
+    {
+        using TestServer server = EnterCity(diamond: 500);
+        ShowLimitActivityResponse init = new ShowLimitActivityResponse { messageResponse = Ok(), endTime = Game.getGame().getTimeTag() + 3595 * 1000L };
+        LimitActivityAwardInfo soldOut = new LimitActivityAwardInfo { id = 1, num = 1, buyNum = 1, price = 50, _awardType = ActivityAwardType.AwardNormal };
+        soldOut.itemInfos.Add(new ActivityItemInfo { itemId = 7001, count = 5 });
+        LimitActivityAwardInfo choose = new LimitActivityAwardInfo { id = 2, num = 1, price = 120, _awardType = ActivityAwardType.ChooseOne };
+        choose.itemInfos.Add(new ActivityItemInfo { itemId = 3101, count = 1 });
+        choose.itemInfos.Add(new ActivityItemInfo { itemId = 3102, count = 1 });
+        init.awards.Add(soldOut);
+        init.awards.Add(choose);
+        server.Answer((int)CMD.ACTIVITY_GIFT_INIT, init);
+        BuyLimitActivityResponse bought = new BuyLimitActivityResponse { messageResponse = Ok(), id = 2, dropResult = new DropResult() };
+        bought.dropResult.itemInfos.Add(new ItemInfo { itemDataId = 3102, num = 1 });
+        server.Answer((int)CMD.ACTIVITY_GIFT_BUY, bought);
+
+        Click(HUD + "BtnReward");
+        Click(HUD + "RewardList/BtnGift");
+        const string PANEL = CENTER + "UI_Activity_Gift(Clone)/Window/";
+        TestServer.RunUntil(() => GameObject.Find(PANEL + "Time") is GameObject t && t.GetComponent<UILabel>().text != "");
+        Assert.StartsWith(Language.Get("剩余时间:{0}", "00:59:"), Text(PANEL + "Time"));
+        Assert.Equal(Language.Get("剩余购买次数:{0}", "1/1"), Text(PANEL + "Count"));
+        UIActivityGiftCell[] cells = Find(PANEL + "Table/Panel/Grid").GetComponentsInChildren<UIActivityGiftCell>();
+        Assert.Equal(("120", "1", true), (cells[1]._labelPrice.text, cells[1]._headList[1]._labelCount.text, cells[1]._objChoose.activeSelf));
+
+        Click(PANEL + "BtnBuy");
+        const string SELECT = CENTER + "UI_Award_Select_Panel(Clone)/Window/";
+        Assert.Equal(("Zhao Yunx1", "Guan Yux1"), (Text(SELECT + "Cells/Cell1/Name"), Text(SELECT + "Cells/Cell2/Name")));
+        Assert.Null(GameObject.Find(SELECT + "Cells/Cell3"));
+        Click(SELECT + "BtnConfirm");
+        Assert.Equal(Language.Get("请先选择奖励"), ((WSMessageDlg)Object.FindObjectOfType(typeof(WSMessageDlg)))._lbMsg.text);
+        Click(SELECT + "Cells/Cell2");
+        Click(SELECT + "BtnConfirm");
+        TestServer.RunUntil(() => GameObject.Find(CENTER + "UIAwardPanel(Clone)") != null);
+        BuyLimitActivityRequest buy = server.Request<BuyLimitActivityRequest>((int)CMD.ACTIVITY_GIFT_BUY);
+        Assert.Equal((2, 3102), (buy.id, buy.selectItemId));
+        Assert.Equal(380L, (long)Game.getGame()._playerInfo._diamond);
+        Assert.Equal(Language.Get("限时礼包"), Text(CENTER + "UIAwardPanel(Clone)/Window/Title"));
+        Assert.Equal(Language.Get("剩余购买次数:{0}", "0/1"), Text(PANEL + "Count"));
+        Assert.Null(GameObject.Find(CENTER + "UI_Award_Select_Panel(Clone)"));
+        NoExceptions();
+    }
+    // J84: the player's titles (the login's 24001 answer, handed to InitAllData as LoadPlayerInfo does); a title the server
+    // grants (push 24004) is had and new and shows the "new title" toast, which fades away; a replaced one (24005) is lost
+    [Fact]
+    public void NewTitlePushShowsTheToastAndAReplacedTitleIsLost()
+    {
+        using TestServer server = EnterCity();
+        CPlayerTitleMG titles = Game.getGame()._playerInfo._playerTitleMG;
+        titles.InitAllData(new System.Collections.Generic.List<int> { 33001 });
+        Assert.Equal((true, false), (titles.IsHave(33001), titles.IsHave(33002)));
+
+        Push(CMD.TITLE_NEW, new TitleNewResponse { titleId = 33002 });
+        Assert.Equal(Language.Get("获得新的称号:{0}", "Tiger General"), Text(CENTER + "UITitleUp(Clone)/Label"));
+        Assert.True(titles.IsHave(33002) && titles._bIsNew);
+        Assert.True(titles.GetTitleList(WSTitleType.TIAN_TI)[0]._isNew);
+
+        Push(CMD.TITLE_REPLACE, new TitleReplaceResponse { oldTitle = 33001 });
+        Assert.False(titles.IsHave(33001));
+        GameWorld.RunUntil(() => GameObject.Find(CENTER + "UITitleUp(Clone)") == null, 200);
+        NoExceptions();
+    }
+    // J81: the HUD's seven-day button opens the carnival (23013) on the server's current day, with the daily ad the first
+    // time that day; an earlier day with its reward not taken is marked, a later one is grey; the current day's login
+    // reward (p_open_seven's drop) is taken (23014): the chip joins the bag, the reward pop-up shows, the button reads "taken"
+    [Fact]
+    public void SevenDayCarnivalTakesTheCurrentDaysLoginReward()
+    {
+        using TestServer server = EnterCity();
+        ActivitySevenInitResponse init = new ActivitySevenInitResponse { messageResponse = Ok(), curDay = 2 };
+        for (int day = 1; day <= 3; day++)
+        {
+            init.dayInfos.Add(new ActivitySevenDayInfo { day = day, halfLeftNum = 10 });
+        }
+        server.Answer((int)CMD.ACTIVITY_SEVEN_INIT, init);
+        ActivitySevenDayAwardResponse taken = new ActivitySevenDayAwardResponse { messageResponse = Ok(), day = 2, dropResult = new DropResult() };
+        taken.dropResult.itemInfos.Add(new ItemInfo { itemDataId = 4101, num = 1 });
+        server.Answer((int)CMD.ACTIVITY_SEVEN_DAY_AWARD, taken);
+
+        Click(HUD + "Activity/BtnSeven");
+        const string PANEL = CENTER + "UI_Activity_Seven(Clone)/Window/";
+        const string AWARD = PANEL + "Right/UI_Activity_Seven_Day_Award(Clone)/";
+        TestServer.RunUntil(() => GameObject.Find(AWARD + "BtnGet") != null);
+        Click(CENTER + "UI_Activity_Seven_Ad(Clone)/BtnClose");
+        Assert.True(Find(PANEL + "Days/Day2/Cover").activeSelf);
+        Assert.True(Find(PANEL + "Days/Day1/UpdateState").activeSelf);
+        Assert.True(Find(PANEL + "Days/Day3/Label").GetComponent<UILabel>().isGrey);
+        Assert.Equal(("Stages day 2", "Arena day 2"), (Text(PANEL + "Funcs/BtnMissionOne/Label"), Text(PANEL + "Funcs/BtnMissionTwo/Label")));
+        Assert.Equal(("sp_renwuwancheng", "Zhao Yun chipx1"), (Find(AWARD + "BtnGet").GetComponent<UISprite>().spriteName, Text(AWARD + "Heads/Head1/Name")));
+
+        Click(AWARD + "BtnGet");
+        TestServer.RunUntil(() => GameObject.Find(CENTER + "UIAwardPanel(Clone)") != null);
+        Assert.Equal(2, server.Request<ActivitySevenDayAwardRequest>((int)CMD.ACTIVITY_SEVEN_DAY_AWARD).day);
+        Assert.Equal(Language.Get("每日福利"), Text(CENTER + "UIAwardPanel(Clone)/Window/Title"));
+        Assert.Equal(1, Game.getGame()._playerInfo.GetItemCount(4101));
+        Assert.Equal("sp_renwuwancheng2", Find(AWARD + "BtnGet").GetComponent<UISprite>().spriteName);
+        GameWorld.RunFrames(12);
+        Assert.Null(GameObject.Find(CENTER + "UI_Activity_Seven_Ad(Clone)"));
+        NoExceptions();
+    }
+    // J82: the HUD's activity button opens the activity centre (23003): the activities in p_activity_client's order, the
+    // first one's page (its prefab from the config) with the awards not taken; a level award the player reaches is taken
+    // (23005) and leaves the list, one above his level stays grey; another activity's page shows the charge still needed
+    [Fact]
+    public void ActivityCentreTakesAReachedLevelAwardAndShowsTheChargeStillNeeded()
+    {
+        using TestServer server = EnterCity(level: 20);
+        ActivityAllResponse all = new ActivityAllResponse { messageResponse = Ok() };
+        ActivityNormalInfo charge = new ActivityNormalInfo { id = 502, dataId = 33002, myCondition = 60 };
+        charge.awardInfos.Add(new ActivityNormalAwardInfo { conditionId = 1, needCondition = 100 });
+        charge.awardInfos[0].itemInfos.Add(new ActivityItemInfo { itemId = 7001, count = 1 });
+        ActivityNormalInfo level = new ActivityNormalInfo { id = 501, dataId = 33001 };
+        level.awardInfos.Add(new ActivityNormalAwardInfo { conditionId = 1, needCondition = 10 });
+        level.awardInfos[0].itemInfos.Add(new ActivityItemInfo { itemId = 7001, count = 3 });
+        level.awardInfos.Add(new ActivityNormalAwardInfo { conditionId = 2, needCondition = 30 });
+        level.awardInfos[1].itemInfos.Add(new ActivityItemInfo { itemId = 1001, count = 100 });
+        all.normalInfos.Add(charge);
+        all.normalInfos.Add(level);
+        server.Answer((int)CMD.ACTIVITY_CHECK, all);
+        ActivityNormalGetResponse got = new ActivityNormalGetResponse { messageResponse = Ok(), id = 501, conditionId = 1, dropResult = new DropResult() };
+        got.dropResult.itemInfos.Add(new ItemInfo { itemDataId = 7001, num = 3 });
+        server.Answer((int)CMD.ACTIVITY_NORMAL_GET, got);
+
+        Click(HUD + "Activity/BtnActivity");
+        const string PANEL = CENTER + "UI_Activity_Panel(Clone)/Window/";
+        const string RIGHT = PANEL + "Right/UI_Activity_Right_Normal(Clone)/";
+        TestServer.RunUntil(() => GameObject.Find(RIGHT + "Title") != null);
+        UIActivityCell[] activities = Find(PANEL + "Table/Panel/Grid").GetComponentsInChildren<UIActivityCell>();
+        Assert.Equal(new[] { "Level rewards", "Charge rewards" }, activities.Select(c => c._labelTitle.text));
+        Assert.Equal(("sp_huodongbg2", "sp_huodongbg"), (activities[0]._bg.spriteName, activities[1]._bg.spriteName));
+        Assert.Equal("Level rewards", Text(RIGHT + "Title"));
+        UIActivityItemCell[] rows = Find(RIGHT + "Table/Panel/Grid").GetComponentsInChildren<UIActivityItemCell>();
+        Assert.Equal(new[] { Language.Get("君主等级达到{0}级可领取", 10), Language.Get("君主等级达到{0}级可领取", 30) }, rows.Select(r => r._labelTitle.text));
+        Assert.Equal((false, true), (rows[0]._labelBtn.isGrey, rows[1]._labelBtn.isGrey));
+        Assert.Equal("3", rows[0]._itemList[0]._count.text);
+
+        Assert.True(UICamera.Click(rows[0]._btn));
+        TestServer.RunUntil(() => GameObject.Find(CENTER + "UIAwardPanel(Clone)") != null);
+        ActivityNormalGetRequest get = server.Request<ActivityNormalGetRequest>((int)CMD.ACTIVITY_NORMAL_GET);
+        Assert.Equal((501, 1), (get.id, get.conditionId));
+        Assert.Equal(Language.Get("领取奖励"), Text(CENTER + "UIAwardPanel(Clone)/Window/Title"));
+        Assert.Equal(3, Game.getGame()._playerInfo.GetItemCount(7001));
+        GameWorld.RunFrames(1);
+        rows = Find(RIGHT + "Table/Panel/Grid").GetComponentsInChildren<UIActivityItemCell>();
+        Assert.Equal(new[] { Language.Get("君主等级达到{0}级可领取", 30) }, rows.Select(r => r._labelTitle.text));
+
+        Assert.True(UICamera.Click(activities[1].gameObject));
+        GameWorld.RunFrames(1);
+        Assert.Equal("Charge rewards", Text(RIGHT + "Title"));
+        rows = Find(RIGHT + "Table/Panel/Grid").GetComponentsInChildren<UIActivityItemCell>();
+        Assert.Equal(Language.Get("再充值{0}钻石可领取", 40), Assert.Single(rows)._labelTitle.text);
+        NoExceptions();
+    }
+}
