@@ -12,11 +12,6 @@ public class UIPyramidCodePanel : MonoBehaviour {
 
 	private string _code = string.Empty;
 
-	public string Code
-	{
-		get { return _code; }
-	}
-
 	public void init(string code)
 	{
 		_code = code ?? string.Empty;

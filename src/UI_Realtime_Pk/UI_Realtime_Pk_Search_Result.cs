@@ -32,11 +32,6 @@ public class UI_Realtime_Pk_Search_Result : MonoBehaviour
         InvokeRepeating("Tick", 1.0f, 1.0f);
     }
 
-    public MatchingSuccessResponse Response
-    {
-        get { return _resp; }
-    }
-
     private void Tick()
     {
         _leftSeconds--;

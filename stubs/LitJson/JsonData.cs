@@ -86,11 +86,6 @@ namespace LitJson
             return new JsonData(value);
         }
 
-        public int Count
-        {
-            get { return _kind == Kind.Array ? _items.Count : _fields.Count; }
-        }
-
         /// <summary>Field of an object (setting one makes this value an object).</summary>
         public JsonData this[string name]
         {
@@ -118,13 +113,6 @@ namespace LitJson
                 }
                 _fields.Add(new KeyValuePair<string, JsonData>(name, value));
             }
-        }
-
-        /// <summary>Element of an array.</summary>
-        public JsonData this[int index]
-        {
-            get { return _items[index]; }
-            set { _kind = Kind.Array; _items[index] = value; }
         }
 
         /// <summary>Appends to an array (making this value an array); returns the new index.</summary>

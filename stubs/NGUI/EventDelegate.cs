@@ -47,11 +47,6 @@ public class EventDelegate
         }
     }
 
-    public Parameter[] parameters
-    {
-        get { return mParameters; }
-    }
-
     public EventDelegate()
     {
     }
@@ -64,23 +59,6 @@ public class EventDelegate
     public EventDelegate(MonoBehaviour target, string methodName)
     {
         Set(target, methodName);
-    }
-
-    public MonoBehaviour target
-    {
-        get { return mTarget; }
-        set { mTarget = value; mCachedCallback = null; }
-    }
-
-    public string methodName
-    {
-        get { return mMethodName; }
-        set { mMethodName = value; mCachedCallback = null; }
-    }
-
-    public bool isValid
-    {
-        get { return mCachedCallback != null || (mTarget != null && !string.IsNullOrEmpty(mMethodName)); }
     }
 
     public void Set(Callback call)

@@ -159,15 +159,4 @@ public static class NGUITools
             SetGrey(t.GetChild(i).gameObject, grey, false);
         }
     }
-
-    /// <summary>True when the object's own widgets are greyed by SetGrey.</summary>
-    public static bool IsGrey(GameObject go)
-    {
-        if (go == null)
-        {
-            return false;
-        }
-        UIWidget w = go.GetComponent<UIWidget>();
-        return w != null && w.isGrey;
-    }
 }

@@ -14,12 +14,6 @@ public class UIButton : UIWidgetContainer
 
     [SerializeField] private string mNormalSprite;
 
-    public bool isEnabled
-    {
-        get { return enabled; }
-        set { enabled = value; }
-    }
-
     /// <summary>Sprite shown in the normal state; setting it changes the target sprite at once.</summary>
     public string normalSprite
     {

@@ -49,17 +49,6 @@ public class UICamera : MonoBehaviour
         return true;
     }
 
-    /// <summary>Drags the object by delta: sends "OnDrag" with the delta.</summary>
-    public static bool Drag(GameObject go, Vector2 delta)
-    {
-        if (!IsClickable(go))
-        {
-            return false;
-        }
-        Notify(go, "OnDrag", delta);
-        return true;
-    }
-
     /// <summary>Sends the message (with the optional argument) to every script of the object.</summary>
     public static void Notify(GameObject go, string funcName, object obj)
     {

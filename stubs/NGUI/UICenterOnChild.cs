@@ -72,11 +72,6 @@ public class UICenterOnChild : MonoBehaviour
         }
     }
 
-    public void Recenter()
-    {
-        Recenter(true);
-    }
-
     /// <summary>Centres the active child nearest to the middle of the view.</summary>
     public void Recenter(bool animated)
     {

@@ -9,7 +9,6 @@ public class UIInput : MonoBehaviour
 
     public UILabel label;
     public List<EventDelegate> onChange = new List<EventDelegate>();
-    public List<EventDelegate> onSubmit = new List<EventDelegate>();
 
     [SerializeField] private string mValue = "";
     [SerializeField] private string mDefaultText;
@@ -46,12 +45,6 @@ public class UIInput : MonoBehaviour
             mDefaultText = value;
             UpdateLabel();
         }
-    }
-
-    /// <summary>What the player does when pressing Enter: runs onSubmit.</summary>
-    public void Submit()
-    {
-        Run(onSubmit);
     }
 
     private void UpdateLabel()

@@ -84,12 +84,6 @@ public class UILabel : UIWidget
         set { mSpacingX = value; }
     }
 
-    public int spacingY
-    {
-        get { return mSpacingY; }
-        set { mSpacingY = value; }
-    }
-
     /// <summary>Text without NGUI colour/style codes such as [FF0000], [-], [b], [url=…].</summary>
     public string processedText
     {

@@ -10,9 +10,4 @@ public abstract class UIRect : MonoBehaviour
     {
         get { return transform; }
     }
-
-    public GameObject cachedGameObject
-    {
-        get { return gameObject; }
-    }
 }

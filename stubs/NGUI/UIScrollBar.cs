@@ -3,12 +3,4 @@ using UnityEngine;
 
 public class UIScrollBar : UISlider
 {
-    [SerializeField] private float mSize = 1f;
-
-    /// <summary>Part of the content that is visible, 0..1.</summary>
-    public float barSize
-    {
-        get { return mSize; }
-        set { mSize = Mathf.Clamp01(value); }
-    }
 }

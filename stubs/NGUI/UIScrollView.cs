@@ -146,12 +146,6 @@ public class UIScrollView : MonoBehaviour
         }
     }
 
-    /// <summary>Scrolls back to the start of the content.</summary>
-    public void ResetPosition()
-    {
-        ResetPosition(false);
-    }
-
     /// <summary>Scrolls to the start of the content, or to its end (bottom / right) when toEnd is set.</summary>
     public void ResetPosition(bool toEnd)
     {

@@ -17,8 +17,6 @@ public abstract class UITweener : MonoBehaviour
     public Style style = Style.Once;
     public float delay = 0f;
     public float duration = 1f;
-    public bool ignoreTimeScale = true;
-    public int tweenGroup = 0;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
     /// <summary>Object that receives <see cref="callWhenFinished"/> (with this tween as argument) when a one-shot tween ends.</summary>
     public GameObject eventReceiver;
@@ -28,19 +26,6 @@ public abstract class UITweener : MonoBehaviour
     private float _delayLeft = 0f;
     private float _factor = 0f;
     private float _direction = 1f;
-
-    /// <summary>Current position of the tween, 0..1.</summary>
-    public float tweenFactor
-    {
-        get { return _factor; }
-        set { _factor = Mathf.Clamp01(value); }
-    }
-
-    /// <summary>Direction of play: true when playing forward.</summary>
-    public bool isForward
-    {
-        get { return _direction > 0f; }
-    }
 
     protected virtual void Update()
     {
@@ -128,17 +113,6 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-    public void AddOnFinished(EventDelegate.Callback del)
-    {
-        onFinished.Add(new EventDelegate(del));
-    }
-
-    public void SetOnFinished(EventDelegate.Callback del)
-    {
-        onFinished.Clear();
-        onFinished.Add(new EventDelegate(del));
-    }
-
     /// <summary>Applies the value for the factor (0..1).</summary>
     public void Sample(float factor, bool isFinished)
     {
@@ -150,16 +124,6 @@ public abstract class UITweener : MonoBehaviour
     public void Play()
     {
         Play(true);
-    }
-
-    public void PlayForward()
-    {
-        Play(true);
-    }
-
-    public void PlayReverse()
-    {
-        Play(false);
     }
 
     /// <summary>Plays the tween forward (to 'to') or backward (to 'from') from where it is, and enables it

@@ -80,11 +80,4 @@ public class ChannelSDKAnswer
             Send(sdkName, "payFail&" + "支付已取消");
         }
     }
-
-    public static void SendTo(string sdkName, string objName, string funcName, string msg)
-    {
-        ChannelSDKAnswer answer = new ChannelSDKAnswer();
-        answer.Config(objName, funcName);
-        answer.Send(sdkName, msg);
-    }
 }

@@ -10,33 +10,19 @@ namespace UnityEngine
 
         // a desktop player: the iOS / Android / editor branches of the game stay off
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return false; } }
-        public static bool isLoadingLevel { get { return false; } }
-        public static string unityVersion { get { return "4.7.2f1"; } }
-        public static string version { get { return "1.0"; } }
-        public static string bundleIdentifier { get { return "com.game.client"; } }
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 
         public static string loadedLevelName { get { return _loadedLevelName; } }
-        public static int loadedLevel { get { return _loadedLevel; } }
-        public static int levelCount { get { return Engine.Scenes.Count; } }
 
         public static string persistentDataPath { get { return Engine.PersistentDataPath; } }
         public static string temporaryCachePath { get { return Engine.TemporaryCachePath; } }
         public static string dataPath { get { return Engine.DataPath; } }
-        public static string streamingAssetsPath { get { return System.IO.Path.Combine(Engine.DataPath, "StreamingAssets"); } }
 
         public static NetworkReachability internetReachability { get { return Engine.InternetReachability; } }
 
         public static int targetFrameRate { get; set; }
         public static bool runInBackground { get; set; }
-        public static ThreadPriority backgroundLoadingPriority { get; set; }
 
         public static void LoadLevel(string name) { Engine.RequestLevel(name, false); }
-
-        public static void LoadLevelAdditive(string name) { Engine.RequestLevel(name, true); }
 
         public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestLevel(name, false); }
 
@@ -90,22 +76,5 @@ namespace UnityEngine
         BelowNormal = 1,
         Normal = 2,
         High = 4
-    }
-
-    public enum SystemLanguage
-    {
-        Chinese = 6,
-        English = 10,
-        French = 14,
-        German = 15,
-        Japanese = 22,
-        Korean = 23,
-        Russian = 30,
-        Spanish = 34,
-        Thai = 36,
-        Vietnamese = 39,
-        ChineseSimplified = 40,
-        ChineseTraditional = 41,
-        Unknown = 42
     }
 }

@@ -192,15 +192,6 @@ namespace UnityEngine
             return roots.ToArray();
         }
 
-        // sends OnApplicationPause(paused) to every script, as a phone does when the game goes to the background
-        public static void SetPaused(bool paused)
-        {
-            foreach (MonoBehaviour mb in _behaviours.ToArray())
-            {
-                if (!mb._destroyed && mb._awoken) CallMessage(mb, "OnApplicationPause", paused);
-            }
-        }
-
         private static bool IsRunning(MonoBehaviour mb)
         {
             return !mb._destroyed && mb._enableCalled;
@@ -1007,15 +998,10 @@ namespace UnityEngine
 
         public static float time { get { return _time; } }
         public static float deltaTime { get { return _deltaTime; } }
-        public static float unscaledDeltaTime { get { return _unscaledDeltaTime; } }
-        public static float unscaledTime { get { return _realtime; } }
-        public static float smoothDeltaTime { get { return _deltaTime; } }
         public static float realtimeSinceStartup { get { return _realtime; } }
-        public static float timeSinceLevelLoad { get { return _time - _levelLoadTime; } }
         public static int frameCount { get { return _frameCount; } }
         public static float timeScale { get; set; }
         public static float fixedDeltaTime { get; set; }
-        public static float fixedTime { get { return _time; } }
         public static float maximumDeltaTime { get; set; }
         public static int captureFramerate { get; set; }
 

@@ -55,10 +55,6 @@ namespace UnityEngine
             set { _tag = value ?? "Untagged"; }
         }
 
-        public bool CompareTag(string t) { return _tag == t; }
-
-        public bool isStatic { get; set; }
-
         #region Active state
 
         public bool activeSelf { get { return _activeSelf; } }
@@ -89,14 +85,6 @@ namespace UnityEngine
             if (was != now && !_isAsset)
             {
                 Engine.OnActiveChanged(this, now);
-            }
-        }
-
-        public void SetActiveRecursively(bool value)
-        {
-            foreach (Transform t in _transform.AllInTree())
-            {
-                t.gameObject.SetActive(value);
             }
         }
 
@@ -148,11 +136,6 @@ namespace UnityEngine
             return c;
         }
 
-        public Component AddComponent(string className)
-        {
-            return AddComponent(Engine.FindType(className));
-        }
-
         // UI graphics live on a RectTransform: swap the plain Transform for one, keeping place and children
         internal void UpgradeToRectTransform()
         {
@@ -195,15 +178,6 @@ namespace UnityEngine
             return c == null ? default(T) : (T)c;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in _components)
-            {
-                if (c.GetType().Name == type || c.GetType().FullName == type) return c;
-            }
-            return null;
-        }
-
         public Component[] GetComponents(Type type)
         {
             List<Component> list = new List<Component>();
@@ -224,14 +198,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public void GetComponents<T>(List<T> results)
-        {
-            results.Clear();
-            results.AddRange(GetComponents<T>());
-        }
-
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
-
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             foreach (Transform t in _transform.AllInTree())
@@ -251,8 +217,6 @@ namespace UnityEngine
             object c = GetComponentInChildren(typeof(T), includeInactive);
             return c == null ? default(T) : (T)c;
         }
-
-        public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
 
         public Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {
@@ -280,14 +244,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
-        {
-            result.Clear();
-            result.AddRange(GetComponentsInChildren<T>(includeInactive));
-        }
-
-        public Component GetComponentInParent(Type type) { return GetComponentInParent(type, false); }
-
         public Component GetComponentInParent(Type type, bool includeInactive)
         {
             for (Transform t = _transform; t != null; t = t._parent)
@@ -307,8 +263,6 @@ namespace UnityEngine
             return c == null ? default(T) : (T)c;
         }
 
-        public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-
         public T[] GetComponentsInParent<T>(bool includeInactive)
         {
             List<T> list = new List<T>();
@@ -325,11 +279,6 @@ namespace UnityEngine
         #region Legacy component shortcuts
 
         public Animation animation { get { return GetComponent<Animation>(); } }
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-        public Renderer renderer { get { return GetComponent<Renderer>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
-        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
         #endregion
 
@@ -356,28 +305,6 @@ namespace UnityEngine
             }
         }
 
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-        {
-            bool received = false;
-            for (Transform t = _transform; t != null; t = t._parent)
-            {
-                foreach (Component c in t.gameObject._components.ToArray())
-                {
-                    MonoBehaviour mb = c as MonoBehaviour;
-                    if (mb == null || mb._destroyed) continue;
-                    if (Engine.CallMessage(mb, methodName, value)) received = true;
-                }
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
-            }
-        }
-
-        public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-
-        public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-
         public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
         {
             bool received = false;
@@ -396,12 +323,6 @@ namespace UnityEngine
                 Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
             }
         }
-
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-
-        public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
 
         #endregion
 
@@ -426,27 +347,6 @@ namespace UnityEngine
                 if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
             }
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject go in Engine.LiveObjects())
-            {
-                if (go._tag == tag && go.activeInHierarchy) return go;
-            }
-            return null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> list = new List<GameObject>();
-            foreach (GameObject go in Engine.LiveObjects())
-            {
-                if (go._tag == tag && go.activeInHierarchy) list.Add(go);
-            }
-            return list.ToArray();
         }
 
         #endregion

@@ -11,14 +11,10 @@ namespace UnityEngine
         internal bool _started;
         internal bool _enableCalled;
 
-        public bool useGUILayout { get; set; }
-
         internal override void OnEnabledChanged()
         {
             Engine.OnBehaviourEnabledChanged(this);
         }
-
-        public static void print(object message) { Debug.Log(message); }
 
         #region Coroutines
 
@@ -32,26 +28,7 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, routine, null);
         }
 
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            IEnumerator routine = Engine.CallByName(this, methodName, value, true) as IEnumerator;
-            if (routine == null)
-            {
-                Debug.LogError("StartCoroutine: no coroutine named " + methodName + " on " + GetType().Name);
-                return null;
-            }
-            return Engine.StartCoroutine(this, routine, methodName);
-        }
-
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-
         public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c._root == routine); }
-
-        public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }
-
-        public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, c => c._methodName == methodName); }
 
         public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
 
@@ -68,8 +45,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName) { Engine.CancelInvokes(this, methodName); }
 
         public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
-
-        public bool IsInvoking() { return Engine.IsInvoking(this, null); }
 
         #endregion
     }
@@ -110,39 +85,6 @@ namespace UnityEngine
     {
     }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-
-        public object Current { get { return null; } }
-
-        public bool MoveNext() { return keepWaiting; }
-
-        public void Reset() { }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        private readonly Func<bool> _predicate;
-
-        public WaitUntil(Func<bool> predicate) { _predicate = predicate; }
-
-        public override bool keepWaiting { get { return !_predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> _predicate;
-
-        public WaitWhile(Func<bool> predicate) { _predicate = predicate; }
-
-        public override bool keepWaiting { get { return _predicate(); } }
-    }
-
     // a level load (or other background work) that finishes at the end of a frame
     public class AsyncOperation : YieldInstruction
     {
@@ -152,8 +94,6 @@ namespace UnityEngine
         public bool isDone { get { return _isDone; } }
 
         public float progress { get { return _isDone ? 1f : _progress; } }
-
-        public int priority { get; set; }
 
         public bool allowSceneActivation { get; set; }
 

@@ -15,12 +15,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) { _listeners.Add(call); }
 
-        public void RemoveListener(UnityAction call) { _listeners.Remove(call); }
-
-        public void RemoveAllListeners() { _listeners.Clear(); }
-
-        public int GetPersistentEventCount() { return 0; }
-
         public void Invoke()
         {
             foreach (UnityAction a in _listeners.ToArray()) a();
@@ -30,12 +24,6 @@ namespace UnityEngine.Events
     public abstract class UnityEvent<T0>
     {
         private readonly List<UnityAction<T0>> _listeners = new List<UnityAction<T0>>();
-
-        public void AddListener(UnityAction<T0> call) { _listeners.Add(call); }
-
-        public void RemoveListener(UnityAction<T0> call) { _listeners.Remove(call); }
-
-        public void RemoveAllListeners() { _listeners.Clear(); }
 
         public void Invoke(T0 arg0)
         {
@@ -48,10 +36,6 @@ namespace UnityEngine.UI
 {
     public abstract class Graphic : MonoBehaviour
     {
-        public Color color = Color.white;
-        public bool raycastTarget = true;
-        public Material material;
-
         public RectTransform rectTransform
         {
             get
@@ -62,46 +46,24 @@ namespace UnityEngine.UI
         }
 
         public virtual void SetNativeSize() { }
-
-        public virtual void SetAllDirty() { }
-
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { color.a = alpha; }
     }
 
     public abstract class MaskableGraphic : Graphic
     {
-        public bool maskable = true;
     }
 
     public class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize = 14;
-        public FontStyle fontStyle;
-        public TextAnchor alignment;
-        public bool supportRichText = true;
-        public float lineSpacing = 1f;
     }
 
     public class Image : MaskableGraphic
     {
-        public enum Type
-        {
-            Simple = 0,
-            Sliced = 1,
-            Tiled = 2,
-            Filled = 3
-        }
-
-        public Type type;
-        public float fillAmount = 1f;
-        public bool preserveAspect;
     }
 
     public class RawImage : MaskableGraphic
     {
         public Texture texture;
-        public Rect uvRect = new Rect(0f, 0f, 1f, 1f);
 
         public override void SetNativeSize()
         {
@@ -111,10 +73,6 @@ namespace UnityEngine.UI
 
     public class Selectable : MonoBehaviour
     {
-        public bool interactable = true;
-        public Graphic targetGraphic;
-
-        public bool IsInteractable() { return interactable && enabled; }
     }
 
     public class Button : Selectable
@@ -149,12 +107,6 @@ namespace UnityEngine.UI
                 _value = v;
                 onValueChanged.Invoke(v);
             }
-        }
-
-        public float normalizedValue
-        {
-            get { return maxValue == minValue ? 0f : (_value - minValue) / (maxValue - minValue); }
-            set { this.value = minValue + (maxValue - minValue) * value; }
         }
     }
 

@@ -27,10 +27,6 @@ namespace UnityEngine
         {
         }
 
-        public WWW(string url, WWWForm form) : this(url, form == null ? null : form.data)
-        {
-        }
-
         public WWW(string url, byte[] postData)
         {
             _url = url ?? "";
@@ -129,17 +125,9 @@ namespace UnityEngine
             }
         }
 
-        public float progress { get { return _isDone ? 1f : 0f; } }
-
-        public float uploadProgress { get { return _isDone ? 1f : 0f; } }
-
-        public int bytesDownloaded { get { return _isDone ? _bytes.Length : 0; } }
-
         public string error { get { return _isDone ? _error : null; } }
 
         public byte[] bytes { get { return _isDone ? _bytes : new byte[0]; } }
-
-        public int size { get { return bytes.Length; } }
 
         public string text
         {
@@ -168,8 +156,6 @@ namespace UnityEngine
 
         public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
 
-        public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) { return new WWW(url); }
-
         public static string EscapeURL(string s) { return EscapeURL(s, Encoding.UTF8); }
 
         public static string EscapeURL(string s, Encoding e)
@@ -195,8 +181,6 @@ namespace UnityEngine
             return sb.ToString();
         }
 
-        public static string UnEscapeURL(string s) { return UnEscapeURL(s, Encoding.UTF8); }
-
         public static string UnEscapeURL(string s, Encoding e)
         {
             if (s == null) return null;
@@ -219,31 +203,6 @@ namespace UnityEngine
                 }
             }
             return e.GetString(bytes.ToArray());
-        }
-    }
-
-    public class WWWForm
-    {
-        private readonly StringBuilder _body = new StringBuilder();
-
-        public void AddField(string fieldName, string value)
-        {
-            if (_body.Length > 0) _body.Append('&');
-            _body.Append(WWW.EscapeURL(fieldName)).Append('=').Append(WWW.EscapeURL(value ?? ""));
-        }
-
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-
-        public byte[] data { get { return Encoding.UTF8.GetBytes(_body.ToString()); } }
-
-        public Dictionary<string, string> headers
-        {
-            get
-            {
-                Dictionary<string, string> h = new Dictionary<string, string>();
-                h["Content-Type"] = "application/x-www-form-urlencoded";
-                return h;
-            }
         }
     }
 }

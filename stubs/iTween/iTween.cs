@@ -200,19 +200,6 @@ public class iTween : MonoBehaviour
         }
     }
 
-    /// <summary>Alpha of the camera fade, or 0 without one.</summary>
-    public static float CameraFadeAlpha
-    {
-        get
-        {
-            if (_cameraFade == null)
-            {
-                return 0f;
-            }
-            return _cameraFade.GetComponent<CameraFade>().alpha;
-        }
-    }
-
     #endregion
 
     private static void Launch(GameObject target, Hashtable args, Kind kind, bool from)

@@ -6,7 +6,7 @@ using Xunit;
 // J32–J41: the army page and what hangs off it (star-up, equipment, accompany, stats, cards, famous, technology)
 public class ArmyTests
 {
-    private static RPGManage City(params OfficerInfo[] officers)
+    internal static RPGManage City(params OfficerInfo[] officers)
     {
         RPGManage city = CityTests.EnterCity(20);
         AllCardsResponse cards = new AllCardsResponse { messageResponse = CityTests.Ok() };
@@ -15,12 +15,7 @@ public class ArmyTests
         return city;
     }
 
-    private static Transform Find(string path)
-    {
-        Transform t = UIRootManage.Instance._anchorCenter.transform.Find(path);
-        Assert.True(t != null, "no object " + path);
-        return t;
-    }
+    private static Transform Find(string path) => CityTests.Find(path);
 
     private static string Text(string path)
     {

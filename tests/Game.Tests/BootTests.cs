@@ -14,8 +14,6 @@ using Object = UnityEngine.Object;
 // the login screen, a dropped connection and a kick from the city, and the launch steps sent to the log address
 public class BootTests : IDisposable
 {
-    private static readonly string Answers = Path.Combine(GameWorld.RepoRoot, "stubs", "GameServer", "answers");
-
     public void Dispose()
     {
         Global.TEST_VERSION = false;
@@ -182,24 +180,11 @@ public class BootTests : IDisposable
         }
     }
 
-    // the start from scene "Default" to the city, on the game server stand-in answering from the example answers
-    private static GameServer EnterCity()
-    {
-        GameServer server = GameServer.Start(Answers, 0, TextWriter.Null);
-        Boot(config => Regex.Replace(config, "prot=\"\\d+\"", "prot=\"" + server.Port + "\""));
-        SDKAccount.Account = "tester";
-        SDKAccount.Password = "secret";
-        Engine.LoadLevelNow("Default");
-        TestServer.RunUntil(() => Object.FindObjectOfType(typeof(UILoginServerInfo)) != null && LoginController.Instance.IsSDKLoginSuccess);
-        Click("UILoginServerInfo(Clone)/BtnEnter");
-        TestServer.RunUntil(() => Object.FindObjectOfType(typeof(RPGManage)) != null && Object.FindObjectOfType(typeof(UIPlayerData)) != null, 20000);
-        GameWorld.RunFrames(2);
-        return server;
-    }
+    private static GameServer EnterCity() => StartTests.EnterCity();
 
     // a fresh engine with the host's scenes and a data folder whose client config (read from Application.dataPath)
     // is the shipped one changed by edit (null: no client config)
-    private static void Boot(Func<string, string> edit)
+    internal static void Boot(Func<string, string> edit)
     {
         GameWorld.Reset();
         string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"), "data");
@@ -213,18 +198,9 @@ public class BootTests : IDisposable
         Host.AddScenes();
     }
 
-    private static Transform Find(string path)
-    {
-        Transform t = UIRootManage.Instance._anchorCenter.transform.Find(path);
-        Assert.True(t != null, "no object " + path);
-        return t;
-    }
+    private static Transform Find(string path) => CityTests.Find(path);
 
-    private static void Click(string path)
-    {
-        Assert.True(UICamera.Click(Find(path).gameObject), "not clickable: " + path);
-        GameWorld.RunFrames(1);
-    }
+    private static void Click(string path) => LoginTests.Click(path);
 
     private static void Type(string window, params (string input, string text)[] fields)
     {
@@ -234,12 +210,7 @@ public class BootTests : IDisposable
         }
     }
 
-    private static string LastMessage()
-    {
-        WSMessageDlg dlg = (WSMessageDlg)Object.FindObjectOfType(typeof(WSMessageDlg));
-        Assert.NotNull(dlg);
-        return dlg._lbMsg.text;
-    }
+    private static string LastMessage() => LoginTests.LastMessage();
 
     // an HTTP address on this machine that answers 200 to every GET and keeps the (unescaped) request lines
     private sealed class LogListener : IDisposable

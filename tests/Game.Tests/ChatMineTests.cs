@@ -12,37 +12,18 @@ public class ChatMineTests
     private const string CHAT = CENTER + "UIChannelPanel(Clone)/Window/";
 
     // the city of a player (role 7, "Liu Bei") at the society's open level, connected to a test server
-    private static TestServer City()
-    {
-        CityTests.EnterCity(15);
-        TestServer server = new TestServer();
-        server.Connect();
-        return server;
-    }
+    private static TestServer City() => CityTests.ConnectedCity(15, out _);
 
     private static RoleCardInfo Role(long id, string name)
     {
         return new RoleCardInfo { roleId = id, roleName = name, roleLevel = 20 };
     }
 
-    private static void Click(string path)
-    {
-        GameObject go = GameObject.Find(path);
-        Assert.True(go != null, "no object " + path);
-        Assert.True(UICamera.Click(go), "click not handled: " + path);
-    }
+    private static void Click(string path) => SocialTests.Click(path);
 
-    private static string Text(string path)
-    {
-        GameObject go = GameObject.Find(path);
-        Assert.True(go != null, "no object " + path);
-        return go.GetComponent<UILabel>().text;
-    }
+    private static string Text(string path) => SocialTests.Text(path);
 
-    private static void NoErrors()
-    {
-        Assert.True(Engine.Exceptions.Count == 0, string.Join("\n----\n", Engine.Exceptions));
-    }
+    private static void NoErrors() => SocialTests.NoErrors();
 
     // J71: the HUD's chat button opens the world channel; a line typed and sent goes out as 17002, the server's answer
     // (the player's line and another player's) fills the channel newest first; a second line within 10 seconds is not
@@ -131,10 +112,7 @@ public class ChatMineTests
     {
         SociatyInitResponse society = new SociatyInitResponse { messageResponse = CityTests.Ok(), id = 77, name = "Wolves", maxCount = 30 };
         society.members.Add(new SociatyMemberInfo { roleCardInfo = Role(7, "Liu Bei"), sociatyJob = SociatyJob.R5, isOnLine = true });
-        server.Answer((int)CMD.SOCIETY_STATE_CHECK, new AskSociatyIdResponse { messageResponse = CityTests.Ok(), sociatyId = 77 });
-        server.Answer((int)CMD.SOCIETY_CHECK, society);
-        Click(HUD + "FunOther/BtnSociety");
-        TestServer.RunUntil(() => Game.getGame()._playerInfo._societyInfo._baseInfo._id == 77);
+        SocialTests.OpenHub(server, society);
     }
 
     // J68: the hub's world-mine button opens the mine panel over the mine map (27000 fills the holes of the gold mine,

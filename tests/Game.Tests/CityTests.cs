@@ -6,8 +6,8 @@ using Xunit;
 // Job "open a page from the city": scene "RPG" builds RPGManage and its HUD; the HUD's buttons open pages through RPGManage
 public class CityTests
 {
-    // The city of a player at the given level, who has won the first stage of chapter 1 with two stars
-    internal static RPGManage EnterCity(int level)
+    // The city of a player at the given level and VIP, who has won the first stage of chapter 1 with two stars (unless told not to)
+    internal static RPGManage EnterCity(int level, int vip = 0, bool firstStageWon = true)
     {
         GameWorld.Reset();
         Receive(CMD.CMD_LOGIN, new LoginResponse { messageResponse = Ok(), roleId = 7 });
@@ -15,12 +15,15 @@ public class CityTests
         GameWorld.RunUntil(() => LoadStaticRes.Instance.State == LoadStaticRes.LoadStaticResState.WS_FINISH, 200);
         Assert.True(LoadStaticRes.Instance.IsLoadFinish(), LoadStaticRes.Instance.ErrorMessage);
 
-        Receive(CMD.CMD_GET_PLAYER_INFO, new PlayInfoResponse { messageResponse = Ok(), nickName = "Liu Bei", level = level });
-        InstanceInfo chapter1 = new InstanceInfo { instanceId = 1 };
-        chapter1.stageInfos.Add(new StageInfo { stageId = 101, star = 2, currentCount = 1 });
-        AllCommonInstanceResponse instances = new AllCommonInstanceResponse { messageResponse = Ok() };
-        instances.commonInstanceInfo.Add(chapter1);
-        Receive(CMD.CMD_ALL_COMMON_INSTANCE, instances);
+        Receive(CMD.CMD_GET_PLAYER_INFO, new PlayInfoResponse { messageResponse = Ok(), nickName = "Liu Bei", level = level, vipGrade = vip });
+        if (firstStageWon)
+        {
+            InstanceInfo chapter1 = new InstanceInfo { instanceId = 1 };
+            chapter1.stageInfos.Add(new StageInfo { stageId = 101, star = 2, currentCount = 1 });
+            AllCommonInstanceResponse instances = new AllCommonInstanceResponse { messageResponse = Ok() };
+            instances.commonInstanceInfo.Add(chapter1);
+            Receive(CMD.CMD_ALL_COMMON_INSTANCE, instances);
+        }
 
         // scene "RPG" holds RPGManageOnLoad: the loading bar (with a tip, read as MainGame reads them), the city scene, RPGManage
         Game.getGame()._wsTipsInfoContainer = WSTipsInfoContainer.LoadData(Resources.Load("package_Data/p_tips") as TextAsset);
@@ -37,6 +40,15 @@ public class CityTests
         return city;
     }
 
+    // EnterCity's city, connected to a test server
+    internal static TestServer ConnectedCity(int level, out RPGManage city)
+    {
+        city = EnterCity(level);
+        TestServer server = new TestServer();
+        server.Connect();
+        return server;
+    }
+
     internal static MessageResponse Ok()
     {
         return new MessageResponse { state = 0 };
@@ -50,7 +62,7 @@ public class CityTests
         Game.getGame().OnReceiveEvent((int)cmd, stream.ToArray());
     }
 
-    private static Transform Find(string path)
+    internal static Transform Find(string path)
     {
         Transform t = UIRootManage.Instance._anchorCenter.transform.Find(path);
         Assert.True(t != null, "no object " + path);
@@ -113,25 +125,5 @@ public class CityTests
         Assert.Null(UIRootManage.GetChild(UIPageName.Technology));
         Assert.Equal(0, Game.getGame()._windowCount);
         Assert.True(Find("UI_RPG_Main(Clone)").gameObject.activeSelf);
-    }
-
-    [Fact]
-    public void ItemSourceOpensTheMapOnItsStageAndClosingCallsTheOpenerBack()
-    {
-        RPGManage city = EnterCity(4);
-        int closed = -1;
-
-        city.OpenAchieveWay(WSAchieveWayStageType.Common, 101, tag => closed = tag);
-        GameWorld.RunFrames(3);
-
-        Transform chapter = Find("UI_Task_Map(Clone)/Table/Scroll/Grid").GetChild(0).Find("UI_Task_Map_Chapter1(Clone)");
-        Assert.NotNull(chapter.Find("Stage1/UI_Select_Arrow(Clone)"));
-        Assert.Null(chapter.Find("Stage2/UI_Select_Arrow(Clone)"));
-        Assert.Equal(-1, closed);
-
-        Assert.True(UICamera.Click(Find("UI_Task_Map(Clone)/BtnClose").gameObject));
-        GameWorld.RunFrames(1);
-        Assert.Equal((int)UIPageName.Stage, closed);
-        Assert.Empty(Engine.Exceptions);
     }
 }

@@ -6,45 +6,40 @@ using Xunit;
 // J34–J41: equipment (equip, strengthen/refine, compose), accompany generals, card collection, famous generals, army technology
 public class EquipTests
 {
-    // the city of a level-20 player with these generals and this bag, connected to the test server
-    private static RPGManage City(TestServer server, OfficerInfo[] officers, params EquipInfo[] equips)
+    // the city of a level-20 player with these generals (ArmyTests' city) and this bag, connected to the test server
+    private static RPGManage City(TestServer server, OfficerInfo[] officers, params EquipInfo[] equips) => City(server, officers, equips, new ItemInfo[0]);
+
+    internal static RPGManage City(TestServer server, OfficerInfo[] officers, EquipInfo[] equips, ItemInfo[] items)
     {
-        RPGManage city = CityTests.EnterCity(20);
-        AllCardsResponse cards = new AllCardsResponse { messageResponse = CityTests.Ok() };
-        cards.officerList.AddRange(officers);
-        CityTests.Receive(CMD.CMD_ALL_CARDS, cards);
+        RPGManage city = ArmyTests.City(officers);
         BagItemsResponse bag = new BagItemsResponse { messageResponse = CityTests.Ok() };
         bag.equipList.AddRange(equips);
+        bag.itemInfoList.AddRange(items);
         CityTests.Receive(CMD.CMD_ALL_ITEMS, bag);
         server.Connect();
         return city;
     }
 
-    private static OfficerInfo MaChao()
+    internal static OfficerInfo MaChao()
     {
         return new OfficerInfo { officerId = 601, dataId = 21001, level = 10, position = 1, state = OfficerState.BATTLE, qLevel = OfficerQualityLevel.NORMAL };
     }
 
-    private static Transform Find(string path)
-    {
-        Transform t = UIRootManage.Instance._anchorCenter.transform.Find(path);
-        Assert.True(t != null, "no object " + path);
-        return t;
-    }
+    private static Transform Find(string path) => CityTests.Find(path);
 
     private static string Text(string path)
     {
         return Find(path).GetComponent<UILabel>().text;
     }
 
-    private static void Click(string path)
+    internal static void Click(string path)
     {
         Assert.True(UICamera.Click(Find(path).gameObject), "no click handler on " + path);
         GameWorld.RunFrames(2);
         Assert.True(Engine.Exceptions.Count == 0, string.Join("\n----\n", Engine.Exceptions));
     }
 
-    private static string Dialog()
+    internal static string Dialog()
     {
         WSMessageDlg dlg = Object.FindObjectOfType(typeof(WSMessageDlg)) as WSMessageDlg;
         return dlg == null ? null : dlg._lbMsg.text;

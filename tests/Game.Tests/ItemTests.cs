@@ -23,28 +23,13 @@ public class ItemTests
         return server;
     }
 
-    private static MessageResponse Ok()
-    {
-        return new MessageResponse { state = 0, msg = "ok" };
-    }
+    private static MessageResponse Ok() => PveTests.Ok();
 
-    private static GameObject Go(string path)
-    {
-        GameObject go = GameObject.Find(CENTER + path);
-        Assert.True(go != null, "no object " + path + "; exceptions: " + string.Join(" | ", Engine.Exceptions));
-        return go;
-    }
+    private static GameObject Go(string path) => PveTests.Go(path);
 
-    private static void Click(string path)
-    {
-        Assert.True(UICamera.Click(Go(path)), "not clickable " + path);
-        GameWorld.RunFrames(1);
-    }
+    private static void Click(string path) => PveTests.Click(path);
 
-    private static string Text(string path)
-    {
-        return Go(path).GetComponent<UILabel>().text;
-    }
+    private static string Text(string path) => PveTests.Text(path);
 
     private static int Count(int itemId)
     {
@@ -201,7 +186,9 @@ public class ItemTests
     }
 
     // J52: the HUD's explore button opens the explore scene, which asks the server for its state (16001); with no run
-    // in progress it offers the server's guides, and starting with the chosen guide sends 16002
+    // in progress it offers the server's guides, and starting with the chosen guide sends 16002. The answer asks for the
+    // map: the won stage's box opens by itself (16008) and shows the loot; then the next stage is attackable (its ice
+    // breaks), the one after it refuses a tap, and fighting the attackable one opens the explore formation (16003)
     [Fact]
     public void ExploreOffersTheServersGuidesAndStartsWithTheChosenOne()
     {
@@ -224,9 +211,42 @@ public class ItemTests
         Click(G + "Cell2");
         Assert.Null(GameObject.Find(CENTER + G + "Cell1/Hook"));
         Click(G + "BtnStart");
+        ExploreInitResponse map = new ExploreInitResponse { messageResponse = Ok(), isInProgress = true, leftCount = 1 };
+        for (int id = 36001; id <= 36005; id++)     // stage 1 won with its box still closed, the others not beaten
+        {
+            ExploreEnemy enemy = new ExploreEnemy { stepId = id, name = "Bandit " + (id - 36000), level = 20, curState = id == 36001 ? ExploreEnemyState.PassButNoBox : ExploreEnemyState.None };
+            enemy.units.Add(new ExploreEnemyUnit { dataId = 101, level = 20 });
+            map.enemys.Add(enemy);
+        }
+        server.ClearAnswer((int)CMD.EXPLORE_INIT);
+        server.Answer((int)CMD.EXPLORE_INIT, map);
+        server.Answer((int)CMD.EXPLORE_CONFIRM, new ExploreConfirmResponse { messageResponse = Ok() });
+        ExploreAwardResponse award = new ExploreAwardResponse { messageResponse = Ok(), stageId = 36001, dropResult = new DropResult(), hpAdd = 0.1f };
+        award.dropResult.itemInfos.Add(new ItemInfo { itemDataId = 7001, num = 3 });
+        server.Answer((int)CMD.EXPLORE_OPEN_BOX, award);
         Click("WSMessageBoxPrefab(Clone)/Content/Btn1");
-        Net.RunUntil(() => server.RequestCmds().Contains((int)CMD.EXPLORE_CONFIRM));
+        Net.RunUntil(() => GameObject.Find(CENTER + "UI_Explore_Award(Clone)") != null);
         Assert.Equal(2, server.Request<ExploreConfirmRequest>((int)CMD.EXPLORE_CONFIRM).guideId);
+        Assert.Equal(36001, server.Request<ExploreAwardRequest>((int)CMD.EXPLORE_OPEN_BOX).stageId);
+        Assert.Null(GameObject.Find(CENTER + G));
+        const string A = "UI_Explore_Award(Clone)/Window/";
+        Assert.Equal((Language.Get("全体部队血量回复:{0}", "10%"), "x3", 3), (Text(A + "HpAdd"), Text(A + "Item1/Count"), Count(7001)));
+        Click(A + "BtnOk");
+        GameWorld.RunFrames(30);
+        Assert.Null(GameObject.Find(CENTER + "UI_Explore_Award(Clone)"));
+        Assert.Equal("1/15", Text("UI_Explore_Operate(Clone)/Progress"));
+
+        UIExplore explore = (UIExplore)Object.FindObjectOfType(typeof(UIExplore));
+        Assert.Equal((true, false), (explore._platformList[1]._iceAnim.activeSelf, explore._platformList[1]._iceStatic.activeSelf));
+        Assert.True(explore._platformList[2]._iceStatic.activeSelf);
+        explore._platformList[2].HandleClick();     // a tap: what the explore camera's ray hands the stage it hits
+        Assert.Equal(Language.Get("你必须先战胜上一关哦"), Text("WSMessageDlgPrefab(Clone)/Content/Msg"));
+        explore._platformList[1].HandleClick();
+        Assert.Equal("Lv.20 Bandit 2", Text("UI_Explore_Stage_Detail(Clone)/Window/Intro"));
+        Click("UI_Explore_Stage_Detail(Clone)/Window/BtnFight");
+        Net.RunUntil(() => server.RequestCmds().Contains((int)CMD.EXPLORE_GET_FORMATION));
+        BattleInfo battle = Game.getGame()._battleInfo;
+        Assert.Equal((BattleType.PVP_EXPLORE, 36002), (battle._type, battle._stageId));
         Assert.Empty(Engine.Exceptions);
     }
 }

@@ -17,37 +17,20 @@ public class JadeFiefTests
         return city;
     }
 
-    private static MessageResponse Ok()
-    {
-        return CityTests.Ok();
-    }
+    private static MessageResponse Ok() => CityTests.Ok();
 
-    private static GameObject Find(string path)
-    {
-        Transform t = UIRootManage.Instance._anchorCenter.transform.Find(path);
-        Assert.True(t != null, "no object " + path + "; exceptions: " + string.Join("\n----\n", Engine.Exceptions));
-        return t.gameObject;
-    }
+    private static GameObject Find(string path) => PvpTests.Find(path);
 
-    private static string Text(string path)
-    {
-        return Find(path).GetComponent<UILabel>().text;
-    }
+    private static string Text(string path) => PvpTests.Text(path);
 
-    private static void Click(string path)
-    {
-        Assert.True(UICamera.Click(Find(path)), "not clickable: " + path);
-    }
+    private static void Click(string path) => PvpTests.Click(path);
 
     private static bool Has(string path)
     {
         return GameObject.Find(CENTER + path) != null;
     }
 
-    private static void WaitRequest(TestServer server, CMD cmd)
-    {
-        TestServer.RunUntil(() => server.RequestCmds().Contains((int)cmd));
-    }
+    private static void WaitRequest(TestServer server, CMD cmd) => PvpTests.WaitRequest(server, cmd);
 
     // J53: the fief lists the plots (a ripe one shows its output, one above the player's level is locked);
     // clicking the ripe plot harvests it: the gain is announced and added, the share panel shows it, sharing sends 7010
@@ -89,6 +72,55 @@ public class JadeFiefTests
         GameWorld.RunFrames(1);
         Assert.Null(UIRootManage.GetChild(UIPageName.Fief));
         Assert.Equal(0, Game.getGame()._windowCount);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // J53: "search" costs soul (short of it, refused); after the magnifier's 2 s it asks the server (7006), which found
+    // Cao Cao's plot: it shows what can be robbed; its logo opens the defender's popup, and "rob" goes through the
+    // formation, whose start asks for the rob fight (7008) on that plot and player
+    [Fact]
+    public void FiefSearchShowsAnEnemyPlotAndRobbingItAsksForTheRobFight()
+    {
+        using TestServer server = new TestServer();
+        server.Answer((int)CMD.FIEF_GET_ALL, new ShowCitysResponse { messageResponse = Ok(), searchCost = 20 });
+        CitySearchResponse found = new CitySearchResponse
+        {
+            messageResponse = Ok(), searchCost = 30, roleType = (int)FiefRoleType.PLAYER,
+            cityOtherPlayerInfo = new CityOtherPlayerInfo { roleId = 99, name = "Cao Cao", level = 28, power = 5000 },
+            enemyCityInfo = new EnemyCityInfo { cityId = 29001, seedItemId = 29101, robValue = 40 },
+        };
+        found.formationOfficerInfos.Add(new FormationOfficerInfo { officerDataId = 102, level = 25 });
+        server.Answer((int)CMD.FIEF_SEARCH, found);
+        ShowFormationResponse formation = new ShowFormationResponse { messageResponse = Ok(), formation = new Formation() };
+        formation.formation.teamUnits.Add(new TeamUnit { officerId = 11, position = new Tag { x = 1, y = 2 }, teamType = TeamType.common });
+        server.Answer((int)CMD.CMD_GET_FORMATION, formation);
+        server.Answer((int)CMD.CMD_SAVE_FORMATION, new SetUpFormationResponse { messageResponse = Ok() });
+        RPGManage city = EnterCity(server);
+        Game.getGame()._playerInfo.AddPlayerOfficer(new OfficerInfo { officerId = 11, dataId = 101, level = 5, position = 1 });
+
+        city.OpenPage(UIPageName.Fief);
+        const string P = "UI_Fief_Panel(Clone)/";
+        TestServer.RunUntil(() => Find(P + "MyFief").activeSelf);
+        Click(P + "Bottom/BtnSearch");
+        Assert.Equal(Language.Get("金币不足,是否前往摇钱树?"), Text("WSMessageBoxPrefab(Clone)/Content/Msg"));
+        Assert.False(Find(P + "Search").activeSelf);
+        Game.getGame()._playerInfo._cardSoul = 100;
+        Click(P + "Bottom/BtnSearch");
+        Assert.True(Find(P + "Search").activeSelf && !Find(P + "MyFief").activeSelf);
+        TestServer.RunUntil(() => Find(P + "EnemyFief").activeSelf);
+        Assert.Equal(("Peach Garden", "40", "(30", Language.Get("掠夺封地")), (Text(P + "EnemyFief/Name"), Text(P + "EnemyFief/Value"), Text(P + "Bottom/BtnSearch/Cost"), Text(P + "Title")));
+        Assert.False(Find(P + "Search").activeSelf);
+
+        Click(P + "EnemyFief/Logo");
+        const string R = "UI_Fief_Popup(Clone)/Window/";
+        Assert.Equal(("Lv.28   Cao Cao", Language.Get("战力:{0}", 5000), "Guan Yu"), (Text(R + "Intro"), Text(R + "Power"), Text(R + "Head1/Name")));
+        Assert.False(Find(R + "Head2").activeSelf);
+        Click(R + "Btn");
+        TestServer.RunUntil(() => Has("UIFormationOperatePanel(Clone)/BtnStart") && Find("UIFormationOperatePanel(Clone)/BtnStart").activeInHierarchy);
+        Click("UIFormationOperatePanel(Clone)/BtnStart");
+        WaitRequest(server, CMD.FIEF_ROB_FIGHT);
+        FightRobCityStartRequest rob = server.Request<FightRobCityStartRequest>((int)CMD.FIEF_ROB_FIGHT);
+        Assert.Equal((29001, 99L, BattleType.PVE_FIEF_ROB), (rob.cityId, rob.roleId, Game.getGame()._battleInfo._type));
         Assert.Empty(Engine.Exceptions);
     }
 

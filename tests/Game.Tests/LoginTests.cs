@@ -103,20 +103,15 @@ public class LoginTests
         Assert.Equal(3, LCClientConfig.Instance._serverList.Count);
     }
 
-    private static Transform Find(string path)
-    {
-        Transform t = UIRootManage.Instance._anchorCenter.transform.Find(path);
-        Assert.True(t != null, "no object " + path);
-        return t;
-    }
+    internal static Transform Find(string path) => CityTests.Find(path);
 
-    private static void Click(string path)
+    internal static void Click(string path)
     {
         Assert.True(UICamera.Click(Find(path).gameObject), "not clickable: " + path);
         GameWorld.RunFrames(1);
     }
 
-    private static string LastMessage()
+    internal static string LastMessage()
     {
         WSMessageDlg dlg = (WSMessageDlg)Object.FindObjectOfType(typeof(WSMessageDlg));
         Assert.NotNull(dlg);

@@ -9,22 +9,16 @@ public class PveTests
     private const string CENTER = "UIRoot_2D(Clone)/Camera/Anchor_Center/";
 
     // the city of a player at the given level (CityTests.EnterCity), connected to a test server
-    private static TestServer City(int level, out RPGManage city)
-    {
-        city = CityTests.EnterCity(level);
-        TestServer server = new TestServer();
-        server.Connect();
-        return server;
-    }
+    private static TestServer City(int level, out RPGManage city) => CityTests.ConnectedCity(level, out city);
 
-    private static GameObject Go(string path)
+    internal static GameObject Go(string path)
     {
         GameObject go = GameObject.Find(CENTER + path);
         Assert.True(go != null, "no object " + path + "; exceptions: " + string.Join(" | ", Engine.Exceptions));
         return go;
     }
 
-    private static void Click(string path)
+    internal static void Click(string path)
     {
         Assert.True(UICamera.Click(Go(path)), "not clickable " + path);
         GameWorld.RunFrames(1);
@@ -43,7 +37,7 @@ public class PveTests
         }
     }
 
-    private static MessageResponse Ok()
+    internal static MessageResponse Ok()
     {
         return new MessageResponse { state = 0, msg = "ok" };
     }
@@ -161,7 +155,7 @@ public class PveTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    private static string Text(string path)
+    internal static string Text(string path)
     {
         return Go(path).GetComponent<UILabel>().text;
     }

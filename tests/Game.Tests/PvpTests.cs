@@ -1,4 +1,3 @@
-using System.IO;
 using ixteTro;
 using UnityEngine;
 using Xunit;
@@ -9,37 +8,19 @@ public class PvpTests
 {
     private const string CENTER = "UIRoot_2D(Clone)/Camera/Anchor_Center/";
 
-    // The city of a level-30 player, connected to the test server
+    // The city of a level-30 player (CityTests' set-up, no stage won), connected to the test server
     private static RPGManage EnterCity(TestServer server, int vip = 0)
     {
-        GameWorld.Reset();
-        Receive(CMD.CMD_LOGIN, new LoginResponse { messageResponse = Ok(), roleId = 7 });
-        LoadStaticRes.Instance.Init();
-        GameWorld.RunUntil(() => LoadStaticRes.Instance.State == LoadStaticRes.LoadStaticResState.WS_FINISH, 200);
-        Receive(CMD.CMD_GET_PLAYER_INFO, new PlayInfoResponse { messageResponse = Ok(), nickName = "Liu Bei", level = 30, vipGrade = vip });
-        Game.getGame()._wsTipsInfoContainer = WSTipsInfoContainer.LoadData(Resources.Load("package_Data/p_tips") as TextAsset);
-        Engine.Scenes["RPG"] = () => new GameObject("RPGManageOnLoad", typeof(RPGManageOnLoad));
-        Engine.Scenes["scene_rpg"] = () => { };
-        Game.LoadLevel("RPG");
-        GameWorld.RunUntil(() => Object.FindObjectOfType(typeof(RPGManage)) != null, 60);
-        GameWorld.RunFrames(2);
+        RPGManage city = CityTests.EnterCity(30, vip, false);
         server.Connect();
-        return Object.FindObjectOfType(typeof(RPGManage)) as RPGManage;
+        return city;
     }
 
-    private static MessageResponse Ok()
-    {
-        return new MessageResponse { state = 0 };
-    }
+    private static MessageResponse Ok() => CityTests.Ok();
 
-    private static void Receive<T>(CMD cmd, T message)
-    {
-        MemoryStream stream = new MemoryStream();
-        ProtoBuf.Serializer.Serialize(stream, message);
-        Game.getGame().OnReceiveEvent((int)cmd, stream.ToArray());
-    }
+    private static void Receive<T>(CMD cmd, T message) => CityTests.Receive(cmd, message);
 
-    private static GameObject Find(string path)
+    internal static GameObject Find(string path)
     {
         Transform t = UIRootManage.Instance._anchorCenter.transform.Find(path);
         GameObject go = t != null ? t.gameObject : null;
@@ -47,17 +28,17 @@ public class PvpTests
         return go;
     }
 
-    private static string Text(string path)
+    internal static string Text(string path)
     {
         return Find(path).GetComponent<UILabel>().text;
     }
 
-    private static void Click(string path)
+    internal static void Click(string path)
     {
         Assert.True(UICamera.Click(Find(path)), "not clickable: " + path);
     }
 
-    private static void WaitRequest(TestServer server, CMD cmd)
+    internal static void WaitRequest(TestServer server, CMD cmd)
     {
         TestServer.RunUntil(() => server.RequestCmds().Contains((int)cmd));
     }

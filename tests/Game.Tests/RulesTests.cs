@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using ixteTro;
 using UnityEngine;
 using Xunit;
@@ -10,12 +9,7 @@ public class RulesTests
 {
     private const string HUD = "UI_RPG_Main(Clone)/";
 
-    private static Transform Find(string path)
-    {
-        Transform t = UIRootManage.Instance._anchorCenter.transform.Find(path);
-        Assert.True(t != null, "no object " + path);
-        return t;
-    }
+    private static Transform Find(string path) => CityTests.Find(path);
 
     private static void Click(string path)
     {
@@ -34,13 +28,7 @@ public class RulesTests
     }
 
     // a message as the socket thread hands it over; the frame pump (GameDontDestroy) dispatches it to Game and the open pages
-    private static void Push<T>(CMD cmd, T message)
-    {
-        MemoryStream stream = new MemoryStream();
-        ProtoBuf.Serializer.Serialize(stream, message);
-        Game.getGame().OnSocketReceive((int)cmd, stream.ToArray());
-        GameWorld.RunFrames(2);
-    }
+    private static void Push<T>(CMD cmd, T message) => ShopActivityTests.Push(cmd, message, 2);
 
     // The HUD locks the features above the player's level (p_open_level: tech 12, society 15, famous 18, jade 25, mail 1);
     // a locked button opens nothing. Coming back from a page, the head and the locks follow the player's new state

@@ -35,21 +35,16 @@ public class ShopActivityTests
         return server;
     }
 
-    // a login-time answer, handed to the game's own handler (as CityTests does)
-    private static void Receive<T>(CMD cmd, T message)
-    {
-        MemoryStream stream = new MemoryStream();
-        ProtoBuf.Serializer.Serialize(stream, message);
-        Game.getGame().OnReceiveEvent((int)cmd, stream.ToArray());
-    }
+    // a login-time answer, handed to the game's own handler
+    private static void Receive<T>(CMD cmd, T message) => CityTests.Receive(cmd, message);
 
     // a server push as the socket hands it over: the game and the open panels get it on the next frame
-    internal static void Push<T>(CMD cmd, T message)
+    internal static void Push<T>(CMD cmd, T message, int frames = 1)
     {
         MemoryStream stream = new MemoryStream();
         ProtoBuf.Serializer.Serialize(stream, message);
         Game.getGame().OnSocketReceive((int)cmd, stream.ToArray());
-        GameWorld.RunFrames(1);
+        GameWorld.RunFrames(frames);
     }
 
     internal static GameObject Find(string path)

@@ -10,13 +10,7 @@ public class SocialTests
     private const string HUD = CENTER + "UI_RPG_Main(Clone)/";
 
     // the city of a player at the society's open level (15), connected to a test server
-    private static TestServer City(int level = 15)
-    {
-        CityTests.EnterCity(level);
-        TestServer server = new TestServer();
-        server.Connect();
-        return server;
-    }
+    private static TestServer City(int level = 15) => CityTests.ConnectedCity(level, out _);
 
     // a society of the player (role 7, its leader) with a deputy and three members
     private static SociatyInitResponse Wolves()
@@ -36,7 +30,7 @@ public class SocialTests
     }
 
     // the HUD's society button for a member of the given society: the state check (22026), the hub, the society (22006)
-    private static void OpenHub(TestServer server, SociatyInitResponse society)
+    internal static void OpenHub(TestServer server, SociatyInitResponse society)
     {
         server.Answer((int)CMD.SOCIETY_STATE_CHECK, new AskSociatyIdResponse { messageResponse = CityTests.Ok(), sociatyId = society.id });
         server.Answer((int)CMD.SOCIETY_CHECK, society);
@@ -44,21 +38,21 @@ public class SocialTests
         TestServer.RunUntil(() => Game.getGame()._playerInfo._societyInfo._baseInfo._name == society.name);
     }
 
-    private static void Click(string path)
+    internal static void Click(string path)
     {
         GameObject go = GameObject.Find(path);
         Assert.True(go != null, "no object " + path);
         Assert.True(UICamera.Click(go), "click not handled: " + path);
     }
 
-    private static string Text(string path)
+    internal static string Text(string path)
     {
         GameObject go = GameObject.Find(path);
         Assert.True(go != null, "no object " + path);
         return go.GetComponent<UILabel>().text;
     }
 
-    private static void NoErrors()
+    internal static void NoErrors()
     {
         Assert.True(Engine.Exceptions.Count == 0, string.Join("\n----\n", Engine.Exceptions));
     }

@@ -16,12 +16,8 @@ public class StartTests : IDisposable
     [Fact]
     public void StartRunsFromDefaultToTheCityShowingThePlayerOfTheAnswers()
     {
-        using (GameServer server = GameServer.Start(Answers, 0, TextWriter.Null))
+        using (GameServer server = EnterCity())
         {
-            StartAndEnter(server.Port);
-            TestServer.RunUntil(() => Object.FindObjectOfType(typeof(RPGManage)) != null && Object.FindObjectOfType(typeof(UIPlayerData)) != null, 20000);
-            GameWorld.RunFrames(2);
-
             Assert.Equal("scene_rpg", Application.loadedLevelName);
             string ui = Host.Interface();
             Assert.Contains("UI_RPG_Main(Clone)/Head/Name \"ZhaoYun\"", ui);
@@ -54,20 +50,23 @@ public class StartTests : IDisposable
         SDKAccount.Password = null;
     }
 
-    // a fresh engine with the host's scenes, a data folder whose client config names the server on this port,
-    // and an account for the sign-in; loads "Default" and presses Enter on the login screen
+    // the start from scene "Default" to the city, on the game server stand-in answering from the example answers
+    internal static GameServer EnterCity()
+    {
+        GameServer server = GameServer.Start(Answers, 0, TextWriter.Null);
+        StartAndEnter(server.Port);
+        TestServer.RunUntil(() => Object.FindObjectOfType(typeof(RPGManage)) != null && Object.FindObjectOfType(typeof(UIPlayerData)) != null, 20000);
+        GameWorld.RunFrames(2);
+        return server;
+    }
+
+    // a fresh engine with the host's scenes (BootTests.Boot), a data folder whose client config names the server on this
+    // port, and an account for the sign-in; loads "Default" and presses Enter on the login screen
     private static void StartAndEnter(int port)
     {
-        GameWorld.Reset();
-        string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"), "data");
-        Directory.CreateDirectory(Path.Combine(data, "Resources"));
-        string config = File.ReadAllText(Path.Combine(GameWorld.ResourcesPath, "client_config.xml"));
-        File.WriteAllText(Path.Combine(data, "Resources", "client_config.xml"), Regex.Replace(config, "prot=\"\\d+\"", "prot=\"" + port + "\""));
-        Engine.DataPath = data;
+        BootTests.Boot(config => Regex.Replace(config, "prot=\"\\d+\"", "prot=\"" + port + "\""));
         SDKAccount.Account = "tester";
         SDKAccount.Password = "secret";
-        Host.AddScenes();
-
         Engine.LoadLevelNow("Default");
         TestServer.RunUntil(() => Object.FindObjectOfType(typeof(UILoginServerInfo)) != null && LoginController.Instance.IsSDKLoginSuccess);
         UILoginServerInfo login = (UILoginServerInfo)Object.FindObjectOfType(typeof(UILoginServerInfo));

@@ -61,7 +61,8 @@ public enum WSAchieveWayStageType
 
 public enum WSAchieveWayType
 {
-    ACHIEVEWAY_STAGE = 1
+    // stages: the way type that UIEquipRecommendDetailGet and PlayerInfo.CheckEquipRecommendState read as 2
+    ACHIEVEWAY_STAGE = 2
 }
 
 public enum WSActivityType

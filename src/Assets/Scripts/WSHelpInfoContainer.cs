@@ -21,18 +21,6 @@ public class WSHelpInfoContainer
 {
     public List<WSHelpInfo> _prototypeList = new List<WSHelpInfo>();
 
-    public WSHelpInfo GetPrototype(int id)
-    {
-        foreach (WSHelpInfo info in _prototypeList)
-        {
-            if (info._id == id)
-            {
-                return info;
-            }
-        }
-        return null;
-    }
-
     /// <summary>
     /// After loading: puts the entries in panel order (by _order; equal orders keep the file's order).
     /// </summary>

@@ -33,11 +33,6 @@ public class UIJadeRobSeatEffect : MonoBehaviour
         _labelResult.text = string.Empty;
     }
 
-    public string SelfModelPath
-    {
-        get { return _selfModelPath; }
-    }
-
     /// <summary>
     /// Shows the answer of the rob and hides itself after a while.
     /// </summary>

@@ -601,11 +601,6 @@ public class Global
         SetStar(starRoot, (int)quality);
     }
 
-    public static void SetFamousSignByGeneralsQuality(int quality, GameObject starRoot)
-    {
-        SetStar(starRoot, quality);
-    }
-
     // the red "something new" mark of a button: its child named UPDATE_STATE_NAME
     public const string UPDATE_STATE_NAME = "UpdateState";
 

@@ -83,14 +83,6 @@ public class PGJadeTableInfo
         return player != null && Game.getGame()._playerInfo != null && player.roleId == Game.getGame()._playerInfo._roleId;
     }
 
-    /// <summary>
-    /// Whether this player sits at this table.
-    /// </summary>
-    public bool IsSelfTable()
-    {
-        return IsSelf(_playerYu) || IsSelf(_playerXi);
-    }
-
     public bool IsInCompose()
     {
         return _isInCompose;

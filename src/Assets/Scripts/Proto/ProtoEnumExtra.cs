@@ -101,10 +101,11 @@ namespace ixteTro
 
 		[global::ProtoBuf.ProtoEnum(Name=@"None", Value=0)]
 		None = 0,
-		[global::ProtoBuf.ProtoEnum(Name=@"NotAttack", Value=1)]
-		NotAttack = 1,
-		[global::ProtoBuf.ProtoEnum(Name=@"FAIL", Value=2)]
-		FAIL = 2,
+		// the client's code names the state "not beaten yet" None, NotAttack and FAIL alike: one value
+		[global::ProtoBuf.ProtoEnum(Name=@"NotAttack", Value=0)]
+		NotAttack = 0,
+		[global::ProtoBuf.ProtoEnum(Name=@"FAIL", Value=0)]
+		FAIL = 0,
 		[global::ProtoBuf.ProtoEnum(Name=@"PassButNoBox", Value=3)]
 		PassButNoBox = 3,
 		[global::ProtoBuf.ProtoEnum(Name=@"PassAndBox", Value=4)]

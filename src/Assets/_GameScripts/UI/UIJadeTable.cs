@@ -19,11 +19,6 @@ public class UIJadeTable : MonoBehaviour
     private int _tableId;
     private OnDelegateWithInt _clickDel;
 
-    public int TableId
-    {
-        get { return _tableId; }
-    }
-
     public void Init(PGJadeTableInfo info, OnDelegateWithInt clickDel)
     {
         _clickDel = clickDel;

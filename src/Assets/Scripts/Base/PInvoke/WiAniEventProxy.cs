@@ -15,13 +15,4 @@ public class WiAniEventProxy : MonoBehaviour
     public delegate void AniEventHandle(string clipName, int index);
 
     public event AniEventHandle EvtHandle;
-
-    // called by an animation event of the playing clip
-    public void Raise(string clipName, int index)
-    {
-        if (EvtHandle != null)
-        {
-            EvtHandle(clipName, index);
-        }
-    }
 }

@@ -23,16 +23,4 @@ public class WSGuideInfo
 public class WSGuideInfoContainer
 {
     public List<WSGuideInfo> _prototypeList = new List<WSGuideInfo>();
-
-    public WSGuideInfo GetPrototype(int id)
-    {
-        foreach (WSGuideInfo info in _prototypeList)
-        {
-            if (info._id == id)
-            {
-                return info;
-            }
-        }
-        return null;
-    }
 }

@@ -24,18 +24,6 @@ public class WSIAPItemContainer
 {
     public List<WSIAPItem> _prototypeList = new List<WSIAPItem>();
 
-    public WSIAPItem GetPrototype(int id)
-    {
-        foreach (WSIAPItem item in _prototypeList)
-        {
-            if (item._id == id)
-            {
-                return item;
-            }
-        }
-        return null;
-    }
-
     /// <summary>
     /// The product with the store product id identifier, or null.
     /// </summary>

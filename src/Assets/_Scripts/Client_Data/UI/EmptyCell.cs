@@ -31,9 +31,4 @@ public class EmptyCell : OWTableViewCell
         _isFilled = true;
         _createDel(gameObject, Index);
     }
-
-    public OWTableView Table
-    {
-        get { return _table; }
-    }
 }

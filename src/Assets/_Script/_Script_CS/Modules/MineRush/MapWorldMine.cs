@@ -20,11 +20,6 @@ public class MapWorldMine : MonoBehaviour
     private Vector3 _cameraOffset = Vector3.zero;
     private bool _hasCameraOffset;
 
-    public MineralType CurType
-    {
-        get { return _curType; }
-    }
-
     /// <summary>
     /// Shows the ground of one mineral and drops the holes of the last one.
     /// </summary>
