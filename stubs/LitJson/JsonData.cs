@@ -37,51 +37,7 @@ namespace LitJson
             _string = value;
         }
 
-        public JsonData(int value)
-        {
-            _kind = Kind.Int;
-            _long = value;
-        }
-
-        public JsonData(long value)
-        {
-            _kind = Kind.Long;
-            _long = value;
-        }
-
-        public JsonData(double value)
-        {
-            _kind = Kind.Double;
-            _double = value;
-        }
-
-        public JsonData(bool value)
-        {
-            _kind = Kind.Boolean;
-            _bool = value;
-        }
-
         public static implicit operator JsonData(string value)
-        {
-            return new JsonData(value);
-        }
-
-        public static implicit operator JsonData(int value)
-        {
-            return new JsonData(value);
-        }
-
-        public static implicit operator JsonData(long value)
-        {
-            return new JsonData(value);
-        }
-
-        public static implicit operator JsonData(double value)
-        {
-            return new JsonData(value);
-        }
-
-        public static implicit operator JsonData(bool value)
         {
             return new JsonData(value);
         }
@@ -113,14 +69,6 @@ namespace LitJson
                 }
                 _fields.Add(new KeyValuePair<string, JsonData>(name, value));
             }
-        }
-
-        /// <summary>Appends to an array (making this value an array); returns the new index.</summary>
-        public int Add(JsonData value)
-        {
-            _kind = Kind.Array;
-            _items.Add(value);
-            return _items.Count - 1;
         }
 
         public string ToJson()

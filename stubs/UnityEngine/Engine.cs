@@ -381,13 +381,6 @@ namespace UnityEngine
             return true;
         }
 
-        internal static object CallByName(MonoBehaviour mb, string name, object value, bool withValue)
-        {
-            MethodInfo m = FindMethod(mb.GetType(), name, value, withValue);
-            if (m == null) return null;
-            return InvokeSafe(m, mb, m.GetParameters().Length == 1 ? new object[] { value } : null);
-        }
-
         private static object InvokeSafe(MethodInfo m, object target, object[] args)
         {
             try

@@ -218,18 +218,6 @@ namespace UnityEngine
             return c == null ? default(T) : (T)c;
         }
 
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-        {
-            List<Component> list = new List<Component>();
-            foreach (Transform t in _transform.AllInTree())
-            {
-                GameObject go = t.gameObject;
-                if (!includeInactive && !go.activeInHierarchy) continue;
-                list.AddRange(go.GetComponents(type));
-            }
-            return list.ToArray();
-        }
-
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)
@@ -263,17 +251,6 @@ namespace UnityEngine
             return c == null ? default(T) : (T)c;
         }
 
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            List<T> list = new List<T>();
-            for (Transform t = _transform; t != null; t = t._parent)
-            {
-                if (!includeInactive && !t.gameObject.activeInHierarchy) continue;
-                list.AddRange(t.gameObject.GetComponents<T>());
-            }
-            return list.ToArray();
-        }
-
         #endregion
 
         #region Legacy component shortcuts
@@ -302,25 +279,6 @@ namespace UnityEngine
             if (!received && options == SendMessageOptions.RequireReceiver)
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-            }
-        }
-
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-        {
-            bool received = false;
-            foreach (Transform t in _transform.AllInTree())
-            {
-                if (!t.gameObject.activeInHierarchy) continue;
-                foreach (Component c in t.gameObject._components.ToArray())
-                {
-                    MonoBehaviour mb = c as MonoBehaviour;
-                    if (mb == null || mb._destroyed) continue;
-                    if (Engine.CallMessage(mb, methodName, value)) received = true;
-                }
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
             }
         }
 

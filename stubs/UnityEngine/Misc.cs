@@ -198,8 +198,6 @@ namespace UnityEngine
         }
         private readonly Dictionary<string, object> _params = new Dictionary<string, object>();
 
-        public static int StringToHash(string name) { return name == null ? 0 : name.GetHashCode(); }
-
         public void Play(string stateName) { SetState(stateName); }
 
         public void Play(int stateNameHash) { SetState("#" + stateNameHash); }
@@ -264,16 +262,6 @@ namespace UnityEngine
     #endregion
 
     #region Rendering
-
-    public enum TextureFormat
-    {
-        Alpha8 = 1,
-        ARGB4444 = 2,
-        RGB24 = 3,
-        RGBA32 = 4,
-        ARGB32 = 5,
-        RGB565 = 7
-    }
 
     public class Texture : Object
     {
@@ -403,7 +391,6 @@ namespace UnityEngine
 
     public sealed class ParticleSystem : Component
     {
-        public bool loop = true;
         private bool _playing;
 
         public void Play(bool withChildren) { _playing = true; }
@@ -479,16 +466,12 @@ namespace UnityEngine
             "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", ""
         };
 
-        public int value;
-
         public static int NameToLayer(string layerName)
         {
             if (string.IsNullOrEmpty(layerName)) return -1;
             return Array.IndexOf(Names, layerName);
         }
 
-        public static implicit operator int(LayerMask mask) { return mask.value; }
-        public static implicit operator LayerMask(int intVal) { LayerMask m; m.value = intVal; return m; }
     }
 
     #endregion
@@ -689,27 +672,6 @@ namespace UnityEngine
     public class GUIStyleState
     {
         public Color textColor = Color.black;
-    }
-
-    public enum TextAnchor
-    {
-        UpperLeft = 0,
-        UpperCenter = 1,
-        UpperRight = 2,
-        MiddleLeft = 3,
-        MiddleCenter = 4,
-        MiddleRight = 5,
-        LowerLeft = 6,
-        LowerCenter = 7,
-        LowerRight = 8
-    }
-
-    public enum FontStyle
-    {
-        Normal = 0,
-        Bold = 1,
-        Italic = 2,
-        BoldAndItalic = 3
     }
 
     public class GUIStyle

@@ -156,8 +156,6 @@ namespace UnityEngine
 
         public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
 
-        public static string EscapeURL(string s) { return EscapeURL(s, Encoding.UTF8); }
-
         public static string EscapeURL(string s, Encoding e)
         {
             if (s == null) return null;
