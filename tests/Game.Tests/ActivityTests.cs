@@ -228,4 +228,87 @@ public class ActivityTests
         Assert.Equal(Language.Get("再充值{0}钻石可领取", 40), Assert.Single(rows)._labelTitle.text);
         NoExceptions();
     }
+    // J81: the carnival's mission tab (23013's missions of the day, p_seven_achievement) lists the reached ones first; an
+    // unreached one takes no click, a reached one is taken (23016) and leaves the list; the half-price tab buys the day's
+    // pack after the diamond confirm (23015): the price is paid and the button reads "bought"
+    [Fact]
+    public void SevenDayMissionTabTakesAReachedMissionAndTheHalfPriceTabBuysThePack()
+    {
+        using TestServer server = EnterCity(level: 20, diamond: 500);
+        ActivitySevenInitResponse init = new ActivitySevenInitResponse { messageResponse = Ok(), curDay = 2 };
+        for (int day = 1; day <= 3; day++)
+        {
+            ActivitySevenDayInfo info = new ActivitySevenDayInfo { day = day, halfLeftNum = 10 };
+            info.missionOne.Add(new ActivitySevenMissionInfo { id = 41001 });     // level 10: reached
+            info.missionOne.Add(new ActivitySevenMissionInfo { id = 41002 });     // level 30, listed first by order: not reached
+            init.dayInfos.Add(info);
+        }
+        server.Answer((int)CMD.ACTIVITY_SEVEN_INIT, init);
+        server.Answer((int)CMD.ACTIVITY_SEVEN_ACHIEVEMENT, new ActivitySevenMissionResponse { messageResponse = Ok(), day = 2, id = 41001, dropResult = new DropResult() });
+        server.Answer((int)CMD.ACTIVITY_SEVEN_BUY_HALF, new ActivitySevenHalfBuyResponse { messageResponse = Ok(), day = 2, dropResult = new DropResult() });
+
+        Click(HUD + "Activity/BtnSeven");
+        const string PANEL = CENTER + "UI_Activity_Seven(Clone)/Window/";
+        TestServer.RunUntil(() => GameObject.Find(PANEL + "Right/UI_Activity_Seven_Day_Award(Clone)") != null);
+        Click(CENTER + "UI_Activity_Seven_Ad(Clone)/BtnClose");
+        Click(PANEL + "Funcs/BtnMissionOne");
+        const string GRID = PANEL + "Right/UI_Activity_Seven_Mission(Clone)/Table/Panel/Grid";
+        UIActivitySevenMissionCell[] cells = Find(GRID).GetComponentsInChildren<UIActivitySevenMissionCell>();
+        Assert.Equal(new[] { "Reach level 10", "Reach level 30" }, cells.Select(c => c._labelTitle.text));
+        Assert.Equal(new[] { "sp_renwuwancheng", "sp_renwuwancheng4" }, cells.Select(c => c._spBtn.spriteName));
+        Assert.True(UICamera.Click(cells[1]._spBtn.gameObject));
+        Assert.True(UICamera.Click(cells[0]._spBtn.gameObject));
+        TestServer.RunUntil(() => GameObject.Find(CENTER + "UIAwardPanel(Clone)") != null);
+        ActivitySevenMissionRequest taken = Assert.Single(server.Requests.Where(r => r.cmd == (int)CMD.ACTIVITY_SEVEN_ACHIEVEMENT).Select(r => ProtoBuf.Serializer.Deserialize<ActivitySevenMissionRequest>(new System.IO.MemoryStream(r.body))));
+        Assert.Equal((2, 41001), (taken.day, taken.id));
+        GameWorld.RunFrames(1);
+        Assert.Equal("Reach level 30", Assert.Single(Find(GRID).GetComponentsInChildren<UIActivitySevenMissionCell>())._labelTitle.text);
+
+        Click(PANEL + "Funcs/BtnHalf");
+        const string HALF = PANEL + "Right/UI_Activity_Seven_Half(Clone)/";
+        Assert.Equal(("100", "40", Language.Get("购买")), (Text(HALF + "PriceOld"), Text(HALF + "PriceNew"), Text(HALF + "BtnBuy/Label")));
+        Click(HALF + "BtnBuy");
+        Assert.Equal(Language.Get("是否花费{0}钻石购买半价礼包?", "40"), Text(CENTER + "WSMessageBoxPrefab(Clone)/Content/Msg"));
+        Click(CENTER + "WSMessageBoxPrefab(Clone)/Content/BtnCenter");
+        TestServer.RunUntil(() => Text(HALF + "BtnBuy/Label") == Language.Get("已购买"));
+        Assert.Equal(2, server.Request<ActivitySevenHalfBuyRequest>((int)CMD.ACTIVITY_SEVEN_BUY_HALF).day);
+        Assert.Equal(460L, (long)Game.getGame()._playerInfo._diamond);
+        NoExceptions();
+    }
+    // J82: an exchange activity (23003's exchangeInfos, p_activity_client's page) offers each trade with the materials the
+    // player holds; one he lacks the materials for is grey and takes no click, the other is exchanged (23018): the
+    // materials leave the bag, the reward joins it, and the trade used up leaves the list
+    [Fact]
+    public void ActivityCentreExchangeTradesMaterialsTheBagHolds()
+    {
+        using TestServer server = EnterCity(level: 20);
+        Game.getGame()._playerInfo.UpdatePlayerItem(7001, 3);
+        ActivityAllResponse all = new ActivityAllResponse { messageResponse = Ok() };
+        ActivityExchangeInfo exchange = new ActivityExchangeInfo { id = 601, dataId = 41001 };
+        exchange.awardInfos.Add(new ActivityExchangeAwardInfo { conditionId = 1, itemId = 7001, itemCount = 2, targetItemId = 4101, targetItemCount = 1, leftCount = 1 });
+        exchange.awardInfos.Add(new ActivityExchangeAwardInfo { conditionId = 2, itemId = 7001, itemCount = 5, targetItemId = 3101, targetItemCount = 1, leftCount = 1 });
+        all.exchangeInfos.Add(exchange);
+        server.Answer((int)CMD.ACTIVITY_CHECK, all);
+        ActivityExchangeGetResponse got = new ActivityExchangeGetResponse { messageResponse = Ok(), id = 601, conditionId = 1, dropResult = new DropResult() };
+        got.dropResult.itemInfos.Add(new ItemInfo { itemDataId = 4101, num = 1 });
+        server.Answer((int)CMD.ACTIVITY_EXCHANGE_GET, got);
+
+        Click(HUD + "Activity/BtnActivity");
+        const string RIGHT = CENTER + "UI_Activity_Panel(Clone)/Window/Right/UI_Activity_Right_Exchange(Clone)/";
+        TestServer.RunUntil(() => GameObject.Find(RIGHT + "Title") != null);
+        Assert.Equal("Exchange fair", Text(RIGHT + "Title"));
+        UIActivityExchangeCell[] cells = Find(RIGHT + "Table/Panel/Grid").GetComponentsInChildren<UIActivityExchangeCell>();
+        Assert.Equal(new[] { "[00FF00]3/2[-]", "3/5" }, cells.Select(c => c._countMaterial.text));
+        Assert.Equal(Language.Get("（可兑换{0}次）", 1), cells[0]._countExchange.text);
+
+        Assert.False(UICamera.Click(cells[1]._btnExchange));
+        Assert.True(UICamera.Click(cells[0]._btnExchange));
+        TestServer.RunUntil(() => GameObject.Find(CENTER + "UIAwardPanel(Clone)") != null);
+        ActivityExchangeGetRequest get = Assert.Single(server.Requests.Where(r => r.cmd == (int)CMD.ACTIVITY_EXCHANGE_GET).Select(r => ProtoBuf.Serializer.Deserialize<ActivityExchangeGetRequest>(new System.IO.MemoryStream(r.body))));
+        Assert.Equal((601, 1), (get.id, get.conditionId));
+        Assert.Equal((1, 1), (Game.getGame()._playerInfo.GetItemCount(7001), Game.getGame()._playerInfo.GetItemCount(4101)));
+        GameWorld.RunFrames(1);
+        Assert.Equal("1/5", Assert.Single(Find(RIGHT + "Table/Panel/Grid").GetComponentsInChildren<UIActivityExchangeCell>())._countMaterial.text);
+        NoExceptions();
+    }
 }

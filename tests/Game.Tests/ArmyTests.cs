@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using ixteTro;
 using UnityEngine;
 using Xunit;
@@ -96,6 +97,74 @@ public class ArmyTests
         Assert.Equal(601L, server.Request<OneCardRequest>((int)CMD.CMD_ONE_CARD).officerId);
         PlayerInfo player = Game.getGame()._playerInfo;
         Assert.Equal((0, 2), (player.GetCItemInfoByItemId(7001)?._count ?? 0, player.GetCItemInfoByItemId(21101)._count));
+    }
+
+    // J32: the team button opens the team editor: an idle general takes the first free place, a second general of the same
+    // kind is refused, a head takes its general off; closing sends the team (3004)
+    [Fact]
+    public void TeamEditorFillsTheFirstFreePlaceRefusesTheSameGeneralTwiceAndSendsTheTeam()
+    {
+        using TestServer server = new TestServer();
+        RPGManage city = EquipTests.City(server, new[] { EquipTests.MaChao(),
+            new OfficerInfo { officerId = 602, dataId = 21002, level = 10, state = OfficerState.IDLE, qLevel = OfficerQualityLevel.NORMAL },
+            new OfficerInfo { officerId = 603, dataId = 21001, level = 1, state = OfficerState.IDLE, qLevel = OfficerQualityLevel.NORMAL } }, new EquipInfo[0], new ItemInfo[0]);
+        city.OpenPage(UIPageName.Army);
+        GameWorld.RunFrames(1);
+        EquipTests.Click("UI_Army_Manage(Clone)/Heads/BtnTeam");
+        GameWorld.RunFrames(10);     // the window opens, then the cells fill
+        const string SELECT = "UI_Army_Select(Clone)/Window/";
+        UIArmySelectItem[] items = Find(SELECT + "Table/Panel/Grid").GetComponentsInChildren<UIArmySelectItem>();
+        Assert.Equal(3, items.Length);
+        PlayerInfo player = Game.getGame()._playerInfo;
+
+        Assert.True(UICamera.Click(items.Single(i => i._nameLabel.text == "Huang Zhong").gameObject));
+        Assert.Equal(GeneralPosition.POSITION_2, player.GetGeneralWithGID(602)._position);
+        Assert.Equal("head_huangzhong", Find(SELECT + "Heads/Head2/Icon").GetComponent<UISprite>().spriteName);
+        Assert.True(UICamera.Click(items.Single(i => i._nameLabel.text == "Ma Chao" && !i._checkObject.activeSelf).gameObject));
+        Assert.Equal(Language.Get("不能上阵相同武将"), EquipTests.Dialog());
+        Assert.Equal(OfficerState.IDLE, player.GetGeneralWithGID(603).State);
+        Assert.True(UICamera.Click(Find(SELECT + "Heads/Head1").gameObject));
+        Assert.Equal(OfficerState.IDLE, player.GetGeneralWithGID(601).State);
+
+        EquipTests.Click(SELECT + "BtnClose");
+        TestServer.RunUntil(() => server.RequestCmds().Contains((int)CMD.CMD_TEAM_CHANGE));
+        FormationChangeRequest team = server.Request<FormationChangeRequest>((int)CMD.CMD_TEAM_CHANGE);
+        Assert.Equal(new[] { 0L, 602L, 0L, 0L, 0L }, team.changeInfos.OrderBy(c => c.position).Select(c => c.officerId));
+        GameWorld.RunFrames(1);
+        Assert.Null(Object.FindObjectOfType(typeof(UIArmySelect)));
+        Assert.Equal("Huang Zhong", Text("UI_Army_Manage(Clone)/Main/Content/NameBorder/Name"));
+    }
+
+    // J32: up-quality shows the next rank and its cost (p_up_quality_cost); short of chips it refuses, with enough it asks,
+    // sends 3008 and, on the answer, raises the rank and takes the soul stones and chips
+    [Fact]
+    public void UpQualityRefusesWithoutTheChipsAndSpendsTheCostOnTheAnswer()
+    {
+        using TestServer server = new TestServer();
+        RPGManage city = EquipTests.City(server, new[] { EquipTests.MaChao() }, new EquipInfo[0],
+            new[] { new ItemInfo { itemDataId = 7004, num = 5 }, new ItemInfo { itemDataId = 21101, num = 8 } });
+        Game.getGame()._playerInfo._cardSoul = 5000;
+        server.Answer((int)CMD.CMD_UP_QUALITY, new UpQualityResponse { messageResponse = CityTests.Ok(), officerId = 601 });
+        city.OpenPage(UIPageName.Army);
+        GameWorld.RunFrames(1);
+        EquipTests.Click("UI_Army_Manage(Clone)/Main/Content/BtnAdvance");
+        GameWorld.RunFrames(10);
+        const string Q = "UI_Up_Quality(Clone)/Window/";
+        Assert.Equal(("Ma Chao+1", "112", "137"), (Text(Q + "After/Name"), Text(Q + "Pre/Force"), Text(Q + "After/Force")));
+        Assert.Equal((Global.Red("8/10"), Global.Green("5/5"), Global.Green(2000)), (Text(Q + "Cost/Chip"), Text(Q + "Cost/Soul"), Text(Q + "Cost/Money")));
+
+        EquipTests.Click(Q + "BtnOk");
+        Assert.Equal(Language.Get("武将碎片不足"), EquipTests.Dialog());
+        PlayerInfo player = Game.getGame()._playerInfo;
+        player.GetCItemInfoByItemId(21101)._count = 12;
+        EquipTests.Click(Q + "BtnOk");
+        EquipTests.Click("WSMessageBoxPrefab(Clone)/Content/Btn1");
+        TestServer.RunUntil(() => player.GetGeneralWithGID(601)._rankLevel == OfficerQualityLevel.NORMALONE);
+        Assert.Equal(601L, server.Request<UpQualityRequest>((int)CMD.CMD_UP_QUALITY).officerId);
+        Assert.Equal((0, 2), (player.GetCItemInfoByItemId(7004)?._count ?? 0, player.GetCItemInfoByItemId(21101)._count));
+        GameWorld.RunFrames(12);
+        Assert.Null(Object.FindObjectOfType(typeof(UIUpQuality)));
+        Assert.True(Engine.Exceptions.Count == 0, string.Join("\n----\n", Engine.Exceptions));
     }
 
     // J38: a general's three values add quality, level, star, the friend bonus of a named retainer and a morale retainer

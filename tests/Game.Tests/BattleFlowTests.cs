@@ -120,6 +120,54 @@ public class BattleFlowTests : IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
+    // J47: on the stage map's elite side a stage opens its detail (name, attempts left of the stage's limit, the chapter's
+    // stamina, the enemies and drops beside it); "fight" closes both and the formation's "start" asks for that elite stage
+    [Fact]
+    public void EliteStageDetailShowsAttemptsAndEnemiesAndFightGoesThroughTheFormation()
+    {
+        OpenEliteStageDetail(0);
+        string[] texts = Array.ConvertAll(new[] { "Title", "Count", "Strength" }, n => Find("UI_Task_Detail(Clone)/Window/" + n).GetComponent<UILabel>().text);
+        Assert.Equal(new[] { "Elite village raid", "3/3", "12" }, texts);
+        Assert.False(Find("UI_Task_Detail(Clone)/Window").transform.Find("Wipe").gameObject.activeSelf);    // no sweep before three stars
+        Assert.Equal("head_zhangjiao", Find("UI_Task_Drop_Scrollview(Clone)/Enemy1/Icon").GetComponent<UISprite>().spriteName);
+        Assert.False(Find("UI_Task_Drop_Scrollview(Clone)").transform.Find("Enemy2").gameObject.activeSelf);
+        Assert.Equal("head_zhaoyun", Find("UI_Task_Drop_Scrollview(Clone)/Item1/Icon").GetComponent<UISprite>().spriteName);
+
+        Click("UI_Task_Detail(Clone)/Window/BtnStart");
+        TestServer.RunUntil(() => Find("UIFormationOperatePanel(Clone)/BtnStart") is GameObject b && b.activeInHierarchy);
+        Assert.Null(Find("UI_Task_Detail(Clone)"));
+        Assert.Null(Find("UI_Task_Drop_Scrollview(Clone)"));
+        Click("UIFormationOperatePanel(Clone)/BtnStart");
+        TestServer.RunUntil(() => _server.RequestCmds().Contains((int)CMD.CMD_PVE_START));
+        FightStartRequest fight = _server.Request<FightStartRequest>((int)CMD.CMD_PVE_START);
+        Assert.Equal((1101, StageType.eliteStage), (fight.stageId, fight.stageType));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // J47: an elite stage whose attempts are used up: "fight" offers to buy more instead, at the VIP table's price, and the
+    // server's answer (5006) gives the detail its attempts back
+    [Fact]
+    public void EliteStageWithoutAttemptsBuysMoreForDiamonds()
+    {
+        _server.Answer((int)CMD.CMD_ELITE_BUY_COUNT, new EliteInstanceCountBuyResponse { messageResponse = CityTests.Ok(), stageId = 1101, currentCount = 0, buyEliteCount = 1 });
+        OpenEliteStageDetail(3);
+        Game.getGame()._playerInfo._diamond = 100;
+        Assert.Equal("0/3", Find("UI_Task_Detail(Clone)/Window/Count").GetComponent<UILabel>().text);
+        Assert.NotNull(Find("UI_Task_Detail(Clone)/Window/BtnBuy"));
+
+        Click("UI_Task_Detail(Clone)/Window/BtnStart");
+        Assert.Equal(Language.Get("没有足够的攻打次数,是否前去购买?"), Find("WSMessageBoxPrefab(Clone)/Content/Msg").GetComponent<UILabel>().text);
+        Click("WSMessageBoxPrefab(Clone)/Content/Btn1");
+        string cost = Language.Get("是否花费{0}钻石购买次数？还可以购买{1}次", "50", "1");
+        TestServer.RunUntil(() => Find("WSMessageBoxPrefab(Clone)/Content/Msg")?.GetComponent<UILabel>().text == cost);
+        Click("WSMessageBoxPrefab(Clone)/Content/Btn1");
+        TestServer.RunUntil(() => Find("UI_Task_Detail(Clone)/Window/Count").GetComponent<UILabel>().text == "3/3");
+        Assert.Equal(1101, _server.Request<EliteInstanceCountBuyRequest>((int)CMD.CMD_ELITE_BUY_COUNT).stageId);
+        Assert.Null(Find("UI_Task_Detail(Clone)/Window/BtnBuy"));
+        Assert.DoesNotContain((int)CMD.CMD_GET_FORMATION, _server.RequestCmds());
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // J30: an arena challenge won: with the server's end pushes (rank 9006, level-up 1012, fight end 2008) the victory panel
     // shows, then the arena rank panel and the level-up popup (levels and stamina before and after)
     [Fact]
@@ -148,6 +196,40 @@ public class BattleFlowTests : IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
+    // J28 + J21: a stage not yet won that has a story guide (p_guide_formation) opens its formation under the guide: each
+    // click on the mask shows the next line on the side of the units it speaks of; after the last, the drag guide
+    // (p_guide_formation_drag) points the player's spearman to the front row
+    [Fact]
+    public void FormationStoryGuideStepsThroughItsLinesThenStartsTheDragGuide()
+    {
+        RPGManage city = CityWithGeneral();
+        InstanceInfo chapter1 = new InstanceInfo { instanceId = 1 };
+        chapter1.stageInfos.Add(new StageInfo { stageId = 101, star = 2, currentCount = 1 });
+        chapter1.stageInfos.Add(new StageInfo { stageId = 103, star = 0 });
+        AllCommonInstanceResponse instances = new AllCommonInstanceResponse { messageResponse = CityTests.Ok() };
+        instances.commonInstanceInfo.Add(chapter1);
+        CityTests.Receive(CMD.CMD_ALL_COMMON_INSTANCE, instances);
+        PGStageInfo stage = Game.getGame()._playerInfo.GetCommonStage(103);
+        Game.getGame()._battleInfo = new BattleInfo { _type = BattleType.PVE_NORMAL, _stageId = 103, _isLeft = true, _stageType = StageType.commonStage, _battleSceneId = stage._baseInfo._sceneID };
+
+        city.OpenFormation(UIFormationType.Battle, stage._baseInfo._unitList);
+        TestServer.RunUntil(() => Find("UI_Guide_Formation(Clone)") != null);
+        GameWorld.RunFrames(2);
+        UIGuideFormation guide = Find("UI_Guide_Formation(Clone)").GetComponent<UIGuideFormation>();
+        Assert.Equal((true, false, "Zhang Jiao waits behind his rebels."), (guide._objLeft.activeSelf, guide._objRight.activeSelf, guide._labelLeft.text));
+        Assert.False(UIRootManage.Instance._anchorCenter.transform.Find("UIFormationOperatePanel(Clone)").gameObject.activeSelf);
+        Click("UI_Guide_Formation(Clone)/Mask");
+        GameWorld.RunFrames(2);
+        Assert.Equal((false, true, "Spearmen hold the front row."), (guide._objLeft.activeSelf, guide._objRight.activeSelf, guide._labelRight.text));
+
+        Click("UI_Guide_Formation(Clone)/Mask");
+        TestServer.RunUntil(() => Find("UI_Guide_Formation_First(Clone)") != null);
+        GameWorld.RunFrames(1);
+        Assert.Null(Find("UI_Guide_Formation(Clone)"));
+        Assert.Equal("Drag Zhao Yun to the front.", Find("UI_Guide_Formation_First(Clone)/Label").GetComponent<UILabel>().text);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     #region set-up
 
     // a player logged in (1003, 1002), the static data loaded, the socket on the test server, the guides done as given
@@ -167,19 +249,38 @@ public class BattleFlowTests : IDisposable
         Host.AddScenes();
     }
 
-    // the city of a level 4 player with one general (Zhao Yun, officer 11), on the test server, whose kept formation (2001)
+    // the city of a player (level 4 unless given) with one general (Zhao Yun, officer 11), on the test server, whose kept formation (2001)
     // has him at (1, 2) and who may save it (2002)
-    RPGManage CityWithGeneral()
+    RPGManage CityWithGeneral(int level = 4)
     {
         ShowFormationResponse shown = new ShowFormationResponse { messageResponse = CityTests.Ok(), formation = new Formation() };
         shown.formation.teamUnits.Add(new TeamUnit { officerId = 11, position = new Tag { x = 1, y = 2 }, teamType = TeamType.common });
         _server.Answer((int)CMD.CMD_GET_FORMATION, shown);
         _server.Answer((int)CMD.CMD_SAVE_FORMATION, new SetUpFormationResponse { messageResponse = CityTests.Ok() });
-        RPGManage city = CityTests.EnterCity(4);
+        RPGManage city = CityTests.EnterCity(level);
         _server.Connect();
         Host.AddScenes();
         Game.getGame()._playerInfo.AddPlayerOfficer(new OfficerInfo { officerId = 11, dataId = 101, level = 5, position = 1 });
         return city;
+    }
+
+    // the city of a level 8 player with 30 stamina whose elite stage 1101 has had `used` of its 3 attempts today (5002):
+    // the stage map's elite side, and the stage's detail opened from it
+    void OpenEliteStageDetail(int used)
+    {
+        CityWithGeneral(8);
+        InstanceInfo elite1 = new InstanceInfo { instanceId = 1 };
+        elite1.stageInfos.Add(new StageInfo { stageId = 1101, currentCount = used });
+        AllEliteInstanceResponse elite = new AllEliteInstanceResponse { messageResponse = CityTests.Ok() };
+        elite.eliteInstanceInfo.Add(elite1);
+        CityTests.Receive(CMD.CMD_ALL_ELITE_INSTANCE, elite);
+        Game.getGame()._playerInfo._dailyStrength = 30;
+        Click("UI_RPG_Main(Clone)/BtnTask");
+        GameWorld.RunFrames(3);
+        Click("UI_Task_Map(Clone)/BtnElite");
+        const string STAGE = "UI_Task_Map(Clone)/Table/Scroll/Grid/cell0/UI_Task_Map_Chapter1(Clone)/Stage1";
+        TestServer.RunUntil(() => Find(STAGE) is GameObject s && s.GetComponent<UITaskMapElement>()._stageInfo._id == 1101);
+        Click(STAGE);
     }
 
     // the fight's units as the server sends them: Zhao Yun against one rebel (npc 9001)

@@ -160,4 +160,42 @@ public class ChatMineTests
         Assert.Equal(1, Game.getGame()._windowCount);    // back on the society hub
         NoErrors();
     }
+
+    // J68: a hole held by the player's own society opens the occupier's view (27010) instead of the attack; on a rare
+    // hole a member may guard a free place (27013), after which the hole is asked again and the player's place offers
+    // to leave, with the guard's yield (p_mineType)
+    [Fact]
+    public void OwnSocietysHoleShowsItsOccupierAndAMemberGuardsIt()
+    {
+        using TestServer server = City();
+        MineInfoResponse mine = new MineInfoResponse { messageResponse = CityTests.Ok(), id = 1 };
+        mine.holeInfos.Add(new MineHoleStateInfo { id = 32003, typeId = 39001, state = 2, societyInfo = new MineSocietyInfo { societyId = 77, societyName = "Wolves" } });
+        server.Answer((int)CMD.MINE_ONE, mine);
+        MineHoleInfoResponse hole = new MineHoleInfoResponse { messageResponse = CityTests.Ok(), id = 32003, occupier = Role(9, "Asu") };
+        hole.guards.Add(new MineHoleGuardInfo { guard = Role(10, "Bai") });
+        server.Answer((int)CMD.MINE_HOLE_CHECK, hole);
+        server.Answer((int)CMD.MINE_HOLE_GUARD_HIRE, new MineHoleHireGuardResponse { messageResponse = CityTests.Ok() });
+        OpenSocietyHub(server);
+        Click(CENTER + "UI_Society_Panel(Clone)/BtnWorldMine");
+        TestServer.RunUntil(() => GameObject.Find("MapWorldMine(Clone)/Holes/Hole_32003") != null);
+
+        Click("MapWorldMine(Clone)/Holes/Hole_32003");
+        const string HOLE = CENTER + "UIMineHoleOccupier(Clone)/Window/";
+        TestServer.RunUntil(() => Text(HOLE + "Name") == "Asu");
+        Assert.Null(GameObject.Find(CENTER + "UIMineHoleAttacker(Clone)"));
+        Assert.Equal(32003, server.Request<MineHoleInfoRequest>((int)CMD.MINE_HOLE_CHECK).id);
+        Assert.Equal(("Bai", Language.Get("守卫"), Language.Get("守卫")), (Text(HOLE + "Guard1/Name"), Text(HOLE + "Guard1/Btn/Label"), Text(HOLE + "Guard2/Btn/Label")));
+        Assert.Equal(Language.Get("{0}个/{1}分钟", 5f, 1f), Text(HOLE + "Output"));
+        Assert.Null(GameObject.Find(HOLE + "BtnLeave"));     // only the occupier may leave
+
+        hole.guards.Add(new MineHoleGuardInfo { guard = Role(7, "Liu Bei") });
+        server.ClearAnswer((int)CMD.MINE_HOLE_CHECK);
+        server.Answer((int)CMD.MINE_HOLE_CHECK, hole);
+        Click(HOLE + "Guard2/Btn");
+        TestServer.RunUntil(() => Text(HOLE + "Guard2/Name") == "Liu Bei");
+        Assert.Equal(32003, server.Request<MineHoleHireGuardRequest>((int)CMD.MINE_HOLE_GUARD_HIRE).id);
+        Assert.Equal(Language.Get("离开"), Text(HOLE + "Guard2/Btn/Label"));
+        Assert.Equal(Language.Get("{0}个/{1}分钟", 2f, 1f), Text(HOLE + "Output"));
+        NoErrors();
+    }
 }

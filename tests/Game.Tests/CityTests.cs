@@ -126,4 +126,58 @@ public class CityTests
         Assert.Equal(0, Game.getGame()._windowCount);
         Assert.True(Find("UI_RPG_Main(Clone)").gameObject.activeSelf);
     }
+
+    private static string Text(string path)
+    {
+        return Find(path).GetComponent<UILabel>().text;
+    }
+
+    // J47: a chapter's star boxes: one short of stars shows on a long press what each box needs and gives, and a click
+    // asks nothing; one with enough stars asks the server for it (5004), shows the reward and turns empty. The ranking
+    // button asks for the common stars ranking (5008) and lists it under the player's own place
+    [Fact]
+    public void StarBoxesGiveOnlyWithEnoughStarsAndTheRankingListsThePlayers()
+    {
+        using TestServer server = ConnectedCity(8, out RPGManage city);
+        server.Answer((int)CMD.CMD_STAR_AWARD, new AwardResponse { messageResponse = Ok(), dropResults = new DropResult { diamond = 10 } });
+        CommonStarResponse ranking = new CommonStarResponse { messageResponse = Ok(), myRank = new StarRankInfo { name = "Liu Bei", star = 6 } };
+        ranking.comStarList.Add(new StarRankInfo { rank = 1, name = "Cao Cao", vipLevel = 2, star = 9 });
+        ranking.comStarList.Add(new StarRankInfo { rank = 4, name = "Sun Quan", star = 7 });
+        server.Answer((int)CMD.CMD_STAR_COMMON_RANK, ranking);
+        InstanceInfo chapter1 = new InstanceInfo { instanceId = 1, commonAward = true };    // 6 of 9 stars, the first box taken
+        chapter1.stageInfos.Add(new StageInfo { stageId = 101, star = 3 });
+        chapter1.stageInfos.Add(new StageInfo { stageId = 102, star = 3 });
+        AllCommonInstanceResponse instances = new AllCommonInstanceResponse { messageResponse = Ok() };
+        instances.commonInstanceInfo.Add(chapter1);
+        Receive(CMD.CMD_ALL_COMMON_INSTANCE, instances);
+        UICamera.Click(Find("UI_RPG_Main(Clone)/BtnTask").gameObject);
+        GameWorld.RunFrames(3);
+        const string BOX = "UI_Task_Map(Clone)/Table/Scroll/Grid/cell0/UI_Task_Map_Chapter1(Clone)/Box/";
+
+        GameObject big = Find(BOX + "BoxBig").gameObject;
+        UICamera.Press(big, true);
+        GameWorld.RunFrames(1);
+        Assert.Equal(new[] { "x3：", "x6：", "x9：" }, System.Array.ConvertAll(new[] { "Normal", "Better", "Best" }, n => Text("UI_Task_Box_Tip(Clone)/Window/" + n + "/Count")));
+        Assert.Equal(("icon_diamond", "x10"), (Find("UI_Task_Box_Tip(Clone)/Window/Best/Icon1").GetComponent<UISprite>().spriteName, Text("UI_Task_Box_Tip(Clone)/Window/Best/Icon1/Num")));
+        UICamera.Press(big, false);
+        UICamera.Click(big);
+        GameWorld.RunFrames(1);
+        Assert.Null(UIRootManage.Instance._anchorCenter.transform.Find("UI_Task_Box_Tip(Clone)"));
+
+        UICamera.Click(Find(BOX + "BoxMedium").gameObject);
+        TestServer.RunUntil(() => UIRootManage.Instance._anchorCenter.transform.Find("UIAwardPanel(Clone)") != null);
+        AwardRequest asked = server.Request<AwardRequest>((int)CMD.CMD_STAR_AWARD);
+        Assert.Equal((1, StageType.commonStage, AwardType.twoAward), (asked.instanceId, asked.stageType, asked.awardType));
+        Assert.Single(server.RequestCmds().FindAll(c => c == (int)CMD.CMD_STAR_AWARD));
+        Assert.Equal("baoxiangkong", Find(BOX + "BoxMedium").GetComponent<UISprite>().spriteName);
+
+        UICamera.Click(Find("UI_Task_Map(Clone)/BtnRank").gameObject);
+        const string RANK = "UI_Task_Map_Rank_Panel(Clone)/Window/";
+        TestServer.RunUntil(() => UIRootManage.Instance._anchorCenter.transform.Find(RANK + "Table/Scroll/Grid") is Transform g && g.childCount == 2);
+        Assert.Equal((Language.Get("未上榜"), "Liu Bei", "6"), (Text(RANK + "MyRank/Rank"), Text(RANK + "MyRank/Name"), Text(RANK + "MyRank/Star")));
+        UITaskRankCell[] cells = Find(RANK + "Table/Scroll/Grid").GetComponentsInChildren<UITaskRankCell>();
+        Assert.Equal(("sp_first", "", "VIP2"), (cells[0]._spRank.spriteName, cells[0]._rank.text, cells[0]._labelVipLevel.text));
+        Assert.Equal(("", "4", "Sun Quan"), (cells[1]._spRank.spriteName, cells[1]._rank.text, cells[1]._name.text));
+        Assert.Empty(Engine.Exceptions);
+    }
 }

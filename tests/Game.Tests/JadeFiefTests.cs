@@ -77,9 +77,10 @@ public class JadeFiefTests
 
     // J53: "search" costs soul (short of it, refused); after the magnifier's 2 s it asks the server (7006), which found
     // Cao Cao's plot: it shows what can be robbed; its logo opens the defender's popup, and "rob" goes through the
-    // formation, whose start asks for the rob fight (7008) on that plot and player
+    // formation, whose start asks for the rob fight (7008) on that plot and player; the fight won (7009: 40 robbed),
+    // "continue" brings the city back with the fief page, which shows what was robbed
     [Fact]
-    public void FiefSearchShowsAnEnemyPlotAndRobbingItAsksForTheRobFight()
+    public void FiefSearchShowsAnEnemyPlotAndRobbingItFightsAndShowsTheResult()
     {
         using TestServer server = new TestServer();
         server.Answer((int)CMD.FIEF_GET_ALL, new ShowCitysResponse { messageResponse = Ok(), searchCost = 20 });
@@ -95,8 +96,16 @@ public class JadeFiefTests
         formation.formation.teamUnits.Add(new TeamUnit { officerId = 11, position = new Tag { x = 1, y = 2 }, teamType = TeamType.common });
         server.Answer((int)CMD.CMD_GET_FORMATION, formation);
         server.Answer((int)CMD.CMD_SAVE_FORMATION, new SetUpFormationResponse { messageResponse = Ok() });
+        FightRobCityStartResponse fight = new FightRobCityStartResponse { messageResponse = Ok(), timeLimit = 90 };
+        fight.fightUnits.Add(new FightUnit { officerId = 11, dataId = 101, hp = 1000, hpPercent = 1, speed = 3, position = new Tag { x = 1, y = 2 } });
+        fight.targetFightUnits.Add(new FightUnit { officerId = 21, dataId = 9001, hp = 500, hpPercent = 1, speed = 3, position = new Tag { x = 6, y = 1 } });
+        server.Answer((int)CMD.FIEF_ROB_FIGHT, fight);
+        server.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, new RobResultResponse { isVictory = true, value = 40 }, (int)CMD.FIEF_ROB_RESULT);
+        server.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, new FightEndResponse { isVictory = true, dropResults = new DropResult() }, (int)CMD.CMD_FIGHT_END);
         RPGManage city = EnterCity(server);
+        Host.AddScenes();
         Game.getGame()._playerInfo.AddPlayerOfficer(new OfficerInfo { officerId = 11, dataId = 101, level = 5, position = 1 });
+        int diamond = Game.getGame()._playerInfo._diamond;
 
         city.OpenPage(UIPageName.Fief);
         const string P = "UI_Fief_Panel(Clone)/";
@@ -121,6 +130,56 @@ public class JadeFiefTests
         WaitRequest(server, CMD.FIEF_ROB_FIGHT);
         FightRobCityStartRequest rob = server.Request<FightRobCityStartRequest>((int)CMD.FIEF_ROB_FIGHT);
         Assert.Equal((29001, 99L, BattleType.PVE_FIEF_ROB), (rob.cityId, rob.roleId, Game.getGame()._battleInfo._type));
+
+        TestServer.RunUntil(() => Has("UI_Battle_Result_Win(Clone)/Content/Continue"), 20000);
+        GameWorld.RunFrames(30);    // the panel takes clicks once its stars have shown
+        Click("UI_Battle_Result_Win(Clone)/Content/Continue");
+        TestServer.RunUntil(() => Has("UI_Fief_Rob_Result(Clone)") && Find(P + "MyFief").activeSelf, 20000);
+        const string W = "UI_Fief_Rob_Result(Clone)/Window/";
+        Assert.Equal((Language.Get("你击败了{0},成功掠夺到以下资源:", "[FF0000]Cao Cao[-]"), "x40", "icon_diamond"), (Text(W + "Title"), Text(W + "Value"), Find(W + "Value/Icon").GetComponent<UISprite>().spriteName));
+        Assert.Equal(diamond + 40, Game.getGame()._playerInfo._diamond);
+        Assert.False(Find(P + "EnemyFief").activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // J53: a growing plot shows what its seed yields (per hour, with the plot's +50%) and how long it still grows; "change"
+    // lists the seeds in the bag (the first chosen), and sowing over the growing seed warns that it is lost and clears it
+    // (7004) before sowing (7003)
+    [Fact]
+    public void FiefGrowingPlotShowsItsYieldAndResowingClearsTheOldSeedFirst()
+    {
+        using TestServer server = new TestServer();
+        ShowCitysResponse cities = new ShowCitysResponse { messageResponse = Ok(), searchCost = 20 };
+        cities.cityInfos.Add(new CityInfo { cityId = 29001, seedItemId = 29101, ripeTime = 3600000 });
+        server.Answer((int)CMD.FIEF_GET_ALL, cities);
+        server.Answer((int)CMD.FIEF_REMOVE_SEED, new CityClearResponse { messageResponse = Ok() });
+        server.Answer((int)CMD.FIEF_SOW_SEED, new CityPlantResponse { messageResponse = Ok(), seedItemId = 29101 });
+        RPGManage city = EnterCity(server);
+        Game.getGame()._playerInfo.UpdatePlayerItem(29101, 2);
+
+        city.OpenPage(UIPageName.Fief);
+        const string P = "UI_Fief_Panel(Clone)/";
+        TestServer.RunUntil(() => Find(P + "MyFief").activeSelf);
+        Click(P + "MyFief/Plot1/Logo");
+        GameWorld.RunFrames(5);
+        const string D = "UI_Fief_Detail(Clone)/Window/";
+        Assert.Equal((Language.Get("{0}生产中", "Diamond seed"), "100", "50%", "150"), (Text(D + "Title"), Text(D + "Output"), Text(D + "Add"), Text(D + "Total")));
+        Assert.StartsWith("00:59:", Text(D + "Time"));
+
+        Click(D + "BtnChange");
+        const string S = "UI_Fief_Seed(Clone)/Window/";
+        TestServer.RunUntil(() => Has(S + "Select/Table/Scroll/Grid") && Find(S + "Select/Table/Scroll/Grid").transform.childCount == 1);
+        UI_Fief_Seed_Select_Cell seed = Find(S + "Select/Table/Scroll/Grid").GetComponentInChildren<UI_Fief_Seed_Select_Cell>();
+        Assert.Equal(("Diamond seed", "2", "sp_huodongbg2"), (seed._labelName.text, seed._labelCount.text, seed._bg.spriteName));
+        Assert.Equal(("Peach Garden", "1", Language.Get("小时")), (Text(S + "Info/City"), Text(S + "Info/Time"), Text(S + "Info/Time/Unit")));
+        Click(S + "BtnConfirm");
+        Assert.Equal(Language.Get("确定播种吗？") + Language.Get("正在生产中的{0}将被遗弃", "Diamond seed"), Text("WSMessageBoxPrefab(Clone)/Content/Msg"));
+        Click("WSMessageBoxPrefab(Clone)/Content/Btn1");
+        WaitRequest(server, CMD.FIEF_SOW_SEED);
+        System.Collections.Generic.List<int> cmds = server.RequestCmds();
+        Assert.InRange(cmds.IndexOf((int)CMD.FIEF_REMOVE_SEED), 0, cmds.IndexOf((int)CMD.FIEF_SOW_SEED) - 1);
+        Assert.Equal((29001, 29101), (server.Request<CityPlantRequest>((int)CMD.FIEF_SOW_SEED).cityId, server.Request<CityPlantRequest>((int)CMD.FIEF_SOW_SEED).seedItemId));
+        TestServer.RunUntil(() => !Has("UI_Fief_Seed(Clone)") && !Has("UI_Fief_Detail(Clone)") && Game.getGame()._playerInfo.GetSeedList()[0]._count == 1);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -221,6 +280,41 @@ public class JadeFiefTests
         Click("WSMessageBoxPrefab(Clone)/Content/Btn1");
         TestServer.RunUntil(() => !Find(LOBBY + "BtnRobCdReset").activeSelf);
         Assert.Equal((300, ""), (Game.getGame()._playerInfo._diamond, Text(LOBBY + "RobCd")));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // J60 + J30: Cao Cao's table starts composing (push 26010); robbing him from his table (26015) starts the fight at once,
+    // and the fight won with the server's rob result (26016) shows the jade award after the victory panel
+    [Fact]
+    public void JadeRobOfAComposingPlayerFightsAndShowsTheAward()
+    {
+        using TestServer server = new TestServer();
+        JadeTableRobJadeResponse rob = new JadeTableRobJadeResponse { messageResponse = Ok(), timeLimit = 90 };
+        rob.fightUnits.Add(new FightUnit { officerId = 11, dataId = 101, hp = 1000, hpPercent = 1, speed = 3, position = new Tag { x = 1, y = 2 } });
+        rob.targetFightUnits.Add(new FightUnit { officerId = 21, dataId = 9001, hp = 500, hpPercent = 1, speed = 3, position = new Tag { x = 6, y = 1 } });
+        server.Answer((int)CMD.JADE_TABLE_ROB_PLAYER, rob);
+        JadeTableRobResultResponse result = new JadeTableRobResultResponse { isSuccess = true, myScore = 12, mySocietyScore = 5, dropResult = new DropResult { diamond = 30 } };
+        server.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, result, (int)CMD.JADE_TABLE_ROB_RESULT);
+        server.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, new FightEndResponse { isVictory = true, dropResults = new DropResult() }, (int)CMD.CMD_FIGHT_END);
+        OpenJadeLobby(server);
+        Host.AddScenes();
+        CityTests.Receive(CMD.JADE_TABLE_START, new JadeTableStartResponse { tableId = 2, finishTime = System.DateTimeOffset.Now.ToUnixTimeMilliseconds() + 600000 });
+
+        Assert.True(UICamera.Click(Find(CELL + "Table2")));
+        Click("UI_Jade_Table_Panel(Clone)/Xi/Btn");
+        Assert.Equal(Language.Get("是否要抢夺该玩家？"), Text("WSMessageBoxPrefab(Clone)/Content/Msg"));
+        Click("WSMessageBoxPrefab(Clone)/Content/Btn1");
+        TestServer.RunUntil(() => Has("UI_Jade_Award_Panel(Clone)") && Has("UI_Battle_Result_Win(Clone)"), 20000);
+        JadeTableRobJadeRequest request = server.Request<JadeTableRobJadeRequest>((int)CMD.JADE_TABLE_ROB_PLAYER);
+        Assert.Equal((2, JadeTableSeatType.Xi, BattleType.PVP_JADE_ROB), (request.tableId, request.seatType, Game.getGame()._battleInfo._type));
+        const string A = "UI_Jade_Award_Panel(Clone)/Window/";
+        Assert.Equal((Language.Get("抢夺成功"), "+12", "+5", Language.Get("领取")), (Text(A + "Title"), Text(A + "MyScore"), Text(A + "SocietyScore"), Text(A + "Btn/Label")));
+        Assert.Equal(("x30", false, false), (Text(A + "Items/Item1/Count"), Find(A + "Items/Item2").activeSelf, Find(A + "Tip").activeSelf));
+        Assert.Equal(2, Game.getGame()._playerInfo._jadeInfo._leftRobCount);
+        Assert.Null(Game.getGame()._playerInfo._jadeInfo._myRobResult);
+
+        Click(A + "Btn");
+        TestServer.RunUntil(() => !Has("UI_Jade_Award_Panel(Clone)"));
         Assert.Empty(Engine.Exceptions);
     }
 

@@ -194,4 +194,52 @@ public class PveTests
         Assert.Equal(22001, server.Request<OfficerDrawRequest>((int)CMD.DRAW_CARD).drawId);
         Assert.Empty(Engine.Exceptions);
     }
+
+    // J42: the shrine shows the items the server's pub info (3011) names; below VIP 2 its draw offers the VIP page instead;
+    // at VIP 2 it sends the draw (3010), whose answer shows the drawn items and the new general's card, then closes
+    [Fact]
+    public void ShrineNeedsVip2AndShowsTheDrawResult()
+    {
+        using TestServer server = City(10, out RPGManage city);
+        Game.getGame()._playerInfo._diamond = 1000;
+        ShowPubResponse pub = new ShowPubResponse { messageResponse = Ok(), itemIds = "7001|21101" };
+        foreach (int id in new[] { 22001, 22002, 22003, 22004, 22005, 38001 })
+        {
+            pub.pubInfos.Add(new PubInfo { drawId = id, discountPrice = id == 22005 ? 450 : 4000 });
+        }
+        server.Answer((int)CMD.GET_PUB_INFO, pub);
+        OfficerDrawResponse draw = new OfficerDrawResponse { messageResponse = Ok(), dropResults = new DropResult() };
+        draw.dropResults.itemInfos.Add(new ItemInfo { itemDataId = 21101, num = 3 });
+        draw.dropResults.officerInfos.Add(new OfficerInfo { officerId = 901, dataId = 103, level = 1, state = OfficerState.IDLE, qLevel = OfficerQualityLevel.NORMAL });
+        server.Answer((int)CMD.DRAW_CARD, draw);
+
+        Click("UI_RPG_Main(Clone)/Fun/BtnDraw");
+        Net.RunUntil(() => Game.getGame()._playerInfo._holyItemIdList.Count == 2);
+        Click("UITavernPanel(Clone)/Card3");
+        GameWorld.RunFrames(10);
+        const string H = "UITavernPopHoly(Clone)/Window/";
+        Assert.Equal(("500", "4000", "4500"), (Text(H + "Label1"), Text(H + "Discount"), Text(H + "Price10/Label10")));
+        UITavernPopHoly shrine = (UITavernPopHoly)Object.FindObjectOfType(typeof(UITavernPopHoly));
+        Assert.Equal(new[] { "icon_stone", "head_machao" }, shrine._squareList.Where(q => q.gameObject.activeSelf).Select(q => q._icon.spriteName));
+        Click(H + "Btn1");
+        Assert.Equal(Language.Get("使用神秘角落抽卡需要VIP{0}等级", 2), Text("WSMessageBoxPrefab(Clone)/Content/Msg"));
+        Click("WSMessageBoxPrefab(Clone)/Content/Btn2");
+        Assert.DoesNotContain((int)CMD.DRAW_CARD, server.RequestCmds());
+
+        Game.getGame()._playerInfo._VIP = 2;
+        Click(H + "Btn1");
+        Net.RunUntil(() => Object.FindObjectOfType(typeof(UICardShowPanel)) != null);
+        Assert.Equal(22005, server.Request<OfficerDrawRequest>((int)CMD.DRAW_CARD).drawId);
+        UIDrawResultPanel result = (UIDrawResultPanel)Object.FindObjectOfType(typeof(UIDrawResultPanel));
+        Assert.Equal(("Shrine", "450"), (result._title.text, result._costLabel.text));
+        Click("UICardShowPanel(Clone)/BtnClose");
+        GameWorld.RunFrames(20);
+        UIResultSquare[] shown = Go("UIDrawResultPanel(Clone)/Items").GetComponentsInChildren<UIResultSquare>();
+        Assert.Equal(new[] { "Ma Chao chip", Global.GetPrefixByRankLevel(OfficerQualityLevel.NORMAL) + "Zhuge Liang" }.OrderBy(n => n), shown.Select(q => q._label.text).OrderBy(n => n));
+        Assert.Equal((3, OfficerState.IDLE), (Game.getGame()._playerInfo.GetCItemInfoByItemId(21101)._count, Game.getGame()._playerInfo.GetGeneralWithGID(901).State));
+        Click("UIDrawResultPanel(Clone)/BtnSure");
+        GameWorld.RunFrames(1);
+        Assert.Null(Object.FindObjectOfType(typeof(UIDrawResultPanel)));
+        Assert.Empty(Engine.Exceptions);
+    }
 }

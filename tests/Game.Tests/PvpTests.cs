@@ -201,6 +201,41 @@ public class PvpTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // J56: the records screen (from the arena) lists the fights newest first and remembers the newest one's time (what the
+    // arena's "new record" mark compares with); a record's detail shows that enemy's generals, unused heads hidden
+    [Fact]
+    public void ArenaRecordsListNewestFirstRememberTheNewestAndShowAnEnemysGenerals()
+    {
+        using TestServer server = new TestServer();
+        server.Answer((int)CMD.ARENA_INIT, new ShowArenaResponse { messageResponse = Ok(), rankOrder = 57, maxAttackCount = 5 });
+        ShowArenaRecordResponse records = new ShowArenaRecordResponse { messageResponse = Ok() };
+        ArenaRecordInfo lost = new ArenaRecordInfo { enemyName = "Lu Bu", enemyLevel = 30, enemyPower = 9000, isWin = false, rankChange = -3, time = 2000 };
+        lost.enemyOfficerInfos.Add(new ArenaPlayerOfficerInfo { dataId = 102, level = 20 });
+        records.recordInfos.Add(new ArenaRecordInfo { enemyName = "Dong Zhuo", enemyLevel = 20, isWin = true, rankChange = 5, time = 1000 });
+        records.recordInfos.Add(lost);
+        server.Answer((int)CMD.ARENA_RECORD, records);
+        RPGManage city = EnterCity(server);
+
+        city.OpenPage(UIPageName.Arena);
+        const string P = "UI_Normal_Pk_Panel(Clone)/";
+        TestServer.RunUntil(() => GameObject.Find(CENTER + P + "Center") != null);
+        Click(P + "BtnRecord");
+        const string R = "UI_Normal_Pk_Record(Clone)/";
+        TestServer.RunUntil(() => GameObject.Find(CENTER + R + "Window/Table/Scroll/Grid") is GameObject g && g.transform.childCount == 2);
+        UI_Normal_Pk_Record_Cell[] cells = Find(R + "Window/Table/Scroll/Grid").GetComponentsInChildren<UI_Normal_Pk_Record_Cell>();
+        Assert.Equal(new[] { "Lu Bu", "Dong Zhuo" }, System.Array.ConvertAll(cells, c => c._labelName.text));
+        Assert.Equal(("sp_lose", "sp_arrow_red2", "3"), (cells[0]._spLogo.spriteName, cells[0]._spChange.spriteName, cells[0]._labelChange.text));
+        Assert.Equal("2000", PlayerPrefs.GetString("last_arena_record_time"));
+        Assert.False(Find(R + "Detail").activeSelf);
+
+        Assert.True(UICamera.Click(cells[0]._btnDetail));
+        Assert.Equal(("Lu Bu", "9000", "Guan Yu"), (Text(R + "Detail/Name"), Text(R + "Detail/Power"), Text(R + "Detail/Head1/Name")));
+        Assert.False(Find(R + "Detail/Head2").activeSelf);
+        Click(R + "Window/BtnClose");
+        TestServer.RunUntil(() => GameObject.Find(CENTER + "UI_Normal_Pk_Record(Clone)") == null);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // J54: the mission page opens on the daily missions (finished first); a finished one is claimed: reward shown, mission gone
     [Fact]
     public void DailyMissionsListFinishedFirstAndClaimingRemovesTheMission()

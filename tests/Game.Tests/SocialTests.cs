@@ -196,6 +196,63 @@ public class SocialTests
         NoErrors();
     }
 
+    // J63: the leader taps a member in the lobby: the member's card offers to hand over the lead; kicking the member
+    // (confirmed, 22021) takes them off the society and the lobby, and the card closes
+    [Fact]
+    public void LeaderKicksAMemberFromTheMemberCard()
+    {
+        using TestServer server = City();
+        server.Answer((int)CMD.SOCIETY_REMOVE_MEMBER, new SociatyKickResponse { messageResponse = CityTests.Ok(), roleId = 9 });
+        OpenHub(server, Wolves());
+        Click(CENTER + "UI_Society_Panel(Clone)/BtnLobby");
+        GameWorld.RunFrames(1);
+        const string LOBBY = CENTER + "UI_Society_Lobby_Panel(Clone)/";
+        Transform table = GameObject.Find(LOBBY + "Table/Panel/Table").transform;
+        System.Func<string[]> Names = () => System.Array.ConvertAll(table.GetComponentsInChildren<UISocietyMemberNormalCell>(), c => c._labelName.text);
+        UISocietyMemberNormalCell asu = System.Array.Find(table.GetComponentsInChildren<UISocietyMemberNormalCell>(), c => c._labelName.text == "Asu");
+
+        Assert.True(UICamera.Click(asu.gameObject));
+        const string CARD = CENTER + "UI_Society_Member_Info(Clone)/Window/";
+        Assert.Equal(("Asu", "Lv.20", Language.Get("战力") + "：300"), (Text(CARD + "Name"), Text(CARD + "Level"), Text(CARD + "Power")));
+        Assert.Equal(Language.Get("转让团长"), Text(CARD + "BtnGiveUpLeader/Label"));
+        Click(CARD + "BtnKick");
+        Assert.Equal(Language.Get("是否要将玩家踢出军团？"), Text(CENTER + "WSMessageBoxPrefab(Clone)/Content/Msg"));
+        Click(CENTER + "WSMessageBoxPrefab(Clone)/Content/Btn1");
+        TestServer.RunUntil(() => GameObject.Find(CARD) == null);
+        Assert.Equal(9, server.Request<SociatyKickRequest>((int)CMD.SOCIETY_REMOVE_MEMBER).roleId);
+        Assert.Null(Game.getGame()._playerInfo._societyInfo._baseInfo.FindMember(9));
+        Assert.Equal("4/30", Text(LOBBY + "Info/Count"));
+        Assert.DoesNotContain("Asu", Names());
+        Assert.Equal(Language.Get("成功踢出"), Text(CENTER + "WSMessageDlgPrefab(Clone)/Content/Msg"));
+        NoErrors();
+    }
+
+    // J64: the management menu's log (22027) lists the entries newest first under a line per day; the society's own
+    // entries are written from p_sociaty_log with their parameters, the others as sent
+    [Fact]
+    public void SocietyLogListsEntriesNewestFirstUnderALinePerDay()
+    {
+        using TestServer server = City();
+        static long At(int day, int hour) => new System.DateTimeOffset(new System.DateTime(2024, 3, day, hour, 0, 0, System.DateTimeKind.Local)).ToUnixTimeMilliseconds();
+        AskSociatyLogResponse log = new AskSociatyLogResponse { messageResponse = CityTests.Ok() };
+        log.logBody.Add(new LogBody { sendType = 1, logId = 39001, logTime = At(5, 9), param = { "Asu" } });
+        log.logBody.Add(new LogBody { sendType = 2, logTime = At(6, 8), param = { "Bai left the society" } });
+        log.logBody.Add(new LogBody { sendType = 1, logId = 39001, logTime = At(6, 17), param = { "Cen" } });
+        server.Answer((int)CMD.SOCIETY_CHECK_LOG, log);
+        OpenHub(server, Wolves());
+        Click(CENTER + "UI_Society_Panel(Clone)/BtnLobby");
+        GameWorld.RunFrames(1);
+        Click(CENTER + "UI_Society_Lobby_Panel(Clone)/BtnManage");
+
+        Click(CENTER + "UI_Society_Manage(Clone)/Window/BtnLog");
+        Transform table = null;
+        TestServer.RunUntil(() => (table = GameObject.Find(CENTER + "UISocietyLog(Clone)/Window/Table/Panel/Table")?.transform) != null && table.childCount == 5);
+        GameWorld.RunFrames(1);
+        Assert.Equal(new[] { Language.Get("{0}月{1}日", "3", "6"), "17:00 Cen joined the society", "08:00 Bai left the society", Language.Get("{0}月{1}日", "3", "5"), "09:00 Asu joined the society" },
+            System.Array.ConvertAll(table.GetComponentsInChildren<UISocietyLogCell>(), c => c._label.text));
+        NoErrors();
+    }
+
     // J65: the tech page lists the society's techs (22056, p_sociaty_tech_normal); a tech opens its contribution
     // choices (22057, p_sociaty_contribute); contributing (22058) raises the tech, takes the diamonds and adds the
     // player's contribution

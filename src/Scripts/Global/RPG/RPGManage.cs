@@ -108,6 +108,7 @@ public class RPGManage : MonoBehaviour
 
         // pages that were open before a battle come back (UIRootManage hid them on the scene change)
         UIRootManage.Instance.SetViewStatus(true);
+        UpdatePagesAfterBattle();
 
         // the city is where the loading that LoginController/RPGManageOnLoad started ends
         Loading.Instance.LoadingFinished();
@@ -123,6 +124,16 @@ public class RPGManage : MonoBehaviour
         if (ChatManage.Instance._rpgDelegate == this)
         {
             ChatManage.Instance._rpgDelegate = null;
+        }
+    }
+
+    // A page brought back refreshes what the battle changed through its UpdateView (the fief shows a rob's result)
+    private void UpdatePagesAfterBattle()
+    {
+        UIRootManage.ResetViewInfo fief = UIRootManage.GetChild(UIPageName.Fief);
+        if (fief != null && fief._obj != null && fief._obj.activeSelf)
+        {
+            fief._obj.GetComponent<UI_Fief_Panel>().UpdateView((int)UIPageName.Fief, OnPageClosed, this);
         }
     }
 

@@ -604,6 +604,8 @@ public partial class Game : SocketClassListener
                         }
                         info.InitEnemyComboSkill();
                         getGame()._battleInfo = info;
+                        // the rob needs no formation: the fight starts (as the sky ladder's match does)
+                        _rpgDelegate.StartBattleNoFormation();
                     }
                 }
                 break;
@@ -927,6 +929,12 @@ public partial class Game : SocketClassListener
                     if (resp.messageResponse.state == 0)
                     {
                         _playerInfo._pubInfoList = resp.pubInfos;
+                        // the shrine's items, which its pop-up shows
+                        _playerInfo._holyItemIdList.Clear();
+                        foreach (string id in (resp.itemIds ?? string.Empty).Split(new[] { '|', ',' }, System.StringSplitOptions.RemoveEmptyEntries))
+                        {
+                            _playerInfo._holyItemIdList.Add(int.Parse(id));
+                        }
                     }
                 }
                 break;
