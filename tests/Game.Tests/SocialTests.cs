@@ -205,8 +205,8 @@ public class SocialTests
         server.Answer((int)CMD.SOCIETY_REMOVE_MEMBER, new SociatyKickResponse { messageResponse = CityTests.Ok(), roleId = 9 });
         OpenHub(server, Wolves());
         Click(CENTER + "UI_Society_Panel(Clone)/BtnLobby");
-        GameWorld.RunFrames(1);
         const string LOBBY = CENTER + "UI_Society_Lobby_Panel(Clone)/";
+        TestServer.RunUntil(() => GameObject.Find(LOBBY + "Table/Panel/Table") is GameObject t && t.GetComponentsInChildren<UISocietyMemberNormalCell>().Length > 0);
         Transform table = GameObject.Find(LOBBY + "Table/Panel/Table").transform;
         System.Func<string[]> Names = () => System.Array.ConvertAll(table.GetComponentsInChildren<UISocietyMemberNormalCell>(), c => c._labelName.text);
         UISocietyMemberNormalCell asu = System.Array.Find(table.GetComponentsInChildren<UISocietyMemberNormalCell>(), c => c._labelName.text == "Asu");
