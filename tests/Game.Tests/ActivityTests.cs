@@ -311,4 +311,146 @@ public class ActivityTests
         Assert.Equal("1/5", Assert.Single(Find(RIGHT + "Table/Panel/Grid").GetComponentsInChildren<UIActivityExchangeCell>())._countMaterial.text);
         NoExceptions();
     }
+    // J82: the fund (23003's fundInfo, p_fund) shows two pages; the welfare page counts the buyers and lists the awards not
+    // taken, its "me too" button opens the growth fund, which is bought after the diamond confirm (23004: diamonds paid,
+    // "bought"); a fund level award the player reaches is taken (23006) and leaves the list, one above his level stays grey
+    [Fact]
+    public void ActivityCentreWelfareOpensTheGrowthFundWhichIsBoughtAndPaysALevelAward()
+    {
+        using TestServer server = EnterCity(level: 20, diamond: 500, vip: 2);
+        ActivityAllResponse all = new ActivityAllResponse { messageResponse = Ok(), fundInfo = new ActivityFundInfo { buyCount = 42 } };
+        all.fundInfo.welfareFinishIds.Add(1);
+        server.Answer((int)CMD.ACTIVITY_CHECK, all);
+        server.Answer((int)CMD.ACTIVITY_BUY_FUND, new BuyFundResponse { messageResponse = Ok() });
+        GetFundAwardResponse got = new GetFundAwardResponse { messageResponse = Ok(), condition = 10, dropResult = new DropResult() };
+        got.dropResult.itemInfos.Add(new ItemInfo { itemDataId = 4101, num = 1 });
+        server.Answer((int)CMD.ACTIVITY_FUND_GET, got);
+
+        Click(HUD + "Activity/BtnActivity");
+        const string RIGHT = CENTER + "UI_Activity_Panel(Clone)/Window/Right/";
+        const string WELFARE = RIGHT + "UI_Activity_Right_Welfare(Clone)/";
+        TestServer.RunUntil(() => GameObject.Find(WELFARE + "Count") != null);
+        Assert.Equal(("00042", Language.Get("我也要买")), (Text(WELFARE + "Count"), Text(WELFARE + "BtnBuy/Label")));
+        UIActivityItemCell row = Assert.Single(Find(WELFARE + "Table/Panel/Grid").GetComponentsInChildren<UIActivityItemCell>());
+        Assert.Equal((Language.Get("购买人数达到{0}可领取", 50), true), (row._labelTitle.text, row._labelBtn.isGrey));
+
+        Click(WELFARE + "BtnBuy");
+        GameWorld.RunFrames(1);
+        const string FUND = RIGHT + "UI_Activity_Right_Fund(Clone)/";
+        Assert.Equal((Language.Get("{0}倍返利", 5), "100"), (Text(FUND + "Times"), Text(FUND + "Cost")));
+        UIActivityItemCell[] rows = Find(FUND + "Table/Panel/Grid").GetComponentsInChildren<UIActivityItemCell>();
+        Assert.Equal((false, true), (rows[0]._labelBtn.isGrey, rows[1]._labelBtn.isGrey));
+        Click(FUND + "BtnBuy");
+        GameWorld.RunFrames(1);
+        Assert.Equal(Language.Get("是否花费{0}钻石购买成长基金?", "100"), Text(CENTER + "WSMessageBoxPrefab(Clone)/Content/Msg"));
+        Click(CENTER + "WSMessageBoxPrefab(Clone)/Content/BtnCenter");
+        TestServer.RunUntil(() => Text(FUND + "BtnBuy/Label") == Language.Get("已购买"));
+        Assert.Equal(400L, (long)Game.getGame()._playerInfo._diamond);
+        Assert.True(Game.getGame()._playerInfo._activityInfo._welfareInfo._isBuy);
+
+        rows = Find(FUND + "Table/Panel/Grid").GetComponentsInChildren<UIActivityItemCell>();
+        Assert.True(UICamera.Click(rows[0]._btn));
+        TestServer.RunUntil(() => GameObject.Find(CENTER + "UIAwardPanel(Clone)") != null);
+        Assert.Equal(10, server.Request<GetFundAwardRequest>((int)CMD.ACTIVITY_FUND_GET).condition);
+        Assert.Equal(1, Game.getGame()._playerInfo.GetItemCount(4101));
+        GameWorld.RunFrames(1);
+        row = Assert.Single(Find(FUND + "Table/Panel/Grid").GetComponentsInChildren<UIActivityItemCell>());
+        Assert.Equal(Language.Get("君主等级达到{0}级可领取", 30), row._labelTitle.text);
+        NoExceptions();
+    }
+    // J82: server-controlled pages (23003's serverControlInfos): the single-charge page lists the awards the server marks
+    // takeable first and greys the others; a take (23005) goes to the server-controlled activity and leaves its list; the
+    // society-charge page shows its dates in the intro and, its last award taken, says all are taken
+    [Fact]
+    public void ActivityCentreServerControlledPagesTakeTheAwardsTheServerAllows()
+    {
+        using TestServer server = EnterCity(level: 20);
+        ActivityAllResponse all = new ActivityAllResponse { messageResponse = Ok() };
+        ActivityServerControlInfo once = new ActivityServerControlInfo { id = 701, dataId = 44006 };
+        once.awardInfos.Add(new ActivityServerControlAwardInfo { conditionId = 2, needCondition = 600 });
+        once.awardInfos.Add(new ActivityServerControlAwardInfo { conditionId = 1, needCondition = 300, isGetAble = true });
+        once.awardInfos[1].itemInfos.Add(new ActivityItemInfo { itemId = 7001, count = 1 });
+        ActivityServerControlInfo society = new ActivityServerControlInfo { id = 702, dataId = 44007 };
+        society.awardInfos.Add(new ActivityServerControlAwardInfo { conditionId = 1, needCondition = 98, isGetAble = true });
+        all.serverControlInfos.Add(society);
+        all.serverControlInfos.Add(once);
+        server.Answer((int)CMD.ACTIVITY_CHECK, all);
+        ActivityNormalGetResponse got = new ActivityNormalGetResponse { messageResponse = Ok(), id = 701, conditionId = 1, dropResult = new DropResult() };
+        got.dropResult.itemInfos.Add(new ItemInfo { itemDataId = 7001, num = 1 });
+        server.Answer((int)CMD.ACTIVITY_NORMAL_GET, got);
+
+        Click(HUD + "Activity/BtnActivity");
+        const string PANEL = CENTER + "UI_Activity_Panel(Clone)/Window/";
+        const string ONCE = PANEL + "Right/UI_Activity_Right_Server(Clone)/";
+        TestServer.RunUntil(() => GameObject.Find(ONCE + "Title") != null);
+        Assert.Equal("Single charge", Text(ONCE + "Title"));
+        UIActivityItemCell[] rows = Find(ONCE + "Table/Panel/Grid").GetComponentsInChildren<UIActivityItemCell>();
+        Assert.Equal(new[] { Language.Get("单笔充值达到{0}钻石就可领取", "300"), Language.Get("单笔充值达到{0}钻石就可领取", "600") }, rows.Select(r => r._labelTitle.text));
+        Assert.False(UICamera.Click(rows[1]._btn));
+        Assert.True(UICamera.Click(rows[0]._btn));
+        TestServer.RunUntil(() => GameObject.Find(CENTER + "UIAwardPanel(Clone)") != null);
+        ActivityNormalGetRequest get = Assert.Single(server.Requests.Where(r => r.cmd == (int)CMD.ACTIVITY_NORMAL_GET).Select(r => ProtoBuf.Serializer.Deserialize<ActivityNormalGetRequest>(new System.IO.MemoryStream(r.body))));
+        Assert.Equal((701, 1), (get.id, get.conditionId));
+        Assert.Equal(1, Game.getGame()._playerInfo.GetItemCount(7001));
+        GameWorld.RunFrames(1);
+        Assert.Equal(Language.Get("单笔充值达到{0}钻石就可领取", "600"), Assert.Single(Find(ONCE + "Table/Panel/Grid").GetComponentsInChildren<UIActivityItemCell>())._labelTitle.text);
+
+        server.ClearAnswer((int)CMD.ACTIVITY_NORMAL_GET);
+        server.Answer((int)CMD.ACTIVITY_NORMAL_GET, new ActivityNormalGetResponse { messageResponse = Ok(), id = 702, conditionId = 1, dropResult = new DropResult() });
+        Assert.True(UICamera.Click(Find(PANEL + "Table/Panel/Grid").GetComponentsInChildren<UIActivityCell>()[1].gameObject));
+        GameWorld.RunFrames(1);
+        const string SOCIETY = PANEL + "Right/UI_Activity_Right_Society_Charge(Clone)/";
+        Assert.Contains(Tools.WSTools.GetDateStr(0, true), Text(SOCIETY + "Intro"));
+        Assert.True(UICamera.Click(Find(SOCIETY + "Table/Panel/Grid").GetComponentInChildren<UIActivityItemCell>()._btn));
+        TestServer.RunUntil(() => Text(SOCIETY + "Empty") == Language.Get("奖励已经全部领取"));
+        Assert.False(Find(SOCIETY).GetComponent<UIActivityRightSocietyCharge>()._table.gameObject.activeSelf);
+        NoExceptions();
+    }
+    // J82: the describe-only pages: the arena race lists its rank awards without a take button, its rule button swaps the
+    // list for the ranking (23003's players) and back; the thanks page breaks its intro at [n]; the welcome-back page shows
+    // the charge returned and takes it (23017): the diamonds join the player and the button reads "taken", greyed
+    [Fact]
+    public void ActivityCentreRankRuleThanksAndWelcomeBackPages()
+    {
+        using TestServer server = EnterCity(level: 20);
+        ActivityAllResponse all = new ActivityAllResponse { messageResponse = Ok(), welcomeOldInfo = new WelcomeOldInfo { recharge = 300, totalDiamond = 900 } };
+        ActivityRankInfo rank = new ActivityRankInfo { id = 801, dataId = 44001 };
+        rank.awardInfos.Add(new ActivityRankAwardInfo { beginRank = 1, endRank = 1 });
+        rank.awardInfos.Add(new ActivityRankAwardInfo { beginRank = 2, endRank = 10 });
+        rank.players.Add(new ActivityRankPlayer { rank = 1, name = "Cao Cao", serverId = 1 });
+        all.rankInfos.Add(rank);
+        all.describeInfos.Add(new ActivityDescribeInfo { id = 802, dataId = 44004 });
+        server.Answer((int)CMD.ACTIVITY_CHECK, all);
+        server.Answer((int)CMD.ACTIVITY_GET_WELCINE_OLD, new GetWelcomeOldResponse { messageResponse = Ok(), dropResult = new DropResult { diamond = 900 } });
+
+        Click(HUD + "Activity/BtnActivity");
+        const string PANEL = CENTER + "UI_Activity_Panel(Clone)/Window/";
+        const string RANK = PANEL + "Right/UI_Activity_Right_Rank(Clone)/";
+        TestServer.RunUntil(() => GameObject.Find(RANK + "Title") != null);
+        UIActivityItemCell[] rows = Find(RANK + "Table/Panel/Grid").GetComponentsInChildren<UIActivityItemCell>();
+        Assert.Equal(new[] { Language.Get("竞技场排名{0}可领取", 1), Language.Get("竞技场排名{0}可领取", "2-10") }, rows.Select(r => r._labelTitle.text));
+        Assert.False(rows[0]._btn.activeSelf);
+        GameObject table = Find(RANK + "Table");
+        Click(RANK + "BtnRule");
+        Assert.Equal((Language.Get("奖励"), false), (Text(RANK + "BtnRule/Label"), table.activeSelf));
+        Assert.Contains("Cao Cao", Text(RANK + "Rule/Label"));
+        Click(RANK + "BtnRule");
+        Assert.Equal((Language.Get("榜单"), true), (Text(RANK + "BtnRule/Label"), table.activeSelf));
+
+        UIActivityCell[] activities = Find(PANEL + "Table/Panel/Grid").GetComponentsInChildren<UIActivityCell>();
+        Assert.True(UICamera.Click(activities[1].gameObject));
+        GameWorld.RunFrames(1);
+        Assert.Equal("Thank you, lords!" + System.Environment.NewLine + "Enjoy the feast", Text(PANEL + "Right/UI_Activity_Right_Describe(Clone)/Intro"));
+
+        Assert.True(UICamera.Click(activities[2].gameObject));
+        GameWorld.RunFrames(1);
+        const string BACK = PANEL + "Right/UI_Activity_Right_Fanli(Clone)/";
+        Assert.Equal(("300", "900"), (Text(BACK + "Recharge"), Text(BACK + "TotalDiamond")));
+        Click(BACK + "BtnGet");
+        TestServer.RunUntil(() => Text(BACK + "BtnGet/Label_Btn") == Language.Get("已领取"));
+        Assert.Contains((int)CMD.ACTIVITY_GET_WELCINE_OLD, server.RequestCmds());
+        Assert.Equal(900L, (long)Game.getGame()._playerInfo._diamond);
+        Assert.False(UICamera.Click(Find(BACK + "BtnGet")));
+        NoExceptions();
+    }
 }

@@ -168,6 +168,80 @@ public class BattleFlowTests : IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
+    // J47: a three-star elite stage shows the sweep: with a sweep ticket "sweep once" asks for a quick fight (5005) of that stage;
+    // the answer's loot goes to the bag and into the trophy panel, the stage loses an attempt, and the stamina the server
+    // then reports (the money check) limits the sweeps the detail offers
+    [Fact]
+    public void ThreeStarEliteStageSweepsWithATicketAndShowsTheLoot()
+    {
+        QuickFightResponse swept = new QuickFightResponse { messageResponse = CityTests.Ok() };
+        swept.dropResults.Add(new DropResult());
+        swept.dropResults[0].itemInfos.Add(new ItemInfo { itemDataId = 7001, num = 4 });
+        _server.Answer((int)CMD.CMD_QUICK_FIGHT, swept);
+        _server.Answer((int)CMD.CMD_PLAYER_MONEY_CHECK, new PlayerMoneyResponse { messageResponse = CityTests.Ok(), dailyStrength = 18 });
+        OpenEliteStageDetail(0, 3);
+        const string W = "UI_Task_Detail(Clone)/Window/Wipe/";
+        Assert.Equal(Language.Get("扫荡{0}次", "2"), Find(W + "BtnWipeTen/Label").GetComponent<UILabel>().text);    // 30 stamina, 12 a fight
+        Assert.Equal("1", Find(W + "ItemCount").GetComponent<UILabel>().text);
+
+        Click(W + "BtnWipeOne");
+        TestServer.RunUntil(() => Find("UITrophyPanel(Clone)") != null);
+        QuickFightRequest request = _server.Request<QuickFightRequest>((int)CMD.CMD_QUICK_FIGHT);
+        Assert.Equal((1101, 1, StageType.eliteStage), (request.stageId, request.count, request.stageType));
+        Assert.Equal(4, Game.getGame()._playerInfo.GetItemCount(7001));
+        Assert.Equal("2/3", Find("UI_Task_Detail(Clone)/Window/Count").GetComponent<UILabel>().text);
+        TestServer.RunUntil(() => Find(W + "BtnWipeTen/Label").GetComponent<UILabel>().text == Language.Get("扫荡{0}次", "1"));
+        GameWorld.RunFrames(60);
+        Assert.Single(Find("UITrophyPanel(Clone)/Window/Table/Panel/Grid").GetComponentsInChildren<UITrophyCellScript>());
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // J49: a hero instance stage already won offers the sweep: with a ticket it asks for a quick fight (5005) of the hero stage,
+    // shows the loot and asks the instances again (5003), whose answer shows the attempts left; "fight" then goes through
+    // the formation and asks to fight that hero stage (2003)
+    [Fact]
+    public void HeroInstanceStageSweepsThenFightsThroughTheFormation()
+    {
+        AllHeroInstanceResponse list = new AllHeroInstanceResponse { messageResponse = CityTests.Ok() };
+        list.heroInstanceInfos.Add(new HeroInstanceInfo { heroInstanceId = 22001, currentCount = 1, heroStageIds = { 22101 } });
+        _server.Answer((int)CMD.CMD_HERO_INSTANCE, list);
+        QuickFightResponse swept = new QuickFightResponse { messageResponse = CityTests.Ok() };
+        swept.dropResults.Add(new DropResult());
+        swept.dropResults[0].itemInfos.Add(new ItemInfo { itemDataId = 7001, num = 2 });
+        _server.Answer((int)CMD.CMD_QUICK_FIGHT, swept);
+        FightStartResponse fight = new FightStartResponse { messageResponse = CityTests.Ok(), timeLimit = 90 };
+        Fighters(fight.fightUnits, fight.targetFightUnits);
+        _server.Answer((int)CMD.CMD_PVE_START, fight);
+        RPGManage city = CityWithGeneral(8);
+        Game.getGame()._playerInfo._dailyStrength = 30;
+        Game.getGame()._playerInfo.UpdateItemsByDropresult(TicketDrop(), true);
+
+        city.OpenPage(UIPageName.HeroInstance);
+        TestServer.RunUntil(() => Game.getGame()._playerInfo._heroInstance._heroInstanceList.Count == 1);
+        Assert.True(UICamera.Click(Find("UIInstancePanel(Clone)/Table/Scroll/Grid").GetComponentInChildren<UIInstanceCell>().gameObject));
+        GameWorld.RunFrames(1);
+        Click("UIInstancePopPanel(Clone)/Level1");
+        Assert.Equal("x1", Find("UIInstanceDropPanel(Clone)/Window/WipeItem/Count").GetComponent<UILabel>().text);
+        list.heroInstanceInfos[0].currentCount = 2;
+        _server.ClearAnswer((int)CMD.CMD_HERO_INSTANCE);
+        _server.Answer((int)CMD.CMD_HERO_INSTANCE, list);
+        Click("UIInstanceDropPanel(Clone)/Window/BtnWipe");
+        TestServer.RunUntil(() => Find("UIInstancePopPanel(Clone)/Count").GetComponent<UILabel>().text == Language.Get("{0}次", "1"));
+        QuickFightRequest request = _server.Request<QuickFightRequest>((int)CMD.CMD_QUICK_FIGHT);
+        Assert.Equal((22101, 1, StageType.heroStage), (request.stageId, request.count, request.stageType));
+        Assert.NotNull(Find("UITrophyPanel(Clone)"));
+        Assert.Equal(2, Game.getGame()._playerInfo.GetItemCount(7001));
+
+        Click("UIInstanceDropPanel(Clone)/Window/BtnStart");
+        TestServer.RunUntil(() => Find("UIFormationOperatePanel(Clone)/BtnStart") is GameObject b && b.activeInHierarchy);
+        Assert.Null(Find("UIInstancePopPanel(Clone)"));
+        Click("UIFormationOperatePanel(Clone)/BtnStart");
+        TestServer.RunUntil(() => _server.RequestCmds().Contains((int)CMD.CMD_PVE_START));
+        FightStartRequest start = _server.Request<FightStartRequest>((int)CMD.CMD_PVE_START);
+        Assert.Equal((22101, StageType.heroStage), (start.stageId, start.stageType));
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // J30: an arena challenge won: with the server's end pushes (rank 9006, level-up 1012, fight end 2008) the victory panel
     // shows, then the arena rank panel and the level-up popup (levels and stamina before and after)
     [Fact]
@@ -264,13 +338,15 @@ public class BattleFlowTests : IDisposable
         return city;
     }
 
-    // the city of a level 8 player with 30 stamina whose elite stage 1101 has had `used` of its 3 attempts today (5002):
+    // the city of a level 8 player with 30 stamina whose elite stage 1101 (won with `star` stars) has had `used` of its 3 attempts today (5002)
+    // and who holds a sweep ticket:
     // the stage map's elite side, and the stage's detail opened from it
-    void OpenEliteStageDetail(int used)
+    void OpenEliteStageDetail(int used, int star = 0)
     {
         CityWithGeneral(8);
+        Game.getGame()._playerInfo.UpdateItemsByDropresult(TicketDrop(), true);
         InstanceInfo elite1 = new InstanceInfo { instanceId = 1 };
-        elite1.stageInfos.Add(new StageInfo { stageId = 1101, currentCount = used });
+        elite1.stageInfos.Add(new StageInfo { stageId = 1101, currentCount = used, star = star });
         AllEliteInstanceResponse elite = new AllEliteInstanceResponse { messageResponse = CityTests.Ok() };
         elite.eliteInstanceInfo.Add(elite1);
         CityTests.Receive(CMD.CMD_ALL_ELITE_INSTANCE, elite);
@@ -281,6 +357,14 @@ public class BattleFlowTests : IDisposable
         const string STAGE = "UI_Task_Map(Clone)/Table/Scroll/Grid/cell0/UI_Task_Map_Chapter1(Clone)/Stage1";
         TestServer.RunUntil(() => Find(STAGE) is GameObject s && s.GetComponent<UITaskMapElement>()._stageInfo._id == 1101);
         Click(STAGE);
+    }
+
+    // one sweep ticket (Config.WipeItemId), as a drop gives it
+    static DropResult TicketDrop()
+    {
+        DropResult drop = new DropResult();
+        drop.itemInfos.Add(new ItemInfo { itemDataId = Game.getGame()._config.WipeItemId, num = 1 });
+        return drop;
     }
 
     // the fight's units as the server sends them: Zhao Yun against one rebel (npc 9001)

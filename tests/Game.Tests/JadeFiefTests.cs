@@ -184,7 +184,8 @@ public class JadeFiefTests
     }
 
     // J57: the sky ladder shows my season record and the world ranks; inside the open hours (the server's clock says
-    // 12:30) "search" asks for a match, joins the center server, and on a match the ready answer starts the fight
+    // 12:30) "search" asks for a match, joins the center server, and on a match the ready answer starts the fight; the fight
+    // runs on the center socket (load finish, unit states) and its end is the server's: the ladder result panel, then the city's ladder page
     [Fact]
     public void SkyLadderShowsRanksMatchesThroughTheCenterServerAndStartsTheFight()
     {
@@ -199,11 +200,23 @@ public class JadeFiefTests
         server.Answer((int)CMD.SKY_LADDER_SEARCH, new MatchingResponse { messageResponse = Ok(), matchingTime = 30 });
         center.Answer((int)CMD.CENTER_LOGIN, new CenterLoginResponse { messageResponse = Ok() });
         center.Answer((int)CMD.CENTER_LOGIN, new MatchingSuccessResponse(), (int)CMD.SKY_LADDER_SEARCH_SUCCESS);
-        center.Answer((int)CMD.CMD_PVP_READY, new PVPFightStartResponse { checkpointId = 1, isActive = true, enemyRoleId = 9 }, (int)CMD.CMD_PVP_START);
+        PVPFightStartResponse start = new PVPFightStartResponse { checkpointId = 1, isActive = true, enemyRoleId = 9, timeLimit = 90 };
+        start.fightUnits.Add(new FightUnit { officerId = 11, dataId = 101, hp = 1000, hpPercent = 1, speed = 3, position = new Tag { x = 1, y = 2 } });
+        start.targetFightUnits.Add(new FightUnit { officerId = 21, dataId = 102, hp = 500, hpPercent = 1, speed = 3, position = new Tag { x = 6, y = 1 } });
+        center.Answer((int)CMD.CMD_PVP_READY, start, (int)CMD.CMD_PVP_START);
+        // the fight, all on the center socket: both sides loaded (2027 → 2028), then the server judges the states sent (2004):
+        // Lu Bu's general falls, the ladder result (9015) and the fight's end (2008)
+        center.Answer((int)CMD.PVP_FIGHT_LOAD_FINISH, new PVPLoadFinishResponse { messageResponse = Ok() });
+        center.Answer((int)CMD.PVP_FIGHT_LOAD_FINISH, new PVPLoadFinishResponse { messageResponse = Ok() }, (int)CMD.PVP_FIGHT_ALL_LOAD_FINISH);
+        BuffStartResponse death = new BuffStartResponse { isOver = true };
+        death.killInfos.Add(new killInfo { officerId = 11, targetOfficerId = 21 });
+        center.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, death, (int)CMD.CMD_BUFF_START);
+        center.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, new SkyLadderBattleResultResponse { preScore = 1200, curScore = 1230, straightWinScore = 5, experienceValue = 40 }, (int)CMD.SKY_LADDER_BATTLE_RESULT);
+        center.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, new FightEndResponse { isVictory = true, dropResults = new DropResult() }, (int)CMD.CMD_FIGHT_END);
         RPGManage city = EnterCity(server);
         LoginController.Instance._centerServerIp = "127.0.0.1";     // as the login answer names it
         LoginController.Instance._centerServerPort = center.Port;
-        Engine.Scenes["Battle"] = () => { };
+        Host.AddScenes();
 
         city.OpenPage(UIPageName.SkyLadder);
         const string P = "UI_Realtime_Pk_Panel(Clone)/";
@@ -226,7 +239,48 @@ public class JadeFiefTests
         Click("UI_Realtime_Pk_Search_Result(Clone)/BtnReady");
         TestServer.RunUntil(() => Application.loadedLevelName == "Battle");
         Assert.Equal((BattleType.PVP_REAL_TIME, 9L), (Game.getGame()._battleInfo._type, Game.getGame()._battleInfo._enemyRoleId));
-        Game.getGame().DisconnetSocketCenterServer();
+
+        const string R = "UI_Battle_Result_Skyladder(Clone)/";
+        TestServer.RunUntil(() => Has(R + "Content/Continue"), 30000);
+        Assert.Contains(center.Request<FightInfoChangeRequest>((int)CMD.CMD_FIGHT_INFO_CHANGE).fightInfos, i => i.officerId == 11);
+        Assert.DoesNotContain((int)CMD.CMD_FIGHT_INFO_CHANGE, server.RequestCmds());
+        Assert.True(Find(R + "Win").activeSelf && !Find(R + "Lose").activeSelf);
+        Assert.Equal(("1230", "+30", "+5", "+40"), (Text(R + "Content/Score"), Text(R + "Content/ScoreChange"), Text(R + "Content/StraightWin"), Text(R + "Content/Exp")));
+        Click(R + "Content/Continue");
+        TestServer.RunUntil(() => Object.FindObjectOfType<BattleManage>() == null && Object.FindObjectOfType<RPGManage>() != null && Find(P + "Me").activeInHierarchy, 20000);
+        Assert.Null(Game.getGame()._battleInfo);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // J57: the rival drops out while both sides load (2027 answered by the offline push): the fight stops with "the other
+    // side is offline", and the server's end (2008, won) still brings the ladder result; nothing more goes to the center
+    [Fact]
+    public void SkyLadderFightWhoseRivalDropsOutEndsOnTheServersResult()
+    {
+        using TestServer server = new TestServer();
+        using TestServer center = new TestServer();
+        center.Answer((int)CMD.CENTER_LOGIN, new CenterLoginResponse { messageResponse = Ok() });
+        center.Answer((int)CMD.PVP_FIGHT_LOAD_FINISH, new PVPLoadFinishResponse { messageResponse = Ok() });
+        center.Answer((int)CMD.PVP_FIGHT_LOAD_FINISH, new PVPLoadFinishResponse(), (int)CMD.CMD_PVP_OFFLINE);
+        center.Answer((int)CMD.PVP_FIGHT_LOAD_FINISH, new SkyLadderBattleResultResponse { preScore = 1200, curScore = 1210 }, (int)CMD.SKY_LADDER_BATTLE_RESULT);
+        center.Answer((int)CMD.PVP_FIGHT_LOAD_FINISH, new FightEndResponse { isVictory = true, dropResults = new DropResult() }, (int)CMD.CMD_FIGHT_END);
+        RPGManage city = EnterCity(server);
+        LoginController.Instance._centerServerIp = "127.0.0.1";
+        LoginController.Instance._centerServerPort = center.Port;
+        Host.AddScenes();
+        Game.getGame().CreateSocketCenterServer();      // as the match search does
+        PVPFightStartResponse start = new PVPFightStartResponse { checkpointId = 1, isActive = true, enemyRoleId = 9, timeLimit = 90 };
+        start.fightUnits.Add(new FightUnit { officerId = 11, dataId = 101, hp = 1000, hpPercent = 1, speed = 3, position = new Tag { x = 1, y = 2 } });
+        start.targetFightUnits.Add(new FightUnit { officerId = 21, dataId = 102, hp = 500, hpPercent = 1, speed = 3, position = new Tag { x = 6, y = 1 } });
+        CityTests.Receive(CMD.CMD_PVP_START, start);
+        city.StartBattleNoFormation();
+
+        const string R = "UI_Battle_Result_Skyladder(Clone)/";
+        TestServer.RunUntil(() => Has(R + "Content/Continue"), 30000);
+        Assert.Equal(Language.Get("对方已经掉线"), Text("WSMessageBoxPrefab(Clone)/Content/Msg"));
+        Assert.True(Find(R + "Win").activeSelf);
+        Assert.Equal(("1210", "+10"), (Text(R + "Content/Score"), Text(R + "Content/ScoreChange")));
+        Assert.DoesNotContain((int)CMD.CMD_FIGHT_INFO_CHANGE, center.RequestCmds());
         Assert.Empty(Engine.Exceptions);
     }
 
