@@ -327,12 +327,17 @@ public class BattleFlowTests : IDisposable
     // has him at (1, 2) and who may save it (2002)
     RPGManage CityWithGeneral(int level = 4)
     {
+        return CityWithGeneral(_server, level);
+    }
+
+    internal static RPGManage CityWithGeneral(TestServer server, int level)
+    {
         ShowFormationResponse shown = new ShowFormationResponse { messageResponse = CityTests.Ok(), formation = new Formation() };
         shown.formation.teamUnits.Add(new TeamUnit { officerId = 11, position = new Tag { x = 1, y = 2 }, teamType = TeamType.common });
-        _server.Answer((int)CMD.CMD_GET_FORMATION, shown);
-        _server.Answer((int)CMD.CMD_SAVE_FORMATION, new SetUpFormationResponse { messageResponse = CityTests.Ok() });
+        server.Answer((int)CMD.CMD_GET_FORMATION, shown);
+        server.Answer((int)CMD.CMD_SAVE_FORMATION, new SetUpFormationResponse { messageResponse = CityTests.Ok() });
         RPGManage city = CityTests.EnterCity(level);
-        _server.Connect();
+        server.Connect();
         Host.AddScenes();
         Game.getGame()._playerInfo.AddPlayerOfficer(new OfficerInfo { officerId = 11, dataId = 101, level = 5, position = 1 });
         return city;
@@ -360,7 +365,7 @@ public class BattleFlowTests : IDisposable
     }
 
     // one sweep ticket (Config.WipeItemId), as a drop gives it
-    static DropResult TicketDrop()
+    internal static DropResult TicketDrop()
     {
         DropResult drop = new DropResult();
         drop.itemInfos.Add(new ItemInfo { itemDataId = Game.getGame()._config.WipeItemId, num = 1 });

@@ -125,6 +125,89 @@ public class PveTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // J50: a trial stage's sweep with a ticket asks for the proving sweep (12004, not the common 5005); the loot goes to the bag
+    // and the list asked again (12001) shows the attempts left (none: the buy button shows); "fight" goes through the
+    // formation and asks for the proving fight (12002) of that stage
+    [Fact]
+    public void ProvingStageSweepsThenFightsThroughTheFormation()
+    {
+        using TestServer server = new TestServer();
+        AllProvingInstanceResponse list = new AllProvingInstanceResponse { messageResponse = Ok() };
+        list.provingInstanceInfos.Add(new ProvingInstanceInfo { instanceId = 22001, currentFinishNum = 1, stageIds = { 22101 } });
+        server.Answer((int)CMD.PROVING_LIST, list);
+        QuickProvingResponse swept = new QuickProvingResponse { messageResponse = Ok() };
+        swept.dropResults.Add(new DropResult());
+        swept.dropResults[0].itemInfos.Add(new ItemInfo { itemDataId = 7001, num = 2 });
+        server.Answer((int)CMD.PROVING_STAGE_WIPE, swept);
+        RPGManage city = BattleFlowTests.CityWithGeneral(server, 10);
+        Game.getGame()._playerInfo._dailyStrength = 30;
+        Game.getGame()._playerInfo.UpdateItemsByDropresult(BattleFlowTests.TicketDrop(), true);
+
+        city.OpenPage(UIPageName.Proving);
+        Net.RunUntil(() => Game.getGame()._playerInfo._provingInstance._provingList.Count == 1);
+        GameWorld.RunFrames(1);
+        Click("UIProvingPanel(Clone)/Cell1");
+        Click("UIProvingPopPanel(Clone)/Level1");
+        list.provingInstanceInfos[0].currentFinishNum = 2;
+        server.ClearAnswer((int)CMD.PROVING_LIST);
+        server.Answer((int)CMD.PROVING_LIST, list);
+        Click("UIInstanceDropPanel(Clone)/Window/BtnWipe");
+        Net.RunUntil(() => Text("UIProvingPopPanel(Clone)/Count") == Language.Get("{0}次", "0"));
+        Assert.Equal(22101, server.Request<QuickProvingRequest>((int)CMD.PROVING_STAGE_WIPE).stageId);
+        Assert.DoesNotContain((int)CMD.CMD_QUICK_FIGHT, server.RequestCmds());
+        Assert.NotNull(GameObject.Find(CENTER + "UITrophyPanel(Clone)"));
+        Assert.Equal(2, Game.getGame()._playerInfo.GetItemCount(7001));
+        Assert.True(Go("UIProvingPopPanel(Clone)/BtnBuy").activeSelf);
+
+        Click("UIInstanceDropPanel(Clone)/Window/BtnStart");
+        Net.RunUntil(() => GameObject.Find(CENTER + "UIFormationOperatePanel(Clone)/BtnStart") is GameObject b && b.activeInHierarchy);
+        Assert.Null(GameObject.Find(CENTER + "UIProvingPopPanel(Clone)"));
+        Click("UIFormationOperatePanel(Clone)/BtnStart");
+        Net.RunUntil(() => server.RequestCmds().Contains((int)CMD.PROVING_FIGHT));
+        Assert.Equal(22101, server.Request<ProvingFightStartRequest>((int)CMD.PROVING_FIGHT).provingStageId);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // J51: a tactics stage swept without a ticket offers a sweep for a diamond, then asks for the quick fight (5005) of the
+    // destroy stage; the list asked again (5010) marks the stage done today, so a second sweep is refused
+    [Fact]
+    public void TacticsStageSweepsForADiamondOnceADay()
+    {
+        using TestServer server = City(22, out RPGManage city);
+        Game.getGame()._playerInfo._diamond = 100;
+        Game.getGame()._playerInfo._dailyStrength = 30;
+        AllDestroyInstanceResponse list = new AllDestroyInstanceResponse { messageResponse = Ok(), remainCount = 1 };
+        list.destroyInstanceInfo.Add(new DestroyInstanceInfo { destroyInstanceId = 22001, destroyStageIds = { 22101 } });
+        server.Answer((int)CMD.TACTICS_LIST, list);
+        QuickFightResponse swept = new QuickFightResponse { messageResponse = Ok() };
+        swept.dropResults.Add(new DropResult());
+        swept.dropResults[0].itemInfos.Add(new ItemInfo { itemDataId = 7001, num = 3 });
+        server.Answer((int)CMD.CMD_QUICK_FIGHT, swept);
+
+        city.OpenPage(UIPageName.Tactics);
+        const string P = "UITacticsPanel(Clone)/";
+        Net.RunUntil(() => GameObject.Find(CENTER + P + "Count") is GameObject c && c.GetComponent<UILabel>().text == Language.Get("剩余次数:{0}", 1));
+        Assert.True(UICamera.Click(Go(P + "Table/Scroll/Grid").GetComponentInChildren<UIInstanceCell>().gameObject));
+        GameWorld.RunFrames(1);
+        Click("UITacticsStagePanel(Clone)/Window/Stage1");
+        list.destroyInstanceInfo[0].todayStageIds.Add(22101);
+        server.ClearAnswer((int)CMD.TACTICS_LIST);
+        server.Answer((int)CMD.TACTICS_LIST, list);
+        Click("UIInstanceDropPanel(Clone)/Window/BtnWipe");
+        Assert.Equal(Language.Get("扫荡卷不足，将花费{0}个钻石来完成扫荡{1}次扫荡", 1, 1), Text("WSMessageBoxPrefab(Clone)/Content/Msg"));
+        Click("WSMessageBoxPrefab(Clone)/Content/Btn1");
+        Net.RunUntil(() => Game.getGame()._playerInfo._tacticsInstance.IsStageAttackedToday(22101));
+        QuickFightRequest request = server.Request<QuickFightRequest>((int)CMD.CMD_QUICK_FIGHT);
+        Assert.Equal((22101, 1, StageType.destroyStage), (request.stageId, request.count, request.stageType));
+        Assert.Equal(3, Game.getGame()._playerInfo.GetItemCount(7001));
+        Assert.NotNull(GameObject.Find(CENTER + "UITrophyPanel(Clone)"));
+
+        Click("UIInstanceDropPanel(Clone)/Window/BtnWipe");
+        Assert.Equal(Language.Get("每个副本每天只可以通关一次"), Dialog());
+        Assert.Single(server.RequestCmds(), c => c == (int)CMD.CMD_QUICK_FIGHT);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // J49: hero instances (5003): an instance with no attempts left shows the buy button; buying asks for diamonds and sends 5007
     [Fact]
     public void HeroInstanceWithoutAttemptsBuysOneForDiamonds()

@@ -271,4 +271,47 @@ public class PvpTests
         TestServer.RunUntil(() => Find(GRID).GetComponentsInChildren<UIMissionCell>().Length == 1);
         Assert.Empty(Engine.Exceptions);
     }
+
+    // J54: the HUD's main-mission button opens the mission page on the target tab; the achievements tab lists 25001's
+    // answer finished first, claiming one shows the reward, puts the next achievement in its place and refreshes the HUD's main mission
+    [Fact]
+    public void MainMissionButtonOpensTheTargetTabAndAClaimedAchievementMakesWayForTheNext()
+    {
+        using TestServer server = new TestServer();
+        AchievementHavesResponse haves = new AchievementHavesResponse { messageResponse = Ok() };
+        haves.achievementInfos.Add(new AchievementInfo { achievementID = 46003, process = 31, state = false });
+        haves.achievementInfos.Add(new AchievementInfo { achievementID = 46001, process = 5, state = true });
+        server.Answer((int)CMD.ACHIEVEMENT_HAVES, haves);
+        server.Answer((int)CMD.MISSION_DAILY, new DailyMissionResponse { messageResponse = Ok() });
+        server.Answer((int)CMD.ACHIEVEMENT_REWARD, new GetAchievementRewardResponse { messageResponse = Ok(), achievementID = 46001,
+            dropResult = new DropResult(), nextAchievement = new AchievementInfo { achievementID = 46002, process = 5, state = false } });
+        EnterCity(server);
+        LCClientConfig.Instance._clientConfig._isAppleCheck = false;    // as the client config sets it: the achievements tab shows
+        Receive(CMD.MAIN_MISSION, new MainMissionResponse { messageResponse = Ok(), currentMissionId = 1 });
+        const string HUD_MISSION = "UI_RPG_Main(Clone)/Mission/BtnMainMission";
+        Assert.Equal("Over", Text(HUD_MISSION + "/Label"));     // the HUD was drawn before the main mission came
+
+        Click(HUD_MISSION);
+        Assert.Equal("btn_tab_select", Find("UIMissionPanel(Clone)/BtnTarget/Background").GetComponent<UISprite>().spriteName);
+        Click("UIMissionPanel(Clone)/BtnAchievement");
+        const string GRID = "UIMissionPanel(Clone)/Table/Scroll/Grid";
+        TestServer.RunUntil(() => Find(GRID).GetComponentsInChildren<UIMissionCell>().Length == 2);
+        UIMissionCell[] cells = Find(GRID).GetComponentsInChildren<UIMissionCell>();
+        Assert.Equal(new[] { "First steps", "Veteran" }, System.Array.ConvertAll(cells, c => c._labelTitle.text));
+        Assert.Equal(("bg_wancheng", true, "31/40"), (cells[0]._spBg.spriteName, cells[0]._reward.activeSelf, cells[1]._labelCount.text));
+
+        Assert.True(UICamera.Click(cells[1].gameObject));     // not finished: nothing to claim
+        Assert.True(UICamera.Click(cells[0].gameObject));
+        TestServer.RunUntil(() => GameObject.Find(CENTER + "UIAwardPanel(Clone)") != null);
+        Assert.Single(server.RequestCmds().FindAll(c => c == (int)CMD.ACHIEVEMENT_REWARD));
+        Assert.Equal(46001, server.Request<GetAchievementRewardRequest>((int)CMD.ACHIEVEMENT_REWARD).achievement);
+        Assert.Equal(Language.Get("完成:{0}", "First steps"), Text("UIAwardPanel(Clone)/Window/Title"));
+        Assert.Equal("First victory", Text(HUD_MISSION + "/Label"));
+
+        Click("UIAwardPanel(Clone)/Window/BtnOk");
+        TestServer.RunUntil(() => Find(GRID).GetComponentsInChildren<UIMissionCell>()[1]._labelTitle.text == "Seasoned");
+        Assert.Equal(new[] { "Veteran 31/40", "Seasoned 5/20" },       // the next one takes the claimed one's place in the list
+            System.Array.ConvertAll(Find(GRID).GetComponentsInChildren<UIMissionCell>(), c => c._labelTitle.text + " " + c._labelCount.text));
+        Assert.Empty(Engine.Exceptions);
+    }
 }
