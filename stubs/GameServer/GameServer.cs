@@ -88,14 +88,7 @@ public class GameServer : IDisposable
     {
         _stopped = true;
         _listener.Stop();
-        lock (_clients)
-        {
-            foreach (TcpClient c in _clients)
-            {
-                c.Close();
-            }
-            _clients.Clear();
-        }
+        DropClients();
     }
 
     /// <summary>Closes the open connections (a dropped connection, as the player sees it) and keeps listening.</summary>

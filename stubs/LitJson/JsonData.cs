@@ -1,6 +1,5 @@
-// Replacement for LitJson: JsonData, a JSON value (object, array or scalar) that writes itself as JSON text.
+// Replacement for LitJson: JsonData, a JSON value (an object of fields, or a string) that writes itself as JSON text.
 using System.Collections.Generic;
-using System.Globalization;
 using System.Text;
 
 namespace LitJson
@@ -11,21 +10,12 @@ namespace LitJson
         {
             None,
             Object,
-            Array,
             String,
-            Int,
-            Long,
-            Double,
-            Boolean,
         }
 
         private Kind _kind = Kind.None;
         private readonly List<KeyValuePair<string, JsonData>> _fields = new List<KeyValuePair<string, JsonData>>();
-        private readonly List<JsonData> _items = new List<JsonData>();
         private string _string;
-        private long _long;
-        private double _double;
-        private bool _bool;
 
         public JsonData()
         {
@@ -83,12 +73,7 @@ namespace LitJson
             switch (_kind)
             {
                 case Kind.String: return _string;
-                case Kind.Int:
-                case Kind.Long: return _long.ToString(CultureInfo.InvariantCulture);
-                case Kind.Double: return _double.ToString("R", CultureInfo.InvariantCulture);
-                case Kind.Boolean: return _bool ? "True" : "False";
                 case Kind.Object: return "JsonData object";
-                case Kind.Array: return "JsonData array";
                 default: return "";
             }
         }
@@ -105,23 +90,11 @@ namespace LitJson
                         {
                             sb.Append(',');
                         }
-                        Quote(sb, _fields[i].Key);
+                        JSONObject.Quote(sb, _fields[i].Key);
                         sb.Append(':');
                         WriteValue(sb, _fields[i].Value);
                     }
                     sb.Append('}');
-                    break;
-                case Kind.Array:
-                    sb.Append('[');
-                    for (int i = 0; i < _items.Count; i++)
-                    {
-                        if (i > 0)
-                        {
-                            sb.Append(',');
-                        }
-                        WriteValue(sb, _items[i]);
-                    }
-                    sb.Append(']');
                     break;
                 case Kind.String:
                     if (_string == null)
@@ -130,18 +103,8 @@ namespace LitJson
                     }
                     else
                     {
-                        Quote(sb, _string);
+                        JSONObject.Quote(sb, _string);
                     }
-                    break;
-                case Kind.Int:
-                case Kind.Long:
-                    sb.Append(_long.ToString(CultureInfo.InvariantCulture));
-                    break;
-                case Kind.Double:
-                    sb.Append(_double.ToString("R", CultureInfo.InvariantCulture));
-                    break;
-                case Kind.Boolean:
-                    sb.Append(_bool ? "true" : "false");
                     break;
                 default:
                     sb.Append("null");
@@ -159,33 +122,6 @@ namespace LitJson
             {
                 value.Write(sb);
             }
-        }
-
-        private static void Quote(StringBuilder sb, string s)
-        {
-            sb.Append('"');
-            foreach (char c in s)
-            {
-                switch (c)
-                {
-                    case '"': sb.Append("\\\""); break;
-                    case '\\': sb.Append("\\\\"); break;
-                    case '\n': sb.Append("\\n"); break;
-                    case '\r': sb.Append("\\r"); break;
-                    case '\t': sb.Append("\\t"); break;
-                    default:
-                        if (c < 0x20)
-                        {
-                            sb.Append("\\u").Append(((int)c).ToString("x4", CultureInfo.InvariantCulture));
-                        }
-                        else
-                        {
-                            sb.Append(c);
-                        }
-                        break;
-                }
-            }
-            sb.Append('"');
         }
     }
 }

@@ -53,17 +53,7 @@ public static class NGUITools
     /// <summary>Creates an empty child object under the parent, on the parent's layer.</summary>
     public static GameObject AddChild(GameObject parent)
     {
-        GameObject go = new GameObject();
-        if (parent != null)
-        {
-            Transform t = go.transform;
-            t.parent = parent.transform;
-            t.localPosition = Vector3.zero;
-            t.localRotation = Quaternion.identity;
-            t.localScale = Vector3.one;
-            go.layer = parent.layer;
-        }
-        return go;
+        return Attach(new GameObject(), parent);
     }
 
     /// <summary>Instantiates the prefab under the parent, on the parent's layer.</summary>
@@ -73,7 +63,12 @@ public static class NGUITools
         {
             return AddChild(parent);
         }
-        GameObject go = Object.Instantiate(prefab) as GameObject;
+        return Attach(Object.Instantiate(prefab) as GameObject, parent);
+    }
+
+    // Puts the object under the parent at its origin, on the parent's layer.
+    private static GameObject Attach(GameObject go, GameObject parent)
+    {
         if (go != null && parent != null)
         {
             Transform t = go.transform;

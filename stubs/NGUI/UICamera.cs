@@ -25,10 +25,7 @@ public class UICamera : MonoBehaviour
         SetHit(go);
         Press(go, true);
         Press(go, false);
-        if (go != null && go.activeInHierarchy)
-        {
-            Notify(go, "OnClick", null);
-        }
+        Notify(go, "OnClick", null);
         return true;
     }
 

@@ -98,7 +98,8 @@ public class UILabel : UIWidget
     {
         get
         {
-            string[] lines = processedText.Split('\n');
+            string text = processedText;
+            string[] lines = text.Split('\n');
             float maxWidth = 0f;
             foreach (string line in lines)
             {
@@ -112,7 +113,7 @@ public class UILabel : UIWidget
                     maxWidth = w;
                 }
             }
-            int lineCount = processedText.Length == 0 ? 0 : lines.Length;
+            int lineCount = text.Length == 0 ? 0 : lines.Length;
             float h = lineCount * mFontSize + (lineCount > 1 ? (lineCount - 1) * mSpacingY : 0);
             return new Vector2(maxWidth, h);
         }

@@ -131,10 +131,16 @@ public class PalmLoginSDK
     {
         _isLogin = true;
         _account = record._account;
+        Remember(record);
+        Answer("loginSuccess&" + record._account + "&" + SDKAccount.MakeToken(record._account));
+    }
+
+    // The account the next sign-in on this device uses
+    private static void Remember(AccountRecord record)
+    {
         PlayerPrefs.SetString(KEY_ACCOUNT, record._account);
         PlayerPrefs.SetString(KEY_PASSWORD, record._password);
         PlayerPrefs.Save();
-        Answer("loginSuccess&" + record._account + "&" + SDKAccount.MakeToken(record._account));
     }
 
     public void Logout()
@@ -216,9 +222,7 @@ public class PalmLoginSDK
         if (_isLogin)
         {
             // the next sign-in on this device uses the new account
-            PlayerPrefs.SetString(KEY_ACCOUNT, record._account);
-            PlayerPrefs.SetString(KEY_PASSWORD, record._password);
-            PlayerPrefs.Save();
+            Remember(record);
         }
         else
         {

@@ -6,7 +6,6 @@ namespace UnityEngine
     public static class Application
     {
         private static string _loadedLevelName = "";
-        private static int _loadedLevel = -1;
 
         // a desktop player: the iOS / Android / editor branches of the game stay off
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
@@ -32,16 +31,14 @@ namespace UnityEngine
 
         public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url); }
 
-        internal static void SetLoadedLevel(string name, int index)
+        internal static void SetLoadedLevel(string name)
         {
             _loadedLevelName = name;
-            _loadedLevel = index;
         }
 
         internal static void ResetState()
         {
             _loadedLevelName = "";
-            _loadedLevel = -1;
             targetFrameRate = 0;
             runInBackground = false;
         }

@@ -115,28 +115,16 @@ namespace UnityEngine
                 {
                     mb._started = true;
                     IEnumerator routine = Call(mb, "Start") as IEnumerator;
-                    if (routine != null && IsRunning(mb)) StartCoroutine(mb, routine, "Start");
+                    if (routine != null && IsRunning(mb)) StartCoroutine(mb, routine);
                 }
             }
-            foreach (MonoBehaviour mb in list)
-            {
-                if (IsRunning(mb) && mb._started) Call(mb, "FixedUpdate");
-            }
-            foreach (MonoBehaviour mb in list)
-            {
-                if (IsRunning(mb) && mb._started) Call(mb, "Update");
-            }
+            CallStarted(list, "FixedUpdate");
+            CallStarted(list, "Update");
             RunInvokes();
             RunCoroutines(false);
-            foreach (MonoBehaviour mb in list)
-            {
-                if (IsRunning(mb) && mb._started) Call(mb, "LateUpdate");
-            }
+            CallStarted(list, "LateUpdate");
             GUIButtons.Clear();
-            foreach (MonoBehaviour mb in list)
-            {
-                if (IsRunning(mb) && mb._started) Call(mb, "OnGUI");
-            }
+            CallStarted(list, "OnGUI");
             _pressedGUIButton = null;
             RunCoroutines(true);
             ProcessPendingLevels();
@@ -195,6 +183,14 @@ namespace UnityEngine
         private static bool IsRunning(MonoBehaviour mb)
         {
             return !mb._destroyed && mb._enableCalled;
+        }
+
+        private static void CallStarted(MonoBehaviour[] list, string name)
+        {
+            foreach (MonoBehaviour mb in list)
+            {
+                if (IsRunning(mb) && mb._started) Call(mb, name);
+            }
         }
 
         #endregion
@@ -408,12 +404,11 @@ namespace UnityEngine
 
         #region Coroutines
 
-        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
         {
             Coroutine c = new Coroutine();
             c._owner = mb;
             c._root = routine;
-            c._methodName = methodName;
             if (mb._destroyed || mb._gameObject == null || mb._gameObject._isAsset || !mb._gameObject.activeInHierarchy)
             {
                 Debug.LogWarning("Coroutine couldn't be started because the game object '" + mb.name + "' is inactive!");
@@ -723,9 +718,8 @@ namespace UnityEngine
                     if (!go._dontDestroy) DestroyNow(go);
                 }
                 _objects.RemoveAll(o => o._destroyed);
-                Time.OnLevelLoaded();
             }
-            Application.SetLoadedLevel(name, SceneIndex(name));
+            Application.SetLoadedLevel(name);
             Action build;
             if (Scenes.TryGetValue(name, out build))
             {
@@ -742,9 +736,10 @@ namespace UnityEngine
             {
                 Debug.LogWarning("Scene '" + name + "' has no entry in Engine.Scenes: loaded empty");
             }
+            int index = SceneIndex(name);
             foreach (MonoBehaviour mb in _behaviours.ToArray())
             {
-                if (IsRunning(mb)) CallMessage(mb, "OnLevelWasLoaded", SceneIndex(name));
+                if (IsRunning(mb)) CallMessage(mb, "OnLevelWasLoaded", index);
             }
         }
 
@@ -984,9 +979,7 @@ namespace UnityEngine
     {
         private static float _time;
         private static float _deltaTime;
-        private static float _unscaledDeltaTime;
         private static float _realtime;
-        private static float _levelLoadTime;
         private static int _frameCount;
 
         public static float time { get { return _time; } }
@@ -1006,24 +999,16 @@ namespace UnityEngine
         internal static void Advance(float dt)
         {
             _frameCount++;
-            _unscaledDeltaTime = dt;
             _deltaTime = dt * timeScale;
             _time += _deltaTime;
             _realtime += dt;
-        }
-
-        internal static void OnLevelLoaded()
-        {
-            _levelLoadTime = _time;
         }
 
         internal static void ResetTime()
         {
             _time = 0f;
             _deltaTime = 0f;
-            _unscaledDeltaTime = 0f;
             _realtime = 0f;
-            _levelLoadTime = 0f;
             _frameCount = 0;
             timeScale = 1f;
             fixedDeltaTime = 0.02f;

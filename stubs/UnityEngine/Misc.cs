@@ -142,7 +142,6 @@ namespace UnityEngine
     {
         public AnimationClip clip;
         private readonly Dictionary<string, AnimationState> _states = new Dictionary<string, AnimationState>();
-        private string _last;
 
         public AnimationState this[string name]
         {
@@ -163,9 +162,9 @@ namespace UnityEngine
 
         public bool IsPlaying(string name) { return false; }
 
-        public bool Play(string name) { _last = name; this[name].normalizedTime = 1f; return true; }
+        public bool Play(string name) { this[name].normalizedTime = 1f; return true; }
 
-        public void Stop() { _last = null; }
+        public void Stop() { }
 
         public System.Collections.IEnumerator GetEnumerator() { return new List<AnimationState>(_states.Values).GetEnumerator(); }
     }
@@ -196,7 +195,6 @@ namespace UnityEngine
             _state = state;
             _stateTime = Time.time;
         }
-        private readonly Dictionary<string, object> _params = new Dictionary<string, object>();
 
         public void Play(string stateName) { SetState(stateName); }
 
@@ -215,7 +213,7 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
 
-        public void SetBool(string name, bool value) { _params[name] = value; }
+        public void SetBool(string name, bool value) { }
 
         public void StopRecording() { }
     }
@@ -391,10 +389,8 @@ namespace UnityEngine
 
     public sealed class ParticleSystem : Component
     {
-        private bool _playing;
-
-        public void Play(bool withChildren) { _playing = true; }
-        public void Stop(bool withChildren) { _playing = false; }
+        public void Play(bool withChildren) { }
+        public void Stop(bool withChildren) { }
     }
 
     public sealed class RenderSettings
@@ -711,9 +707,7 @@ namespace UnityEngine
     // the Java bridge exists only on Android devices; here calls do nothing and return default values
     public class AndroidJavaObject : IDisposable
     {
-        private readonly string _className;
-
-        public AndroidJavaObject(string className, params object[] args) { _className = className; }
+        public AndroidJavaObject(string className, params object[] args) { }
 
         public void Call(string methodName, params object[] args) { }
 

@@ -25,7 +25,7 @@ namespace UnityEngine
                 Debug.LogError("StartCoroutine: routine is null");
                 return null;
             }
-            return Engine.StartCoroutine(this, routine, null);
+            return Engine.StartCoroutine(this, routine);
         }
 
         public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c._root == routine); }
@@ -57,7 +57,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour _owner;
         internal IEnumerator _root;
-        internal string _methodName;
         internal readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
         internal bool _done;
         // what the coroutine waits for

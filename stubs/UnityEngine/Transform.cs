@@ -40,9 +40,7 @@ namespace UnityEngine
             Vector3 scale = lossyScale;
             GameObject go = gameObject;
             bool wasActive = go.activeInHierarchy;
-            if (_parent != null) _parent._children.Remove(this);
-            _parent = p;
-            if (p != null) p._children.Add(this);
+            AttachRaw(p);
             if (worldPositionStays)
             {
                 position = pos;

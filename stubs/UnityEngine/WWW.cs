@@ -134,11 +134,7 @@ namespace UnityEngine
             get
             {
                 if (!_isDone) return "";
-                if (_text == null)
-                {
-                    int skip = _bytes.Length >= 3 && _bytes[0] == 0xEF && _bytes[1] == 0xBB && _bytes[2] == 0xBF ? 3 : 0;
-                    _text = Encoding.UTF8.GetString(_bytes, skip, _bytes.Length - skip);
-                }
+                if (_text == null) _text = TextAsset.Decode(_bytes);
                 return _text;
             }
         }

@@ -241,8 +241,8 @@ public class iTween : MonoBehaviour
         _args = args;
         _isLocal = GetBool("islocal", false);
         _delay = GetFloat("delay", 0f);
-        _easeType = GetEase();
-        _loopType = GetLoop();
+        _easeType = GetEnum("easetype", EaseType.easeOutExpo);
+        _loopType = GetEnum("looptype", LoopType.none);
         Transform t = transform;
 
         switch (kind)
@@ -461,30 +461,20 @@ public class iTween : MonoBehaviour
 
     private Vector3 PointOnPath(float percent)
     {
-        // Piecewise linear along the points, by length.
-        List<Vector3> points = new List<Vector3>();
-        points.Add(_from);
-        points.AddRange(_path);
-        float total = 0f;
-        for (int i = 1; i < points.Count; i++)
+        // Piecewise linear along _from and the points, by length.
+        float want = Mathf.Clamp01(percent) * PathLength();
+        Vector3 last = _from;
+        foreach (Vector3 p in _path)
         {
-            total += (points[i] - points[i - 1]).magnitude;
-        }
-        if (total <= 0f)
-        {
-            return points[points.Count - 1];
-        }
-        float want = Mathf.Clamp01(percent) * total;
-        for (int i = 1; i < points.Count; i++)
-        {
-            float seg = (points[i] - points[i - 1]).magnitude;
+            float seg = (p - last).magnitude;
             if (want <= seg && seg > 0f)
             {
-                return Vector3.Lerp(points[i - 1], points[i], want / seg);
+                return Vector3.Lerp(last, p, want / seg);
             }
             want -= seg;
+            last = p;
         }
-        return points[points.Count - 1];
+        return last;
     }
 
     private void Finish()
@@ -623,46 +613,26 @@ public class iTween : MonoBehaviour
         return points.ToArray();
     }
 
-    private EaseType GetEase()
+    /// <summary>An enum value under the key, given as the value or its name (any case).</summary>
+    private T GetEnum<T>(string key, T def) where T : struct
     {
-        object v = _args["easetype"];
-        if (v is EaseType)
+        object v = _args[key];
+        if (v is T)
         {
-            return (EaseType)v;
+            return (T)v;
         }
         string s = v as string;
         if (s != null)
         {
             try
             {
-                return (EaseType)Enum.Parse(typeof(EaseType), s, true);
+                return (T)Enum.Parse(typeof(T), s, true);
             }
             catch (ArgumentException)
             {
             }
         }
-        return EaseType.easeOutExpo;
-    }
-
-    private LoopType GetLoop()
-    {
-        object v = _args["looptype"];
-        if (v is LoopType)
-        {
-            return (LoopType)v;
-        }
-        string s = v as string;
-        if (s != null)
-        {
-            try
-            {
-                return (LoopType)Enum.Parse(typeof(LoopType), s, true);
-            }
-            catch (ArgumentException)
-            {
-            }
-        }
-        return LoopType.none;
+        return def;
     }
 
     #endregion

@@ -555,11 +555,7 @@ public class Global
     // hh:mm:ss
     public static string FormatTimeCountdown(int seconds)
     {
-        if (seconds < 0)
-        {
-            seconds = 0;
-        }
-        return string.Format("{0:D2}:{1:D2}:{2:D2}", seconds / 3600, seconds / 60 % 60, seconds % 60);
+        return WSTools.GetTimeStr(seconds);
     }
 
     /// <summary>

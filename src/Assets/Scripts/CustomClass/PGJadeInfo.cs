@@ -65,16 +65,7 @@ public class PGJadeInfo
     /// </summary>
     public int GetLeftTimeRobCd()
     {
-        if (_robCdTime <= 0)
-        {
-            return 0;
-        }
-        long left = _robCdTime - Game.getGame().getTimeTag();
-        if (left <= 0)
-        {
-            return 0;
-        }
-        return (int)((left + 999) / 1000);
+        return PGJadeTableInfo.SecondsUntil(_robCdTime);
     }
 
     /// <summary>

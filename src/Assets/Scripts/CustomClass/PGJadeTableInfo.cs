@@ -98,7 +98,10 @@ public class PGJadeTableInfo
         return SecondsUntil(_kickTime);
     }
 
-    private static int SecondsUntil(long time)
+    /// <summary>
+    /// Whole seconds (rounded up) until a server time; 0 when it has passed or is unset.
+    /// </summary>
+    public static int SecondsUntil(long time)
     {
         if (time <= 0)
         {

@@ -18,7 +18,6 @@ public class UIFormationItem
     GameObject[,] _boxes;
     int _maxX;
     int _maxY;
-    int _loading;
 
     FormatUnit _curUnit;
     bool _dragging;
@@ -61,7 +60,7 @@ public class UIFormationItem
 
     public bool IsLoadFinish()
     {
-        return _loading == 0;
+        return true;
     }
 
     #region show
@@ -148,9 +147,7 @@ public class UIFormationItem
 
     void AddUnit(FormatUnit unit, string modelPath)
     {
-        _loading++;
         GameObject model = PGResouceManage.Instance.InstantiateRes(modelPath, ".prefab", typeof(GameObject), true) as GameObject;
-        _loading--;
         if (model == null)
         {
             Debug.LogError("load model fail : " + modelPath);

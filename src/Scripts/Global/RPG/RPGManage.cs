@@ -511,8 +511,7 @@ public class RPGManage : MonoBehaviour
 
     public void OpenFormation(UIFormationType type, List<WSStageUnitInfo> enemyList = null, OnDelegateWithNoArgs saveDel = null, OnDelegateWithNoArgs specialBackDel = null)
     {
-        GameObject res = PGResouceManage.Instance.InstantiateRes(PATH_FORMATION, ".prefab", typeof(GameObject), false) as GameObject;
-        GameObject go = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, res, null, UIRootManage.UIType.UI_TYPE_DEFAULT, UIPageName.Child);
+        GameObject go = AddPage(PATH_FORMATION, UIPageName.Child);
         if (go == null)
         {
             return;
@@ -528,8 +527,7 @@ public class RPGManage : MonoBehaviour
 
     public void OpenArmy(List<GeneralInfo> generalList, GeneralInfo general, OnDelegateWithNoArgs closeDel = null)
     {
-        GameObject res = PGResouceManage.Instance.InstantiateRes(PATH_ARMY, ".prefab", typeof(GameObject), false) as GameObject;
-        GameObject go = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, res, null, UIRootManage.UIType.UI_TYPE_DEFAULT, UIPageName.Child);
+        GameObject go = AddPage(PATH_ARMY, UIPageName.Child);
         if (go == null)
         {
             return;
@@ -550,8 +548,7 @@ public class RPGManage : MonoBehaviour
 
     public void OpenHelp()
     {
-        GameObject res = PGResouceManage.Instance.InstantiateRes(PATH_HELP, ".prefab", typeof(GameObject), false) as GameObject;
-        GameObject go = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, res, null, UIRootManage.UIType.UI_TYPE_DEFAULT, UIPageName.Child);
+        GameObject go = AddPage(PATH_HELP, UIPageName.Child);
         if (go != null)
         {
             go.GetComponent<UIHelpPanel>().Init(this);
@@ -568,8 +565,7 @@ public class RPGManage : MonoBehaviour
             map = mapGo.GetComponent<MapWorldMine>();
         }
 
-        GameObject res = PGResouceManage.Instance.InstantiateRes(PATH_WORLD_MINE_UI, ".prefab", typeof(GameObject), false) as GameObject;
-        GameObject go = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, res, null, UIRootManage.UIType.UI_TYPE_DEFAULT, UIPageName.Child);
+        GameObject go = AddPage(PATH_WORLD_MINE_UI, UIPageName.Child);
         if (go == null)
         {
             return;

@@ -69,11 +69,6 @@ public class UIManualComboSkillDetail : MonoBehaviour {
     }
 
     private static bool IsOwned(int generalId) {
-        foreach (GeneralInfo g in Game.getGame()._playerInfo._generalList) {
-            if (g._baseGeneralInfo != null && g._baseGeneralInfo._id == generalId) {
-                return true;
-            }
-        }
-        return false;
+        return Game.getGame()._playerInfo.ContainGeneral(generalId);
     }
 }

@@ -62,12 +62,7 @@ public class UIManualGenerals : MonoBehaviour, OWTableViewDelegate
 
 	static bool IsOwned (int generalId)
 	{
-		foreach (GeneralInfo g in Game.getGame ()._playerInfo._generalList) {
-			if (g._baseGeneralInfo != null && g._baseGeneralInfo._id == generalId) {
-				return true;
-			}
-		}
-		return false;
+		return Game.getGame ()._playerInfo.ContainGeneral (generalId);
 	}
 
 	public OWTableViewCell ConfigCellAtTable (OWTableView table, int index)
