@@ -14,10 +14,7 @@ public class ActivityTests
         return Game.getGame().getTimeTag() + ((((2 * 24) + 3) * 60 + 4) * 60 + 30) * 1000L;
     }
 
-    private static MessageResponse Ok()
-    {
-        return new MessageResponse();
-    }
+    private static MessageResponse Ok() => CityTests.Ok();
 
     // J79: the reward list's VIP gift button opens the packs (23011), centred on the player's own VIP; the own pack is bought
     // (confirm, 23012: diamonds, items, reward pop-up, "bought"); the right arrow moves to a higher VIP's pack, whose

@@ -18,10 +18,7 @@ public class ArmyTests
 
     private static Transform Find(string path) => CityTests.Find(path);
 
-    private static string Text(string path)
-    {
-        return Find(path).GetComponent<UILabel>().text;
-    }
+    private static string Text(string path) => CityTests.Text(path);
 
     // J32: the HUD opens the army on the first general of the team; a head shows another; + and level-up send 3007
     [Fact]
@@ -37,7 +34,7 @@ public class ArmyTests
         Assert.True(UICamera.Click(Find("UI_RPG_Main(Clone)/Fun/BtnArmy").gameObject));
         GameWorld.RunFrames(2);
         const string ARMY = "UI_Army_Manage(Clone)/";
-        Assert.True(Engine.Exceptions.Count == 0, string.Join("\n----\n", Engine.Exceptions));
+        ShopActivityTests.NoExceptions();
         Assert.Equal("Ma Chao", Text(ARMY + "Main/Content/NameBorder/Name"));
         Assert.Equal(Language.Get("武力") + 112, Text(ARMY + "Main/Dynamic/Card/Force"));   // 85 + 9 levels x3
         Assert.True(UICamera.Click(Find(ARMY + "Main/Content/BtnImage").gameObject));
@@ -58,7 +55,7 @@ public class ArmyTests
         Assert.Equal((602L, 2), (request.officerId, request.level));
         Assert.Equal(2700, Game.getGame()._playerInfo._cardSoul);
         Assert.Equal("Lv.12", Text(ARMY + "Main/Content/Info/Lv"));
-        Assert.True(Engine.Exceptions.Count == 0, string.Join("\n----\n", Engine.Exceptions));
+        ShopActivityTests.NoExceptions();
     }
 
     // J33: the star button opens star-up at the step limit (star-up button, the talent it opens, its cost); star-up
@@ -164,7 +161,7 @@ public class ArmyTests
         Assert.Equal((0, 2), (player.GetCItemInfoByItemId(7004)?._count ?? 0, player.GetCItemInfoByItemId(21101)._count));
         GameWorld.RunFrames(12);
         Assert.Null(Object.FindObjectOfType(typeof(UIUpQuality)));
-        Assert.True(Engine.Exceptions.Count == 0, string.Join("\n----\n", Engine.Exceptions));
+        ShopActivityTests.NoExceptions();
     }
 
     // J38: a general's three values add quality, level, star, the friend bonus of a named retainer and a morale retainer

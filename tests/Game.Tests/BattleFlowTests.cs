@@ -393,13 +393,7 @@ public class BattleFlowTests : IDisposable
         return GameObject.Find(CENTER + path);
     }
 
-    static void Click(string path)
-    {
-        GameObject go = Find(path);
-        Assert.True(go != null, "no object " + path);
-        Assert.True(UICamera.Click(go), "nothing takes a click on " + path);
-        GameWorld.RunFrames(1);
-    }
+    static void Click(string path) => PveTests.Click(path);
 
     #endregion
 }

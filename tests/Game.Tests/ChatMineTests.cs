@@ -19,11 +19,11 @@ public class ChatMineTests
         return new RoleCardInfo { roleId = id, roleName = name, roleLevel = 20 };
     }
 
-    private static void Click(string path) => SocialTests.Click(path);
+    private static void Click(string path) => ShopActivityTests.Click(path);
 
-    private static string Text(string path) => SocialTests.Text(path);
+    private static string Text(string path) => ShopActivityTests.Text(path);
 
-    private static void NoErrors() => SocialTests.NoErrors();
+    private static void NoErrors() => ShopActivityTests.NoExceptions();
 
     // J71: the HUD's chat button opens the world channel; a line typed and sent goes out as 17002, the server's answer
     // (the player's line and another player's) fills the channel newest first; a second line within 10 seconds is not

@@ -23,17 +23,9 @@ public class CityServicesTests
         return t.gameObject;
     }
 
-    private static GameObject Center(string path)
-    {
-        Transform t = UIRootManage.Instance._anchorCenter.transform.Find(path);
-        Assert.True(t != null, "no object " + path);
-        return t.gameObject;
-    }
+    private static GameObject Center(string path) => CityTests.Find(path).gameObject;
 
-    private static string Text(string centerPath)
-    {
-        return Center(centerPath).GetComponent<UILabel>().text;
-    }
+    private static string Text(string centerPath) => CityTests.Text(centerPath);
 
     private static void Click(GameObject go)
     {

@@ -36,7 +36,7 @@ public class CityTests
         Assert.Null(Object.FindObjectOfType(typeof(RPGManageOnLoad)));
         Assert.Equal("scene_rpg", Application.loadedLevelName);
         Assert.Null(Object.FindObjectOfType(typeof(UILoadingPanel)));
-        Assert.True(Engine.Exceptions.Count == 0, string.Join("\n----\n", Engine.Exceptions));
+        ShopActivityTests.NoExceptions();
         return city;
     }
 
@@ -83,7 +83,7 @@ public class CityTests
 
         Assert.True(UICamera.Click(Find("UI_RPG_Main(Clone)/BtnTask").gameObject));
         GameWorld.RunFrames(3);
-        Assert.True(Engine.Exceptions.Count == 0, string.Join("\n----\n", Engine.Exceptions));
+        ShopActivityTests.NoExceptions();
 
         // the map hides the city and opens on the player's chapter: one open chapter, its stages as the player left them
         Assert.False(hud.activeSelf);
@@ -127,7 +127,7 @@ public class CityTests
         Assert.True(Find("UI_RPG_Main(Clone)").gameObject.activeSelf);
     }
 
-    private static string Text(string path)
+    internal static string Text(string path)
     {
         return Find(path).GetComponent<UILabel>().text;
     }

@@ -27,16 +27,13 @@ public class EquipTests
 
     private static Transform Find(string path) => CityTests.Find(path);
 
-    private static string Text(string path)
-    {
-        return Find(path).GetComponent<UILabel>().text;
-    }
+    private static string Text(string path) => CityTests.Text(path);
 
     internal static void Click(string path)
     {
         Assert.True(UICamera.Click(Find(path).gameObject), "no click handler on " + path);
         GameWorld.RunFrames(2);
-        Assert.True(Engine.Exceptions.Count == 0, string.Join("\n----\n", Engine.Exceptions));
+        ShopActivityTests.NoExceptions();
     }
 
     internal static string Dialog()
@@ -144,7 +141,7 @@ public class EquipTests
 
         city.OpenPage(UIPageName.AllCards);
         GameWorld.RunFrames(10);
-        Assert.True(Engine.Exceptions.Count == 0, string.Join("\n----\n", Engine.Exceptions));
+        ShopActivityTests.NoExceptions();
         Transform grid = Find("UIAllCardsPanel(Clone)/Table/Panel/Grid");
         Assert.Equal(3, grid.childCount);      // [Huang Zhong chip, Ma Chao], the line, [both chips]
         UICardSquareCellScript[] first = grid.GetChild(0).GetComponentsInChildren<UICardSquareCellScript>();

@@ -8,10 +8,7 @@ public class EquipUpgradeTests
 {
     private static Transform Find(string path) => CityTests.Find(path);
 
-    private static string Text(string path)
-    {
-        return Find(path).GetComponent<UILabel>().text;
-    }
+    private static string Text(string path) => CityTests.Text(path);
 
     private static void Click(string path) => EquipTests.Click(path);
 
@@ -81,7 +78,7 @@ public class EquipUpgradeTests
         Assert.Equal(1, server.Request<EquipRefineRequest>((int)CMD.CMD_EQUIP_REFINE).refineCount);
         Assert.Equal((900, 1), (player._cardSoul, player.GetCItemInfoByItemId(7008)._count));
         Assert.Equal(Language.Get("精炼等级:{0}", "1"), Text(D + "Refine/PreLevel"));
-        Assert.True(Engine.Exceptions.Count == 0, string.Join("\n----\n", Engine.Exceptions));
+        ShopActivityTests.NoExceptions();
     }
 
     // J36: an empty slot's recommended equipment opens its detail on the compose part: the equipment it is made from and its
@@ -90,15 +87,9 @@ public class EquipUpgradeTests
     public void RecommendedEquipComposesFromChipsAndShowsWhereToGetThem()
     {
         using TestServer server = new TestServer();
-        RPGManage city = CityTests.EnterCity(20);
-        AllCardsResponse cards = new AllCardsResponse { messageResponse = CityTests.Ok() };
-        cards.officerList.Add(new OfficerInfo { officerId = 602, dataId = 21002, level = 10, position = 1, state = OfficerState.BATTLE, qLevel = OfficerQualityLevel.NORMAL });
-        CityTests.Receive(CMD.CMD_ALL_CARDS, cards);
-        BagItemsResponse bag = new BagItemsResponse { messageResponse = CityTests.Ok() };
-        bag.equipList.Add(new EquipInfo { equipId = 803, dataId = 31005, level = 1 });
-        bag.itemInfoList.Add(new ItemInfo { itemDataId = 34802, num = 5 });
-        CityTests.Receive(CMD.CMD_ALL_ITEMS, bag);
-        server.Connect();
+        RPGManage city = EquipTests.City(server,
+            new[] { new OfficerInfo { officerId = 602, dataId = 21002, level = 10, position = 1, state = OfficerState.BATTLE, qLevel = OfficerQualityLevel.NORMAL } },
+            new[] { new EquipInfo { equipId = 803, dataId = 31005, level = 1 } }, new[] { new ItemInfo { itemDataId = 34802, num = 5 } });
         PlayerInfo player = Game.getGame()._playerInfo;
         player._cardSoul = 1000;
         server.Answer((int)CMD.CMD_COMPOSE_EQUIP, new EquipComposeResponse { messageResponse = CityTests.Ok(), needEquipId = 803, equipInfo = new EquipInfo { equipId = 804, dataId = 34801, level = 1 } });
@@ -127,7 +118,7 @@ public class EquipUpgradeTests
         Assert.Null(player.GetEquip(803L));
         Assert.Null(player.GetCItemInfoByItemId(34802));
         Assert.Contains("[00FF00]1[-]", Text(R + "Count"));
-        Assert.True(Engine.Exceptions.Count == 0, string.Join("\n----\n", Engine.Exceptions));
+        ShopActivityTests.NoExceptions();
     }
 
     // J40: the HUD's famous button asks 3012 and shows each kingdom's progress; a kingdom lists its famous generals; a general
@@ -176,7 +167,7 @@ public class EquipUpgradeTests
         Assert.Equal(102, server.Request<FamousUpgradeYiJianRequest>((int)CMD.FAMOUS_QUICK_UPGRADE).famousId);
         Assert.Null(Game.getGame()._playerInfo.GetCItemInfoByItemId(34701));
         Assert.Equal("25/100", Text(F + "Upgrade/Exp/Label"));
-        Assert.True(Engine.Exceptions.Count == 0, string.Join("\n----\n", Engine.Exceptions));
+        ShopActivityTests.NoExceptions();
     }
 
     // J41: the HUD's tech button shows the three troop techs; a troop opens its detail, where a part's strengthen needs

@@ -62,7 +62,7 @@ public class ItemTests
         Click("UITreasureBox(Clone)/Window/BtnAdd");
         Assert.Equal("2/3", Text("UITreasureBox(Clone)/Window/Count"));
         Click("UITreasureBox(Clone)/Window/BtnOpen");
-        Net.RunUntil(() => Count(28001) == 1);
+        TestServer.RunUntil(() => Count(28001) == 1);
         OpenBoxRequest request = server.Request<OpenBoxRequest>((int)CMD.CMD_OPEN_BOX);
         Assert.Equal((28001, 2), (request.itemDataId, request.count));
         Assert.Equal(6, Count(7001));
@@ -78,7 +78,7 @@ public class ItemTests
         Assert.Equal((Language.Get("出售"), "20"), (Text(P + "Append/BtnLeft/Label"), Text(P + "Append/Price")));
         Click(P + "Append/BtnLeft");
         Click("UISoulStone(Clone)/Window/BtnSure");
-        Net.RunUntil(() => Count(28002) == 4);
+        TestServer.RunUntil(() => Count(28002) == 4);
         Assert.Equal(28002, server.Request<ItemSellRequest>((int)CMD.CMD_SELL_ITEM).itemDataId);
         Assert.Equal(Language.Get("出售成功"), Text("WSMessageDlgPrefab(Clone)/Content/Msg"));
         Assert.Empty(Engine.Exceptions);
@@ -142,7 +142,7 @@ public class ItemTests
         Click(R + "BtnSure");
         Assert.Equal(Language.Get("是否要回收选中的武将碎片?"), Text("WSMessageBoxPrefab(Clone)/Content/Msg"));
         Click("WSMessageBoxPrefab(Clone)/Content/Btn1");
-        Net.RunUntil(() => Count(4101) == 3);
+        TestServer.RunUntil(() => Count(4101) == 3);
         GeneralsChipReconverRequest sent = server.Request<GeneralsChipReconverRequest>((int)CMD.CMD_GENERALS_CHIP_RECONVER);
         Assert.Equal((4101, 2), (sent.itemId, sent.count));
         Assert.Equal("1/3", Text(R + "Chip/Count"));
@@ -201,7 +201,7 @@ public class ItemTests
 
         Click("UI_RPG_Main(Clone)/BtnExplore");
         const string G = "UI_Explore_Guide(Clone)/";
-        Net.RunUntil(() => GameObject.Find(CENTER + G + "Cell1/Name") != null);
+        TestServer.RunUntil(() => GameObject.Find(CENTER + G + "Cell1/Name") != null);
         GameWorld.RunFrames(2);
         Assert.NotNull(Object.FindObjectOfType(typeof(UIExplore)));
         Assert.Equal(("50", "Old hermit", Language.Get("武力") + "＋10%"), (Text(G + "Cost"), Text(G + "Cell1/Name"), Text(G + "Cell1/Add")));
@@ -225,7 +225,7 @@ public class ItemTests
         award.dropResult.itemInfos.Add(new ItemInfo { itemDataId = 7001, num = 3 });
         server.Answer((int)CMD.EXPLORE_OPEN_BOX, award);
         Click("WSMessageBoxPrefab(Clone)/Content/Btn1");
-        Net.RunUntil(() => GameObject.Find(CENTER + "UI_Explore_Award(Clone)") != null);
+        TestServer.RunUntil(() => GameObject.Find(CENTER + "UI_Explore_Award(Clone)") != null);
         Assert.Equal(2, server.Request<ExploreConfirmRequest>((int)CMD.EXPLORE_CONFIRM).guideId);
         Assert.Equal(36001, server.Request<ExploreAwardRequest>((int)CMD.EXPLORE_OPEN_BOX).stageId);
         Assert.Null(GameObject.Find(CENTER + G));
@@ -244,7 +244,7 @@ public class ItemTests
         explore._platformList[1].HandleClick();
         Assert.Equal("Lv.20 Bandit 2", Text("UI_Explore_Stage_Detail(Clone)/Window/Intro"));
         Click("UI_Explore_Stage_Detail(Clone)/Window/BtnFight");
-        Net.RunUntil(() => server.RequestCmds().Contains((int)CMD.EXPLORE_GET_FORMATION));
+        TestServer.RunUntil(() => server.RequestCmds().Contains((int)CMD.EXPLORE_GET_FORMATION));
         BattleInfo battle = Game.getGame()._battleInfo;
         Assert.Equal((BattleType.PVP_EXPLORE, 36002), (battle._type, battle._stageId));
         Assert.Empty(Engine.Exceptions);

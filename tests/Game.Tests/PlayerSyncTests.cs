@@ -17,10 +17,7 @@ public class PlayerSyncTests
     private const int HeroInstanceId = 1;
     private const int TitleId = 1;
 
-    private static MessageResponse Ok()
-    {
-        return new MessageResponse();
-    }
+    private static MessageResponse Ok() => CityTests.Ok();
 
     // an answer for every request of the chain, by the number the client sends it under
     private static void AnswerAll(TestServer server)

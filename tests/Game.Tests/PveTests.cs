@@ -52,7 +52,7 @@ public class PveTests
 
         Click("UI_RPG_Main(Clone)/BtnFunBattle");
         const string OV = "UIInstanceOverview(Clone)/Grid/";
-        Net.RunUntil(() => GameObject.Find(CENTER + OV + "BtnTactics/UpdateState") != null);
+        TestServer.RunUntil(() => GameObject.Find(CENTER + OV + "BtnTactics/UpdateState") != null);
         Assert.Null(GameObject.Find(CENTER + "UI_RPG_Main(Clone)"));    // the city HUD is hidden
         Assert.Null(GameObject.Find(CENTER + OV + "BtnProving/UpdateState"));
         Assert.True(Go(OV + "BtnTactics").GetComponent<UISprite>().isGrey);     // tactics opens at 22
@@ -79,7 +79,7 @@ public class PveTests
 
         city.OpenPage(UIPageName.Tactics);
         const string P = "UITacticsPanel(Clone)/";
-        Net.RunUntil(() => GameObject.Find(CENTER + P + "Count") is GameObject c && c.GetComponent<UILabel>().text == Language.Get("剩余次数:{0}", 0));
+        TestServer.RunUntil(() => GameObject.Find(CENTER + P + "Count") is GameObject c && c.GetComponent<UILabel>().text == Language.Get("剩余次数:{0}", 0));
         UIInstanceCell[] cells = Go(P + "Table/Scroll/Grid").GetComponentsInChildren<UIInstanceCell>();
         Assert.Equal(new[] { "Fire Tactics", "Water Tactics" }, cells.Select(c => c._instanceName.text));
 
@@ -92,7 +92,7 @@ public class PveTests
         Click(P + "BtnBuy");
         Assert.Equal(Language.Get("今天已经购买{0}次，还可以购买{1}次，是否花费{2}钻石购买一次？", 0, 1, 50), Go("WSMessageBoxPrefab(Clone)/Content/Msg").GetComponent<UILabel>().text);
         Click("WSMessageBoxPrefab(Clone)/Content/Btn1");
-        Net.RunUntil(() => Go(P + "Count").GetComponent<UILabel>().text == Language.Get("剩余次数:{0}", 1));
+        TestServer.RunUntil(() => Go(P + "Count").GetComponent<UILabel>().text == Language.Get("剩余次数:{0}", 1));
         Assert.Contains((int)CMD.TACTICS_BUY_COUNT, server.RequestCmds());
         Assert.Equal(1, Game.getGame()._playerInfo._tacticsInstance._leftAttackCount);
         Assert.Empty(Engine.Exceptions);
@@ -108,7 +108,7 @@ public class PveTests
         server.Answer((int)CMD.PROVING_LIST, list);
 
         city.OpenPage(UIPageName.Proving);
-        Net.RunUntil(() => Game.getGame()._playerInfo._provingInstance._provingList.Count == 1);
+        TestServer.RunUntil(() => Game.getGame()._playerInfo._provingInstance._provingList.Count == 1);
         GameWorld.RunFrames(1);
         const string P = "UIProvingPanel(Clone)/";
         Assert.Equal("Trial of Strength", Go(P + "Cell1/Name").GetComponent<UILabel>().text);
@@ -144,7 +144,7 @@ public class PveTests
         Game.getGame()._playerInfo.UpdateItemsByDropresult(BattleFlowTests.TicketDrop(), true);
 
         city.OpenPage(UIPageName.Proving);
-        Net.RunUntil(() => Game.getGame()._playerInfo._provingInstance._provingList.Count == 1);
+        TestServer.RunUntil(() => Game.getGame()._playerInfo._provingInstance._provingList.Count == 1);
         GameWorld.RunFrames(1);
         Click("UIProvingPanel(Clone)/Cell1");
         Click("UIProvingPopPanel(Clone)/Level1");
@@ -152,7 +152,7 @@ public class PveTests
         server.ClearAnswer((int)CMD.PROVING_LIST);
         server.Answer((int)CMD.PROVING_LIST, list);
         Click("UIInstanceDropPanel(Clone)/Window/BtnWipe");
-        Net.RunUntil(() => Text("UIProvingPopPanel(Clone)/Count") == Language.Get("{0}次", "0"));
+        TestServer.RunUntil(() => Text("UIProvingPopPanel(Clone)/Count") == Language.Get("{0}次", "0"));
         Assert.Equal(22101, server.Request<QuickProvingRequest>((int)CMD.PROVING_STAGE_WIPE).stageId);
         Assert.DoesNotContain((int)CMD.CMD_QUICK_FIGHT, server.RequestCmds());
         Assert.NotNull(GameObject.Find(CENTER + "UITrophyPanel(Clone)"));
@@ -160,10 +160,10 @@ public class PveTests
         Assert.True(Go("UIProvingPopPanel(Clone)/BtnBuy").activeSelf);
 
         Click("UIInstanceDropPanel(Clone)/Window/BtnStart");
-        Net.RunUntil(() => GameObject.Find(CENTER + "UIFormationOperatePanel(Clone)/BtnStart") is GameObject b && b.activeInHierarchy);
+        TestServer.RunUntil(() => GameObject.Find(CENTER + "UIFormationOperatePanel(Clone)/BtnStart") is GameObject b && b.activeInHierarchy);
         Assert.Null(GameObject.Find(CENTER + "UIProvingPopPanel(Clone)"));
         Click("UIFormationOperatePanel(Clone)/BtnStart");
-        Net.RunUntil(() => server.RequestCmds().Contains((int)CMD.PROVING_FIGHT));
+        TestServer.RunUntil(() => server.RequestCmds().Contains((int)CMD.PROVING_FIGHT));
         Assert.Equal(22101, server.Request<ProvingFightStartRequest>((int)CMD.PROVING_FIGHT).provingStageId);
         Assert.Empty(Engine.Exceptions);
     }
@@ -186,7 +186,7 @@ public class PveTests
 
         city.OpenPage(UIPageName.Tactics);
         const string P = "UITacticsPanel(Clone)/";
-        Net.RunUntil(() => GameObject.Find(CENTER + P + "Count") is GameObject c && c.GetComponent<UILabel>().text == Language.Get("剩余次数:{0}", 1));
+        TestServer.RunUntil(() => GameObject.Find(CENTER + P + "Count") is GameObject c && c.GetComponent<UILabel>().text == Language.Get("剩余次数:{0}", 1));
         Assert.True(UICamera.Click(Go(P + "Table/Scroll/Grid").GetComponentInChildren<UIInstanceCell>().gameObject));
         GameWorld.RunFrames(1);
         Click("UITacticsStagePanel(Clone)/Window/Stage1");
@@ -196,7 +196,7 @@ public class PveTests
         Click("UIInstanceDropPanel(Clone)/Window/BtnWipe");
         Assert.Equal(Language.Get("扫荡卷不足，将花费{0}个钻石来完成扫荡{1}次扫荡", 1, 1), Text("WSMessageBoxPrefab(Clone)/Content/Msg"));
         Click("WSMessageBoxPrefab(Clone)/Content/Btn1");
-        Net.RunUntil(() => Game.getGame()._playerInfo._tacticsInstance.IsStageAttackedToday(22101));
+        TestServer.RunUntil(() => Game.getGame()._playerInfo._tacticsInstance.IsStageAttackedToday(22101));
         QuickFightRequest request = server.Request<QuickFightRequest>((int)CMD.CMD_QUICK_FIGHT);
         Assert.Equal((22101, 1, StageType.destroyStage), (request.stageId, request.count, request.stageType));
         Assert.Equal(3, Game.getGame()._playerInfo.GetItemCount(7001));
@@ -219,7 +219,7 @@ public class PveTests
         server.Answer((int)CMD.CMD_HERO_INSTANCE, list);
 
         city.OpenPage(UIPageName.HeroInstance);
-        Net.RunUntil(() => Game.getGame()._playerInfo._heroInstance._heroInstanceList.Count == 1);
+        TestServer.RunUntil(() => Game.getGame()._playerInfo._heroInstance._heroInstanceList.Count == 1);
         UIInstanceCell[] cells = Go("UIInstancePanel(Clone)/Table/Scroll/Grid").GetComponentsInChildren<UIInstanceCell>();
         Assert.Equal(new[] { "Tiger Pass", "Red Cliff" }, cells.Select(c => c._instanceName.text));
 
@@ -233,7 +233,7 @@ public class PveTests
         Click("UIInstancePopPanel(Clone)/BtnBuy");
         Assert.Equal(Language.Get("是否花费{0}钻石购买次数？还可以购买{1}次", "50", "1"), Go("WSMessageBoxPrefab(Clone)/Content/Msg").GetComponent<UILabel>().text);
         Click("WSMessageBoxPrefab(Clone)/Content/Btn1");
-        Net.RunUntil(() => server.RequestCmds().Contains((int)CMD.CMD_HERO_BUY_COUNT));
+        TestServer.RunUntil(() => server.RequestCmds().Contains((int)CMD.CMD_HERO_BUY_COUNT));
         Assert.Equal(22001, server.Request<HeroInstanceCountBuyRequest>((int)CMD.CMD_HERO_BUY_COUNT).stageId);
         Assert.Empty(Engine.Exceptions);
     }
@@ -258,7 +258,7 @@ public class PveTests
 
         Click("UI_RPG_Main(Clone)/Fun/BtnDraw");
         const string T = "UITavernPanel(Clone)/";
-        Net.RunUntil(() => GameObject.Find(CENTER + T + "Card2/Count") is GameObject c && c.GetComponent<UILabel>().text != "");
+        TestServer.RunUntil(() => GameObject.Find(CENTER + T + "Card2/Count") is GameObject c && c.GetComponent<UILabel>().text != "");
         Assert.Equal("[f0c864]" + Language.Get("{0}后免费", "01:02:03") + "[-]", Text(T + "Card2/Count"));
         Assert.Equal("280", Text(T + "Card2/Money"));
         Assert.Equal((Language.Get("免费"), "[f0c864]" + Language.Get("免费次数：{0}", "3/5") + "[-]"), (Text(T + "Card1/Money"), Text(T + "Card1/Count")));
@@ -273,7 +273,7 @@ public class PveTests
 
         Click(T + "Card1");
         Click("UITavernPop(Clone)/Btn1");
-        Net.RunUntil(() => server.RequestCmds().Contains((int)CMD.DRAW_CARD));
+        TestServer.RunUntil(() => server.RequestCmds().Contains((int)CMD.DRAW_CARD));
         Assert.Equal(22001, server.Request<OfficerDrawRequest>((int)CMD.DRAW_CARD).drawId);
         Assert.Empty(Engine.Exceptions);
     }
@@ -297,7 +297,7 @@ public class PveTests
         server.Answer((int)CMD.DRAW_CARD, draw);
 
         Click("UI_RPG_Main(Clone)/Fun/BtnDraw");
-        Net.RunUntil(() => Game.getGame()._playerInfo._holyItemIdList.Count == 2);
+        TestServer.RunUntil(() => Game.getGame()._playerInfo._holyItemIdList.Count == 2);
         Click("UITavernPanel(Clone)/Card3");
         GameWorld.RunFrames(10);
         const string H = "UITavernPopHoly(Clone)/Window/";
@@ -311,7 +311,7 @@ public class PveTests
 
         Game.getGame()._playerInfo._VIP = 2;
         Click(H + "Btn1");
-        Net.RunUntil(() => Object.FindObjectOfType(typeof(UICardShowPanel)) != null);
+        TestServer.RunUntil(() => Object.FindObjectOfType(typeof(UICardShowPanel)) != null);
         Assert.Equal(22005, server.Request<OfficerDrawRequest>((int)CMD.DRAW_CARD).drawId);
         UIDrawResultPanel result = (UIDrawResultPanel)Object.FindObjectOfType(typeof(UIDrawResultPanel));
         Assert.Equal(("Shrine", "450"), (result._title.text, result._costLabel.text));

@@ -17,10 +17,7 @@ public class RulesTests
         GameWorld.RunFrames(2);
     }
 
-    private static string Text(string path)
-    {
-        return Find(path).GetComponent<UILabel>().text;
-    }
+    private static string Text(string path) => CityTests.Text(path);
 
     private static bool Locked(string button)
     {

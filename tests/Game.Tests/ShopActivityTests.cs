@@ -31,7 +31,7 @@ public class ShopActivityTests
         Game.LoadLevel("RPG");
         TestServer.RunUntil(() => Object.FindObjectOfType(typeof(RPGManage)) != null && GameObject.Find(HUD + "BtnFun") != null);
         GameWorld.RunFrames(2);
-        Assert.True(Engine.Exceptions.Count == 0, string.Join("\n----\n", Engine.Exceptions));
+        NoExceptions();
         return server;
     }
 

@@ -38,24 +38,11 @@ public class SocialTests
         TestServer.RunUntil(() => Game.getGame()._playerInfo._societyInfo._baseInfo._name == society.name);
     }
 
-    internal static void Click(string path)
-    {
-        GameObject go = GameObject.Find(path);
-        Assert.True(go != null, "no object " + path);
-        Assert.True(UICamera.Click(go), "click not handled: " + path);
-    }
+    private static void Click(string path) => ShopActivityTests.Click(path);
 
-    internal static string Text(string path)
-    {
-        GameObject go = GameObject.Find(path);
-        Assert.True(go != null, "no object " + path);
-        return go.GetComponent<UILabel>().text;
-    }
+    private static string Text(string path) => ShopActivityTests.Text(path);
 
-    internal static void NoErrors()
-    {
-        Assert.True(Engine.Exceptions.Count == 0, string.Join("\n----\n", Engine.Exceptions));
-    }
+    private static void NoErrors() => ShopActivityTests.NoExceptions();
 
     // J61: the HUD's society button asks the society state (22026); a member gets the hub, which loads the society (22006)
     [Fact]

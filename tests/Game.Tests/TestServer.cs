@@ -168,27 +168,3 @@ public sealed class TestServer : IDisposable
         b[offset + 3] = (byte)value;
     }
 }
-
-// frames of the game socket and the real-time frame runner (kept under this name: other test files use it)
-public static class Net
-{
-    public static void RunUntil(Func<bool> done)
-    {
-        TestServer.RunUntil(done);
-    }
-
-    public static byte[] Frame<T>(int cmd, T message)
-    {
-        return TestServer.Frame(cmd, message);
-    }
-
-    public static byte[] Frame(int cmd, byte[] body)
-    {
-        return TestServer.Frame(cmd, body);
-    }
-
-    public static (int cmd, byte[] body) ReadFrame(Stream stream)
-    {
-        return TestServer.ReadFrame(stream);
-    }
-}
