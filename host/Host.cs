@@ -1,6 +1,7 @@
 // The host: does Unity's part for the game: the Resources and data folders, the scene table, the frame loop, and clicks from the console.
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Threading;
@@ -77,7 +78,7 @@ public static class Host
         input.IsBackground = true;
         input.Start();
 
-        Console.WriteLine("host: data in " + data + "; type an object's path to click it, 'ui' to print the interface, 'quit' to end");
+        Console.WriteLine("host: data in " + data + "; type 'ui' to print the interface, an object's path to click it, or a line of the README's input ('quit' ends)");
         Engine.LoadLevelNow("Default");
         DateTime next = DateTime.UtcNow;
         while (!Engine.QuitRequested)
@@ -86,8 +87,7 @@ public static class Host
             while (lines.TryDequeue(out line))
             {
                 if (line == "quit") return 0;
-                if (line == "ui") Console.Write(Interface());
-                else if (line.Length > 0) Console.WriteLine(Click(FindPath(line)) || Engine.PressGUIButton(line) ? "clicked " + line : "no active object " + line);
+                if (line.Length > 0) Console.Write(Input(line));
             }
             Engine.RunFrame(1f / 30f);
             next = next.AddSeconds(1.0 / 30);
@@ -104,18 +104,146 @@ public static class Host
         return dir;
     }
 
-    /// <summary>The active object at a path "Root/Child/…" (the path the interface print shows).</summary>
+    private static GameObject _held;
+
+    /// <summary>
+    /// One line of a player's input, and what it did: "ui" prints the interface; "PATH" clicks; "PATH = TEXT" types into
+    /// the input field; "press PATH" holds a press on it until "release"; "drag PATH -> PATH" drags a finger from one
+    /// object to the other; "tap PATH" touches a 3D object where the camera that shows it sees it.
+    /// </summary>
+    public static string Input(string line)
+    {
+        if (line == "ui") return Interface();
+        if (line == "release")
+        {
+            bool released = UICamera.Press(_held, false);
+            _held = null;
+            return released ? "released\n" : "nothing held\n";
+        }
+        int eq = line.IndexOf(" = ", StringComparison.Ordinal);
+        int arrow = line.IndexOf(" -> ", StringComparison.Ordinal);
+        bool done;
+        if (line.StartsWith("press ", StringComparison.Ordinal))
+        {
+            GameObject go = FindPath(line.Substring(6));
+            done = UICamera.Press(go, true);
+            if (done) _held = go;
+        }
+        else if (line.StartsWith("tap ", StringComparison.Ordinal)) done = Tap(FindPath(line.Substring(4)));
+        else if (line.StartsWith("drag ", StringComparison.Ordinal) && arrow > 0) done = Drag(FindPath(line.Substring(5, arrow - 5)), FindPath(line.Substring(arrow + 4)));
+        else if (eq > 0) done = Type(FindPath(line.Substring(0, eq)), line.Substring(eq + 3));
+        else done = Click(FindPath(line)) || Engine.PressGUIButton(line);
+        return (done ? "done: " : "no active object: ") + line + "\n";
+    }
+
+    /// <summary>
+    /// The active object at a path "Root/Child/…" as the interface print shows it: the n-th active sibling of one
+    /// name is "Name#n" (n from 2), and a name may hold '/'.
+    /// </summary>
     public static GameObject FindPath(string path)
     {
-        int slash = path.IndexOf('/');
-        string rootName = slash < 0 ? path : path.Substring(0, slash);
-        foreach (GameObject go in Engine.RootObjects())
+        List<Transform> roots = new List<Transform>();
+        foreach (GameObject go in Engine.RootObjects()) roots.Add(go.transform);
+        Transform t = Walk(roots, path);
+        return t == null ? null : t.gameObject;
+    }
+
+    private static Transform Walk(List<Transform> level, string rest)
+    {
+        foreach (KeyValuePair<string, Transform> named in Named(level))
         {
-            if (go.name != rootName || !go.activeInHierarchy) continue;
-            Transform t = slash < 0 ? go.transform : go.transform.Find(path.Substring(slash + 1));
-            if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+            if (rest == named.Key) return named.Value;
+            if (!rest.StartsWith(named.Key + "/", StringComparison.Ordinal)) continue;
+            Transform found = Walk(Children(named.Value), rest.Substring(named.Key.Length + 1));
+            if (found != null) return found;
         }
         return null;
+    }
+
+    // the active objects of one level under the names the interface print gives them
+    private static List<KeyValuePair<string, Transform>> Named(List<Transform> level)
+    {
+        Dictionary<string, int> seen = new Dictionary<string, int>();
+        List<KeyValuePair<string, Transform>> named = new List<KeyValuePair<string, Transform>>();
+        foreach (Transform t in level)
+        {
+            if (!t.gameObject.activeInHierarchy) continue;
+            int n;
+            seen[t.name] = n = seen.TryGetValue(t.name, out n) ? n + 1 : 1;
+            named.Add(new KeyValuePair<string, Transform>(n == 1 ? t.name : t.name + "#" + n, t));
+        }
+        return named;
+    }
+
+    private static List<Transform> Children(Transform t)
+    {
+        List<Transform> children = new List<Transform>();
+        for (int i = 0; i < t.childCount; i++) children.Add(t.GetChild(i));
+        return children;
+    }
+
+    /// <summary>A player's typing into an input field: NGUI's input takes the text as its value and sends its change.</summary>
+    public static bool Type(GameObject go, string text)
+    {
+        UIInput input = go == null ? null : go.GetComponent<UIInput>();
+        if (input == null || !go.activeInHierarchy) return false;
+        input.value = text;
+        return true;
+    }
+
+    /// <summary>
+    /// A touch in the 3D world on the object (FingerGestures' events to the game's FingerEventManage): the finger goes
+    /// down and up where the camera that shows the object sees it, and the tap follows.
+    /// </summary>
+    public static bool Tap(GameObject go)
+    {
+        Vector2 p;
+        if (!ScreenPoint(go, out p)) return false;
+        FingerEventManage.Instance.OnFingerDown(0, p);
+        Engine.RunFrame(1f / 30f);
+        FingerEventManage.Instance.OnFingerUp(0, p, 1f / 30f);
+        FingerEventManage.Instance.OnFingerTap(0, p);
+        return true;
+    }
+
+    /// <summary>A finger pressed on one object and dragged to the other over a few frames, then lifted.</summary>
+    public static bool Drag(GameObject from, GameObject to)
+    {
+        Vector2 a, b;
+        if (!ScreenPoint(from, out a) || !ScreenPoint(to, out b)) return false;
+        const int steps = 10;
+        FingerEventManage.Instance.OnFingerDown(0, a);
+        FingerEventManage.Instance.OnFingerDragBegin(0, a, a);
+        Vector2 last = a;
+        for (int i = 1; i <= steps; i++)
+        {
+            Engine.RunFrame(1f / 30f);
+            Vector2 p = new Vector2(a.x + (b.x - a.x) * i / steps, a.y + (b.y - a.y) * i / steps);
+            FingerEventManage.Instance.OnFingerDragMove(0, p, p - last);
+            last = p;
+        }
+        FingerEventManage.Instance.OnFingerDragEnd(0, b);
+        FingerEventManage.Instance.OnFingerUp(0, b, (steps + 1) / 30f);
+        return true;
+    }
+
+    // where the object shows on the screen: through the nearest-drawn enabled 3D camera (not an NGUI event camera)
+    // whose culling mask holds the object's layer and that has it in view
+    private static bool ScreenPoint(GameObject go, out Vector2 point)
+    {
+        point = Vector2.zero;
+        if (go == null || !go.activeInHierarchy) return false;
+        Camera best = null;
+        foreach (Camera c in Camera.allCameras)
+        {
+            Vector3 v = c.WorldToViewportPoint(go.transform.position);
+            bool inView = v.z > 0f && v.x >= 0f && v.x <= 1f && v.y >= 0f && v.y <= 1f;
+            if (inView && c.GetComponent<UICamera>() == null && (c.cullingMask & (1 << go.layer)) != 0 && (best == null || c.depth > best.depth)) best = c;
+        }
+        if (best == null) return false;
+        Vector3 s = best.WorldToScreenPoint(go.transform.position);
+        point = new Vector2(s.x, s.y);
+        return true;
     }
 
     /// <summary>A touch on the object: NGUI's camera sends it the click; a uGUI button calls its listeners.</summary>
@@ -127,13 +255,18 @@ public static class Host
         return true;
     }
 
-    /// <summary>The active interface: each active object with a label text or a click receiver, by its path.</summary>
+    /// <summary>
+    /// The active interface: each active object with a label text, a click receiver ([click]), an input field ([input])
+    /// or a collider in the 3D world ([tap]), by its path.
+    /// </summary>
     public static string Interface()
     {
         StringBuilder sb = new StringBuilder();
-        foreach (GameObject go in Engine.RootObjects())
+        List<Transform> roots = new List<Transform>();
+        foreach (GameObject go in Engine.RootObjects()) roots.Add(go.transform);
+        foreach (KeyValuePair<string, Transform> root in Named(roots))
         {
-            Describe(go.transform, go.name, sb);
+            Describe(root.Value, root.Key, sb);
         }
         // the buttons an OnGUI script (a debug screen) drew in the last frame: type the label to press one
         foreach (string label in Engine.GUIButtons)
@@ -145,7 +278,6 @@ public static class Host
 
     private static void Describe(Transform t, string path, StringBuilder sb)
     {
-        if (!t.gameObject.activeInHierarchy) return;
         UILabel label = t.GetComponent<UILabel>();
         UnityEngine.UI.Text uguiText = t.GetComponent<UnityEngine.UI.Text>();
         bool clickable = t.GetComponent<UnityEngine.UI.Button>() != null;
@@ -157,13 +289,15 @@ public static class Host
                 clickable = true;
             }
         }
-        string text = label != null && label.enabled ? label.text : uguiText != null ? uguiText.text : null;
+        Collider collider = t.GetComponent<Collider>();
+        UIInput input = t.GetComponent<UIInput>();
+        string kind = clickable ? " [click]" : input != null ? " [input]" : collider != null && collider.enabled ? " [tap]" : "";
+        string text = label != null && label.enabled ? label.text : uguiText != null ? uguiText.text : input != null ? input.value : null;
         text = string.IsNullOrEmpty(text) ? "" : " \"" + text.Replace("\n", "\\n") + "\"";
-        if (clickable || text.Length > 0) sb.AppendLine(path + (clickable ? " [click]" : "") + text);
-        for (int i = 0; i < t.childCount; i++)
+        if (kind.Length > 0 || text.Length > 0) sb.AppendLine(path + kind + text);
+        foreach (KeyValuePair<string, Transform> child in Named(Children(t)))
         {
-            Transform child = t.GetChild(i);
-            Describe(child, path + "/" + child.name, sb);
+            Describe(child.Value, path + "/" + child.Key, sb);
         }
     }
 }

@@ -6,12 +6,6 @@ public class UICamera : MonoBehaviour
     /// <summary>Where the last click landed (the clicked object's world position).</summary>
     public static RaycastHit lastHit;
 
-    /// <summary>Object under the last click / press.</summary>
-    public static GameObject hoveredObject;
-
-    /// <summary>Object being pressed (null outside of a press).</summary>
-    public static GameObject pressedObject;
-
     /// <summary>
     /// Clicks the object as a touch on it would: "OnPress"(true), "OnPress"(false), then "OnClick" go to the
     /// object's scripts. Returns false (and does nothing) when the object is missing, inactive, or its collider is disabled.
@@ -41,7 +35,6 @@ public class UICamera : MonoBehaviour
             return false;
         }
         SetHit(go);
-        pressedObject = pressed ? go : null;
         Notify(go, "OnPress", pressed);
         return true;
     }
@@ -76,7 +69,6 @@ public class UICamera : MonoBehaviour
 
     private static void SetHit(GameObject go)
     {
-        hoveredObject = go;
         RaycastHit hit = new RaycastHit();
         hit.point = go.transform.position;
         lastHit = hit;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: cameras, animation, audio, rendering, navigation, input, screen, device and platform bridges; they keep and return the values set (no rendering, physics or sound)
+// Stand-in for the Unity engine: cameras, animation, audio, rendering, navigation, input, screen, device and platform bridges; they keep and return the values set (no rendering, physics engine or sound; rays hit the colliders' boxes)
 using System;
 using System.Collections.Generic;
 
@@ -420,11 +420,39 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
+
+        // the collider's box in its object's own space
+        internal virtual Bounds LocalBox { get { return new Bounds(Vector3.zero, Vector3.one); } }
+
+        // where the ray enters the box (its distance along the ray), or false
+        internal bool Intersect(Ray ray, out float distance)
+        {
+            Vector3 o = transform.InverseTransformPoint(ray.origin);
+            Vector3 d = transform.InverseTransformPoint(ray.origin + ray.direction) - o;
+            Bounds box = LocalBox;
+            float near = 0f, far = float.MaxValue;
+            for (int i = 0; i < 3; i++)
+            {
+                float min = box.min[i], max = box.max[i];
+                if (Math.Abs(d[i]) < 1e-9f)
+                {
+                    if (o[i] < min || o[i] > max) { distance = 0f; return false; }
+                    continue;
+                }
+                float t1 = (min - o[i]) / d[i], t2 = (max - o[i]) / d[i];
+                near = Math.Max(near, Math.Min(t1, t2));
+                far = Math.Min(far, Math.Max(t1, t2));
+            }
+            distance = near;
+            return near <= far;
+        }
     }
 
     public class BoxCollider : Collider
     {
         public Vector3 size = Vector3.one;
+
+        internal override Bounds LocalBox { get { return new Bounds(Vector3.zero, size); } }
     }
 
     public class CharacterController : Collider
@@ -432,6 +460,8 @@ namespace UnityEngine
         public Vector3 center;
         public float height = 2f;
         public float radius = 0.5f;
+
+        internal override Bounds LocalBox { get { return new Bounds(center, new Vector3(radius * 2f, height, radius * 2f)); } }
     }
 
     public class ControllerColliderHit
@@ -445,10 +475,28 @@ namespace UnityEngine
         public Vector3 point;
     }
 
-    // no physics: rays hit nothing
+    // no physics engine: a ray hits the nearest enabled collider of an active object whose box it crosses
+    // (the "Ignore Raycast" layer left out, as Unity's default mask does)
     public static class Physics
     {
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
+        {
+            hitInfo = new RaycastHit();
+            float best = float.MaxValue;
+            foreach (Object o in Engine.FindObjects(typeof(Collider)))
+            {
+                Collider c = (Collider)o;
+                float distance;
+                if (c.enabled && c.gameObject.layer != 2 && c.Intersect(ray, out distance) && distance < best)
+                {
+                    best = distance;
+                    hitInfo.collider = c;
+                    hitInfo.point = ray.GetPoint(distance);
+                }
+            }
+            return hitInfo.collider != null;
+        }
+
         public static void IgnoreLayerCollision(int layer1, int layer2) { }
     }
 

@@ -196,14 +196,15 @@ public class BattleFlowTests : IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J49: a hero instance stage already won offers the sweep: with a ticket it asks for a quick fight (5005) of the hero stage,
-    // shows the loot and asks the instances again (5003), whose answer shows the attempts left; "fight" then goes through
-    // the formation and asks to fight that hero stage (2003)
+    // J49: the second instance of the list (its cell as the interface prints it): its stage already won offers the sweep: with
+    // a ticket it asks for a quick fight (5005) of that hero stage, shows the loot and asks the instances again (5003), whose
+    // answer shows the attempts left; "fight" then goes through the formation and asks to fight that hero stage (2003)
     [Fact]
     public void HeroInstanceStageSweepsThenFightsThroughTheFormation()
     {
         AllHeroInstanceResponse list = new AllHeroInstanceResponse { messageResponse = CityTests.Ok() };
-        list.heroInstanceInfos.Add(new HeroInstanceInfo { heroInstanceId = 22001, currentCount = 1, heroStageIds = { 22101 } });
+        list.heroInstanceInfos.Add(new HeroInstanceInfo { heroInstanceId = 22001, currentCount = 3, heroStageIds = { 22101 } });
+        list.heroInstanceInfos.Add(new HeroInstanceInfo { heroInstanceId = 22002, currentCount = 1, heroStageIds = { 22102 } });
         _server.Answer((int)CMD.CMD_HERO_INSTANCE, list);
         QuickFightResponse swept = new QuickFightResponse { messageResponse = CityTests.Ok() };
         swept.dropResults.Add(new DropResult());
@@ -212,23 +213,23 @@ public class BattleFlowTests : IDisposable
         FightStartResponse fight = new FightStartResponse { messageResponse = CityTests.Ok(), timeLimit = 90 };
         Fighters(fight.fightUnits, fight.targetFightUnits);
         _server.Answer((int)CMD.CMD_PVE_START, fight);
-        RPGManage city = CityWithGeneral(8);
+        RPGManage city = CityWithGeneral(40);
         Game.getGame()._playerInfo._dailyStrength = 30;
         Game.getGame()._playerInfo.UpdateItemsByDropresult(TicketDrop(), true);
 
         city.OpenPage(UIPageName.HeroInstance);
-        TestServer.RunUntil(() => Game.getGame()._playerInfo._heroInstance._heroInstanceList.Count == 1);
-        Assert.True(UICamera.Click(Find("UIInstancePanel(Clone)/Table/Scroll/Grid").GetComponentInChildren<UIInstanceCell>().gameObject));
+        TestServer.RunUntil(() => Game.getGame()._playerInfo._heroInstance._heroInstanceList.Count == 2);
+        Assert.True(Host.Click(Host.FindPath(CENTER + "UIInstancePanel(Clone)/Table/Scroll/Grid/UIInstanceCell(Clone)#2")));
         GameWorld.RunFrames(1);
         Click("UIInstancePopPanel(Clone)/Level1");
         Assert.Equal("x1", Find("UIInstanceDropPanel(Clone)/Window/WipeItem/Count").GetComponent<UILabel>().text);
-        list.heroInstanceInfos[0].currentCount = 2;
+        list.heroInstanceInfos[1].currentCount = 2;
         _server.ClearAnswer((int)CMD.CMD_HERO_INSTANCE);
         _server.Answer((int)CMD.CMD_HERO_INSTANCE, list);
         Click("UIInstanceDropPanel(Clone)/Window/BtnWipe");
         TestServer.RunUntil(() => Find("UIInstancePopPanel(Clone)/Count").GetComponent<UILabel>().text == Language.Get("{0}次", "1"));
         QuickFightRequest request = _server.Request<QuickFightRequest>((int)CMD.CMD_QUICK_FIGHT);
-        Assert.Equal((22101, 1, StageType.heroStage), (request.stageId, request.count, request.stageType));
+        Assert.Equal((22102, 1, StageType.heroStage), (request.stageId, request.count, request.stageType));
         Assert.NotNull(Find("UITrophyPanel(Clone)"));
         Assert.Equal(2, Game.getGame()._playerInfo.GetItemCount(7001));
 
@@ -238,7 +239,7 @@ public class BattleFlowTests : IDisposable
         Click("UIFormationOperatePanel(Clone)/BtnStart");
         TestServer.RunUntil(() => _server.RequestCmds().Contains((int)CMD.CMD_PVE_START));
         FightStartRequest start = _server.Request<FightStartRequest>((int)CMD.CMD_PVE_START);
-        Assert.Equal((22101, StageType.heroStage), (start.stageId, start.stageType));
+        Assert.Equal((22102, StageType.heroStage), (start.stageId, start.stageType));
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -301,6 +302,19 @@ public class BattleFlowTests : IDisposable
         GameWorld.RunFrames(1);
         Assert.Null(Find("UI_Guide_Formation(Clone)"));
         Assert.Equal("Drag Zhao Yun to the front.", Find("UI_Guide_Formation_First(Clone)/Label").GetComponent<UILabel>().text);
+
+        // the player drags the pointed model onto the pointed cell: it stands there, the operate panel shows, and the fight starts
+        UIBattleFormation formation = (UIBattleFormation)Object.FindObjectOfType(typeof(UIBattleFormation));
+        PGGuideDragInfo drag = formation._guideDragInfo;
+        GameObject model = drag._targetUnit._model;
+        GameObject box = formation._ownParent.transform.Find("box_" + (int)drag._targetPos.x + "_" + (int)drag._targetPos.y).gameObject;
+        Assert.NotEqual(box.transform.position, model.transform.position);
+        Assert.True(Host.Drag(model, box));
+        TestServer.RunUntil(() => Find("UIFormationOperatePanel(Clone)/BtnStart") is GameObject b && b.activeInHierarchy);
+        Assert.Equal(box.transform.position, model.transform.position);
+        Click("UIFormationOperatePanel(Clone)/BtnStart");
+        TestServer.RunUntil(() => _server.RequestCmds().Contains((int)CMD.CMD_PVE_START));
+        Assert.Equal(103, _server.Request<FightStartRequest>((int)CMD.CMD_PVE_START).stageId);
         Assert.Empty(Engine.Exceptions);
     }
 

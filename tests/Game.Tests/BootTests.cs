@@ -206,7 +206,7 @@ public class BootTests : IDisposable
     {
         foreach ((string input, string text) in fields)
         {
-            Find(window + input).GetComponent<UIInput>().value = text;
+            Assert.True(Host.Type(Find(window + input).gameObject, text));
         }
     }
 

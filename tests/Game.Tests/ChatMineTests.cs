@@ -41,7 +41,7 @@ public class ChatMineTests
         GameWorld.RunFrames(1);
         Assert.Equal("btn_tab_select", GameObject.Find(CHAT + "BtnWorld/Background").GetComponent<UISprite>().spriteName);
         UIInput input = GameObject.Find(CHAT + "Input/Field").GetComponent<UIInput>();
-        input.value = "Hello";
+        Assert.True(Host.Type(input.gameObject, "Hello"));
         Assert.Equal("5/150", Text(CHAT + "Input/WordCount"));
         Click(CHAT + "Input/BtnSend");
 
@@ -55,7 +55,7 @@ public class ChatMineTests
         Assert.Equal("Hi brother", cells[0]._content.text);
 
         // the same player again at once: refused on this side with a system line, nothing sent
-        input.value = "Hello again";
+        Assert.True(Host.Type(input.gameObject, "Hello again"));
         Click(CHAT + "Input/BtnSend");
         GameWorld.RunFrames(2);
         Assert.Single(server.RequestCmds().Where(c => c == (int)CMD.CHANNEL_SEND_CHAT));

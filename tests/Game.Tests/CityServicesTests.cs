@@ -201,7 +201,7 @@ public class CityServicesTests
             Assert.Matches("^(Zhao|Liu|Sun)(Yun|Bei|Ming)$", input.value);
             Assert.False(Center(PANEL + "BtnCancel").activeSelf);
 
-            input.value = "Cao Cao";
+            Assert.True(Host.Type(input.gameObject, "Cao Cao"));
             Click(Center(PANEL + "BtnSure"));
             Assert.Equal(Language.Get("昵称不能为空或者包含空格"), ((WSMessageDlg)Object.FindObjectOfType(typeof(WSMessageDlg)))._lbMsg.text);
 

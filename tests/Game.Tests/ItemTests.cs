@@ -239,9 +239,9 @@ public class ItemTests
         UIExplore explore = (UIExplore)Object.FindObjectOfType(typeof(UIExplore));
         Assert.Equal((true, false), (explore._platformList[1]._iceAnim.activeSelf, explore._platformList[1]._iceStatic.activeSelf));
         Assert.True(explore._platformList[2]._iceStatic.activeSelf);
-        explore._platformList[2].HandleClick();     // a tap: what the explore camera's ray hands the stage it hits
+        Assert.True(Host.Tap(explore._platformList[2].gameObject));     // the explore camera's ray hands the stage it hits
         Assert.Equal(Language.Get("你必须先战胜上一关哦"), Text("WSMessageDlgPrefab(Clone)/Content/Msg"));
-        explore._platformList[1].HandleClick();
+        Assert.True(Host.Tap(explore._platformList[1].gameObject));
         Assert.Equal("Lv.20 Bandit 2", Text("UI_Explore_Stage_Detail(Clone)/Window/Intro"));
         Click("UI_Explore_Stage_Detail(Clone)/Window/BtnFight");
         TestServer.RunUntil(() => server.RequestCmds().Contains((int)CMD.EXPLORE_GET_FORMATION));

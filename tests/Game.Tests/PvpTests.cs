@@ -259,8 +259,9 @@ public class PvpTests
         Assert.Equal("1/3", cells[1]._labelCount.text);
         Assert.Equal("btn_tab_select", Find("UIMissionPanel(Clone)/BtnDaily/Background").GetComponent<UISprite>().spriteName);
 
-        Assert.True(UICamera.Click(cells[1].gameObject));     // not finished: nothing to claim
-        Assert.True(UICamera.Click(cells[0].gameObject));
+        // the cells as the interface prints them (InstanceCellPool names each by its prefab path)
+        Assert.True(Host.Click(Host.FindPath(CENTER + GRID + "/EmptyCell_1//package_UI/Mission/UIMissionCell")));     // not finished: nothing to claim
+        Assert.True(Host.Click(Host.FindPath(CENTER + GRID + "/EmptyCell_0//package_UI/Mission/UIMissionCell")));
         TestServer.RunUntil(() => GameObject.Find(CENTER + "UIAwardPanel(Clone)") != null);
         Assert.Single(server.RequestCmds().FindAll(c => c == (int)CMD.MISSION_DAILY_REWARD));
         Assert.Equal(24001, server.Request<DailyMissionAwardRequest>((int)CMD.MISSION_DAILY_REWARD).missionId);
@@ -300,8 +301,9 @@ public class PvpTests
         Assert.Equal(new[] { "First steps", "Veteran" }, System.Array.ConvertAll(cells, c => c._labelTitle.text));
         Assert.Equal(("bg_wancheng", true, "31/40"), (cells[0]._spBg.spriteName, cells[0]._reward.activeSelf, cells[1]._labelCount.text));
 
-        Assert.True(UICamera.Click(cells[1].gameObject));     // not finished: nothing to claim
-        Assert.True(UICamera.Click(cells[0].gameObject));
+        // the cells as the interface prints them (InstanceCellPool names each by its prefab path)
+        Assert.True(Host.Click(Host.FindPath(CENTER + GRID + "/EmptyCell_1//package_UI/Mission/UIMissionCell")));     // not finished: nothing to claim
+        Assert.True(Host.Click(Host.FindPath(CENTER + GRID + "/EmptyCell_0//package_UI/Mission/UIMissionCell")));
         TestServer.RunUntil(() => GameObject.Find(CENTER + "UIAwardPanel(Clone)") != null);
         Assert.Single(server.RequestCmds().FindAll(c => c == (int)CMD.ACHIEVEMENT_REWARD));
         Assert.Equal(46001, server.Request<GetAchievementRewardRequest>((int)CMD.ACHIEVEMENT_REWARD).achievement);

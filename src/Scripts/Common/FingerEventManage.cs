@@ -49,6 +49,26 @@ public class FingerEventManage : MonoBehaviour
         _events.Remove(e);
     }
 
+    // the gestures of the touch screen (FingerGestures' events), each handed on until a receiver takes it
+    public bool OnFingerDown(int finger, Vector2 pos) { return Dispatch(e => e.OnFingerDown(finger, pos)); }
+    public bool OnFingerUp(int finger, Vector2 pos, float timeHeldDown) { return Dispatch(e => e.OnFingerUp(finger, pos, timeHeldDown)); }
+    public bool OnFingerTap(int finger, Vector2 pos) { return Dispatch(e => e.OnFingerTap(finger, pos, 1)) | Dispatch(e => e.OnTap(pos, 1)); }
+    public bool OnFingerDragBegin(int finger, Vector2 pos, Vector2 startPos) { return Dispatch(e => e.OnFingerDragBegin(finger, pos, startPos)) | Dispatch(e => e.OnDragBegin(pos, startPos)); }
+    public bool OnFingerDragMove(int finger, Vector2 pos, Vector2 delta) { return Dispatch(e => e.OnFingerDragMove(finger, pos, delta)) | Dispatch(e => e.OnDragMove(pos, delta)); }
+    public bool OnFingerDragEnd(int finger, Vector2 pos) { return Dispatch(e => e.OnFingerDragEnd(finger, pos)) | Dispatch(e => e.OnDragEnd(pos)); }
+
+    private bool Dispatch(System.Func<FingerEvent, bool> gesture)
+    {
+        foreach (FingerEvent e in _events.ToArray())
+        {
+            if (e != null && e.enabled && e.gameObject.activeInHierarchy && gesture(e))
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
     void OnApplicationQuit()
     {
         IsDestroying = true;
