@@ -225,6 +225,40 @@ public class ActivityTests
         Assert.Equal(Language.Get("再充值{0}钻石可领取", 40), Assert.Single(rows)._labelTitle.text);
         NoExceptions();
     }
+    // J83: the city asks for the online reward (23019): the HUD's chest counts down to the answer's time; held, it shows
+    // the reward's drops (p_online's drop); once the time is out a tap takes it (23020): the award pops up, the items join
+    // the bag and the chest asks again and counts down to the next reward
+    [Fact]
+    public void OnlineChestCountsDownShowsItsDropsAndTakesTheRewardForTheNextOne()
+    {
+        using TestServer server = EnterCity(answers: s => s.Answer((int)CMD.ACTIVITY_ONLINE_CHECK, new ActivityOnlineResponse { messageResponse = Ok(), curId = 1, endTime = Game.getGame().getTimeTag() + 60000 }));
+        const string CHEST = HUD + "Activity/Online";
+        TestServer.RunUntil(() => GameObject.Find(CHEST) != null);
+        UIActivityOnline chest = Find(CHEST).GetComponent<UIActivityOnline>();
+        Assert.Equal(("01:00", false), (chest._labelTime.text, chest._tip.activeSelf));
+
+        Assert.True(UICamera.Press(chest.gameObject, true));
+        const string POP = CHEST + "/UI_Activity_Online_Pop(Clone)/Cells/";
+        Assert.Equal(("x100", "x1"), (Text(POP + "Cell1/Count"), Text(POP + "Cell2/Count")));
+        Assert.Null(GameObject.Find(POP + "Cell3"));
+        UICamera.Press(chest.gameObject, false);
+        GameWorld.RunFrames(1);
+        Assert.Null(GameObject.Find(POP));
+
+        GameWorld.RunUntil(() => chest._tip.activeSelf, 70, 1f);
+        Assert.Equal(("", false), (chest._labelTime.text, chest._timeObj.activeSelf));
+        ActivityOnlineAwardResponse award = new ActivityOnlineAwardResponse { messageResponse = Ok(), dropResult = new DropResult() };
+        award.dropResult.itemInfos.Add(new ItemInfo { itemDataId = 7001, num = 1 });
+        server.Answer((int)CMD.ACTIVITY_ONLINE_GET, award);
+        server.ClearAnswer((int)CMD.ACTIVITY_ONLINE_CHECK);
+        server.Answer((int)CMD.ACTIVITY_ONLINE_CHECK, new ActivityOnlineResponse { messageResponse = Ok(), curId = 2, endTime = Game.getGame().getTimeTag() + 600000 });
+        Click(CHEST);
+        TestServer.RunUntil(() => chest._labelTime.text == "10:00");
+        Assert.Equal(1, server.Request<ActivityOnlineAwardRequest>((int)CMD.ACTIVITY_ONLINE_GET).id);
+        Assert.Equal(Language.Get("在线豪礼"), Text(CENTER + "UIAwardPanel(Clone)/Window/Title"));
+        Assert.Equal((1, false), (Game.getGame()._playerInfo.GetItemCount(7001), chest._tip.activeSelf));
+        NoExceptions();
+    }
     // J81: the carnival's mission tab (23013's missions of the day, p_seven_achievement) lists the reached ones first; an
     // unreached one takes no click, a reached one is taken (23016) and leaves the list; the half-price tab buys the day's
     // pack after the diamond confirm (23015): the price is paid and the button reads "bought"

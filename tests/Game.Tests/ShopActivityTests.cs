@@ -12,10 +12,11 @@ public class ShopActivityTests
     internal const string HUD = CENTER + "UI_RPG_Main(Clone)/";
 
     // The city of a logged-in player, connected to a test server (config, static data and player info as the start loads them)
-    internal static TestServer EnterCity(int level = 20, long diamond = 0, int vip = 0)
+    internal static TestServer EnterCity(int level = 20, long diamond = 0, int vip = 0, System.Action<TestServer> answers = null)
     {
         GameWorld.Reset();
         TestServer server = new TestServer();
+        answers?.Invoke(server);    // answers to the requests the city sends as it starts
         server.Connect();
         LCClientConfig.Instance._clientConfig._isAppleCheck = false;    // as the client config (client_config.xml) sets it
         Receive(CMD.CMD_LOGIN, new LoginResponse { messageResponse = new MessageResponse(), roleId = 7 });

@@ -157,6 +157,7 @@ public class RPGManage : MonoBehaviour
             _uiScript.SetRpgManage(this);
             _uiScript.Init();
             _uiScript.UpdateGuide();    // the feature buttons locked by the player's level (Show only updates them when the HUD comes back)
+            Game.getGame().SendActivityOnlineCheck();    // the online reward's chest (answer 23019)
         }
 
         if (_playerDataScript == null)
@@ -483,6 +484,7 @@ public class RPGManage : MonoBehaviour
             _uiScript.updateHeadUI();
             _uiScript.updateMissionUI();
             _uiScript.UpdateFirstCharge();
+            _uiScript.UpdateActivityOnline();
             _uiScript.UpdateArmyIconState(Game.getGame()._playerInfo.CheckGeneralChipCompose());
         }
         if (_playerDataScript != null)

@@ -333,6 +333,60 @@ namespace ixteTro
     { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
   }
 
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"ActivityOnlineResponse")]
+  public partial class ActivityOnlineResponse : global::ProtoBuf.IExtensible
+  {
+    private MessageResponse _messageResponse;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"messageResponse", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public MessageResponse messageResponse
+    {
+      get { return _messageResponse; }
+      set { _messageResponse = value; }
+    }
+    private int _curId;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"curId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int curId
+    {
+      get { return _curId; }
+      set { _curId = value; }
+    }
+    private long _endTime;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name = @"endTime", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(long))]
+    public long endTime
+    {
+      get { return _endTime; }
+      set { _endTime = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+    { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"ActivityOnlineAwardResponse")]
+  public partial class ActivityOnlineAwardResponse : global::ProtoBuf.IExtensible
+  {
+    private MessageResponse _messageResponse;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = true, Name = @"messageResponse", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public MessageResponse messageResponse
+    {
+      get { return _messageResponse; }
+      set { _messageResponse = value; }
+    }
+    private DropResult _dropResult;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"dropResult", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public DropResult dropResult
+    {
+      get { return _dropResult; }
+      set { _dropResult = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+    { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+
   [global::System.Serializable, global::ProtoBuf.ProtoContract(Name = @"ActivitySocietyBuffRequest")]
   public partial class ActivitySocietyBuffRequest : global::ProtoBuf.IExtensible
   {

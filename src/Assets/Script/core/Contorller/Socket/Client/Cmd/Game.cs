@@ -2113,6 +2113,41 @@ public partial class Game : SocketClassListener
                     }
                 }
                 break;
+
+            case CMD.ACTIVITY_ONLINE_CHECK:
+                {
+                    ActivityOnlineResponse resp = Serializer.Deserialize<ActivityOnlineResponse>(BytesToStream(data));
+                    DebugPort(CMD.ACTIVITY_ONLINE_CHECK, resp);
+                    RPGManageUIScript hud = _rpgDelegate._uiScript;
+                    if (resp.messageResponse.state == 0 && resp.curId > 0)
+                    {
+                        hud.InitActivityOnline(resp.endTime, resp.curId);
+                    }
+                    else
+                    {
+                        // no online reward left
+                        hud.ShowOneTimeActivity(hud._activityOnline.gameObject, false);
+                    }
+                }
+                break;
+
+            case CMD.ACTIVITY_ONLINE_GET:
+                {
+                    ActivityOnlineAwardResponse resp = Serializer.Deserialize<ActivityOnlineAwardResponse>(BytesToStream(data));
+                    DebugPort(CMD.ACTIVITY_ONLINE_GET, resp);
+                    if (resp.messageResponse.state == 0)
+                    {
+                        _playerInfo.UpdateItemsByDropresult(resp.dropResult, true);
+                        ShowAwardUI(Tools.Language.Get("在线豪礼"), resp.dropResult);
+                        // the server names the next reward and its time
+                        SendActivityOnlineCheck();
+                    }
+                    else
+                    {
+                        WSMessageDlg.DoModal(resp.messageResponse.msg);
+                    }
+                }
+                break;
             #endregion
 
             #region 副本状态
