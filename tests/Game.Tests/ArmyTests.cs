@@ -59,7 +59,8 @@ public class ArmyTests
     }
 
     // J33: the star button opens star-up at the step limit (star-up button, the talent it opens, its cost); star-up
-    // sends 3020, spends the stone and chips, and asks 3002 for the general, whose new star the army page takes
+    // sends 3020, spends the stone and chips, and asks 3002 for the general, whose new star the army page takes; the
+    // page closes
     [Fact]
     public void StarUpSpendsTheCostAndReloadsTheGeneral()
     {
@@ -94,6 +95,13 @@ public class ArmyTests
         Assert.Equal(601L, server.Request<OneCardRequest>((int)CMD.CMD_ONE_CARD).officerId);
         PlayerInfo player = Game.getGame()._playerInfo;
         Assert.Equal((0, 2), (player.GetCItemInfoByItemId(7001)?._count ?? 0, player.GetCItemInfoByItemId(21101)._count));
+
+        // the close button leaves the star page for the army page
+        Assert.True(UICamera.Click(Find(STAR + "BtnClose").gameObject));
+        GameWorld.RunFrames(1);
+        Assert.Null(Object.FindObjectOfType(typeof(UIGeneralsUpgradeStar)));
+        Assert.True(Find("UI_Army_Manage(Clone)").gameObject.activeInHierarchy);
+        ShopActivityTests.NoExceptions();
     }
 
     // J32: the team button opens the team editor: an idle general takes the first free place, a second general of the same
@@ -147,7 +155,7 @@ public class ArmyTests
         EquipTests.Click("UI_Army_Manage(Clone)/Main/Content/BtnAdvance");
         GameWorld.RunFrames(10);
         const string Q = "UI_Up_Quality(Clone)/Window/";
-        Assert.Equal(("Ma Chao+1", "112", "137"), (Text(Q + "After/Name"), Text(Q + "Pre/Force"), Text(Q + "After/Force")));
+        Assert.Equal(("Ma Chao+1", "112", "144"), (Text(Q + "After/Name"), Text(Q + "Pre/Force"), Text(Q + "After/Force")));   // + Iron Cavalry's 5%
         Assert.Equal((Global.Red("8/10"), Global.Green("5/5"), Global.Green(2000)), (Text(Q + "Cost/Chip"), Text(Q + "Cost/Soul"), Text(Q + "Cost/Money")));
 
         EquipTests.Click(Q + "BtnOk");
@@ -164,7 +172,8 @@ public class ArmyTests
         ShopActivityTests.NoExceptions();
     }
 
-    // J38: a general's three values add quality, level, star, the friend bonus of a named retainer and a morale retainer
+    // J38: a general's skill follows his quality; his three values add quality, level, star, talents, the friend bonus of a
+    // named retainer and a morale retainer
     [Fact]
     public void GeneralValueAddsQualityLevelStarAndRetainers()
     {
@@ -174,11 +183,13 @@ public class ArmyTests
             new OfficerInfo { officerId = 502, dataId = 102, level = 1, state = OfficerState.ACCOMPANY, retainerPosition = 1, retainerType = RetainerType.FORCE, qLevel = OfficerQualityLevel.NORMAL },
             new OfficerInfo { officerId = 503, dataId = 103, level = 1, state = OfficerState.ACCOMPANY, retainerPosition = 1, retainerType = RetainerType.MORALE, qLevel = OfficerQualityLevel.GUI });
 
-        PGValueInfo value = Game.getGame()._playerInfo.GetGeneralWithGID(501).GetValue();
+        GeneralInfo general = Game.getGame()._playerInfo.GetGeneralWithGID(501);
+        PGValueInfo value = general.GetValue();
+        Assert.Equal(("Dragon Strike", 1002), (general.ActiveSikll._name, general.ActiveSikll._id));   // his skill at ZHEN (id + 1)
 
-        // force 80 + 60% (a 3-star general at ZHEN) + 11 levels x3 + 2% (star 1, step 1) = 162.6, and Guan Yu, the named
-        // force friend, gives 10% + 5% of his 90; intellect 50 + 30 + 11 + 1 with no retainer; morale 150 (GUI) + 10
-        Assert.Equal(176.1f, value._force, 3);
+        // force 80 + 60% (a 3-star general at ZHEN) + 11 levels x3 + 2% (star 1, step 1) = 162.6, + 10% of it from Courage
+        // (p_talent_skill: his rank's talent and star 1's), and Guan Yu, the named force friend, gives 10% + 5% of his 90; intellect 50 + 30 + 11 + 1 with no retainer; morale 150 (GUI) + 10
+        Assert.Equal(192.36f, value._force, 3);
         Assert.Equal(92f, value._intellect, 3);
         Assert.Equal(119.2f, value._troops, 3);
         Assert.Equal(160f, value._morale, 3);

@@ -48,7 +48,9 @@ public class BattleTests : IDisposable
     }
 
     // Rule: a skill of target type "enemies around me" (SELF_ENEMY) with radius 30 marks the enemies within 30 of the
-    // general while its cell is pressed, not those further; letting go releases it to the server (2010)
+    // general while its cell is pressed, not those further; letting go releases it to the server (2010), whose answer
+    // plays the skill (the model's "skill" clip, package_General_Ani): when it ends the client says so (2022), and the
+    // server's pause end (2011) runs the fight on
     [Fact]
     public void PressingAReadySkillMarksTheEnemiesWithinItsRadiusAndReleasesIt()
     {
@@ -56,6 +58,10 @@ public class BattleTests : IDisposable
         var blow = new BuffStartResponse();
         blow.fightBuffInfos.Add(new FightBuffInfo { officerId = 1, targetOfficerId = 2, buffType = ixteTro.BuffType.force, buffValue = 1, currentSpeed = 3, currentMorale = 100 });
         _server.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, blow, (int)CMD.CMD_BUFF_START);
+        ReleaseBuffResponse released = new ReleaseBuffResponse { messageResponse = new MessageResponse(), officerId = 1 };
+        released.targetOfficerIds.Add(2);
+        _server.Answer((int)CMD.CMD_RELEASE_BUFF, released);
+        _server.Answer((int)CMD.CMD_END_PAUSE, new PauseEndResponse(), (int)CMD.CMD_PAUSE_END);
         BattleManage battle = StartStageFight(TwoUnitStage);
         GeneralManage self = battle.FindGeneralManage(1);
         GeneralManage near = battle.FindGeneralManage(2);
@@ -72,6 +78,8 @@ public class BattleTests : IDisposable
         TestServer.RunUntil(() => _server.RequestCmds().Contains((int)CMD.CMD_RELEASE_BUFF));
         Assert.Equal(1, _server.Request<ReleaseBuffRequest>((int)CMD.CMD_RELEASE_BUFF).officerId);
         Assert.False(HeadSign(near).activeSelf);
+        TestServer.RunUntil(() => _server.RequestCmds().Contains((int)CMD.CMD_END_PAUSE) && IsRunning(battle));
+        Assert.Equal(1, _server.Request<endPauseRequest>((int)CMD.CMD_END_PAUSE).officerId);
         Assert.Empty(Engine.Exceptions);
     }
 

@@ -198,4 +198,39 @@ public class ChatMineTests
         Assert.Equal(Language.Get("{0}个/{1}分钟", 2f, 1f), Text(HOLE + "Output"));
         NoErrors();
     }
+
+    // J67: the hub's mine button opens the society mine map and its panel and asks for the mines (22062); the mines of
+    // p_sociaty_mine stand on the map in front of its camera, each with a collider to be tapped, a mine being worked
+    // under its countdown; the panel's close takes the map down
+    [Fact]
+    public void SocietyMineMapPlacesTheMinesBeforeItsCamera()
+    {
+        using TestServer server = City();
+        long now = System.DateTimeOffset.Now.ToUnixTimeMilliseconds();
+        CityTests.Receive(CMD.CMD_HEART_BEAT, new HeartBeatResponse { messageResponse = CityTests.Ok(), lastHeartBeatTime = now });
+        SociatyMineInitResponse mines = new SociatyMineInitResponse { messageResponse = CityTests.Ok() };
+        mines.mineInfos.Add(new SociatyMineInfo { dataId = 25001, isOpen = true, level = 1, isCollect = true, collectTime = now });
+        mines.mineInfos.Add(new SociatyMineInfo { dataId = 25002, isOpen = true, level = 1 });
+        server.Answer((int)CMD.SOCIETY_MINE_INIT, mines);
+        OpenSocietyHub(server);
+
+        Click(CENTER + "UI_Society_Panel(Clone)/BtnMine");
+        MapSociatyMine map = null;
+        TestServer.RunUntil(() => (map = Object.FindObjectOfType<MapSociatyMine>()) != null && map.GetComponentsInChildren<MapSociatyMineCell>().Length == 3);
+        Assert.Contains((int)CMD.SOCIETY_MINE_INIT, server.RequestCmds());
+        foreach (MapSociatyMineCell mine in map.GetComponentsInChildren<MapSociatyMineCell>())
+        {
+            Vector3 seen = map._camera.WorldToViewportPoint(mine.transform.position);
+            Assert.True(seen.z > 0 && seen.x > 0 && seen.x < 1 && seen.y > 0 && seen.y < 1, mine.name + " out of sight");
+            Assert.True(mine.GetComponent<BoxCollider>().size.x > 0);
+        }
+        GameWorld.RunFrames(1);
+        Assert.StartsWith("01:59:", map.GetComponentInChildren<MapSociatyMineTitle>()._labelTime.text);    // 120 minutes (level 1)
+
+        Click(CENTER + "UI_Society_Mine(Clone)/BtnClose");
+        GameWorld.RunFrames(1);
+        Assert.Null(Object.FindObjectOfType<MapSociatyMine>());
+        Assert.Equal(1, Game.getGame()._windowCount);    // back on the society hub
+        NoErrors();
+    }
 }

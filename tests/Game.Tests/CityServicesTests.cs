@@ -34,7 +34,7 @@ public class CityServicesTests
     }
 
     // J19: the stamina "+" of the currency bar opens the buy box at the VIP's price; buying sends 1020,
-    // and the server's yes brings the player info again
+    // and the server's yes brings the player info again; a stamina potion is used from the box (4015)
     [Fact]
     public void StaminaPlusBuysStaminaAndTheAnswerReloadsThePlayer()
     {
@@ -60,12 +60,25 @@ public class CityServicesTests
             GameWorld.RunFrames(1);
             Assert.True(Center(BOX + "BtnVip").activeSelf);
             Assert.False(Center(BOX + "BtnBuy").activeSelf);
+
+            // a stamina potion in the bag (p_recover) may be used instead (4015)
+            Assert.False(UICamera.Click(Center(BOX + "BtnUseItem")));
+            Click(Center("UIBuyStrengthBox(Clone)/Mask"));
+            GameWorld.RunFrames(15);
+            Game.getGame()._playerInfo.UpdatePlayerItem(7009, 2);
+            city.OpenPage(UIPageName.BuyStrength);
+            GameWorld.RunFrames(1);
+            Assert.Equal(Language.Get("使用{0}", "Stamina potion"), Text(BOX + "BtnUseItem/Name"));
+            Click(Center(BOX + "BtnUseItem"));
+            TestServer.RunUntil(() => server.RequestCmds().Contains((int)CMD.CMD_ITEM_USE));
+            Assert.Equal(7009, server.Request<RecoverItemUseRequest>((int)CMD.CMD_ITEM_USE).itemDataId);
             Assert.Empty(Engine.Exceptions);
         }
     }
 
     // J20: the coin "+" opens the money tree; ten shakes are over VIP 0's daily limit, one shake sends 1021,
-    // the answer shows the coins won and asks the money again (1040), whose answer refreshes the count
+    // the answer shows the coins won and asks the money again (1040), whose answer refreshes the count; at VIP 3
+    // ten shakes are sent
     [Fact]
     public void MoneyTreeShakesOnceWithinTheVipLimitAndShowsTheCoinsWon()
     {
@@ -91,6 +104,13 @@ public class CityServicesTests
             TreeCell cell = Center("UIMoneyTreePanel(Clone)").GetComponentInChildren<TreeCell>();
             Assert.Equal(("41200", Language.Get("暴击x{0}", "2")), (cell._get.text, cell._crit.text));
             Assert.Equal(42200, Game.getGame()._playerInfo._cardSoul);
+
+            // VIP 3 may shake 20 times a day (p_vip): ten shakes send 1021 for ten
+            Game.getGame()._playerInfo._VIP = 3;
+            Game.getGame()._playerInfo._diamond = 5000;
+            Click(Center(TREE + "Btn10"));
+            TestServer.RunUntil(() => server.RequestCmds().FindAll(c => c == (int)CMD.CMD_BUY_COIN).Count == 2);
+            Assert.Equal(10, ProtoBuf.Serializer.Deserialize<BuyMoneyRequest>(new System.IO.MemoryStream(System.Linq.Enumerable.Last(server.Requests, r => r.cmd == (int)CMD.CMD_BUY_COIN).body)).count);
             Assert.Empty(Engine.Exceptions);
         }
     }

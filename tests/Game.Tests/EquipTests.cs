@@ -126,7 +126,8 @@ public class EquipTests
     }
 
     // J39: the card collection shows the chips that can make a general first, then the owned generals, then every chip;
-    // a full chip opens its access panel, whose compose sends 3009 and, on success, asks 4003 for the chip and shows the card
+    // a short chip's access panel lists its ways and refuses to compose; a full chip's compose sends 3009 and, on
+    // success, asks 4003 for the chip and shows the card
     [Fact]
     public void CardCollectionComposesAGeneralFromFullChips()
     {
@@ -147,7 +148,17 @@ public class EquipTests
         UICardSquareCellScript[] first = grid.GetChild(0).GetComponentsInChildren<UICardSquareCellScript>();
         Assert.Equal(new[] { "Huang Zhong", "Ma Chao" }, first.Select(c => c._nameLabel.text));
         Assert.Equal("30/30", first[0]._sliderLabel.text);
-        Assert.Equal(2, grid.GetChild(2).GetComponentsInChildren<UICardSquareCellScript>().Length);
+        UICardSquareCellScript[] chips = grid.GetChild(2).GetComponentsInChildren<UICardSquareCellScript>();
+        Assert.Equal(2, chips.Length);
+
+        // a chip short of a general: its access panel lists where chips come from (p_item's way), and the greyed
+        // compose button takes no click
+        Assert.True(UICamera.Click(System.Array.Find(chips, c => c._sliderLabel.text.StartsWith("5/")).gameObject));
+        GameWorld.RunFrames(10);
+        Assert.Equal(2, Find("UIAccessPanel(Clone)/Window/Table/Panel/Grid").childCount);
+        Assert.False(UICamera.Click(Find("UIAccessPanel(Clone)/Window/BtnSure").gameObject));
+        Click("UIAccessPanel(Clone)/Window/BtnClose");
+        GameWorld.RunFrames(12);
 
         Assert.True(UICamera.Click(first[0].gameObject));
         GameWorld.RunFrames(10);

@@ -84,12 +84,12 @@ public class ItemTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J46: "details" on a bag item opens its "where to get" page: the stages of its way, a stage not open yet is refused,
-    // an open one opens the stage map on that stage
+    // J46: "details" on a bag item opens its "where to get" page (p_item's achievingWayId): the stages of its way, a stage
+    // not open yet is refused, an open one opens the stage map on that stage
     [Fact]
     public void ItemWayListsItsStagesAndOpensTheMapOnAnOpenOne()
     {
-        using TestServer server = City(10, (28002, 5));
+        using TestServer server = City(10, (7001, 5));
         Click("UI_RPG_Main(Clone)/Fun/BtnPackage");
         const string P = "UIPackagePanel(Clone)/";
         Click(P + "Tags/BtnTreasure");
@@ -99,7 +99,7 @@ public class ItemTests
         GameWorld.RunFrames(10);
 
         const string W = "UIItemInfoPanel(Clone)/Window/";
-        Assert.Equal(("Old scroll", "An old scroll."), (Text(W + "Title"), Text(W + "Describe")));
+        Assert.Equal(("Upgrade stone", "Raises a general's star."), (Text(W + "Title"), Text(W + "Describe")));
         UIItemInfoCell[] cells = Go(W + "Table/Panel/Grid").GetComponentsInChildren<UIItemInfoCell>();
         Assert.Equal(2, cells.Length);
         Assert.Contains("Village raid", cells[0]._label.text);

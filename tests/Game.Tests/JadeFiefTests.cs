@@ -306,7 +306,7 @@ public class JadeFiefTests
     }
 
     // J59: the lobby shows the counters, the rob cool-down and page 1's tables; "right" asks for page 2;
-    // the cool-down is reset for diamonds after the confirmation
+    // the cool-down is reset for diamonds after the confirmation; a pushed record is listed
     [Fact]
     public void JadeLobbyBrowsesTablesAndResetsTheRobCoolDown()
     {
@@ -315,6 +315,7 @@ public class JadeFiefTests
         page2.tableInfos.Add(new JadeTableInfo { tableId = 5, tableName = "Table 5", dataId = 29401, isInCompose = false });
         server.Answer((int)CMD.JADE_CHECK_PAGE, page2);
         server.Answer((int)CMD.JADE_ROB_CD_RESET, new JadeRobCdResetResponse { messageResponse = Ok(), costDiamond = 200 });
+        server.Answer((int)CMD.JADE_ROB_CD_RESET, new JadeRecordPushResponse { recordInfo = new JadeRecordInfo { type = 1, playerYu = "Liu Bei", playerXi = "Cao Cao", dataId = 29401 } }, (int)CMD.JADE_PUSH_RECORD);
         OpenJadeLobby(server);
         Game.getGame()._playerInfo._diamond = 500;
 
@@ -334,6 +335,8 @@ public class JadeFiefTests
         Click("WSMessageBoxPrefab(Clone)/Content/Btn1");
         TestServer.RunUntil(() => !Find(LOBBY + "BtnRobCdReset").activeSelf);
         Assert.Equal((300, ""), (Game.getGame()._playerInfo._diamond, Text(LOBBY + "RobCd")));
+        // a record the server pushes shows beside the lobby, written from p_jade_record
+        TestServer.RunUntil(() => Object.FindObjectOfType<UIJadeRecord>()._labelRecords.text.EndsWith("Liu Bei and Cao Cao composed the Heirloom Seal"));
         Assert.Empty(Engine.Exceptions);
     }
 

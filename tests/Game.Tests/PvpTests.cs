@@ -43,7 +43,8 @@ public class PvpTests
         TestServer.RunUntil(() => server.RequestCmds().Contains((int)cmd));
     }
 
-    // J55: the calendar asks for the month's list when it has opened, signing marks today's cell and shows the reward
+    // J55: the calendar asks for the month's list when it has opened, signing marks today's cell and shows the reward,
+    // whose pop-up closes
     [Fact]
     public void SignCalendarListsTheMonthAndSigningShowsTheReward()
     {
@@ -70,6 +71,9 @@ public class PvpTests
         Assert.Equal("sp_sign_purple", cells[0]._state.spriteName);
         Assert.Equal(Language.Get("{0}领取双倍奖励", "VIP2"), Text("UISignRewardPanel(Clone)/Window/Vip"));
         WaitRequest(server, CMD.CMD_GET_PLAYER_INFO);
+        Click("UISignRewardPanel(Clone)/Window/BtnClose");
+        GameWorld.RunFrames(12);
+        Assert.Null(GameObject.Find(CENTER + "UISignRewardPanel(Clone)"));
 
         // signed once, but the day's double needs VIP 2: the second click offers the VIP page instead of signing again
         Click("UISignPanel(Clone)/Window/BtnGet");
@@ -79,7 +83,8 @@ public class PvpTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J73: the pyramid lists the invited players and their rewards; a reward is claimed, an invite code made
+    // J73: the pyramid lists the invited players and their rewards; a reward is claimed up to its limit, after which its
+    // greyed button takes no click; an invite code is made
     [Fact]
     public void PyramidListsChildrenClaimsARewardAndCreatesACode()
     {
@@ -87,7 +92,7 @@ public class PvpTests
         PyramidChildListResponse children = new PyramidChildListResponse { messageResponse = Ok() };
         children.childs.Add(new NodeInfo { nikeName = "Zhang Fei", level = 12 });
         children.childs.Add(new NodeInfo { nikeName = "Ma Chao", level = 9 });
-        children.rewards.Add(new RewardInfo { id = 24001, finishCount = 5, useCount = 1 });
+        children.rewards.Add(new RewardInfo { id = 24001, finishCount = 5, useCount = 2 });
         server.Answer((int)CMD.PYRAMID_CHILD_LIST, children);
         server.Answer((int)CMD.PYRAMID_GET_REWARD, new PyramidGetRewardResponse { messageResponse = Ok(), id = 24001, dropResult = new DropResult() });
         server.Answer((int)CMD.PYRAMID_CODE_CREATE, new PyramidCodeCreateResponse { messageResponse = Ok(), code = "LB7Q2" });
@@ -100,13 +105,16 @@ public class PvpTests
         Assert.Equal("Lv.9", nodes[1]._level.text);
         const string REWARD = "UIPyramidPanel(Clone)/Rewards/Scroll/Grid/UIPyramidRewardCell(Clone)/";
         Assert.Equal("A friend reaches level 10", Text(REWARD + "Title"));
-        Assert.Equal("1/3", Text(REWARD + "Count"));
-        Assert.Equal(Language.Get("领取x{0}", 2), Text(REWARD + "BtnGet/Label"));   // 5 done, capped at 3, 1 taken
+        Assert.Equal("2/3", Text(REWARD + "Count"));
+        Assert.Equal(Language.Get("领取x{0}", 1), Text(REWARD + "BtnGet/Label"));   // 5 done, capped at 3, 2 taken
 
         Click(REWARD + "BtnGet");
         WaitRequest(server, CMD.PYRAMID_GET_REWARD);
         Assert.Equal(24001, server.Request<PyramidGetRewardRequest>((int)CMD.PYRAMID_GET_REWARD).id);
-        TestServer.RunUntil(() => GameObject.Find(CENTER + REWARD + "Count") is GameObject c && c.GetComponent<UILabel>().text == "2/3");
+        TestServer.RunUntil(() => GameObject.Find(CENTER + REWARD + "Count") is GameObject c && c.GetComponent<UILabel>().text == "3/3");
+        Assert.Equal(Language.Get("已完成"), Text(REWARD + "BtnGet/Label"));
+        Assert.False(UICamera.Click(Find(REWARD + "BtnGet")));     // greyed: its collider takes no click
+        Assert.Single(server.RequestCmds().FindAll(c => c == (int)CMD.PYRAMID_GET_REWARD));
 
         Click("UIPyramidPanel(Clone)/BtnCall");
         TestServer.RunUntil(() => GameObject.Find(CENTER + "UIPyramidCodePanel(Clone)") != null);

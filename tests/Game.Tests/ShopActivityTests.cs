@@ -124,8 +124,9 @@ public class ShopActivityTests
         NoExceptions();
     }
 
-    // J76 + J85: the pyramid point store lists the server's groceries (11010, dearest first); buying one (11011) puts the
-    // items in the bag and shows them in the shared reward pop-up (Game.ShowAwardUI), which closes on its button
+    // J76 + J85: the pyramid point store lists the server's groceries (11010, dearest first), a long press shows an item's
+    // tip; buying one (11011) puts the items in the bag and shows them in the shared reward pop-up (Game.ShowAwardUI),
+    // which closes on its button; "get more" shows where pyramid points come from
     [Fact]
     public void PointStoreBuysAGroceryAndShowsTheRewardPopup()
     {
@@ -145,6 +146,12 @@ public class ShopActivityTests
         Assert.Equal("120", Text(STORE + "Count"));
         UIPointStoreCell[] cells = Find(STORE + "Table/Panel/Grid").GetComponentsInChildren<UIPointStoreCell>();
         Assert.Equal(new[] { "Guan Yux1", "Upgrade stonex5" }, cells.Select(c => c._name.text));
+        GameWorld.RunFrames(1);
+        Assert.True(UICamera.Press(cells[1]._icon.gameObject, true));     // a long press on the icon shows the item's tip
+        Assert.NotNull(UILongPressTip._instance);
+        UICamera.Press(cells[1]._icon.gameObject, false);
+        GameWorld.RunFrames(1);
+        Assert.Null(UILongPressTip._instance);
 
         Assert.True(UICamera.Click(cells[1]._btnPurchase));
         TestServer.RunUntil(() => GameObject.Find(CENTER + "UIAwardPanel(Clone)") != null);
@@ -160,6 +167,11 @@ public class ShopActivityTests
         GameWorld.RunFrames(15);
         Assert.Null(GameObject.Find(CENTER + "UIAwardPanel(Clone)"));
         Assert.False(UIAwardManage.IsShowing());
+
+        // "get more" opens the pyramid point's item page (Config.pyramidImteId) with its way
+        Click(STORE + "BtnGetWay");
+        GameWorld.RunFrames(10);
+        Assert.Equal(("Pyramid point", "Invite friends with your pyramid code"), (Text(CENTER + "UIItemInfoPanel(Clone)/Window/Title"), Text(CENTER + "UIItemInfoPanel(Clone)/Window/Tips")));
         NoExceptions();
     }
 

@@ -13,7 +13,7 @@ public class SocialTests
     private static TestServer City(int level = 15) => CityTests.ConnectedCity(level, out _);
 
     // a society of the player (role 7, its leader) with a deputy and three members
-    private static SociatyInitResponse Wolves()
+    internal static SociatyInitResponse Wolves()
     {
         SociatyInitResponse society = new SociatyInitResponse { messageResponse = CityTests.Ok(), id = 77, name = "Wolves", notice = "Hold the pass", maxCount = 30, rank = 4, sociatyJoinLimit = SociatyJoinLimit.Everyone, limitLevel = 15 };
         society.members.Add(Member(7, "Liu Bei", SociatyJob.R5, 1000, true));
@@ -152,8 +152,8 @@ public class SocialTests
         NoErrors();
     }
 
-    // J64: the leader changes the join rule from the lobby's management menu; the answer (22022) becomes the
-    // society's rule, which the setting shows when it opens again
+    // J64: the leader's management menu offers to disband; the leader changes the join rule from it, and the answer
+    // (22022) becomes the society's rule, which the setting shows when it opens again
     [Fact]
     public void LeaderChangesTheJoinRuleAndTheAnswerBecomesTheSocietysRule()
     {
@@ -163,6 +163,7 @@ public class SocialTests
         Click(CENTER + "UI_Society_Panel(Clone)/BtnLobby");
         GameWorld.RunFrames(1);
         Click(CENTER + "UI_Society_Lobby_Panel(Clone)/BtnManage");
+        Assert.Equal(Language.Get("解散军团"), Text(CENTER + "UI_Society_Manage(Clone)/Window/BtnExist/Label"));   // the leader may disband
         Click(CENTER + "UI_Society_Manage(Clone)/Window/BtnJoinLimit");
         GameWorld.RunFrames(1);
         const string SETTING = CENTER + "UISocietySetting(Clone)/Window/";
@@ -183,12 +184,14 @@ public class SocialTests
         NoErrors();
     }
 
-    // J63: the leader taps a member in the lobby: the member's card offers to hand over the lead; kicking the member
-    // (confirmed, 22021) takes them off the society and the lobby, and the card closes
+    // J63: the leader taps a member in the lobby: the member's card offers to hand over the lead; promoting the member
+    // (confirmed, 22051; p_sociaty_permission) raises their rank, kicking them (confirmed, 22021) takes them off the
+    // society and the lobby, and the card closes each time
     [Fact]
-    public void LeaderKicksAMemberFromTheMemberCard()
+    public void LeaderPromotesAndKicksAMemberFromTheMemberCard()
     {
         using TestServer server = City();
+        server.Answer((int)CMD.SOCIETY_CHANGE_JOB, new SociatyChangeJobResponse { messageResponse = CityTests.Ok(), roleId = 9, job = SociatyJob.R2 });
         server.Answer((int)CMD.SOCIETY_REMOVE_MEMBER, new SociatyKickResponse { messageResponse = CityTests.Ok(), roleId = 9 });
         OpenHub(server, Wolves());
         Click(CENTER + "UI_Society_Panel(Clone)/BtnLobby");
@@ -196,12 +199,20 @@ public class SocialTests
         TestServer.RunUntil(() => GameObject.Find(LOBBY + "Table/Panel/Table") is GameObject t && t.GetComponentsInChildren<UISocietyMemberNormalCell>().Length > 0);
         Transform table = GameObject.Find(LOBBY + "Table/Panel/Table").transform;
         System.Func<string[]> Names = () => System.Array.ConvertAll(table.GetComponentsInChildren<UISocietyMemberNormalCell>(), c => c._labelName.text);
-        UISocietyMemberNormalCell asu = System.Array.Find(table.GetComponentsInChildren<UISocietyMemberNormalCell>(), c => c._labelName.text == "Asu");
+        System.Func<UISocietyMemberNormalCell> Asu = () => System.Array.Find(table.GetComponentsInChildren<UISocietyMemberNormalCell>(), c => c._labelName.text == "Asu");
 
-        Assert.True(UICamera.Click(asu.gameObject));
+        Assert.True(UICamera.Click(Asu().gameObject));
         const string CARD = CENTER + "UI_Society_Member_Info(Clone)/Window/";
         Assert.Equal(("Asu", "Lv.20", Language.Get("战力") + "：300"), (Text(CARD + "Name"), Text(CARD + "Level"), Text(CARD + "Power")));
         Assert.Equal(Language.Get("转让团长"), Text(CARD + "BtnGiveUpLeader/Label"));
+        Click(CARD + "BtnUpMember");
+        Assert.Equal(Language.Get("是否将此玩家的职位提高一级?"), Text(CENTER + "WSMessageBoxPrefab(Clone)/Content/Msg"));
+        Click(CENTER + "WSMessageBoxPrefab(Clone)/Content/Btn1");
+        TestServer.RunUntil(() => GameObject.Find(CARD) == null && Asu() != null);
+        Assert.True(server.Request<SociatyChangeJobRequest>((int)CMD.SOCIETY_CHANGE_JOB) is SociatyChangeJobRequest up && up.roleId == 9 && up.isUp);
+        Assert.Equal(SociatyJob.R2, Game.getGame()._playerInfo._societyInfo._baseInfo.FindMember(9).sociatyJob);
+
+        Assert.True(UICamera.Click(Asu().gameObject));
         Click(CARD + "BtnKick");
         Assert.Equal(Language.Get("是否要将玩家踢出军团？"), Text(CENTER + "WSMessageBoxPrefab(Clone)/Content/Msg"));
         Click(CENTER + "WSMessageBoxPrefab(Clone)/Content/Btn1");
@@ -242,13 +253,14 @@ public class SocialTests
 
     // J65: the tech page lists the society's techs (22056, p_sociaty_tech_normal); a tech opens its contribution
     // choices (22057, p_sociaty_contribute); contributing (22058) raises the tech, takes the diamonds and adds the
-    // player's contribution
+    // player's contribution; the war tab lists the war techs
     [Fact]
     public void ContributingToATechRaisesItAndTakesTheCost()
     {
         using TestServer server = City();
         SociatyTechCheckResponse techs = new SociatyTechCheckResponse { messageResponse = CityTests.Ok() };
         techs.normalInfos.Add(new SociatyTechInfo { id = 23001, level = 1, curExp = 40 });
+        techs.warInfos.Add(new SociatyTechInfo { id = 23101, level = 1, curExp = 30 });
         server.Answer((int)CMD.SOCIETY_TECH_CHECK, techs);
         SociatyContributeDetailInfo choices = new SociatyContributeDetailInfo { normalId = 23001, betterId = 23002, bestId = 0 };
         server.Answer((int)CMD.SOCIETY_TECH_CONTRIBUTE_CHECK, new SociatyContributeCheckResponse { messageResponse = CityTests.Ok(), type = SociatyTechType.SociatyTechNormal, techId = 23001, contributeInfo = choices, myTotalContribute = 100 });
@@ -282,22 +294,31 @@ public class SocialTests
         Click(WINDOW + "BtnClose");
         GameWorld.RunFrames(1);
         Assert.Equal("Lv.2", table.GetComponentInChildren<UISocietyTechCell>()._labelLevel.text);
+
+        // the war tab lists the war techs (p_sociaty_tech_war)
+        Click(CENTER + "UI_Society_Tech(Clone)/BtnWar");
+        GameWorld.RunFrames(1);
+        cell = table.GetComponentInChildren<UISocietyTechCell>();
+        Assert.Equal(("War drums", "Lv.1", "30/400"), (cell._labelName.text, cell._labelLevel.text, cell._labelExp.text));
         NoErrors();
     }
 
     // J72: the mail page loads the list (10001), unread first, then newest first; reading a mail (10002) marks it
-    // read, and a mail without attachments is deleted from its reading panel (10005)
+    // read, a mail without attachments is deleted from its reading panel (10005), one with attachments gives them (10003)
     [Fact]
-    public void MailListReadsAndDeletesAMailWithoutAttachments()
+    public void MailListReadsDeletesAMailAndTakesAnAttachment()
     {
         using TestServer server = City();
         showAllEmailListResponse all = new showAllEmailListResponse { messageResponse = CityTests.Ok() };
         all.emailInfos.Add(new EmailInfo { emailId = "m1", emailTheme = "Old news", emailContent = "-", emailAddResser = "System", emailSendTime = 1000, emailIsRead = true });
         all.emailInfos.Add(new EmailInfo { emailId = "m2", emailTheme = "Welcome", emailContent = "Hello[n]lord", emailAddResser = "System", emailSendTime = 500 });
-        all.emailInfos.Add(new EmailInfo { emailId = "m3", emailTheme = "Newest", emailContent = "-", emailAddResser = "System", emailSendTime = 2000, emailIsRead = true });
+        DropResult gift = new DropResult();
+        gift.itemInfos.Add(new ItemInfo { itemDataId = 7001, num = 2 });
+        all.emailInfos.Add(new EmailInfo { emailId = "m3", emailTheme = "Newest", emailContent = "-", emailAddResser = "System", emailSendTime = 2000, emailIsRead = true, dropResults = gift });
         server.Answer((int)CMD.MAIL_ALL, all);
         server.Answer((int)CMD.MAIL_READ, new showOneEmailInfoResponse { messageResponse = CityTests.Ok(), emailId = "m2" });
         server.Answer((int)CMD.MAIL_DELETE, new RemoveEmailResponse { messageResponse = CityTests.Ok(), emailId = "m2" });
+        server.Answer((int)CMD.MAIL_GET_EXTRA, new getEmailAttachmentResponse { messageResponse = CityTests.Ok(), emailId = "m3", dropResults = gift });
 
         Click(HUD + "FunOther/BtnMail");
         Transform table = null;
@@ -320,6 +341,15 @@ public class SocialTests
         GameWorld.RunFrames(12);
         Assert.Equal(new[] { "Newest", "Old news" }, Subjects());
         Assert.Null(GameObject.Find(CENTER + "UIMailTextPanel(Clone)"));
+
+        // a mail with an attachment lists its items; its button takes them (10003) and the mail goes
+        Assert.True(UICamera.Click(table.GetComponentInChildren<UIMailCell>().gameObject));
+        GameWorld.RunFrames(1);
+        Assert.Equal("x2", GameObject.Find(CENTER + "UIMailTextPanel(Clone)").GetComponentInChildren<UIDropItemCell>()._count.text);
+        Click(TEXT + "BtnOk");
+        TestServer.RunUntil(() => Game.getGame()._playerInfo._mailList.Count == 1);
+        Assert.Equal("m3", server.Request<getEmailAttachmentRequest>((int)CMD.MAIL_GET_EXTRA).emailId);
+        Assert.Equal(2, Game.getGame()._playerInfo.GetItemCount(7001));
         NoErrors();
     }
 

@@ -25,6 +25,8 @@ public class StartTests : IDisposable
             Assert.Contains("UIPlayerData(Clone)/Items/Money/Label \"23456\"", ui);
             Assert.DoesNotContain("UILoadingPanel", ui);
             Assert.DoesNotContain("UILoginServerInfo", ui);
+            // the player's first fight is done (13001): no fight is built as the tutorial (BattleManageOnLoad)
+            Assert.False(Game.getGame()._playerInfo._guideManage.CheckCurGuide(WSGuideType.FIRST_BATTLE));
             Assert.Empty(Engine.Exceptions);
         }
     }

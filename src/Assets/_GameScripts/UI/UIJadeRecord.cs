@@ -83,7 +83,7 @@ public class UIJadeRecord : MonoBehaviour
         {
             return time + " " + record.attacker + " " + record.playerYu + " " + record.playerXi + " " + jadeName;
         }
-        return time + " " + Language.Get(content, record.attacker, record.playerYu, record.playerXi, jadeName, itemName);
+        return time + " " + string.Format(content, record.attacker, record.playerYu, record.playerXi, jadeName, itemName);
     }
 
     public void OnEnable()
