@@ -133,7 +133,7 @@ public static class Host
         else if (line.StartsWith("drag ", StringComparison.Ordinal) && arrow > 0) done = Drag(FindPath(line.Substring(5, arrow - 5)), FindPath(line.Substring(arrow + 4)));
         else if (eq > 0) done = Type(FindPath(line.Substring(0, eq)), line.Substring(eq + 3));
         else done = Click(FindPath(line)) || Engine.PressGUIButton(line);
-        return (done ? "done: " : "no active object: ") + line + "\n";
+        return (done ? "done: " : "not taken (no such active object, or its collider is off): ") + line + "\n";
     }
 
     /// <summary>
@@ -291,7 +291,7 @@ public static class Host
         }
         Collider collider = t.GetComponent<Collider>();
         UIInput input = t.GetComponent<UIInput>();
-        string kind = clickable ? " [click]" : input != null ? " [input]" : collider != null && collider.enabled ? " [tap]" : "";
+        string kind = clickable && UICamera.IsClickable(t.gameObject) ? " [click]" : input != null ? " [input]" : collider != null && collider.enabled ? " [tap]" : "";
         string text = label != null && label.enabled ? label.text : uguiText != null ? uguiText.text : input != null ? input.value : null;
         text = string.IsNullOrEmpty(text) ? "" : " \"" + text.Replace("\n", "\\n") + "\"";
         if (kind.Length > 0 || text.Length > 0) sb.AppendLine(path + kind + text);

@@ -200,17 +200,19 @@ public class ChatMineTests
     }
 
     // J67: the hub's mine button opens the society mine map and its panel and asks for the mines (22062); the mines of
-    // p_sociaty_mine stand on the map in front of its camera, each with a collider to be tapped, a mine being worked
-    // under its countdown; the panel's close takes the map down
+    // p_sociaty_mine stand on the map in front of its camera, a mine being worked under its countdown; a tap on it shows
+    // its detail; a tap on the free general altar asks to go in, and the general chosen there works it (22063); the
+    // panel's close takes the map down
     [Fact]
-    public void SocietyMineMapPlacesTheMinesBeforeItsCamera()
+    public void SocietyMineMapShowsATappedMineAndOccupiesOneWithAChosenGeneral()
     {
         using TestServer server = City();
+        Game.getGame()._playerInfo.AddPlayerOfficer(new OfficerInfo { officerId = 11, dataId = 102, level = 5, position = 1 });
         long now = System.DateTimeOffset.Now.ToUnixTimeMilliseconds();
         CityTests.Receive(CMD.CMD_HEART_BEAT, new HeartBeatResponse { messageResponse = CityTests.Ok(), lastHeartBeatTime = now });
         SociatyMineInitResponse mines = new SociatyMineInitResponse { messageResponse = CityTests.Ok() };
         mines.mineInfos.Add(new SociatyMineInfo { dataId = 25001, isOpen = true, level = 1, isCollect = true, collectTime = now });
-        mines.mineInfos.Add(new SociatyMineInfo { dataId = 25002, isOpen = true, level = 1 });
+        mines.mineInfos.Add(new SociatyMineInfo { dataId = 25003, isOpen = true, level = 1 });
         server.Answer((int)CMD.SOCIETY_MINE_INIT, mines);
         OpenSocietyHub(server);
 
@@ -226,6 +228,20 @@ public class ChatMineTests
         }
         GameWorld.RunFrames(1);
         Assert.StartsWith("01:59:", map.GetComponentInChildren<MapSociatyMineTitle>()._labelTime.text);    // 120 minutes (level 1)
+
+        MapSociatyMineCell Mine(int id) => System.Array.Find(map.GetComponentsInChildren<MapSociatyMineCell>(), c => c.GetId() == id);
+        Assert.True(Host.Tap(Mine(25001).gameObject));
+        Assert.NotEmpty(Text(CENTER + "UI_Society_Mine_Detail(Clone)/Window/Type"));
+        Game.getGame()._playerInfo._VIP = 1;     // VIP 1 works two mines at once
+        Assert.True(Host.Tap(Mine(25003).gameObject));
+        Click(CENTER + "WSMessageBoxPrefab(Clone)/Content/Btn1");
+        const string CHOOSE = CENTER + "UIChooseIconPanel(Clone)/Window/";
+        TestServer.RunUntil(() => GameObject.Find(CHOOSE + "Table/Panel/Grid") is GameObject g && g.GetComponentInChildren<UIIconCell>() != null);
+        Assert.True(UICamera.Click(GameObject.Find(CHOOSE + "Table/Panel/Grid").GetComponentInChildren<UIIconCell>().gameObject));
+        Click(CHOOSE + "BtnSure");
+        TestServer.RunUntil(() => server.RequestCmds().Contains(22063));
+        SociatyMineCollectRequest collect = server.Request<SociatyMineCollectRequest>(22063);
+        Assert.Equal((25003, 102), (collect.dataId, collect.generalId));
 
         Click(CENTER + "UI_Society_Mine(Clone)/BtnClose");
         GameWorld.RunFrames(1);

@@ -163,6 +163,10 @@ public class ShopActivityTests
         Assert.Equal(Language.Get("兑换成功"), Text(AWARD + "Title"));
         Assert.Equal("x5", Text(AWARD + "Items/Item1/Name"));
         Assert.False(Find(AWARD + "Items").transform.Find("Item2").gameObject.activeSelf);
+        GameWorld.RunFrames(1);
+        Assert.True(UICamera.Press(Find(AWARD + "Items/Item1"), true));     // held, the reward shows its tip
+        Assert.NotNull(UILongPressTip._instance);
+        UICamera.Press(Find(AWARD + "Items/Item1"), false);
 
         Click(AWARD + "BtnOk");
         GameWorld.RunFrames(15);
