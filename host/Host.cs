@@ -21,10 +21,45 @@ public static class Host
         Engine.Scenes["serverChoose"] = () => { };
         Engine.Scenes["Reconnectioin"] = () => new GameObject("Reconnection", typeof(Reconnection));
         Engine.Scenes["RPG"] = () => new GameObject("RPGManageOnLoad", typeof(RPGManageOnLoad));
-        Engine.Scenes["scene_rpg"] = () => { };
+        Engine.Scenes["scene_rpg"] = CityMap;
         Engine.Scenes["Battle"] = () => new GameObject("BattleManageOnLoad", typeof(BattleManageOnLoad));
         Engine.Scenes["scene_battle_1"] = BattleMap;
         Engine.Scenes["scene_battle_2"] = SeaBattleMap;
+    }
+
+    /// <summary>
+    /// The city (scene_rpg, loaded by RPGManageOnLoad): its camera with the drag and follow script (CameraFingerA), the map's
+    /// corners it keeps to (SceneConfigA) and the ears of the NPCs' voices; the ground that a tap walks the player on; the
+    /// arena #1 statue with the head its title follows; the route points the players walk between (SearchPos).
+    /// </summary>
+    public static void CityMap()
+    {
+        GameObject cam = new GameObject("MainCamera", typeof(Camera), typeof(AudioListener), typeof(CameraFingerA));
+        cam.transform.position = new Vector3(0, 20, -26);
+        cam.transform.eulerAngles = new Vector3(45, 0, 0);
+        GameObject ground = Place("Ground", null, 0, 2);
+        ground.AddComponent<BoxCollider>().size = new Vector3(80, 0, 80);
+        SceneConfigA map = cam.AddComponent<SceneConfigA>();
+        map._topLeft = Place("TopLeft", ground, -40, 42);
+        map._topRight = Place("TopRight", ground, 40, 42);
+        map._bottomLeft = Place("BottomLeft", ground, -40, -38);
+        map._bottomRight = Place("BottomRight", ground, 40, -38);
+        GameObject statue = Place("ArenaFirst", null, 0, 16);
+        statue.AddComponent<BoxCollider>().size = new Vector3(3, 8, 3);
+        Place("Head", statue, 0, 16).transform.localPosition = new Vector3(0, 5, 0);
+        GameObject route = new GameObject("SearchPos");
+        Place("P1", route, -12, -8);
+        Place("P2", route, 12, -8);
+        Place("P3", route, 12, 10);
+        Place("P4", route, -12, 10);
+    }
+
+    private static GameObject Place(string name, GameObject parent, float x, float z)
+    {
+        GameObject go = new GameObject(name);
+        if (parent != null) go.transform.parent = parent.transform;
+        go.transform.position = new Vector3(x, 0, z);
+        return go;
     }
 
     /// <summary>

@@ -123,6 +123,7 @@ namespace UnityEngine
             RunInvokes();
             RunCoroutines(false);
             CallStarted(list, "LateUpdate");
+            Render();
             GUIButtons.Clear();
             CallStarted(list, "OnGUI");
             _pressedGUIButton = null;
@@ -157,6 +158,7 @@ namespace UnityEngine
             _invokes.Clear();
             _destroyQueue.Clear();
             _pendingLevels.Clear();
+            _seen.Clear();
             Exceptions.Clear();
             QuitRequested = false;
             _quitHandled = false;
@@ -190,6 +192,46 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in list)
             {
                 if (IsRunning(mb) && mb._started) Call(mb, name);
+            }
+        }
+
+        // the renderers that a camera saw in the last frame: one coming into some enabled camera's view (its layer in the
+        // camera's culling mask, its position inside the view) or leaving all of them gets OnBecameVisible / OnBecameInvisible
+        // on its object's scripts, as Unity's rendering sends them
+        private static HashSet<Renderer> _seen = new HashSet<Renderer>();
+
+        private static void Render()
+        {
+            Camera[] cameras = Camera.allCameras;
+            HashSet<Renderer> seen = new HashSet<Renderer>();
+            foreach (Object o in FindObjects(typeof(Renderer)))
+            {
+                Renderer r = (Renderer)o;
+                if (r.enabled && Array.Exists(cameras, c => Sees(c, r.gameObject))) seen.Add(r);
+            }
+            foreach (Renderer r in seen)
+            {
+                if (!_seen.Contains(r)) SendToScripts(r.gameObject, "OnBecameVisible");
+            }
+            foreach (Renderer r in _seen)
+            {
+                if (!seen.Contains(r) && !r._destroyed) SendToScripts(r.gameObject, "OnBecameInvisible");
+            }
+            _seen = seen;
+        }
+
+        private static bool Sees(Camera c, GameObject go)
+        {
+            Vector3 v = c.WorldToViewportPoint(go.transform.position);
+            return (c.cullingMask & (1 << go.layer)) != 0 && v.z > c.nearClipPlane && v.z < c.farClipPlane && v.x >= 0f && v.x <= 1f && v.y >= 0f && v.y <= 1f;
+        }
+
+        private static void SendToScripts(GameObject go, string message)
+        {
+            foreach (Component c in go._components.ToArray())
+            {
+                MonoBehaviour mb = c as MonoBehaviour;
+                if (mb != null && IsRunning(mb)) CallMessage(mb, message, null);
             }
         }
 

@@ -115,19 +115,16 @@ public class CityServicesTests
         }
     }
 
-    // J17: a city NPC's dialog shows its function and the intros the player's level has reached;
-    // the function opens its page once the dialog has closed
+    // J17: a tap on a city NPC walks the player up to it, and its dialog shows its function and the intros the
+    // player's level has reached; the function opens its page once the dialog has closed
     [Fact]
     public void NpcDialogShowsItsFunctionAndOpensTheMoneyTree()
     {
         (RPGManage city, TestServer server) = City();
         using (server)
         {
-            RPGNPCManage npc = new GameObject("npc").AddComponent<RPGNPCManage>();
-            npc._npcInfo = Game.getGame()._ws3dNpcInfoContainer.GetNpc(20001);
-            Assert.True(npc.HasFuncOrIntro());
-            npc.OpenDetail(city, null);
-            GameWorld.RunFrames(1);
+            Assert.True(Host.Tap(Host.FindPath("rpgManage/Old Wang/NpcModel(Clone)")));
+            GameWorld.RunUntil(() => Object.FindObjectOfType(typeof(UI3dNpcDetail)) != null, 90);
 
             const string DLG = "UI_3d_Npc_Detail(Clone)/Window/";
             Assert.Equal("Shake my tree and coins will fall!", Text(DLG + "Title"));

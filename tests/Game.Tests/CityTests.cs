@@ -27,8 +27,7 @@ public class CityTests
 
         // scene "RPG" holds RPGManageOnLoad: the loading bar (with a tip, read as MainGame reads them), the city scene, RPGManage
         Game.getGame()._wsTipsInfoContainer = WSTipsInfoContainer.LoadData(Resources.Load("package_Data/p_tips") as TextAsset);
-        Engine.Scenes["RPG"] = () => new GameObject("RPGManageOnLoad", typeof(RPGManageOnLoad));
-        Engine.Scenes["scene_rpg"] = () => { };
+        Host.AddScenes();
         Game.LoadLevel("RPG");
         GameWorld.RunUntil(() => Object.FindObjectOfType(typeof(RPGManage)) != null, 60);
         GameWorld.RunFrames(2);

@@ -27,8 +27,7 @@ public class ShopActivityTests
         Receive(CMD.CMD_GET_PLAYER_INFO, new PlayInfoResponse { messageResponse = new MessageResponse(), nickName = "Liu Bei", level = level, diamond = (int)diamond, vipGrade = vip });
 
         Game.getGame()._wsTipsInfoContainer = WSTipsInfoContainer.LoadData(Resources.Load("package_Data/p_tips") as TextAsset);
-        Engine.Scenes["RPG"] = () => new GameObject("RPGManageOnLoad", typeof(RPGManageOnLoad));
-        Engine.Scenes["scene_rpg"] = () => { };
+        Host.AddScenes();
         Game.LoadLevel("RPG");
         TestServer.RunUntil(() => Object.FindObjectOfType(typeof(RPGManage)) != null && GameObject.Find(HUD + "BtnFun") != null);
         GameWorld.RunFrames(2);

@@ -11,7 +11,7 @@ using Object = UnityEngine.Object;
 // city, on the host's scene table, with the game server stand-in answering from the example answers folder
 public class StartTests : IDisposable
 {
-    private static readonly string Answers = Path.Combine(GameWorld.RepoRoot, "stubs", "GameServer", "answers");
+    internal static readonly string Answers = Path.Combine(GameWorld.RepoRoot, "stubs", "GameServer", "answers");
 
     [Fact]
     public void StartRunsFromDefaultToTheCityShowingThePlayerOfTheAnswers()
@@ -51,9 +51,10 @@ public class StartTests : IDisposable
     }
 
     // the start from scene "Default" to the city, on the game server stand-in answering from the example answers
-    internal static GameServer EnterCity()
+    // (or from the given folder)
+    internal static GameServer EnterCity(string answers = null)
     {
-        GameServer server = GameServer.Start(Answers, 0, TextWriter.Null);
+        GameServer server = GameServer.Start(answers ?? Answers, 0, TextWriter.Null);
         StartAndEnter(server.Port);
         TestServer.RunUntil(() => Object.FindObjectOfType(typeof(RPGManage)) != null && Object.FindObjectOfType(typeof(UIPlayerData)) != null, 20000);
         GameWorld.RunFrames(2);

@@ -40,8 +40,11 @@ public enum NoticePriorityType
     NoticePriorityTypeFloat = 1
 }
 
+// What a player in the city reported last (OtherRoleMoveInfo): a move (CMD_ROLE_MOVE) or a stop (CMD_ROLE_MOVE_STOP)
 public enum RoleMoveType
 {
+    ROLE_MOVE = 1,
+    ROLE_MOVE_STOP = 2
 }
 
 public enum State

@@ -2,13 +2,16 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.IO;
 using ixteTro;
+using Games.GlobalDefine;
 
 /// <summary>
 /// The city (RPG scene) manager, created by RPGManageOnLoad on the object "rpgManage".
 /// It links the city HUD (RPGManageUIScript) and the money bar (UIPlayerData), and is the page router:
 /// every page of the city is opened through OpenPage and, when its panel closes, the city view comes back.
+/// It also fills the city scene: the player, the NPCs, the other players that the server reports, the arena #1 statue's
+/// title; a tap in the city talks to an NPC or walks the player there.
 /// </summary>
-public class RPGManage : MonoBehaviour
+public class RPGManage : FingerEvent
 {
     #region 界面路径
     // The city HUD and the money bar
@@ -21,6 +24,8 @@ public class RPGManage : MonoBehaviour
     private const string PATH_WORLD_MINE_UI = "/package_UI/Mine/UIMinePanel";
     private const string PATH_WORLD_MINE_MAP = "/package_mapMine/Prefab/MapWorldMine";
     private const string PATH_SOCIETY_MINE_MAP = "/package_mapMine/Prefab/MapSociatyMine";
+    private const string PATH_ARENA_FIRST_TITLE = "/package_UI/3D/RpgArenaFirstTitle";
+    private const string PATH_ARENA_FIRST = "/package_UI/RPG/UIArenaFirst";
 
     // Prefab of each page's panel (folder as the panel's cells and pop-ups use it)
     private static readonly Dictionary<UIPageName, string> _pagePath = new Dictionary<UIPageName, string>
@@ -94,6 +99,11 @@ public class RPGManage : MonoBehaviour
     // the caller's callback of each open page, called with the page when it closes
     private Dictionary<int, OnDelegateWithInt> _pageCloseCallback = new Dictionary<int, OnDelegateWithInt>();
     private RPGPlayerManage _player;
+    // the city scene: the parent of the head titles, the NPCs, the other players by role id, the arena #1 statue
+    private GameObject _titlePanel;
+    private List<RPGNPCManage> _npcList = new List<RPGNPCManage>();
+    private Dictionary<long, RPGPlayerManage> _otherPlayers = new Dictionary<long, RPGPlayerManage>();
+    private GameObject _arenaFirst;
 
     #region 生命周期
     void Awake()
@@ -105,6 +115,7 @@ public class RPGManage : MonoBehaviour
     void Start()
     {
         InitCityUI();
+        InitCityWorld();
 
         // pages that were open before a battle come back (UIRootManage hid them on the scene change)
         UIRootManage.Instance.SetViewStatus(true);
@@ -125,6 +136,22 @@ public class RPGManage : MonoBehaviour
         {
             ChatManage.Instance._rpgDelegate = null;
         }
+        Game.getGame().SendRequestPlayerLeaveRoom();
+    }
+
+    void OnEnable()
+    {
+        FingerEventManage.Instance.AddFingerEvent(this);
+        Game.getGame().AddReceiveDelegate(OnReceiveEvent);
+    }
+
+    void OnDisable()
+    {
+        if (!FingerEventManage.IsDestroying)
+        {
+            FingerEventManage.Instance.RemoveFingerEvent(this);
+        }
+        Game.getGame().RemoveReceiveDelegate(OnReceiveEvent);
     }
 
     // A page brought back refreshes what the battle changed through its UpdateView (the fief shows a rob's result)
@@ -486,6 +513,11 @@ public class RPGManage : MonoBehaviour
             _uiScript.UpdateFirstCharge();
             _uiScript.UpdateActivityOnline();
             _uiScript.UpdateArmyIconState(Game.getGame()._playerInfo.CheckGeneralChipCompose());
+            ShowNpcGuide();
+        }
+        if (_player != null)
+        {
+            _player.UpdateTitle();
         }
         if (_playerDataScript != null)
         {
@@ -728,13 +760,41 @@ public class RPGManage : MonoBehaviour
         }
     }
 
+    // The guide's "go find" button: the player walks to the guide's NPC (auto-routing) and talks to it there
     public void ClickNpcGuide()
     {
-        if (_uiScript != null)
+        _uiScript.HideNpcGuideUI();
+        RPGNPCManage npc = GuideNpc();
+        if (npc == null)
         {
-            _uiScript.HideNpcGuideUI();
+            UIGuideForceMaskManage.DestroyInstance();
+            return;
         }
-        MissionClick();
+        Game.getGame()._playerInfo._guideManage._findNpc = true;
+        _uiScript.ShowAutoRouting(true);
+        TalkTo(npc);
+    }
+
+    // The NPC that the current guide sends the player to: the money tree's, until its guide is done
+    private RPGNPCManage GuideNpc()
+    {
+        PGGuideManage guide = Game.getGame()._playerInfo._guideManage;
+        if (!guide.CheckCurGuide(WSGuideType.MONEY_TREE) || guide.NeedSkipGuide())
+        {
+            return null;
+        }
+        return _npcList.Find(npc => npc._npcInfo._functionType == WSFunctionType.MONEY_TREE);
+    }
+
+    // The guide's button in place of the main mission's, pointed at by the guide's hand
+    private void ShowNpcGuide()
+    {
+        RPGNPCManage npc = GuideNpc();
+        if (npc != null && !Game.getGame()._playerInfo._guideManage._findNpc && !_uiScript._npcGuideUI.activeSelf)
+        {
+            _uiScript.ShowNpcGuideUI(npc._npcInfo._name);
+            UIGuideNewManage.Show(string.Empty, _uiScript._npcGuideUI);
+        }
     }
 
     public void GoToSkyLadder()
@@ -787,6 +847,216 @@ public class RPGManage : MonoBehaviour
         ProtoBuf.Serializer.Serialize<RoleMoveRequest>(stream, request);
         stream.Seek(0, SeekOrigin.Begin);
         Game.getGame().Send((int)cmd, stream);
+    }
+    #endregion
+
+    #region 主城场景
+    // The city scene's people: the player at the city's start, its NPCs, the arena #1's title over the statue;
+    // then the server is told the player came in (it reports the other players with 1006 and 1009)
+    private void InitCityWorld()
+    {
+        Game game = Game.getGame();
+        PlayerInfo playerInfo = game._playerInfo;
+        _titlePanel = AddCityObject("Titles", Vector3.zero);
+        _titlePanel.layer = LayerMask.NameToLayer("3DUI");
+        _titlePanel.AddComponent<UIPanel>();
+
+        RoleCardInfo role = new RoleCardInfo();
+        role.roleId = game._roleID;
+        role.roleName = playerInfo._nickName;
+        role.roleLevel = playerInfo._level;
+        role.vipLevel = playerInfo._VIP;
+        WSRpgCityInfo city = game._wsrpgCityInfoContainer.getMajorCityInfo(playerInfo._rpgCity);
+        _player = AddCityObject(role.roleName, city._startPos).AddComponent<RPGPlayerManage>();
+        _player.Init(role, playerInfo._modelPath, playerInfo._modelQualityLevel, _titlePanel, 0);
+
+        foreach (WS3dNpcInfo info in game._ws3dNpcInfoContainer.GetNpcListByCity(playerInfo._rpgCity))
+        {
+            RPGNPCManage npc = AddCityObject(info._name, info._position).AddComponent<RPGNPCManage>();
+            npc.transform.eulerAngles = info._rorate;
+            npc.Init(info, _titlePanel);
+            _npcList.Add(npc);
+        }
+
+        _arenaFirst = GameObject.Find("ArenaFirst");
+        if (_arenaFirst != null && playerInfo._arenaFirstPlayerInfo != null)
+        {
+            GameObject title = PGResouceManage.Instance.InstantiateRes(PATH_ARENA_FIRST_TITLE, ".prefab", typeof(GameObject), true) as GameObject;
+            title.transform.parent = _titlePanel.transform;
+            title.GetComponent<RpgArenaFirstTitle>().UpdateInfo(playerInfo._arenaFirstPlayerInfo, _arenaFirst.transform.Find("Head").gameObject);
+        }
+        game.SendRequestPlayerIntoRoom();
+    }
+
+    private GameObject AddCityObject(string name, Vector3 position)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.parent = transform;
+        go.transform.position = position;
+        return go;
+    }
+
+    void Update()
+    {
+        if (_player == null)
+        {
+            return;
+        }
+        // the player's walking and stopping go to the server (RPGPlayerManage.IsChange: a new state, or a turn after a second)
+        if (_player.IsChange())
+        {
+            SendRequestPlayerMove(_player.Satus == RPGPlayerStatus.RPGPLAYER_STATUS_MOVE ? CMD.CMD_ROLE_MOVE : CMD.CMD_ROLE_MOVE_STOP);
+            _player.ResetChange();
+        }
+        // walking up to an NPC talks to it
+        foreach (RPGNPCManage npc in _npcList)
+        {
+            bool inside = _player.SqrDistance(npc.transform.position) < npc._colliderRadius * npc._colliderRadius;
+            if (inside && !npc._standInside)
+            {
+                OpenNpc(npc);
+            }
+            npc._standInside = inside;
+        }
+    }
+
+    // A tap in the city (no page open): on an NPC or its title walks to it and talks, on the arena #1 statue shows
+    // the arena's first player, anywhere else walks the player there
+    public override bool OnFingerTap(int fingerIndex, Vector2 fingerPos, int tapCount)
+    {
+        RaycastHit hit;
+        if (_player == null || Game.getGame()._windowCount > 0 || !Physics.Raycast(Camera.main.ScreenPointToRay(fingerPos), out hit))
+        {
+            return false;
+        }
+        GameObject go = hit.collider.gameObject;
+        NPCTitle title = go.GetComponent<NPCTitle>();
+        RPGNPCManage npc = title != null ? title._npcDelegate : go.GetComponentInParent<RPGNPCManage>();
+        if (npc != null)
+        {
+            TalkTo(npc);
+        }
+        else if (go == _arenaFirst)
+        {
+            GameObject res = PGResouceManage.Instance.InstantiateRes(PATH_ARENA_FIRST, ".prefab", typeof(GameObject), false) as GameObject;
+            UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, res).GetComponent<UIArenaFirst>().Init();
+        }
+        else
+        {
+            WalkTo(hit.point);
+        }
+        return true;
+    }
+
+    private void TalkTo(RPGNPCManage npc)
+    {
+        if (npc._standInside)
+        {
+            OpenNpc(npc);
+        }
+        else
+        {
+            WalkTo(npc.transform.position);
+        }
+    }
+
+    // Along the route points (Navigation), the camera following
+    private void WalkTo(Vector3 target)
+    {
+        _player.Navigation(target);
+        Camera.main.GetComponent<CameraFingerA>().FollowTarget(_player.transform, _player.transform.position);
+    }
+
+    // The NPC's dialog (or only its voice when it has nothing to show); the guide's walk to it ends here
+    private void OpenNpc(RPGNPCManage npc)
+    {
+        PGGuideManage guide = Game.getGame()._playerInfo._guideManage;
+        if (guide._findNpc)
+        {
+            guide._findNpc = false;
+            _uiScript.ShowAutoRouting(false);
+            UIGuideForceMaskManage.DestroyInstance();
+        }
+        if (npc._isUiShowing)
+        {
+            return;
+        }
+        if (!npc.HasFuncOrIntro())
+        {
+            npc.PlaySpeak();
+            return;
+        }
+        npc._isUiShowing = true;
+        npc.OpenDetail(this, delegate()
+        {
+            npc._isUiShowing = false;
+        });
+    }
+
+    // The other players in the city: 1006 one came in, 1007 one left, 1009 where they walk (a player first seen there is added)
+    public void OnReceiveEvent(int cmd, byte[] data)
+    {
+        switch ((CMD)cmd)
+        {
+            case CMD.CMD_ROLE_INTO_ROOM:
+                {
+                    RoleIntoInfoResponse response = ProtoBuf.Serializer.Deserialize<RoleIntoInfoResponse>(Game.BytesToStream(data));
+                    OtherRoleMoveInfo info = new OtherRoleMoveInfo();
+                    info.role = response.role;
+                    info.position = response.position;
+                    info.direction = new Tag();
+                    info.roleMoveType = RoleMoveType.ROLE_MOVE_STOP;
+                    info.roleTitleId = response.roleTitleId;
+                    AddOtherPlayer(info);
+                }
+                break;
+            case CMD.CMD_ROLE_LEAVE_ROOM:
+                {
+                    RoleLeaveInfoResponse response = ProtoBuf.Serializer.Deserialize<RoleLeaveInfoResponse>(Game.BytesToStream(data));
+                    RPGPlayerManage player;
+                    if (_otherPlayers.TryGetValue(response.roleId, out player))
+                    {
+                        _otherPlayers.Remove(response.roleId);
+                        CameraLimitSum._Instance.CameraShowPlayer(false, player);
+                        player.Remove();
+                    }
+                }
+                break;
+            case CMD.CMD_OTHER_ROLE_MOVE_INFO:
+                {
+                    OtherRoleMoveInfosResponse response = ProtoBuf.Serializer.Deserialize<OtherRoleMoveInfosResponse>(Game.BytesToStream(data));
+                    float speed = Game.getGame()._config._RPGPlayerMoveSpeed;
+                    foreach (OtherRoleMoveInfo info in response.roleMoveInfo)
+                    {
+                        // a walking player goes on along its direction until its next report (a second at most)
+                        Vector3 target = CityPosition(info.position);
+                        if (info.roleMoveType == RoleMoveType.ROLE_MOVE)
+                        {
+                            target += CityPosition(info.direction) * speed;
+                        }
+                        AddOtherPlayer(info).Move(target, speed);
+                    }
+                }
+                break;
+        }
+    }
+
+    private RPGPlayerManage AddOtherPlayer(OtherRoleMoveInfo info)
+    {
+        RPGPlayerManage player;
+        if (!_otherPlayers.TryGetValue(info.role.roleId, out player))
+        {
+            player = AddCityObject(info.role.roleName, CityPosition(info.position)).AddComponent<RPGPlayerManage>();
+            player.init(info, _titlePanel, _otherPlayers.Count);
+            _otherPlayers[info.role.roleId] = player;
+        }
+        return player;
+    }
+
+    // the server's x,y are the city's ground (x, z)
+    private static Vector3 CityPosition(Tag tag)
+    {
+        return new Vector3(tag.x, 0, tag.y);
     }
     #endregion
 }
