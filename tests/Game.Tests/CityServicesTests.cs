@@ -140,6 +140,34 @@ public class CityServicesTests
         }
     }
 
+    // J25: the gift messenger NPC's function opens the gift-code panel; an empty code is refused without asking the
+    // server, a typed one is sent (20001) and the answer's gift shows
+    [Fact]
+    public void GiftCodeIsSentAndItsGiftShowsButAnEmptyCodeIsRefused()
+    {
+        (RPGManage city, TestServer server) = City();
+        using (server)
+        {
+            LCClientConfig.Instance._clientConfig._isAppleCheck = false;    // as the client config sets it (the review build hides the messenger)
+            server.Answer((int)CMD.COUPON_EXCHANGE, new GiftBagAttachmentResponse { messageResponse = CityTests.Ok(), dropResults = new DropResult { cardSoul = 5000 } });
+            Assert.True(Host.Tap(Host.FindPath("rpgManage/Envoy Li/NpcModel(Clone)")));
+            GameWorld.RunUntil(() => Object.FindObjectOfType(typeof(UI3dNpcDetail)) != null, 90);
+            Click(Center("UI_3d_Npc_Detail(Clone)/Window/Cell1"));
+            GameWorld.RunFrames(15);
+
+            const string PANEL = "UICouponPanel(Clone)/Window/";
+            Click(Center(PANEL + "BtnSure"));
+            Assert.Equal(Language.Get("兑换码不能为空"), ((WSMessageDlg)Object.FindObjectOfType(typeof(WSMessageDlg)))._lbMsg.text);
+            Assert.True(Host.Type(Center(PANEL + "Code"), "WELCOME-2024"));
+            Click(Center(PANEL + "BtnSure"));
+            TestServer.RunUntil(() => Object.FindObjectOfType(typeof(UIAwardPanel)) != null);
+            Assert.Equal("WELCOME-2024", server.Request<GiftBagAttachmentRequest>((int)CMD.COUPON_EXCHANGE).giftCode);
+            Assert.Single(server.RequestCmds().FindAll(c => c == (int)CMD.COUPON_EXCHANGE));
+            Assert.Equal(6000, Game.getGame()._playerInfo._cardSoul);
+            Assert.Empty(Engine.Exceptions);
+        }
+    }
+
     // J23: the marquee that the login screen puts up shows roll notices (19001) from the bulletin table with
     // their parameters, the most urgent first, and copies them into the public chat
     [Fact]
