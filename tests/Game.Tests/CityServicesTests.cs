@@ -135,19 +135,16 @@ public class CityServicesTests
         }
     }
 
-    // J17: a city NPC's dialog shows its function and the intros the player's level has reached;
-    // the function opens its page once the dialog has closed
+    // J17: a tap on a city NPC walks the player up to it, and its dialog shows its function and the intros the
+    // player's level has reached; the function opens its page once the dialog has closed
     [Fact]
     public void NpcDialogShowsItsFunctionAndOpensTheMoneyTree()
     {
         (RPGManage city, TestServer server) = City();
         using (server)
         {
-            RPGNPCManage npc = new GameObject("npc").AddComponent<RPGNPCManage>();
-            npc._npcInfo = Game.getGame()._ws3dNpcInfoContainer.GetNpc(20001);
-            Assert.True(npc.HasFuncOrIntro());
-            npc.OpenDetail(city, null);
-            GameWorld.RunFrames(1);
+            Assert.True(Host.Tap(Host.FindPath("rpgManage/Old Wang/NpcModel(Clone)")));
+            GameWorld.RunUntil(() => Object.FindObjectOfType(typeof(UI3dNpcDetail)) != null, 90);
 
             const string DLG = "UI_3d_Npc_Detail(Clone)/Window/";
             Assert.Equal("Shake my tree and coins will fall!", Text(DLG + "Title"));
@@ -159,6 +156,34 @@ public class CityServicesTests
             GameWorld.RunFrames(15);
             Assert.Null(Object.FindObjectOfType(typeof(UI3dNpcDetail)));
             Assert.NotNull(Object.FindObjectOfType(typeof(UIMoneyTreePanel)));
+            Assert.Empty(Engine.Exceptions);
+        }
+    }
+
+    // J25: the gift messenger NPC's function opens the gift-code panel; an empty code is refused without asking the
+    // server, a typed one is sent (20001) and the answer's gift shows
+    [Fact]
+    public void GiftCodeIsSentAndItsGiftShowsButAnEmptyCodeIsRefused()
+    {
+        (RPGManage city, TestServer server) = City();
+        using (server)
+        {
+            LCClientConfig.Instance._clientConfig._isAppleCheck = false;    // as the client config sets it (the review build hides the messenger)
+            server.Answer((int)CMD.COUPON_EXCHANGE, new GiftBagAttachmentResponse { messageResponse = CityTests.Ok(), dropResults = new DropResult { cardSoul = 5000 } });
+            Assert.True(Host.Tap(Host.FindPath("rpgManage/Envoy Li/NpcModel(Clone)")));
+            GameWorld.RunUntil(() => Object.FindObjectOfType(typeof(UI3dNpcDetail)) != null, 90);
+            Click(Center("UI_3d_Npc_Detail(Clone)/Window/Cell1"));
+            GameWorld.RunFrames(15);
+
+            const string PANEL = "UICouponPanel(Clone)/Window/";
+            Click(Center(PANEL + "BtnSure"));
+            Assert.Equal(Language.Get("兑换码不能为空"), ((WSMessageDlg)Object.FindObjectOfType(typeof(WSMessageDlg)))._lbMsg.text);
+            Assert.True(Host.Type(Center(PANEL + "Code"), "WELCOME-2024"));
+            Click(Center(PANEL + "BtnSure"));
+            TestServer.RunUntil(() => Object.FindObjectOfType(typeof(UIAwardPanel)) != null);
+            Assert.Equal("WELCOME-2024", server.Request<GiftBagAttachmentRequest>((int)CMD.COUPON_EXCHANGE).giftCode);
+            Assert.Single(server.RequestCmds().FindAll(c => c == (int)CMD.COUPON_EXCHANGE));
+            Assert.Equal(6000, Game.getGame()._playerInfo._cardSoul);
             Assert.Empty(Engine.Exceptions);
         }
     }
