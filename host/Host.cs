@@ -292,7 +292,7 @@ public static class Host
 
     /// <summary>
     /// The active interface: each active object with a label text, a click receiver ([click]), an input field ([input])
-    /// or a collider in the 3D world ([tap]), by its path.
+    /// or a collider in the 3D world ([tap], with its sprites), by its path.
     /// </summary>
     public static string Interface()
     {
@@ -327,6 +327,14 @@ public static class Host
         Collider collider = t.GetComponent<Collider>();
         UIInput input = t.GetComponent<UIInput>();
         string kind = clickable && UICamera.IsClickable(t.gameObject) ? " [click]" : input != null ? " [input]" : collider != null && collider.enabled ? " [tap]" : "";
+        if (kind == " [tap]")
+        {
+            // what a 3D object shows of itself: its sprites (a head title's icon)
+            foreach (UISprite sprite in t.GetComponentsInChildren<UISprite>())
+            {
+                if (sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName)) kind += " <" + sprite.spriteName + ">";
+            }
+        }
         string text = label != null && label.enabled ? label.text : uguiText != null ? uguiText.text : input != null ? input.value : null;
         text = string.IsNullOrEmpty(text) ? "" : " \"" + text.Replace("\n", "\\n") + "\"";
         if (kind.Length > 0 || text.Length > 0) sb.AppendLine(path + kind + text);
