@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Sign-in answers for the account the person running the game gives; payments answer failed (see
-/// ChannelSDKAnswer.TestPaymentSucceeds); sharing answers not shared. The rating texts stay empty: the
+/// ChannelSDKAnswer.TestPaymentSucceeds); a share answers made (nothing is posted from here). The rating texts stay empty: the
 /// game fills them from the answers "getRatingBack" / "getRemiderBack", which only the real service gives.
 /// </summary>
 public class VTCSDK
@@ -49,6 +49,6 @@ public class VTCSDK
     public static void ShareToFacebook(string json)
     {
         Debug.Log(NAME + " share: " + json);
-        _answer.Send(NAME, "shareFacebook&cancel");
+        _answer.Send(NAME, "shareFacebook&success");
     }
 }

@@ -115,9 +115,11 @@ public class ActivityTests
         NoExceptions();
     }
     // J84: the player's titles (the login's 24001 answer, handed to InitAllData as LoadPlayerInfo does); a title the server
-    // grants (push 24004) is had and new and shows the "new title" toast, which fades away; a replaced one (24005) is lost
+    // grants (push 24004) is had and new and shows the "new title" toast, which fades away; a replaced one (24005) is lost.
+    // The head icon opens the title list (the head's "new" mark goes); the new title, chosen on its tab, is put on (24002)
+    // and shows as the one worn when the list opens again; "cancel" closes the list
     [Fact]
-    public void NewTitlePushShowsTheToastAndAReplacedTitleIsLost()
+    public void NewTitlePushShowsTheToastAReplacedTitleIsLostAndTheHeadPutsATitleOn()
     {
         using TestServer server = EnterCity();
         CPlayerTitleMG titles = Game.getGame()._playerInfo._playerTitleMG;
@@ -132,6 +134,24 @@ public class ActivityTests
         Push(CMD.TITLE_REPLACE, new TitleReplaceResponse { oldTitle = 33001 });
         Assert.False(titles.IsHave(33001));
         GameWorld.RunUntil(() => GameObject.Find(CENTER + "UITitleUp(Clone)") == null, 200);
+
+        server.Answer((int)CMD.TITLE_CHANGE, new TitleChangeResponse { messageResponse = Ok(), titleId = 33002 });
+        const string LIST = CENTER + "UITitlePanel(Clone)/Window/";
+        Click(HUD + "Head/Icon");
+        GameWorld.RunFrames(10);
+        Assert.False(titles._bIsNew || Object.FindObjectOfType<UIHeadManage>()._effect.activeSelf);
+        Click(LIST + "BtnTianTi");
+        GameWorld.RunFrames(1);
+        Click(LIST + "Table/Panel/Grid/UI_Title_Cell(Clone)");
+        Assert.Equal(Language.Get("佩戴"), Text(LIST + "BtnConfirm/Label"));
+        Click(LIST + "BtnConfirm");
+        TestServer.RunUntil(() => GameObject.Find(CENTER + "UITitlePanel(Clone)") == null);
+        Assert.Equal((33002, 33002), (server.Request<TitleChangeRequest>((int)CMD.TITLE_CHANGE).titleId, titles._curTitleID));
+        Click(HUD + "Head/Icon");
+        GameWorld.RunFrames(10);
+        Assert.Equal(Language.Get("卸下{0}", string.Empty), Text(LIST + "BtnConfirm/Label"));
+        Click(LIST + "BtnCancel");
+        GameWorld.RunUntil(() => GameObject.Find(CENTER + "UITitlePanel(Clone)") == null, 30);
         NoExceptions();
     }
     // J81: the HUD's seven-day button opens the carnival (23013) on the server's current day, with the daily ad the first

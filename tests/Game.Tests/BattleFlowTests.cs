@@ -53,6 +53,56 @@ public class BattleFlowTests : IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
+    // J31: a stage with a prelude (p_prelude, stage 101) shows it once before its detail; the main mission's stage
+    // (mission 1, 8002) shows the mission's talks: before the formation, at the fight's start and after it is won, when
+    // the talk's end is reported (8001) and the result shows
+    [Fact]
+    public void StagePreludeShowsOnceAndTheMainMissionsStageShowsItsTalksThenReportsTheEnd()
+    {
+        FightStartResponse fight = new FightStartResponse { messageResponse = CityTests.Ok(), timeLimit = 90 };
+        Fighters(fight.fightUnits, fight.targetFightUnits);
+        _server.Answer((int)CMD.CMD_PVE_START, fight);
+        BuffStartResponse death = new BuffStartResponse { isOver = true };
+        death.killInfos.Add(new killInfo { officerId = 11, targetOfficerId = 21 });
+        _server.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, death, (int)CMD.CMD_BUFF_START);
+        _server.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, new FightEndResponse { isVictory = true, star = 3, dropResults = new DropResult() }, (int)CMD.CMD_FIGHT_END);
+        _server.Answer((int)CMD.MAIN_MISSION_TALK_FINISH, new MainMissionTalkFinishResponse { messageResponse = CityTests.Ok(), nextMissionId = 2 });
+        CityWithGeneral();
+        CityTests.Receive(CMD.MAIN_MISSION, new MainMissionResponse { messageResponse = CityTests.Ok(), currentMissionId = 1 });
+        Game.getGame()._playerInfo._dailyStrength = 30;
+
+        Click("UI_RPG_Main(Clone)/BtnTask");
+        GameWorld.RunFrames(3);
+        const string STAGE = "UI_Task_Map(Clone)/Table/Scroll/Grid/cell0/UI_Task_Map_Chapter1(Clone)/Stage1";
+        Click(STAGE);
+        UILabel prelude = Find("UIPreludePanel(Clone)/Content").GetComponent<UILabel>();
+        GameWorld.RunUntil(() => prelude.text.Length > 3, 60);     // typed a letter at a time
+        Assert.StartsWith(prelude.text, "The Yellow Turbans rise across the land. A village near Zhuo is the first to burn.");
+        Assert.Null(Find("UI_Task_Detail(Clone)"));
+        Click("UIPreludePanel(Clone)/BtnSkip");
+        GameWorld.RunUntil(() => Find("UI_Task_Detail(Clone)") != null && Find("UIPreludePanel(Clone)") == null, 60);
+        Click("UI_Task_Detail(Clone)/Window/BtnClose");
+        GameWorld.RunFrames(2);
+        Click(STAGE);
+        GameWorld.RunFrames(2);
+        Assert.Null(Find("UIPreludePanel(Clone)"));
+
+        Click("UI_Task_Detail(Clone)/Window/BtnStart");
+        TestServer.RunUntil(() => Find("UITalkPanel(Clone)/Text") != null);
+        Assert.Equal("Raiders at the village. Form up!", Find("UITalkPanel(Clone)/Text").GetComponent<UILabel>().text);
+        Click("UITalkPanel(Clone)/Background");
+        TestServer.RunUntil(() => Find("UIFormationOperatePanel(Clone)/BtnStart") is GameObject b && b.activeInHierarchy);
+        Click("UIFormationOperatePanel(Clone)/BtnStart");
+        TestServer.RunUntil(() => Find("UITalkPanel(Clone)/Text") is GameObject t && t.GetComponent<UILabel>().text == "Drive them out!", 15000);
+        Click("UITalkPanel(Clone)/Background");
+        TestServer.RunUntil(() => Find("UITalkPanel(Clone)/Text") is GameObject t && t.GetComponent<UILabel>().text == "The raiders flee. On to their camp.", 20000);
+        Assert.DoesNotContain((int)CMD.MAIN_MISSION_TALK_FINISH, _server.RequestCmds());
+        Click("UITalkPanel(Clone)/Background");
+        TestServer.RunUntil(() => Find("UI_Battle_Result_Win(Clone)") != null && Game.getGame()._playerInfo._mainMissionInfo._isFinish);
+        Assert.Equal(1, _server.Request<MainMissionTalkFinishRequest>((int)CMD.MAIN_MISSION_TALK_FINISH).missionId);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // J21: once the first battle and the stage guide are done and the elite stages open (level 8), a player with no
     // elite star yet is pointed at the elite button by the non-forced guide, which goes once the button is pressed
     [Fact]

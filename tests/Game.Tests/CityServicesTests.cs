@@ -143,10 +143,11 @@ public class CityServicesTests
         }
     }
 
-    // J23: the marquee that the login screen puts up shows roll notices (19001) from the bulletin table with
+    // J23: the login screen shows the bulletin, the client config's notice file (a cell a notice), until it is closed;
+    // the marquee that the login screen puts up shows roll notices (19001) from the bulletin table with
     // their parameters, the most urgent first, and copies them into the public chat
     [Fact]
-    public void UrgentRollNoticesRunInTheMarqueeMostUrgentFirst()
+    public void LoginScreenShowsTheBulletinAndUrgentRollNoticesRunInTheMarqueeMostUrgentFirst()
     {
         GameWorld.Reset();
         GameDontDestroy.Instance.Init();
@@ -155,6 +156,17 @@ public class CityServicesTests
         Game.getGame()._wsBulletinInfoContainer = WSBulletinInfoContainer.LoadData(Resources.Load("package_Data/p_bulletin") as TextAsset);
         LoginController.Instance.Init(LoginController.LoginType.Login_type_nomral);
         GameWorld.RunFrames(2);
+
+        const string BULLETIN = "UILoginServerInfo(Clone)/UINoticePanel(Clone)/Window/";
+        GameWorld.RunUntil(() => Center(BULLETIN + "Table/Panel/Grid").GetComponentsInChildren<UINoticeCell>().Length == 2, 30);
+        UINoticeCell[] notices = Center(BULLETIN + "Table/Panel/Grid").GetComponentsInChildren<UINoticeCell>();
+        Assert.Equal(Language.Get("公告"), Text(BULLETIN + "Title"));
+        Assert.Equal(new[] { ("Welcome, my lord", "The realm is open. Sign in every day for gifts."), ("Maintenance", "The servers rest on Monday from 6:00 to 8:00.") },
+            System.Array.ConvertAll(notices, n => (n._title.text, n._content.text)));
+        Click(Center(BULLETIN + "BtnClose"));
+        GameWorld.RunFrames(12);
+        Assert.Null(Object.FindObjectOfType(typeof(UINoticePanel)));
+        Assert.NotNull(Object.FindObjectOfType(typeof(UILoginServerInfo)));
         Game.getGame().CreatePlayerInfo(7);     // the pushes come once the player has logged in
 
         AccordSendBulletinResponse push = new AccordSendBulletinResponse();
@@ -173,6 +185,34 @@ public class CityServicesTests
         Assert.Equal(new[] { "[FF0000]The server restarts at noon[-]", "[FF0000]Cao Cao won 50000 from the money tree![-]" },
             ChatManage.Instance._publicChatList.ConvertAll(c => c._content).ToArray());     // newest first
         Assert.Equal(1f, marquee.GetComponent<UIPanel>().alpha);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // J14: the HUD's settings button opens the settings page with SoundManage's switches (on); the music switch turns
+    // the music off (PlayerPrefs), the close brings the city back; after a restart (the prefs saved as the game quits,
+    // read by the next run) the page shows the music off
+    [Fact]
+    public void SettingsTurnTheMusicOffAndTheChoiceSurvivesARestart()
+    {
+        const string PAGE = "UISettingPanel(Clone)/Window/";
+        CityTests.EnterCity(6);
+        Click(Center("UI_RPG_Main(Clone)/BtnSetting"));
+        Assert.Equal((Language.Get("开"), Language.Get("开")), (Text(PAGE + "BtnMusic/State"), Text(PAGE + "BtnSound/State")));
+        Click(Center(PAGE + "BtnMusic"));
+        Assert.Equal((Language.Get("关"), Language.Get("开")), (Text(PAGE + "BtnMusic/State"), Text(PAGE + "BtnSound/State")));
+        Click(Center(PAGE + "BtnClose"));
+        Assert.True(Center("UI_RPG_Main(Clone)").activeSelf);
+        Assert.Null(Object.FindObjectOfType(typeof(UISettingPanel)));
+        string data = Engine.PersistentDataPath;
+        Application.Quit();
+        GameWorld.RunFrames(1);
+
+        // the next run on the same data folder
+        CityTests.EnterCity(6);
+        Engine.PersistentDataPath = data;
+        GameWorld.ForgetSoundSwitches();
+        Click(Center("UI_RPG_Main(Clone)/BtnSetting"));
+        Assert.Equal((Language.Get("关"), Language.Get("开")), (Text(PAGE + "BtnMusic/State"), Text(PAGE + "BtnSound/State")));
         Assert.Empty(Engine.Exceptions);
     }
 

@@ -21,6 +21,7 @@ public static class GameWorld
         Engine.PersistentDataPath = Path.Combine(data, "persistent");
         Engine.TemporaryCachePath = Path.Combine(data, "cache");
         Engine.DataPath = RepoRoot;
+        Global.FILE_USER_PRELUDE = Path.Combine(Engine.PersistentDataPath, "prelude.dat");    // as the login sets it
         Engine.Scenes.Clear();
         Engine.Exceptions.Clear();
         // singletons: every static field of a game class that holds an instance of that class
@@ -36,6 +37,16 @@ public static class GameWorld
         }
         // managers that refuse to come back once destroyed (Engine.Reset destroyed them)
         typeof(PGResouceManage).GetField("m_IsDestroying", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+        ForgetSoundSwitches();
+    }
+
+    // SoundManage reads its music and sound switches from PlayerPrefs once a run
+    public static void ForgetSoundSwitches()
+    {
+        foreach (string loaded in new[] { "_musicLoaded", "_soundLoaded" })
+        {
+            typeof(SoundManage).GetField(loaded, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+        }
     }
 
     // runs frames until the condition holds; fails after maxFrames

@@ -16,7 +16,7 @@ public class ShopActivityTests
     {
         GameWorld.Reset();
         TestServer server = new TestServer();
-        answers?.Invoke(server);    // answers to the requests the city sends as it starts
+        answers?.Invoke(server);    // answers to the requests the city sends as it starts; what the start did before
         server.Connect();
         LCClientConfig.Instance._clientConfig._isAppleCheck = false;    // as the client config (client_config.xml) sets it
         Receive(CMD.CMD_LOGIN, new LoginResponse { messageResponse = new MessageResponse(), roleId = 7 });

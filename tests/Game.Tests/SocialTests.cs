@@ -2,8 +2,8 @@ using ixteTro;
 using UnityEngine;
 using Xunit;
 
-// J61–J72: the society pages and the social pages (friends, player card, chat, mail), opened from the city's HUD
-// as the player opens them, with the requests answered by a TestServer
+// J61–J74: the society pages and the social pages (friends, player card, chat, mail, the Facebook share), opened from the
+// city's HUD as the player opens them, with the requests answered by a TestServer
 public class SocialTests
 {
     private const string CENTER = "UIRoot_2D(Clone)/Camera/Anchor_Center/";
@@ -353,5 +353,45 @@ public class SocialTests
         Assert.Equal("Sent", Text(CENTER + "WSMessageDlgPrefab(Clone)/Content/Msg"));
         Assert.All(table.GetComponentsInChildren<UIContactsCell>(), c => Assert.Equal(Language.Get("明天可以再次赠送体力"), c._label.text));
         NoErrors();
+    }
+
+    // J74: on the VTC channel the HUD's share button opens the Facebook share page: its check (32003) gives the share
+    // state and the award's drop; the award waits for a share; a share that the channel SDK (signed in by the login
+    // screen) reports made is sent (32001) and lets the award be taken (32002), which then reads "taken"
+    [Fact]
+    public void FacebookShareOnVtcReportsTheShareThenTakesTheAward()
+    {
+        const string PAGE = CENTER + "UIFbSharePanel(Clone)/Window/";
+        Global.Channel = ChannelType.Android_Vtc;
+        SDKAccount.Account = "alice";
+        SDKAccount.Password = "secret1";
+        try
+        {
+            using TestServer server = ShopActivityTests.EnterCity(answers: s =>
+            {
+                s.Answer((int)CMD.VIETNAM_FB_SHARE_CHECK, new VietnamFbCheckResponse { messageResponse = CityTests.Ok(), shareDropId = 1 });
+                s.Answer((int)CMD.VIETNAM_FB_SHARE_SUCCESS, new VietnamFbShareSuccessResponse { messageResponse = CityTests.Ok() });
+                s.Answer((int)CMD.VIETNAM_FB_SHARE_AWARD, new VietnamFbShareAwardResponse { messageResponse = CityTests.Ok() });
+                LoginController.Instance.Init(LoginController.LoginType.Login_type_nomral);
+                GameWorld.RunFrames(3);
+            });
+            Click(HUD + "BtnFbShare");
+            TestServer.RunUntil(() => Text(PAGE + "BtnGet/Label") != "");
+            Assert.Equal(("x100", "x1", Language.Get("领取")), (Text(PAGE + "Item1/Name"), Text(PAGE + "Item2/Name"), Text(PAGE + "BtnGet/Label")));
+            Assert.False(UICamera.Click(GameObject.Find(PAGE + "BtnGet")));
+
+            Click(PAGE + "BtnShare");
+            TestServer.RunUntil(() => Game.getGame()._playerInfo._isShareFbToday);
+            Click(PAGE + "BtnGet");
+            TestServer.RunUntil(() => Text(PAGE + "BtnGet/Label") == Language.Get("已领"));
+            Assert.Equal(new[] { 32003, 32001, 32002 }, server.RequestCmds().FindAll(c => c / 1000 == 32));
+            NoErrors();
+        }
+        finally
+        {
+            Global.Channel = ChannelType.Channel_OurGame;
+            SDKAccount.Account = null;
+            SDKAccount.Password = null;
+        }
     }
 }

@@ -63,7 +63,7 @@ public class UITitlePanel : MonoBehaviour, OWTableViewDelegate
 		_changeTitleCallback = callback;
 		closeCallback();
 		WSUITools.GetOrAddUIButtonMessage(_btnConfirm, this.gameObject, "Confirm");
-		WSUITools.GetOrAddUIButtonMessage(_btnCancel, this.gameObject, "Cancel");
+		WSUITools.GetOrAddUIButtonMessage(_btnCancel, this.gameObject, "Close");
 		WSUITools.GetOrAddUIButtonMessage(_btnChengjiu, this.gameObject, "ClickTag");
 		WSUITools.GetOrAddUIButtonMessage(_btnTianTi, this.gameObject, "ClickTag");
 		WSUITools.GetOrAddUIButtonMessage(_btnWuShuang, this.gameObject, "ClickTag");

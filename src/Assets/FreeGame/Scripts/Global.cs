@@ -26,8 +26,9 @@ public class Global
     public static ECVersionType E_VERSION_TYPE = ECVersionType.E_VERSION_TYPE_IN_TEST;
     public static EResLoadType RESLOADTYPE = EResLoadType.E_RESLOAD_TYPE_FILE;
 
-    // the game's own account sign-in (LoginController: sendLogin with user id and token)
-    public static ChannelType Channel = ChannelType.Channel_OurGame;
+    // the channel the game is built for (Unity builds one per channel): the game's own account sign-in (LoginController:
+    // sendLogin with user id and token), or the ChannelType that GAME_CHANNEL names (e.g. Android_Vtc)
+    public static ChannelType Channel = (ChannelType)Enum.Parse(typeof(ChannelType), Environment.GetEnvironmentVariable("GAME_CHANNEL") ?? "Channel_OurGame");
     public static LangType Lang = LangType.Lang_zhCN;
 
     public static string AppId = "1";

@@ -3,7 +3,8 @@ using System.Collections;
 
 /// <summary>
 /// The login screen: the chosen server with its state, and the buttons to enter the game, choose a
-/// server, open the user centre, and (for the game's own accounts) register or change the password.
+/// server, open the user centre, and (for the game's own accounts) register or change the password;
+/// the bulletin shows over it.
 /// Prefab: /package_UI/Login/UILoginServerInfo
 /// </summary>
 public class UILoginServerInfo : MonoBehaviour
@@ -18,6 +19,7 @@ public class UILoginServerInfo : MonoBehaviour
     }
 
     public const string PATH_SERVER_CHOOSE = "/package_UI/Login/UIServerChoosePanel";
+    public const string PATH_NOTICE = "/package_UI/public/UINoticePanel";
 
     public UILabel _labelServerName;
     public UILabel _labelServerState;
@@ -76,6 +78,13 @@ public class UILoginServerInfo : MonoBehaviour
             _labelVersion.text = Global.ClientVersion;
         }
         RefreshServer();
+
+        // the bulletin: the client config's notice file, shown over the login screen and kept with it
+        string notice = LCClientConfig.Instance._clientConfig._noticePath;
+        if (!string.IsNullOrEmpty(notice))
+        {
+            OpenPanel<UINoticePanel>(PATH_NOTICE, gameObject).init(Language.Get("公告"), notice);
+        }
     }
 
     /// <summary>
@@ -143,14 +152,14 @@ public class UILoginServerInfo : MonoBehaviour
         PalmLoginSDK.Instance.OpenPwdModify();
     }
 
-    private T OpenPanel<T>(string path) where T : Component
+    private T OpenPanel<T>(string path, GameObject parent = null) where T : Component
     {
         GameObject res = PGResouceManage.Instance.InstantiateRes(path, ".prefab", typeof(GameObject), false) as GameObject;
         if (res == null)
         {
             return null;
         }
-        GameObject go = UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, res, null, UIRootManage.UIType.UI_TYPE_DEFAULT);
+        GameObject go = UIRootManage.AddChild(parent ?? UIRootManage.Instance._anchorCenter.gameObject, res, null, UIRootManage.UIType.UI_TYPE_DEFAULT);
         return go != null ? go.GetComponent<T>() : null;
     }
 }

@@ -18,6 +18,31 @@ namespace ixteTro
       get { return _messageResponse; }
       set { _messageResponse = value; }
     }
+    // the player's share state (PlayerInfo._isShareFbToday, _isShareFbAward) and the award's drop (_shareFbDropId)
+    private bool _isShareToday;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"isShareToday", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(default(bool))]
+    public bool isShareToday
+    {
+      get { return _isShareToday; }
+      set { _isShareToday = value; }
+    }
+    private bool _isShareAward;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name = @"isShareAward", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(default(bool))]
+    public bool isShareAward
+    {
+      get { return _isShareAward; }
+      set { _isShareAward = value; }
+    }
+    private int _shareDropId;
+    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name = @"shareDropId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int shareDropId
+    {
+      get { return _shareDropId; }
+      set { _shareDropId = value; }
+    }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
     { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

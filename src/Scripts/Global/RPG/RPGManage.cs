@@ -33,6 +33,7 @@ public class RPGManage : MonoBehaviour
         { UIPageName.BranchMission, "/package_UI/Mission/UIMissionPanel" },
         { UIPageName.Explore, "/package_UI/Explore/UI_Explore_Panel" },
         { UIPageName.FamousGeneral, "/package_UI/Famous/UIFamousPanel" },
+        { UIPageName.FbShare, "/package_UI/Activity/UIFbSharePanel" },
         { UIPageName.Fief, "/package_UI/Fief/UI_Fief_Panel" },
         { UIPageName.FirstCharge, "/package_UI/Activity/UI_First_Charge_Panel" },
         { UIPageName.Friend, "/package_UI/Contacts/UIContactsPanel" },
@@ -51,6 +52,7 @@ public class RPGManage : MonoBehaviour
         { UIPageName.Pyramid, "/package_UI/Pyramid/UIPyramidPanel" },
         { UIPageName.Ranking, "/package_UI/Ranking/UI_Ranking_Panel" },
         { UIPageName.Reconver, "/package_UI/Package/UIReconverPanel" },
+        { UIPageName.Setting, "/package_UI/Player/UISettingPanel" },
         { UIPageName.Sign, "/package_UI/Sign/UISignPanel" },
         { UIPageName.SkyLadder, "/package_UI/PvpRealtime/UI_Realtime_Pk_Panel" },
         { UIPageName.Society, "/package_UI/Society/UI_Society_Check" },
@@ -60,6 +62,7 @@ public class RPGManage : MonoBehaviour
         { UIPageName.Tactics, "/package_UI/Tactics/UITacticsPanel" },
         { UIPageName.Tavern, "/package_UI/Tavern/UITavernPanel" },
         { UIPageName.Technology, "/package_UI/Technology/UI_Tech_Panel" },
+        { UIPageName.Title, "/package_UI/Title/UITitlePanel" },
         { UIPageName.VipGift, "/package_UI/Activity/UI_Activity_Vip_Gift" },
         { UIPageName.VIPIntro, "/package_UI/VIP/UIVIPPanel" },
     };
@@ -187,10 +190,6 @@ public class RPGManage : MonoBehaviour
         {
             case UIPageName.None:
             case UIPageName.Child:
-                return;
-            case UIPageName.Setting:
-                // there is no settings page in this client
-                Debug.Log("RPGManage.OpenPage: no settings page");
                 return;
             case UIPageName.Chat:
                 ChatManage.Instance.OpenChatView(ChatManage.ChannelTag.Public);
@@ -321,6 +320,10 @@ public class RPGManage : MonoBehaviour
                     go.GetComponent<UIFamousPanel>().Init(tag, close, this, open);
                 }
                 break;
+            case UIPageName.FbShare:
+                // a pop-up over the city, which closes itself: the city view comes back under it at once
+                OnPageClosed(tag);
+                break;
             case UIPageName.Fief:
                 go.GetComponent<UI_Fief_Panel>().Init(tag, close, this);
                 break;
@@ -396,6 +399,13 @@ public class RPGManage : MonoBehaviour
                     go.GetComponent<UIReconverPanel>().Init(tag, close, this, t);
                 }
                 break;
+            case UIPageName.Setting:
+                {
+                    UISettingPanel panel = go.GetComponent<UISettingPanel>();
+                    panel.InitBase(tag, close);
+                    panel.Init();
+                }
+                break;
             case UIPageName.Sign:
                 go.GetComponent<UISignPanel>().init(tag, close, this);
                 break;
@@ -424,6 +434,11 @@ public class RPGManage : MonoBehaviour
                 break;
             case UIPageName.Technology:
                 go.GetComponent<UITechManage>().Init(tag, close, this);
+                break;
+            case UIPageName.Title:
+                // the title list closes the opener's view at once (the city comes back under it) and closes itself;
+                // a title changed refreshes the city view
+                go.GetComponent<UITitlePanel>().Init(RefreshView, delegate { OnPageClosed(tag); });
                 break;
             case UIPageName.VipGift:
                 go.GetComponent<UIActivityVipGift>().Init(tag, close, this);

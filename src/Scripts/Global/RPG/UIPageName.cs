@@ -48,4 +48,6 @@ public enum UIPageName
     Technology,
     VipGift,
     VIPIntro,
+    Title,
+    FbShare,
 }

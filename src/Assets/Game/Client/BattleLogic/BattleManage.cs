@@ -1113,6 +1113,8 @@ public class BattleManage : BattleManageBase
     {
         if (_status == BattleStatus.BATTLE_STATUS_END_TALK)
         {
+            // the main mission's talk after its stage is won is over: the server finishes the mission
+            Game.getGame().SendMainMissionTalkFinish();
             SetStatus(BattleStatus.BATTLE_STATUS_END_RESULT);
         }
         else if (_status == BattleStatus.BATTLE_STATUS_BEGIN_TALK)

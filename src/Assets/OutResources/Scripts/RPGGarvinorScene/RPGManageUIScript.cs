@@ -56,6 +56,7 @@ public class RPGManageUIScript : MonoBehaviour
     public GameObject _btnTmpSkyladder;
     public GameObject _btnPyramid;
     public GameObject _btnFacebook;
+    public GameObject _btnFbShare;
     public GameObject _btnRating;
     public UILabel _labelRating;
 
@@ -118,6 +119,7 @@ public class RPGManageUIScript : MonoBehaviour
         SetRewardBtnListDisplay(_isRewardBtnListOpen);
 
         NGUITools.SetActive(_btnFacebook, Global.Channel == ChannelType.Channel_eFun_iOS || Global.Channel == ChannelType.Android_Efun);
+        NGUITools.SetActive(_btnFbShare, Global.Channel == ChannelType.Channel_VTC_iOS || Global.Channel == ChannelType.Android_Vtc);
         if (Global.Channel == ChannelType.Channel_VTC_iOS || Global.Channel == ChannelType.Android_Vtc)
         {
             _btnRating.SetActive(true);
@@ -340,6 +342,12 @@ public class RPGManageUIScript : MonoBehaviour
     {
         UIGuideNoForceManage.DestroyInstance();
         _RPGManageDelegate.OpenPage(UIPageName.Setting);
+    }
+
+    public void OpenTitle()
+    {
+        UIGuideNoForceManage.DestroyInstance();
+        _RPGManageDelegate.OpenPage(UIPageName.Title);
     }
 
     public void VIP()
@@ -1059,6 +1067,11 @@ public class RPGManageUIScript : MonoBehaviour
     public void OpenFacebook()
     {
         Application.OpenURL(Global.eFunFacebookLink);
+    }
+
+    public void OpenFbShare()
+    {
+        _RPGManageDelegate.OpenPage(UIPageName.FbShare);
     }
 
     public void OpenRating()

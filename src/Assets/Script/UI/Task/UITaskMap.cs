@@ -541,7 +541,17 @@ public class UITaskMap : UIBase,OWTableViewDelegate
         _selectStageID = id;
         if (_curInstance.isStageAvaliable(id))
         {
-            PreludeCallback();
+            // a stage's prelude (p_prelude) shows once, before its detail
+            WSPreludeInfo prelude = Game.getGame().CheckPrelude(id);
+            if (prelude != null)
+            {
+                GameObject go = PGResouceManage.Instance.InstantiateRes("/package_UI/Battle/UIPreludePanel", ".prefab", typeof(GameObject), false) as GameObject;
+                UIRootManage.AddChild(UIRootManage.Instance._anchorCenter.gameObject, go, null, UIRootManage.UIType.UI_TYPE_DIALOG).GetComponent<UIPreludePanel>().Init(prelude._content, PreludeCallback);
+            }
+            else
+            {
+                PreludeCallback();
+            }
         }
     }
 

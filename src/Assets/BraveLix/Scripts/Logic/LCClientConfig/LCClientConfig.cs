@@ -180,6 +180,6 @@ public class LCClientConfig
         public string _logReportUrl = "http://127.0.0.1:8081/client/dc/bi.do?log="; 
         public bool _showPing;
         public int[] _peopleLimite = new int[3];
-        public string _facebookPath = @"http://127.0.0.1/config/docfile/facebook.xml";
+        public string _facebookPath = Global.GetConfigPathList("facebook.xml")[0];    // the share texts, beside the client config
     }
 }

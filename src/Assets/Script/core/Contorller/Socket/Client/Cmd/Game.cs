@@ -2163,6 +2163,33 @@ public partial class Game : SocketClassListener
                 }
                 break;
             #endregion
+
+            #region FB分享奖励
+            // the share state the share page (UIFbSharePanel) shows once its own handler runs
+            case CMD.VIETNAM_FB_SHARE_CHECK:
+                {
+                    VietnamFbCheckResponse resp = Serializer.Deserialize<VietnamFbCheckResponse>(BytesToStream(data));
+                    if (resp.messageResponse.state == 0)
+                    {
+                        _playerInfo._isShareFbToday = resp.isShareToday;
+                        _playerInfo._isShareFbAward = resp.isShareAward;
+                        _playerInfo._shareFbDropId = resp.shareDropId;
+                    }
+                }
+                break;
+            case CMD.VIETNAM_FB_SHARE_SUCCESS:
+                if (Serializer.Deserialize<VietnamFbShareSuccessResponse>(BytesToStream(data)).messageResponse.state == 0)
+                {
+                    _playerInfo._isShareFbToday = true;
+                }
+                break;
+            case CMD.VIETNAM_FB_SHARE_AWARD:
+                if (Serializer.Deserialize<VietnamFbShareAwardResponse>(BytesToStream(data)).messageResponse.state == 0)
+                {
+                    _playerInfo._isShareFbAward = true;
+                }
+                break;
+            #endregion
         }
     }
 }
