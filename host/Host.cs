@@ -121,7 +121,7 @@ public static class Host
             string line;
             while (lines.TryDequeue(out line))
             {
-                if (line == "quit") return 0;
+                if (line == "quit") Application.Quit();     // as a player quits: the next frame saves, then the loop ends
                 if (line.Length > 0) Console.Write(Input(line));
             }
             Engine.RunFrame(1f / 30f);
