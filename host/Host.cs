@@ -15,7 +15,7 @@ public static class Host
     /// </summary>
     public static void AddScenes()
     {
-        Engine.Scenes["Default"] = () => new GameObject("Default", typeof(Default));
+        Engine.Scenes["Default"] = () => new GameObject("Default", typeof(Default)).GetComponent<Default>().logoTexture = (Texture2D)Resources.Load("logo", typeof(Texture2D));
         Engine.Scenes["TestLogin"] = () => new GameObject("TestLogin", typeof(TestLogin));
         Engine.Scenes["MainGame"] = () => new GameObject("MainGame", typeof(MainGame));
         Engine.Scenes["serverChoose"] = () => { };

@@ -7,8 +7,8 @@ namespace UnityEngine
     {
         private static string _loadedLevelName = "";
 
-        // a desktop player: the iOS / Android / editor branches of the game stay off
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        // Unity's editor (Windows): the game's guards keep the phone branches and the device SDK out, as they do there
+        public static RuntimePlatform platform { get { return RuntimePlatform.WindowsEditor; } }
 
         public static string loadedLevelName { get { return _loadedLevelName; } }
 

@@ -750,12 +750,12 @@ namespace UnityEngine
 
     #endregion
 
-    #region Android bridge (inactive on the desktop player)
+    #region Android bridge (none in the editor)
 
-    // the Java bridge exists only on Android devices; here calls do nothing and return default values
+    // the Java bridge exists only on Android devices: as in Unity's editor, there is no Java VM to make an object in
     public class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args) { }
+        public AndroidJavaObject(string className, params object[] args) { throw new Exception("JNI: no Java VM for " + className + " outside an Android device"); }
 
         public void Call(string methodName, params object[] args) { }
 

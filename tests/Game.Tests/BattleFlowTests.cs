@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using ixteTro;
 using UnityEngine;
 using Xunit;
@@ -171,11 +172,18 @@ public class BattleFlowTests : IDisposable
     }
 
     // J47: on the stage map's elite side a stage opens its detail (name, attempts left of the stage's limit, the chapter's
-    // stamina, the enemies and drops beside it); "fight" closes both and the formation's "start" asks for that elite stage
+    // stamina, the enemies and drops beside it); "fight" closes both and the formation's "start" asks for that elite stage;
+    // the map the player comes back to after a three-star win shows the stars
     [Fact]
-    public void EliteStageDetailShowsAttemptsAndEnemiesAndFightGoesThroughTheFormation()
+    public void EliteStageDetailShowsAttemptsAndEnemiesAndFightGoesThroughTheFormationBackToTheMapsNewStars()
     {
+        FightStartResponse start = new FightStartResponse { messageResponse = CityTests.Ok(), timeLimit = 90 };
+        Fighters(start.fightUnits, start.targetFightUnits);
+        _server.Answer((int)CMD.CMD_PVE_START, start);
+        _server.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, new FightEndResponse { isVictory = true, star = 3, dropResults = new DropResult() }, (int)CMD.CMD_FIGHT_END);
         OpenEliteStageDetail(0);
+        const string BOX = "UI_Task_Map(Clone)/Table/Scroll/Grid/cell0/UI_Task_Map_Chapter1(Clone)/Box/Star";
+        Assert.Equal("0/9", Find(BOX).GetComponent<UILabel>().text);
         string[] texts = Array.ConvertAll(new[] { "Title", "Count", "Strength" }, n => Find("UI_Task_Detail(Clone)/Window/" + n).GetComponent<UILabel>().text);
         Assert.Equal(new[] { "Elite village raid", "3/3", "12" }, texts);
         Assert.False(Find("UI_Task_Detail(Clone)/Window").transform.Find("Wipe").gameObject.activeSelf);    // no sweep before three stars
@@ -191,6 +199,11 @@ public class BattleFlowTests : IDisposable
         TestServer.RunUntil(() => _server.RequestCmds().Contains((int)CMD.CMD_PVE_START));
         FightStartRequest fight = _server.Request<FightStartRequest>((int)CMD.CMD_PVE_START);
         Assert.Equal((1101, StageType.eliteStage), (fight.stageId, fight.stageType));
+        TestServer.RunUntil(() => Find("UI_Battle_Result_Win(Clone)/Content/Continue") != null, 20000);
+        GameWorld.RunFrames(20);    // the panel takes the click once its drops have shown
+        Click("UI_Battle_Result_Win(Clone)/Content/Continue");
+        TestServer.RunUntil(() => Object.FindObjectOfType<RPGManage>() != null && Find(BOX) != null, 15000);
+        Assert.Equal("3/9", Find(BOX).GetComponent<UILabel>().text);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -294,7 +307,8 @@ public class BattleFlowTests : IDisposable
     }
 
     // J30: an arena challenge won: with the server's end pushes (rank 9006, level-up 1012, fight end 2008) the victory panel
-    // shows, then the arena rank panel and the level-up popup (levels and stamina before and after)
+    // shows, then the arena rank panel and the level-up popup (levels and stamina before and after); the level-up push is
+    // handled to its end (the device SDK kept out)
     [Fact]
     public void ArenaWinShowsTheNewRankAndTheLevelUpPopup()
     {
@@ -309,9 +323,19 @@ public class BattleFlowTests : IDisposable
 
         // as the arena's "challenge" does (UI_Normal_Pk_Panel)
         Game.getGame()._battleInfo = new BattleInfo { _type = BattleType.PVP_NORMAL, _battleSceneId = Game.getGame()._config.PVPSceneId, _isLeft = true, _attackRank = 12 };
-        FightThroughFormation(city, null);
-
-        TestServer.RunUntil(() => Find("UI_Role_Upgrade(Clone)") != null && Find("UI_Battle_Result_Arena(Clone)") != null, 20000);
+        TextWriter stdout = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);    // the game logs what its message handlers throw
+        try
+        {
+            FightThroughFormation(city, null);
+            TestServer.RunUntil(() => Find("UI_Role_Upgrade(Clone)") != null && Find("UI_Battle_Result_Arena(Clone)") != null, 20000);
+        }
+        finally
+        {
+            Console.SetOut(stdout);
+        }
+        Assert.DoesNotContain("Game Exception", log.ToString());
         Assert.Equal(12, _server.Request<FightArenaStartRequest>((int)CMD.ARENA_BATTLE).rankOrder);
         Assert.NotNull(Find("UI_Battle_Result_Win(Clone)"));
         Assert.Equal("12", Find("UI_Battle_Result_Arena(Clone)/Rank").GetComponent<UILabel>().text);

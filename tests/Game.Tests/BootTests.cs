@@ -22,15 +22,19 @@ public class BootTests : IDisposable
         SDKAccount.Password = null;
     }
 
-    // J1: the test version's first scene goes to the debug chooser; its buttons pick the version and start the boot scene
+    // J1: the first scene shows its logo (a splash of 3 s), then the test version goes to the debug chooser; its buttons
+    // pick the version and start the boot scene
     [Fact]
-    public void TestVersionLaunchOpensTheChooserWhoseButtonStartsTheBootScene()
+    public void TestVersionLaunchShowsTheLogoThenOpensTheChooserWhoseButtonStartsTheBootScene()
     {
         Boot(config => config);
         SDKAccount.Account = "tester";
         SDKAccount.Password = "secret";
         Global.TEST_VERSION = true;
         Engine.LoadLevelNow("Default");
+        GameWorld.RunFrames(80);
+        Assert.Equal("Default", Application.loadedLevelName);
+        Assert.NotNull(GameObject.Find("iTween Camera Fade").GetComponent<iTween.CameraFade>().texture);
         GameWorld.RunUntil(() => Engine.GUIButtons.Contains("外网正式"), 30);
         Assert.Equal("TestLogin", Application.loadedLevelName);
 

@@ -10,6 +10,7 @@ public class CityTests
     internal static RPGManage EnterCity(int level, int vip = 0, bool firstStageWon = true)
     {
         GameWorld.Reset();
+        LoginController.Instance._curLoginServer = new LCClientConfig.ServerInfo { _id = 1, _name = "One" };   // chosen on the login screen
         Receive(CMD.CMD_LOGIN, new LoginResponse { messageResponse = Ok(), roleId = 7 });
         LoadStaticRes.Instance.Init();
         GameWorld.RunUntil(() => LoadStaticRes.Instance.State == LoadStaticRes.LoadStaticResState.WS_FINISH, 200);

@@ -157,13 +157,21 @@ public class RPGManage : FingerEvent
         Game.getGame().RemoveReceiveDelegate(OnReceiveEvent);
     }
 
-    // A page brought back refreshes what the battle changed through its UpdateView (the fief shows a rob's result)
+    // A page brought back refreshes what the battle changed through its UpdateView (the fief shows a rob's result, the stage map the stars won)
     private void UpdatePagesAfterBattle()
     {
         UIRootManage.ResetViewInfo fief = UIRootManage.GetChild(UIPageName.Fief);
         if (fief != null && fief._obj != null && fief._obj.activeSelf)
         {
             fief._obj.GetComponent<UI_Fief_Panel>().UpdateView((int)UIPageName.Fief, OnPageClosed, this);
+        }
+        foreach (UIPageName page in new[] { UIPageName.Stage, UIPageName.StageAdd })
+        {
+            UIRootManage.ResetViewInfo stage = UIRootManage.GetChild(page);
+            if (stage != null && stage._obj != null && stage._obj.activeSelf)
+            {
+                stage._obj.GetComponent<UITaskMap>().UpdateView((int)page, OnPageClosed, this);
+            }
         }
     }
 
