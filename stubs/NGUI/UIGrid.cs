@@ -2,10 +2,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class UIGrid : UIWidgetContainer
+public class UIGrid : UIChildLayout
 {
-    public delegate void OnReposition();
-
     public enum Arrangement
     {
         Horizontal,
@@ -19,37 +17,10 @@ public class UIGrid : UIWidgetContainer
     public int maxPerLine = 0;
     /// <summary>Sort children by name before placing them.</summary>
     public bool sorted = false;
-    public bool hideInactive = true;
-    /// <summary>Set to lay the grid out again on its next update.</summary>
-    public bool repositionNow = false;
-    public OnReposition onReposition;
 
-    protected virtual void Start()
+    public override List<Transform> GetChildList()
     {
-        Reposition();
-    }
-
-    protected virtual void LateUpdate()
-    {
-        if (repositionNow)
-        {
-            repositionNow = false;
-            Reposition();
-        }
-    }
-
-    public List<Transform> GetChildList()
-    {
-        List<Transform> list = new List<Transform>();
-        Transform t = transform;
-        for (int i = 0; i < t.childCount; i++)
-        {
-            Transform child = t.GetChild(i);
-            if (child != null && (!hideInactive || child.gameObject.activeSelf))
-            {
-                list.Add(child);
-            }
-        }
+        List<Transform> list = base.GetChildList();
         if (sorted)
         {
             list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
@@ -58,10 +29,8 @@ public class UIGrid : UIWidgetContainer
     }
 
     /// <summary>Horizontal: fills a row left to right, then the next row below; vertical: columns top to bottom.</summary>
-    public void Reposition()
+    protected override void Place(List<Transform> children)
     {
-        repositionNow = false;
-        List<Transform> children = GetChildList();
         for (int i = 0; i < children.Count; i++)
         {
             int line = maxPerLine > 0 ? i / maxPerLine : 0;
@@ -79,10 +48,6 @@ public class UIGrid : UIWidgetContainer
                 p.y = -cellHeight * pos;
             }
             t.localPosition = p;
-        }
-        if (onReposition != null)
-        {
-            onReposition();
         }
     }
 }

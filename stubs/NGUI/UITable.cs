@@ -2,57 +2,19 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class UITable : UIWidgetContainer
+public class UITable : UIChildLayout
 {
-    public delegate void OnReposition();
-
     /// <summary>Children per row (0 = everything on one row).</summary>
     public int columns = 0;
     /// <summary>Space around each cell (x left and right, y above and below).</summary>
     public Vector2 padding = Vector2.zero;
-    public bool hideInactive = true;
-    /// <summary>Set to lay the table out again on its next update.</summary>
-    public bool repositionNow = false;
-    public OnReposition onReposition;
-
-    protected virtual void Start()
-    {
-        Reposition();
-    }
-
-    protected virtual void LateUpdate()
-    {
-        if (repositionNow)
-        {
-            repositionNow = false;
-            Reposition();
-        }
-    }
-
-    /// <summary>Children that take part in the layout, in sibling order.</summary>
-    public List<Transform> GetChildList()
-    {
-        List<Transform> list = new List<Transform>();
-        Transform t = transform;
-        for (int i = 0; i < t.childCount; i++)
-        {
-            Transform child = t.GetChild(i);
-            if (child != null && (!hideInactive || child.gameObject.activeSelf))
-            {
-                list.Add(child);
-            }
-        }
-        return list;
-    }
 
     /// <summary>
     /// Places the children: each column is as wide as its widest cell and each row as tall as its tallest,
     /// starting at this object's origin and growing right and down.
     /// </summary>
-    public void Reposition()
+    protected override void Place(List<Transform> children)
     {
-        repositionNow = false;
-        List<Transform> children = GetChildList();
         int count = children.Count;
         int cols = columns > 0 ? columns : Mathf.Max(count, 1);
         int rows = count == 0 ? 0 : (count + cols - 1) / cols;
@@ -92,11 +54,6 @@ public class UITable : UIWidgetContainer
                 x += colWidth[c] + padding.x * 2f;
             }
             y += rowHeight[r] + padding.y * 2f;
-        }
-
-        if (onReposition != null)
-        {
-            onReposition();
         }
     }
 }

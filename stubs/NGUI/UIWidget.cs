@@ -90,11 +90,6 @@ public class UIWidget : UIRect
         get { return GetPivotOffset(mPivot); }
     }
 
-    public bool isGrey
-    {
-        get { return _isGrey; }
-    }
-
     /// <summary>Corners of the widget in its own transform's space: bottom-left and top-right.</summary>
     public void GetLocalRect(out Vector2 min, out Vector2 max)
     {
@@ -147,9 +142,10 @@ public class UIWidget : UIRect
         }
     }
 
+    // a greyed widget shows dimmed to grey: half its colour's brightness (white shows as Color.gray)
     private static Color ToGrey(Color c)
     {
-        float g = c.r * 0.299f + c.g * 0.587f + c.b * 0.114f;
+        float g = (c.r * 0.299f + c.g * 0.587f + c.b * 0.114f) * 0.5f;
         return new Color(g, g, g, c.a);
     }
 }

@@ -1030,8 +1030,6 @@ namespace UnityEngine
         public static int frameCount { get { return _frameCount; } }
         public static float timeScale { get; set; }
         public static float fixedDeltaTime { get; set; }
-        public static float maximumDeltaTime { get; set; }
-        public static int captureFramerate { get; set; }
 
         static Time()
         {
@@ -1054,8 +1052,6 @@ namespace UnityEngine
             _frameCount = 0;
             timeScale = 1f;
             fixedDeltaTime = 0.02f;
-            maximumDeltaTime = 0.3333333f;
-            captureFramerate = 0;
         }
     }
 }

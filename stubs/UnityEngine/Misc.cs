@@ -624,33 +624,18 @@ namespace UnityEngine
         public const int SystemSetting = -2;
     }
 
-    public enum ScreenOrientation
-    {
-        Unknown = 0,
-        Portrait = 1,
-        PortraitUpsideDown = 2,
-        LandscapeLeft = 3,
-        LandscapeRight = 4,
-        AutoRotation = 5,
-        Landscape = 3
-    }
-
     public static class Screen
     {
         static Screen()
         {
             width = 1280;
             height = 720;
-            dpi = 96f;
             sleepTimeout = SleepTimeout.SystemSetting;
-            orientation = ScreenOrientation.LandscapeLeft;
         }
 
         public static int width { get; set; }
         public static int height { get; set; }
-        public static float dpi { get; set; }
         public static int sleepTimeout { get; set; }
-        public static ScreenOrientation orientation { get; set; }
     }
 
     public static class SystemInfo

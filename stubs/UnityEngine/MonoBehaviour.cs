@@ -93,12 +93,5 @@ namespace UnityEngine
         public bool isDone { get { return _isDone; } }
 
         public float progress { get { return _isDone ? 1f : _progress; } }
-
-        public bool allowSceneActivation { get; set; }
-
-        public AsyncOperation()
-        {
-            allowSceneActivation = true;
-        }
     }
 }

@@ -79,8 +79,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t) { Engine.QueueDestroy(obj, t); }
 
-        public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
-
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject;

@@ -178,7 +178,7 @@ public class ActivityTests
         Click(CENTER + "UI_Activity_Seven_Ad(Clone)/BtnClose");
         Assert.True(Find(PANEL + "Days/Day2/Cover").activeSelf);
         Assert.True(Find(PANEL + "Days/Day1/UpdateState").activeSelf);
-        Assert.True(Find(PANEL + "Days/Day3/Label").GetComponent<UILabel>().isGrey);
+        Assert.Equal(Color.gray, Find(PANEL + "Days/Day3/Label").GetComponent<UILabel>().color);
         Assert.Equal(("Stages day 2", "Arena day 2"), (Text(PANEL + "Funcs/BtnMissionOne/Label"), Text(PANEL + "Funcs/BtnMissionTwo/Label")));
         Assert.Equal(("sp_renwuwancheng", "Zhao Yun chipx1"), (Find(AWARD + "BtnGet").GetComponent<UISprite>().spriteName, Text(AWARD + "Heads/Head1/Name")));
 
@@ -225,7 +225,7 @@ public class ActivityTests
         Assert.Equal("Level rewards", Text(RIGHT + "Title"));
         UIActivityItemCell[] rows = Find(RIGHT + "Table/Panel/Grid").GetComponentsInChildren<UIActivityItemCell>();
         Assert.Equal(new[] { Language.Get("君主等级达到{0}级可领取", 10), Language.Get("君主等级达到{0}级可领取", 30) }, rows.Select(r => r._labelTitle.text));
-        Assert.Equal((false, true), (rows[0]._labelBtn.isGrey, rows[1]._labelBtn.isGrey));
+        Assert.Equal((Color.white, Color.gray), (rows[0]._labelBtn.color, rows[1]._labelBtn.color));
         Assert.Equal("3", rows[0]._itemList[0]._count.text);
 
         Assert.True(UICamera.Click(rows[0]._btn));
@@ -383,14 +383,14 @@ public class ActivityTests
         TestServer.RunUntil(() => GameObject.Find(WELFARE + "Count") != null);
         Assert.Equal(("00042", Language.Get("我也要买")), (Text(WELFARE + "Count"), Text(WELFARE + "BtnBuy/Label")));
         UIActivityItemCell row = Assert.Single(Find(WELFARE + "Table/Panel/Grid").GetComponentsInChildren<UIActivityItemCell>());
-        Assert.Equal((Language.Get("购买人数达到{0}可领取", 50), true), (row._labelTitle.text, row._labelBtn.isGrey));
+        Assert.Equal((Language.Get("购买人数达到{0}可领取", 50), Color.gray), (row._labelTitle.text, row._labelBtn.color));
 
         Click(WELFARE + "BtnBuy");
         GameWorld.RunFrames(1);
         const string FUND = RIGHT + "UI_Activity_Right_Fund(Clone)/";
         Assert.Equal((Language.Get("{0}倍返利", 5), "100"), (Text(FUND + "Times"), Text(FUND + "Cost")));
         UIActivityItemCell[] rows = Find(FUND + "Table/Panel/Grid").GetComponentsInChildren<UIActivityItemCell>();
-        Assert.Equal((false, true), (rows[0]._labelBtn.isGrey, rows[1]._labelBtn.isGrey));
+        Assert.Equal((Color.white, Color.gray), (rows[0]._labelBtn.color, rows[1]._labelBtn.color));
         Click(FUND + "BtnBuy");
         GameWorld.RunFrames(1);
         Assert.Equal(Language.Get("是否花费{0}钻石购买成长基金?", "100"), Text(CENTER + "WSMessageBoxPrefab(Clone)/Content/Msg"));

@@ -23,10 +23,12 @@ public class BattleTests : IDisposable
     [InlineData(false)]
     public void FightAStageRunsOnTheServersMessagesToItsResultPanel(bool victory)
     {
+        // the loser's blow (a negative value, as a kill's), then the winner's kill
+        long winner = victory ? 1 : 2, loser = victory ? 2 : 1;
         var blow = new BuffStartResponse();
-        blow.fightBuffInfos.Add(new FightBuffInfo { officerId = 1, targetOfficerId = 2, buffType = ixteTro.BuffType.force, buffValue = 400, currentSpeed = 3, currentMorale = 20, currentTargetMorale = 10 });
+        blow.fightBuffInfos.Add(new FightBuffInfo { officerId = loser, targetOfficerId = winner, buffType = ixteTro.BuffType.force, buffValue = -400, currentSpeed = 3, currentMorale = 20, currentTargetMorale = 10 });
         var death = new BuffStartResponse { isOver = true };
-        death.killInfos.Add(victory ? new killInfo { officerId = 1, targetOfficerId = 2 } : new killInfo { officerId = 2, targetOfficerId = 1 });
+        death.killInfos.Add(new killInfo { officerId = winner, targetOfficerId = loser });
         _server.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, new FightInfoChangeResponse { messageResponse = new MessageResponse() });
         _server.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, blow, (int)CMD.CMD_BUFF_START);
         _server.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, death, (int)CMD.CMD_BUFF_START);
@@ -39,7 +41,7 @@ public class BattleTests : IDisposable
         string panel = victory ? "UI_Battle_Result_Win" : "UI_Battle_Result_Lose";
         TestServer.RunUntil(() => FindActive(panel) != null, 20000);
         Assert.Contains(_server.Request<FightInfoChangeRequest>((int)CMD.CMD_FIGHT_INFO_CHANGE).fightInfos, i => i.officerId == 1);
-        Assert.Equal(400, enemy.LostHp);
+        Assert.Equal(0.6f, Assert.Single(UnityEngine.Object.FindObjectsOfType<UIProgressHp>())._slider.value, 3);     // the winner's blood bar: 600 of 1000
         Assert.True((victory ? enemy : self).IsDie());
         Assert.False((victory ? self : enemy).IsDie());
         Assert.Null(FindActive(victory ? "UI_Battle_Result_Lose" : "UI_Battle_Result_Win"));
@@ -56,7 +58,7 @@ public class BattleTests : IDisposable
     {
         // the server fills the general's morale
         var blow = new BuffStartResponse();
-        blow.fightBuffInfos.Add(new FightBuffInfo { officerId = 1, targetOfficerId = 2, buffType = ixteTro.BuffType.force, buffValue = 1, currentSpeed = 3, currentMorale = 100 });
+        blow.fightBuffInfos.Add(new FightBuffInfo { officerId = 1, targetOfficerId = 2, buffType = ixteTro.BuffType.force, buffValue = -1, currentSpeed = 3, currentMorale = 100 });
         _server.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, blow, (int)CMD.CMD_BUFF_START);
         ReleaseBuffResponse released = new ReleaseBuffResponse { messageResponse = new MessageResponse(), officerId = 1 };
         released.targetOfficerIds.Add(2);

@@ -6,17 +6,21 @@ using Xunit;
 // Job "open a page from the city": scene "RPG" builds RPGManage and its HUD; the HUD's buttons open pages through RPGManage
 public class CityTests
 {
-    // The city of a player at the given level and VIP, who has won the first stage of chapter 1 with two stars (unless told not to)
-    internal static RPGManage EnterCity(int level, int vip = 0, bool firstStageWon = true)
+    // The city of a player at the given level, VIP and diamonds, who has won the first stage of chapter 1 with two stars (unless
+    // told not to); the client config, static data and player info as the start loads them, after what `start` does first
+    internal static RPGManage EnterCity(int level, int vip = 0, bool firstStageWon = true, int diamond = 0, System.Action start = null)
     {
         GameWorld.Reset();
+        start?.Invoke();
+        LCClientConfig.Instance._clientConfig._isAppleCheck = false;    // as the client config (client_config.xml) sets it
         LoginController.Instance._curLoginServer = new LCClientConfig.ServerInfo { _id = 1, _name = "One" };   // chosen on the login screen
         Receive(CMD.CMD_LOGIN, new LoginResponse { messageResponse = Ok(), roleId = 7 });
+        Game.getGame()._config.Init(Resources.Load("package_Config/p_client_config") as TextAsset);
         LoadStaticRes.Instance.Init();
         GameWorld.RunUntil(() => LoadStaticRes.Instance.State == LoadStaticRes.LoadStaticResState.WS_FINISH, 200);
         Assert.True(LoadStaticRes.Instance.IsLoadFinish(), LoadStaticRes.Instance.ErrorMessage);
 
-        Receive(CMD.CMD_GET_PLAYER_INFO, new PlayInfoResponse { messageResponse = Ok(), nickName = "Liu Bei", level = level, vipGrade = vip });
+        Receive(CMD.CMD_GET_PLAYER_INFO, new PlayInfoResponse { messageResponse = Ok(), nickName = "Liu Bei", level = level, vipGrade = vip, diamond = diamond });
         if (firstStageWon)
         {
             InstanceInfo chapter1 = new InstanceInfo { instanceId = 1 };

@@ -12,7 +12,7 @@ public class CityWorldTests
     private static RPGPlayerManage Player(string name) => Host.FindPath("rpgManage/" + name)?.GetComponent<RPGPlayerManage>();
 
     // a copy of the example answers with these (file, message) answers written over it, as the stand-in reads them
-    private static string Answers(string dir, params (string file, object message)[] answers)
+    internal static string Answers(string dir, params (string file, object message)[] answers)
     {
         if (dir == null)
         {

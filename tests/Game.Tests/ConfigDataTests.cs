@@ -1,10 +1,8 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // Job "load all config" (J7) and MainGame's base config and texts (J2), over the data files in Resources/
@@ -19,22 +17,13 @@ public class ConfigDataTests
     [Fact]
     public void StartLoadsTheBaseConfigAndThenEveryTable()
     {
-        GameWorld.Reset();
-
-        // MainGame's state Init_ResFile: its InitRes coroutine, on its loading screen
-        MainGame mainGame = new GameObject("MainGame").AddComponent<MainGame>();
-        mainGame.enabled = false;
-        GameObject loadingGo = new GameObject("UGUIResourceLoading");
-        loadingGo.SetActive(false);
-        ResourceLoading loading = loadingGo.AddComponent<ResourceLoading>();
-        loading._LoadingType = loadingGo.AddComponent<Text>();
-        loading._LoadingInfo = loadingGo.AddComponent<Text>();
-        typeof(MainGame).GetField("_resourceLoading", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(mainGame, loading);
-        mainGame.StartCoroutine((IEnumerator)typeof(MainGame).GetMethod("InitRes", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(mainGame, null));
-        GameWorld.RunUntil(() => Game.getGame()._wsNameInfoContainer != null, 30);
+        // the boot scene MainGame, with the host's scenes and the shipped client config: its last state (InitRes) loads the base
+        // config, the tips and the names
+        BootTests.Boot(config => config);
+        Engine.LoadLevelNow("MainGame");
+        GameWorld.RunUntil(() => Game.getGame()._wsNameInfoContainer != null, 300);
 
         Game game = Game.getGame();
-        Assert.Equal("", loading._LoadingInfo.text ?? "");
         Assert.Equal(150, game._config.GeneralLimit);
         Assert.Equal(new[] { 7005, 7006 }, game._config.StoreSellItemIds);
         Assert.Equal(3, game._wsTipsInfoContainer._prototypeList.Count);

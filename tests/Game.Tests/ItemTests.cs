@@ -164,7 +164,7 @@ public class ItemTests
         GameWorld.RunFrames(1);
         UIIconCell[] heads = Go(M + "Table/Panel/Grid").GetComponentsInChildren<UIIconCell>();
         Assert.Equal(new[] { "Guan Yu", "Zhao Yun" }, heads.Take(2).Select(c => c._name.text));
-        Assert.Equal(new[] { false, true }, heads.Take(2).Select(c => c._icon.isGrey));
+        Assert.Equal(new[] { Color.white, Color.gray }, heads.Take(2).Select(c => c._icon.color));
         Assert.StartsWith("1/", Text(M + "Count"));
         Assert.Equal("Guan Yu", Text(M + "Name"));
         Assert.True(UICamera.Click(heads[1].gameObject));
@@ -180,7 +180,7 @@ public class ItemTests
         Assert.True(UICamera.Click(combo.gameObject));
         Assert.True(combo._mark.activeSelf);
         Assert.Equal(("Fire Attack", "Guan Yu Zhuge Liang"), (Text(C + "Detail/Name"), Text(C + "Detail/Generals")));
-        Assert.Equal((false, true), (Go(C + "Detail/General1").GetComponent<UISprite>().isGrey, Go(C + "Detail/General2").GetComponent<UISprite>().isGrey));
+        Assert.Equal((Color.white, Color.gray), (Go(C + "Detail/General1").GetComponent<UISprite>().color, Go(C + "Detail/General2").GetComponent<UISprite>().color));
         Assert.Null(GameObject.Find(CENTER + C + "Detail/General3"));
         Assert.Empty(Engine.Exceptions);
     }

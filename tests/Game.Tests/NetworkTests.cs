@@ -85,7 +85,8 @@ public class NetworkTests
             WSMessageBox box = (WSMessageBox)Object.FindObjectOfType(typeof(WSMessageBox));
             Assert.Equal(Language.Get("网络连接失败"), box._lbMsg.text);
             Assert.Equal(Language.Get("重连"), box._btnCenter.GetComponentInChildren<UILabel>().text);
-            Object.DestroyImmediate(box.gameObject);
+            Object.Destroy(box.gameObject);
+            GameWorld.RunFrames(1);
         }
     }
 }

@@ -29,14 +29,6 @@ public class PveTests
         return Go("WSMessageDlgPrefab(Clone)/Content/Msg").GetComponent<UILabel>().text;
     }
 
-    private static void CloseDialogs()
-    {
-        foreach (WSMessageDlg dlg in Object.FindObjectsOfType(typeof(WSMessageDlg)).Cast<WSMessageDlg>())
-        {
-            Object.DestroyImmediate(dlg.gameObject);
-        }
-    }
-
     internal static MessageResponse Ok()
     {
         return new MessageResponse { state = 0, msg = "ok" };
@@ -55,8 +47,8 @@ public class PveTests
         TestServer.RunUntil(() => GameObject.Find(CENTER + OV + "BtnTactics/UpdateState") != null);
         Assert.Null(GameObject.Find(CENTER + "UI_RPG_Main(Clone)"));    // the city HUD is hidden
         Assert.Null(GameObject.Find(CENTER + OV + "BtnProving/UpdateState"));
-        Assert.True(Go(OV + "BtnTactics").GetComponent<UISprite>().isGrey);     // tactics opens at 22
-        Assert.False(Go(OV + "BtnProving").GetComponent<UISprite>().isGrey);    // proving at 10
+        Assert.Equal(Color.gray, Go(OV + "BtnTactics").GetComponent<UISprite>().color);     // tactics opens at 22
+        Assert.Equal(Color.white, Go(OV + "BtnProving").GetComponent<UISprite>().color);    // proving at 10
 
         Click(OV + "BtnTactics");
         Assert.Equal(Language.Get("君主等级达到{0}级开启", "22"), Dialog());
@@ -87,7 +79,7 @@ public class PveTests
         GameWorld.RunFrames(1);
         Assert.StartsWith(Language.Get("需要通关:{0}", ""), Dialog());
         Assert.Null(GameObject.Find(CENTER + "UITacticsStagePanel(Clone)"));
-        CloseDialogs();
+        GameWorld.RunUntil(() => Object.FindObjectOfType(typeof(WSMessageDlg)) == null, 90);   // the tip goes by itself
 
         Click(P + "BtnBuy");
         Assert.Equal(Language.Get("今天已经购买{0}次，还可以购买{1}次，是否花费{2}钻石购买一次？", 0, 1, 50), Go("WSMessageBoxPrefab(Clone)/Content/Msg").GetComponent<UILabel>().text);
@@ -112,8 +104,8 @@ public class PveTests
         GameWorld.RunFrames(1);
         const string P = "UIProvingPanel(Clone)/";
         Assert.Equal("Trial of Strength", Go(P + "Cell1/Name").GetComponent<UILabel>().text);
-        Assert.False(Go(P + "Cell1/Icon").GetComponent<UISprite>().isGrey);
-        Assert.True(Go(P + "Cell2/Icon").GetComponent<UISprite>().isGrey);
+        Assert.Equal(Color.white, Go(P + "Cell1/Icon").GetComponent<UISprite>().color);
+        Assert.Equal(Color.gray, Go(P + "Cell2/Icon").GetComponent<UISprite>().color);
 
         Click(P + "Cell2");
         Assert.Equal(Language.Get("君主等级达到{0}级开启", "40"), Dialog());

@@ -11,32 +11,18 @@ public class ShopActivityTests
     internal const string CENTER = "UIRoot_2D(Clone)/Camera/Anchor_Center/";
     internal const string HUD = CENTER + "UI_RPG_Main(Clone)/";
 
-    // The city of a logged-in player, connected to a test server (config, static data and player info as the start loads them)
-    internal static TestServer EnterCity(int level = 20, long diamond = 0, int vip = 0, System.Action<TestServer> answers = null)
+    // The city of a logged-in player (CityTests' set-up, no stage won), connected to a test server that has the answers
+    // given to the requests the city sends as it starts
+    internal static TestServer EnterCity(int level = 20, int diamond = 0, int vip = 0, System.Action<TestServer> answers = null)
     {
-        GameWorld.Reset();
         TestServer server = new TestServer();
-        answers?.Invoke(server);    // answers to the requests the city sends as it starts; what the start did before
-        server.Connect();
-        LCClientConfig.Instance._clientConfig._isAppleCheck = false;    // as the client config (client_config.xml) sets it
-        Receive(CMD.CMD_LOGIN, new LoginResponse { messageResponse = new MessageResponse(), roleId = 7 });
-        Game.getGame()._config.Init(Resources.Load("package_Config/p_client_config") as TextAsset);
-        LoadStaticRes.Instance.Init();
-        GameWorld.RunUntil(() => LoadStaticRes.Instance.State == LoadStaticRes.LoadStaticResState.WS_FINISH, 200);
-        Assert.True(LoadStaticRes.Instance.IsLoadFinish(), LoadStaticRes.Instance.ErrorMessage);
-        Receive(CMD.CMD_GET_PLAYER_INFO, new PlayInfoResponse { messageResponse = new MessageResponse(), nickName = "Liu Bei", level = level, diamond = (int)diamond, vipGrade = vip });
-
-        Game.getGame()._wsTipsInfoContainer = WSTipsInfoContainer.LoadData(Resources.Load("package_Data/p_tips") as TextAsset);
-        Host.AddScenes();
-        Game.LoadLevel("RPG");
-        TestServer.RunUntil(() => Object.FindObjectOfType(typeof(RPGManage)) != null && GameObject.Find(HUD + "BtnFun") != null);
-        GameWorld.RunFrames(2);
-        NoExceptions();
+        CityTests.EnterCity(level, vip, false, diamond, () =>
+        {
+            answers?.Invoke(server);    // answers to the requests the city sends as it starts; what the start did before
+            server.Connect();
+        });
         return server;
     }
-
-    // a login-time answer, handed to the game's own handler
-    private static void Receive<T>(CMD cmd, T message) => CityTests.Receive(cmd, message);
 
     // a server push as the socket hands it over: the game and the open panels get it on the next frame
     internal static void Push<T>(CMD cmd, T message, int frames = 1)
@@ -199,8 +185,8 @@ public class ShopActivityTests
         const string PANEL = CENTER + "UI_First_Charge_Panel(Clone)/Window/";
         Assert.Equal(("60/60", "60/300"), (Text(PANEL + "Small/Count"), Text(PANEL + "Big/Count")));
         Assert.Equal(Language.Get("{0}领取进度", "Zhao Yun"), Text(PANEL + "Small/Name"));
-        Assert.False(Find(PANEL + "Small/BtnGet/Label").GetComponent<UILabel>().isGrey);
-        Assert.True(Find(PANEL + "Big/BtnGet/Label").GetComponent<UILabel>().isGrey);
+        Assert.Equal(Color.white, Find(PANEL + "Small/BtnGet/Label").GetComponent<UILabel>().color);
+        Assert.Equal(Color.gray, Find(PANEL + "Big/BtnGet/Label").GetComponent<UILabel>().color);
 
         Click(PANEL + "Small/BtnGet");
         TestServer.RunUntil(() => GameObject.Find(CENTER + "UICardShowPanel(Clone)") != null);
@@ -212,7 +198,7 @@ public class ShopActivityTests
         Click(CENTER + "UICardShowPanel(Clone)/BtnClose");
         GameWorld.RunFrames(1);
         Assert.Equal(Language.Get("已领取"), Text(PANEL + "Small/BtnGet/Label"));
-        Assert.True(Find(PANEL + "Small/BtnGet/Label").GetComponent<UILabel>().isGrey);
+        Assert.Equal(Color.gray, Find(PANEL + "Small/BtnGet/Label").GetComponent<UILabel>().color);
         NoExceptions();
     }
 

@@ -71,8 +71,8 @@ public class SocietyShopTests
         Assert.True(row._cellList[3].gameObject.activeSelf);
         Assert.Equal("100", row._cellList[0]._labelPrice.text);
         Assert.Equal("Armoury", import.GetChild(2).GetComponent<UISocietyShopImportTitle>()._labelTitle.text);
-        Assert.True(import.GetChild(3).GetComponent<UISocietyShopImportCell>()._cellList[0]._bg.isGrey);   // the armoury is closed
-        Assert.False(row._cellList[0]._bg.isGrey);
+        Assert.Equal(Color.gray, import.GetChild(3).GetComponent<UISocietyShopImportCell>()._cellList[0]._bg.color);   // the armoury is closed
+        Assert.Equal(Color.white, row._cellList[0]._bg.color);
         Assert.Empty(Engine.Exceptions);
     }
 }
