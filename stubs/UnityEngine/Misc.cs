@@ -624,33 +624,18 @@ namespace UnityEngine
         public const int SystemSetting = -2;
     }
 
-    public enum ScreenOrientation
-    {
-        Unknown = 0,
-        Portrait = 1,
-        PortraitUpsideDown = 2,
-        LandscapeLeft = 3,
-        LandscapeRight = 4,
-        AutoRotation = 5,
-        Landscape = 3
-    }
-
     public static class Screen
     {
         static Screen()
         {
             width = 1280;
             height = 720;
-            dpi = 96f;
             sleepTimeout = SleepTimeout.SystemSetting;
-            orientation = ScreenOrientation.LandscapeLeft;
         }
 
         public static int width { get; set; }
         public static int height { get; set; }
-        public static float dpi { get; set; }
         public static int sleepTimeout { get; set; }
-        public static ScreenOrientation orientation { get; set; }
     }
 
     public static class SystemInfo
@@ -750,12 +735,12 @@ namespace UnityEngine
 
     #endregion
 
-    #region Android bridge (inactive on the desktop player)
+    #region Android bridge (none in the editor)
 
-    // the Java bridge exists only on Android devices; here calls do nothing and return default values
+    // the Java bridge exists only on Android devices: as in Unity's editor, there is no Java VM to make an object in
     public class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args) { }
+        public AndroidJavaObject(string className, params object[] args) { throw new Exception("JNI: no Java VM for " + className + " outside an Android device"); }
 
         public void Call(string methodName, params object[] args) { }
 
