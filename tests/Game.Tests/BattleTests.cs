@@ -8,8 +8,8 @@ using Xunit;
 // server's buff, death and end pushes (answers to that request, as the game server stand-in sends them) decide the fight
 public class BattleTests : IDisposable
 {
-    const int StageId = 101;        // one bandit
-    const int TwoUnitStage = 102;   // a bandit in front and one far behind
+    const int StageId = 101;        // one Yellow Turban (p_stage_unit)
+    const int TwoUnitStage = 102;   // two Yellow Turbans, one two cells behind the other
 
     readonly TestServer _server = new TestServer();
 
@@ -49,7 +49,7 @@ public class BattleTests : IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
-    // Rule: a skill of target type "enemies around me" (SELF_ENEMY) with radius 30 marks the enemies within 30 of the
+    // Rule: a skill of target type "enemies around me" (SELF_ENEMY: Guan Yu's Green Dragon Slash, radius 30 in p_skill) marks the enemies within 30 of the
     // general while its cell is pressed, not those further; letting go releases it to the server (2010), whose answer
     // plays the skill (the model's "skill" clip, package_General_Ani): when it ends the client says so (2022), and the
     // server's pause end (2011) runs the fight on
@@ -61,13 +61,13 @@ public class BattleTests : IDisposable
         blow.fightBuffInfos.Add(new FightBuffInfo { officerId = 1, targetOfficerId = 2, buffType = ixteTro.BuffType.force, buffValue = -1, currentSpeed = 3, currentMorale = 100 });
         _server.Answer((int)CMD.CMD_FIGHT_INFO_CHANGE, blow, (int)CMD.CMD_BUFF_START);
         ReleaseBuffResponse released = new ReleaseBuffResponse { messageResponse = new MessageResponse(), officerId = 1 };
-        released.targetOfficerIds.Add(2);
+        released.targetOfficerIds.Add(3);
         _server.Answer((int)CMD.CMD_RELEASE_BUFF, released);
         _server.Answer((int)CMD.CMD_END_PAUSE, new PauseEndResponse(), (int)CMD.CMD_PAUSE_END);
         BattleManage battle = StartStageFight(TwoUnitStage);
         GeneralManage self = battle.FindGeneralManage(1);
-        GeneralManage near = battle.FindGeneralManage(2);
-        GeneralManage far = battle.FindGeneralManage(3);
+        GeneralManage near = battle.FindGeneralManage(3);     // Guan Yu, on the far right, stands 29.4 from the rear one,
+        GeneralManage far = battle.FindGeneralManage(2);      // 31.5 from the front one
         TestServer.RunUntil(() => self._morale >= 100);
 
         GameObject cell = UnityEngine.Object.FindObjectOfType<UIBattleManage>()._selfCells[0].gameObject;
@@ -128,7 +128,7 @@ public class BattleTests : IDisposable
         info._isLeft = true;
         info._timeLimit = 90;
         info._selfRoleId = 77;
-        info._selfUnitList.Add(Unit(1, 11, new BattleFormation(0, 0), BattleGeneralType.BATTLE_GENERAL_SELF, 0));
+        info._selfUnitList.Add(Unit(1, 102, new BattleFormation(7, 0), BattleGeneralType.BATTLE_GENERAL_SELF, 0));     // Guan Yu
         long id = 2;
         foreach (WSStageUnitInfo u in game._wsStageUnitContainer.GetPrototypeListByStageId(stageId))
         {
@@ -163,37 +163,13 @@ public class BattleTests : IDisposable
         };
     }
 
-    // the few containers a stage fight reads, from small XML texts through their own LoadData
+    // the static data as the login loads it (LoadStaticRes over Resources/package_Data), the tips as MainGame reads them
     static void LoadConfig()
     {
-        Game game = Game.getGame();
-        game._wsTipsInfoContainer = WSTipsInfoContainer.LoadData(Xml("<item tips=\"Archers shoot far\"/>"));
-        game._wsCommonInstanceContainer = WSInstanceInfoContainer.LoadData(Xml("<item id=\"1\" name=\"Yellow Turbans\" limitLevel=\"1\" strength=\"6\"/>"));
-        game._wsCommonStageContainer = WSCommonStageContainer.LoadData(Xml("<item id=\"" + StageId + "\" name=\"Camp\" sceneId=\"1\" instanceId=\"1\" nextStageId=\"102\"/>"
-            + "<item id=\"" + TwoUnitStage + "\" name=\"Pass\" sceneId=\"1\" instanceId=\"1\"/>"));
-        game._wsSceneInfoContainer = WSSceneInfoContainer.LoadData(Xml("<item id=\"1\" name=\"Plain\" scene_name=\"/package_Scene/scene_battle_1\"/>"));
-        game._wsGeneralInfoContainer = WSGeneralInfoContainer.LoadData(Xml(
-            "<item id=\"11\" name=\"Guan Yu\" icon=\"g11\" model=\"/package_General_guanyu/Prefab/guanyu\" army_type=\"1\" radius=\"2\" active_skill=\"1001\" sound_skill=\"/package_Sound_battle/skill_guanyu\"/>"));
-        game._wsGeneralNpcContainer = WSGeneralNpcInfoContainer.LoadData(Xml(
-            "<item id=\"5001\" name=\"Bandit\" icon=\"n1\" model=\"/package_General_bandit/Prefab/bandit\" army_type=\"1\" radius=\"2\" active_skill=\"1001\"/>"));
-        game._wsStageUnitContainer = WSStageUnitContainer.LoadData(Xml(
-            "<item id=\"1\" stageId=\"" + StageId + "\" generalId=\"5001\" formation=\"0,0\" teamType=\"0\" technologyShow=\"1\"/>"
-            + "<item id=\"2\" stageId=\"" + TwoUnitStage + "\" generalId=\"5001\" formation=\"0,0\" teamType=\"0\" technologyShow=\"1\"/>"
-            + "<item id=\"3\" stageId=\"" + TwoUnitStage + "\" generalId=\"5001\" formation=\"0,-10\" teamType=\"0\" technologyShow=\"1\"/>"));
-        game._wsSkillInfoContainer = WSSkillInfoContainer.LoadData(Xml(
-            "<item id=\"1001\" name=\"Slash\" morale=\"100\" param1=\"5\" param2=\"30\" param3=\"1\" describe2=\"no target\"/>"));
-        game._wsArmyInfoContainer = WSArmyInfoContainer.LoadData(Xml(
-            "<item id=\"1\" name=\"Pike\" army_model=\"/package_Army_qiang/Prefab/qiang\" army_model_enemy=\"/package_Army_qiang/Prefab/qiang_enemy\" "
-            + "move_speed=\"3\" move_speed_p=\"4\" radius=\"1\" attack_radius=\"3\" attack_radius_p=\"3\" navMesh_radius=\"20\" navMesh_radius_p=\"20\" team_num=\"2\"/>"));
-        game._wsRoleUpgradeContainer = WSRoleUpgradeContainer.LoadData(Xml("<item lv=\"31\" exp=\"5000\"/>"));
-        game._wsBuffInfoContainer = WSBuffInfoContainer.LoadData(Xml(""));
-        game._wsComboSkillInfoContainer = WSComboSkillInfoContainer.LoadData(Xml(""));
-        game._wsTalentInfoContainer = WSTalentInfoContainer.LoadData(Xml(""));
-    }
-
-    static TextAsset Xml(string items)
-    {
-        return new TextAsset("<list>" + items + "</list>");
+        Game.getGame()._wsTipsInfoContainer = WSTipsInfoContainer.LoadData(Resources.Load("package_Data/p_tips") as TextAsset);
+        CityTests.Receive(CMD.CMD_LOGIN, new LoginResponse { messageResponse = new MessageResponse(), roleId = 77 });
+        LoadStaticRes.Instance.Init();
+        GameWorld.RunUntil(() => LoadStaticRes.Instance.State == LoadStaticRes.LoadStaticResState.WS_FINISH, 200);
     }
 
     #endregion
