@@ -326,7 +326,7 @@ public static class Host
         }
         Collider collider = t.GetComponent<Collider>();
         UIInput input = t.GetComponent<UIInput>();
-        string kind = clickable && UICamera.IsClickable(t.gameObject) ? " [click]" : input != null ? " [input]" : collider != null && collider.enabled ? " [tap]" : "";
+        string kind = clickable && UICamera.IsClickable(t.gameObject) ? " [click]" : input != null ? " [input]" : collider != null && collider.enabled && t.GetComponent<UIWidget>() == null ? " [tap]" : "";
         if (kind == " [tap]")
         {
             // what a 3D object shows of itself: its sprites (a head title's icon)

@@ -68,26 +68,28 @@ public class CityWorldTests
         }
     }
 
-    // J16: while the money-tree guide is on, the HUD's guide button names its NPC; pressed, the player walks there by
-    // itself (auto-routing, the rest of the screen masked) and the NPC's dialog opens at the end of the walk
+    // J16: a player whose first fight and stage guide are done (13001), and not the money-tree guide (p_guide_line): the HUD's
+    // guide button names its NPC; pressed, the player walks there by itself (auto-routing, the rest of the screen masked)
+    // and the NPC's dialog opens at the end of the walk
     [Fact]
     public void NpcGuideWalksThePlayerToTheGuidesNpcAndOpensItsDialog()
     {
-        RPGManage city = CityTests.EnterCity(12);
-        PGGuideManage guide = Game.getGame()._playerInfo._guideManage;
-        Game.getGame()._wsGuideContainer._prototypeList.Insert(0, new WSGuideInfo { _id = 40001, _type = WSGuideType.MONEY_TREE });
-        guide.RefreshGuide();
-        city.RefreshView();
-        RPGManageUIScript hud = city._uiScript;
-        Assert.Equal(Language.Get("去找{0}", "Old Wang"), hud._npcGuideLadel.text);
-        Assert.False(hud._btnMainMission.activeSelf);
+        GuideResponse guides = new GuideResponse { messageResponse = new MessageResponse() };
+        guides.doneList.AddRange(new[] { 26001, 35001 });
+        using (GameServer server = StartTests.EnterCity(Answers(null, ("13001.xml", guides))))
+        {
+            PGGuideManage guide = Game.getGame()._playerInfo._guideManage;
+            RPGManageUIScript hud = ((RPGManage)Object.FindObjectOfType(typeof(RPGManage)))._uiScript;
+            Assert.Equal(Language.Get("去找{0}", "Old Wang"), hud._npcGuideLadel.text);
+            Assert.False(hud._btnMainMission.activeSelf);
 
-        Assert.True(UICamera.Click(hud._npcGuideUI));
-        GameWorld.RunFrames(1);
-        Assert.True(guide._findNpc && hud._autoRoutingUI.gameObject.activeSelf && UIGuideForceMaskManage._instance != null);
-        GameWorld.RunUntil(() => Object.FindObjectOfType(typeof(UI3dNpcDetail)) != null, 90);
-        Assert.False(guide._findNpc || hud._autoRoutingUI.gameObject.activeSelf || UIGuideForceMaskManage._instance != null);
-        Assert.True(hud._btnMainMission.activeSelf);
-        ShopActivityTests.NoExceptions();
+            Assert.True(UICamera.Click(hud._npcGuideUI));
+            GameWorld.RunFrames(1);
+            Assert.True(guide._findNpc && hud._autoRoutingUI.gameObject.activeSelf && UIGuideForceMaskManage._instance != null);
+            GameWorld.RunUntil(() => Object.FindObjectOfType(typeof(UI3dNpcDetail)) != null, 90);
+            Assert.False(guide._findNpc || hud._autoRoutingUI.gameObject.activeSelf || UIGuideForceMaskManage._instance != null);
+            Assert.True(hud._btnMainMission.activeSelf);
+            ShopActivityTests.NoExceptions();
+        }
     }
 }
