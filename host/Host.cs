@@ -122,7 +122,7 @@ public static class Host
             while (lines.TryDequeue(out line))
             {
                 if (line == "quit") Application.Quit();     // as a player quits: the next frame saves, then the loop ends
-                if (line.Length > 0) Console.Write(Input(line));
+                else if (line.Length > 0) Console.Write(Input(line));
             }
             Engine.RunFrame(1f / 30f);
             next = next.AddSeconds(1.0 / 30);
