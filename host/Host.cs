@@ -271,9 +271,7 @@ public static class Host
         Camera best = null;
         foreach (Camera c in Camera.allCameras)
         {
-            Vector3 v = c.WorldToViewportPoint(go.transform.position);
-            bool inView = v.z > 0f && v.x >= 0f && v.x <= 1f && v.y >= 0f && v.y <= 1f;
-            if (inView && c.GetComponent<UICamera>() == null && (c.cullingMask & (1 << go.layer)) != 0 && (best == null || c.depth > best.depth)) best = c;
+            if (Engine.Sees(c, go) && c.GetComponent<UICamera>() == null && (best == null || c.depth > best.depth)) best = c;
         }
         if (best == null) return false;
         Vector3 s = best.WorldToScreenPoint(go.transform.position);

@@ -220,7 +220,8 @@ namespace UnityEngine
             _seen = seen;
         }
 
-        private static bool Sees(Camera c, GameObject go)
+        // the camera draws the object: its layer in the culling mask, its position inside the view
+        public static bool Sees(Camera c, GameObject go)
         {
             Vector3 v = c.WorldToViewportPoint(go.transform.position);
             return (c.cullingMask & (1 << go.layer)) != 0 && v.z > c.nearClipPlane && v.z < c.farClipPlane && v.x >= 0f && v.x <= 1f && v.y >= 0f && v.y <= 1f;
