@@ -210,7 +210,7 @@ public class UI_FIEF_RedPacket_Panel : MonoBehaviour,OWTableViewDelegate
         }
         else 
         {
-            NGUITools.SetGrey(_btnRob, false, false);
+            NGUITools.SetGrey(_btnRob, false, true);
             _spIcon.spriteName = "hongbaoguan";
         }
     }

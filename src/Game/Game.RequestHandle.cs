@@ -661,6 +661,7 @@ public partial class Game : SocketClassListener
 	{
 		ixteTro.SociatyCreateRequest req = new ixteTro.SociatyCreateRequest();
 		req.name = name;
+		req.iconId = iconId;
 		
 		System.IO.Stream stream = new System.IO.MemoryStream( );
 		ProtoBuf.Serializer.Serialize(stream, req);

@@ -140,6 +140,8 @@ public class ActivityTests
         Click(HUD + "Head/Icon");
         GameWorld.RunFrames(10);
         Assert.False(titles._bIsNew || Object.FindObjectOfType<UIHeadManage>()._effect.activeSelf);
+        Click(LIST + "Table/Panel/Grid/UI_Title_Cell(Clone)");      // the lost title greys the confirm, which takes no click
+        Assert.False(UICamera.Click(Find(LIST + "BtnConfirm")));
         Click(LIST + "BtnTianTi");
         GameWorld.RunFrames(1);
         Click(LIST + "Table/Panel/Grid/UI_Title_Cell(Clone)");

@@ -20,13 +20,14 @@ public class ArmyTests
 
     private static string Text(string path) => CityTests.Text(path);
 
-    // J32: the HUD opens the army on the first general of the team; a head shows another; + and level-up send 3007
+    // J32: the HUD opens the army on the first general of the team; a head shows another (his star cost reads his chip,
+    // p_general_chip); + and level-up send 3007
     [Fact]
     public void ArmyPageShowsTheTeamAndLevelsAGeneralUp()
     {
         using TestServer server = new TestServer();
         City(new OfficerInfo { officerId = 601, dataId = 21001, level = 10, position = 1, state = OfficerState.BATTLE, qLevel = OfficerQualityLevel.NORMAL },
-            new OfficerInfo { officerId = 602, dataId = 21002, level = 10, position = 2, state = OfficerState.BATTLE, qLevel = OfficerQualityLevel.NORMAL });
+            new OfficerInfo { officerId = 602, dataId = 103, level = 10, position = 2, state = OfficerState.BATTLE, qLevel = OfficerQualityLevel.NORMAL });
         server.Connect();
         Game.getGame()._playerInfo._cardSoul = 5000;
         server.Answer((int)CMD.CMD_CARD_UPGRADE, new OfficerUpGradeResponse { messageResponse = CityTests.Ok(), officerId = 602, level = 2 });
@@ -44,7 +45,7 @@ public class ArmyTests
         Assert.Equal("sp_cross_green", Find(ARMY + "Heads/Head3/Cross").GetComponent<UISprite>().spriteName);   // an open, empty place
 
         Assert.True(UICamera.Click(Find(ARMY + "Heads/Head2").gameObject));
-        Assert.Equal("Huang Zhong", Text(ARMY + "Main/Content/NameBorder/Name"));
+        Assert.Equal("Zhuge Liang", Text(ARMY + "Main/Content/NameBorder/Name"));
         Assert.Equal("Lv.10", Text(ARMY + "Main/Content/Info/Lv"));
         Assert.Equal("1100", Text(ARMY + "Main/Content/LeftSide/Gold"));
         Assert.True(UICamera.Click(Find(ARMY + "Main/Content/LeftSide/BtnJia").gameObject));
@@ -111,7 +112,7 @@ public class ArmyTests
     {
         using TestServer server = new TestServer();
         RPGManage city = EquipTests.City(server, new[] { EquipTests.MaChao(),
-            new OfficerInfo { officerId = 602, dataId = 21002, level = 10, state = OfficerState.IDLE, qLevel = OfficerQualityLevel.NORMAL },
+            new OfficerInfo { officerId = 602, dataId = 102, level = 10, state = OfficerState.IDLE, qLevel = OfficerQualityLevel.NORMAL },
             new OfficerInfo { officerId = 603, dataId = 21001, level = 1, state = OfficerState.IDLE, qLevel = OfficerQualityLevel.NORMAL } }, new EquipInfo[0], new ItemInfo[0]);
         city.OpenPage(UIPageName.Army);
         GameWorld.RunFrames(1);
@@ -122,9 +123,9 @@ public class ArmyTests
         Assert.Equal(3, items.Length);
         PlayerInfo player = Game.getGame()._playerInfo;
 
-        Assert.True(UICamera.Click(items.Single(i => i._nameLabel.text == "Huang Zhong").gameObject));
+        Assert.True(UICamera.Click(items.Single(i => i._nameLabel.text == "Guan Yu").gameObject));
         Assert.Equal(GeneralPosition.POSITION_2, player.GetGeneralWithGID(602)._position);
-        Assert.Equal("head_huangzhong", Find(SELECT + "Heads/Head2/Icon").GetComponent<UISprite>().spriteName);
+        Assert.Equal("head_guanyu", Find(SELECT + "Heads/Head2/Icon").GetComponent<UISprite>().spriteName);
         Assert.True(UICamera.Click(items.Single(i => i._nameLabel.text == "Ma Chao" && !i._checkObject.activeSelf).gameObject));
         Assert.Equal(Language.Get("不能上阵相同武将"), EquipTests.Dialog());
         Assert.Equal(OfficerState.IDLE, player.GetGeneralWithGID(603).State);
@@ -137,7 +138,8 @@ public class ArmyTests
         Assert.Equal(new[] { 0L, 602L, 0L, 0L, 0L }, team.changeInfos.OrderBy(c => c.position).Select(c => c.officerId));
         GameWorld.RunFrames(1);
         Assert.Null(Object.FindObjectOfType(typeof(UIArmySelect)));
-        Assert.Equal("Huang Zhong", Text("UI_Army_Manage(Clone)/Main/Content/NameBorder/Name"));
+        Assert.Equal("Guan Yu", Text("UI_Army_Manage(Clone)/Main/Content/NameBorder/Name"));
+        ShopActivityTests.NoExceptions();
     }
 
     // J32: up-quality shows the next rank and its cost (p_up_quality_cost); short of chips it refuses, with enough it asks,

@@ -116,7 +116,7 @@ public class ChatMineTests
     }
 
     // J68: the hub's world-mine button opens the mine panel over the mine map (27000 fills the holes of the gold mine,
-    // p_worldMine); a free hole shows its yield and is occupied (27011); while the player occupies one (push 27001)
+    // p_worldMine); another society's hole shows its occupier's generals (27010); a free hole shows its yield and is occupied (27011); while the player occupies one (push 27001)
     // another hole is refused; closing leaves the mine (27016) and takes the map down
     [Fact]
     public void WorldMineOccupiesAFreeHoleAndRefusesASecondWhileOccupying()
@@ -128,6 +128,9 @@ public class ChatMineTests
         server.Answer((int)CMD.MINE_HOLE_OCCUPY, new MineHoleOccupyResponse { messageResponse = CityTests.Ok() });
         server.Answer((int)CMD.MINE_HOLE_OCCUPY, new MinePlayerStateResponse { holdeId = 32001, state = 2 }, (int)CMD.MINE_PLAYER_STATE);
         server.Answer((int)CMD.MINE_LEAVE, new MineLeaveResponse { messageResponse = CityTests.Ok() });
+        MineHoleInfoResponse held = new MineHoleInfoResponse { messageResponse = CityTests.Ok(), id = 32002, occupier = Role(12, "Sun Jian") };
+        held.officerInfos.Add(new ArenaPlayerOfficerInfo { dataId = 103, level = 20, qLevel = OfficerQualityLevel.NORMAL });
+        server.Answer((int)CMD.MINE_HOLE_CHECK, held);
         OpenSocietyHub(server);
 
         Click(CENTER + "UI_Society_Panel(Clone)/BtnWorldMine");
@@ -136,6 +139,14 @@ public class ChatMineTests
         Assert.Equal(1, server.Request<MineInfoRequest>((int)CMD.MINE_ONE).id);
         Assert.Equal(("Tigers", Color.red), (Text(HOLES + "Hole_32002/Title/Name"), GameObject.Find(HOLES + "Hole_32002/Title/Name").GetComponent<UILabel>().color));
         Assert.Equal("", Text(HOLES + "Hole_32001/Title/Name"));
+
+        Click(HOLES + "Hole_32002");
+        const string ATTACK = CENTER + "UIMineHoleAttacker(Clone)/Window/";
+        TestServer.RunUntil(() => Text(ATTACK + "Name") == "Sun Jian");
+        Assert.Equal("head_zhugeliang", GameObject.Find(ATTACK + "Generals/General1/Icon").GetComponent<UISprite>().spriteName);
+        Assert.Null(GameObject.Find(ATTACK + "Generals/General2"));
+        Click(ATTACK + "BtnClose");
+        TestServer.RunUntil(() => GameObject.Find(ATTACK) == null);
 
         Click(HOLES + "Hole_32001");
         const string CHECK = CENTER + "UIMineHoleCheck(Clone)/Window/";

@@ -69,7 +69,8 @@ public class CityWorldTests
     }
 
     // J16: a player whose first fight and stage guide are done (13001), and not the money-tree guide (p_guide_line): the HUD's
-    // guide button names its NPC; pressed, the player walks there by itself (auto-routing, the rest of the screen masked)
+    // guide button names its NPC; pressed, the player walks there by itself (auto-routing: its banner's cells bounce in turn,
+    // the rest of the screen masked)
     // and the NPC's dialog opens at the end of the walk
     [Fact]
     public void NpcGuideWalksThePlayerToTheGuidesNpcAndOpensItsDialog()
@@ -86,6 +87,8 @@ public class CityWorldTests
             Assert.True(UICamera.Click(hud._npcGuideUI));
             GameWorld.RunFrames(1);
             Assert.True(guide._findNpc && hud._autoRoutingUI.gameObject.activeSelf && UIGuideForceMaskManage._instance != null);
+            GameWorld.RunFrames(3);
+            Assert.True(hud._autoRoutingUI._list.Count == 5 && hud._autoRoutingUI._list[0].transform.localPosition.y > 0);
             GameWorld.RunUntil(() => Object.FindObjectOfType(typeof(UI3dNpcDetail)) != null, 90);
             Assert.False(guide._findNpc || hud._autoRoutingUI.gameObject.activeSelf || UIGuideForceMaskManage._instance != null);
             Assert.True(hud._btnMainMission.activeSelf);

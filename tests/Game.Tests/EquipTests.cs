@@ -144,7 +144,7 @@ public class EquipTests
         GameWorld.RunFrames(10);
         ShopActivityTests.NoExceptions();
         Transform grid = Find("UIAllCardsPanel(Clone)/Table/Panel/Grid");
-        Assert.Equal(3, grid.childCount);      // [Huang Zhong chip, Ma Chao], the line, [both chips]
+        Assert.Equal(4, grid.childCount);      // [Huang Zhong chip, Ma Chao], the line, [Ma Chao's chips, Zhuge Liang's], [Guan Yu's, Zhao Yun's]
         UICardSquareCellScript[] first = grid.GetChild(0).GetComponentsInChildren<UICardSquareCellScript>();
         Assert.Equal(new[] { "Huang Zhong", "Ma Chao" }, first.Select(c => c._nameLabel.text));
         Assert.Equal("30/30", first[0]._sliderLabel.text);

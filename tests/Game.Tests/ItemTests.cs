@@ -149,6 +149,38 @@ public class ItemTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // J43: a general chosen on the recycle page shows what he returns: 80% of the gold spent on his levels and on his quality
+    // levels from the first (p_card_upgrade_soul, p_up_quality_cost) plus his value, and his quality level's soul stones and
+    // chips; the confirmed dismantle (3006) puts them in the bag and takes him off the list
+    [Fact]
+    public void RecycleDismantlesAGeneralAndReturnsWhatWasSpentOnHim()
+    {
+        using TestServer server = City(10);
+        AllCardsResponse cards = new AllCardsResponse { messageResponse = Ok() };
+        cards.officerList.Add(new OfficerInfo { officerId = 603, dataId = 21002, level = 5, state = OfficerState.IDLE, qLevel = OfficerQualityLevel.ZHEN });
+        CityTests.Receive(CMD.CMD_ALL_CARDS, cards);
+        OfficerResolveResponse resolved = new OfficerResolveResponse { messageResponse = Ok() };
+        resolved.officerId.Add(603);
+        server.Answer((int)CMD.CMD_GENERAL_RESOLVE, resolved);
+
+        Click("UI_RPG_Main(Clone)/Fun/BtnReconver");
+        const string R = "UIReconverPanel(Clone)/";
+        UIReconverCell general = Go(R + "Up/Panel/Grid").GetComponentInChildren<UIReconverCell>();
+        Assert.Equal("Huang Zhong", general._labelName.text);
+        Assert.True(UICamera.Click(general.gameObject));
+        // gold: 0.8 x (levels 1-5: 1500 + quality levels 1-4 of a 3-star general: 6000) + his value 100
+        UIReconverCell[] returns = Go(R + "Down/Panel/Grid").GetComponentsInChildren<UIReconverCell>();
+        Assert.Equal(new[] { ("Gold", "6100"), ("Soul", "20"), ("Huang Zhong chip", "20") }, returns.Select(c => (c._labelName.text, c._labelNumber.text)));
+
+        Click(R + "BtnSure");
+        Click("WSMessageBoxPrefab(Clone)/Content/Btn1");
+        TestServer.RunUntil(() => Game.getGame()._playerInfo.GetGeneralWithGID(603) == null);
+        Assert.Equal(new[] { 603L }, server.Request<OfficerResolveRequest>((int)CMD.CMD_GENERAL_RESOLVE).officerId);
+        Assert.Equal((20, 20), (Count(7004), Count(21102)));
+        Assert.Empty(Go(R + "Up/Panel/Grid").GetComponentsInChildren<UIReconverCell>());
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // J44: the manual opens on the generals: owned ones first and in colour, a grey head shows "not obtained";
     // the combo-skill tab opens on the first combo; a combo shows the generals it needs, grey where the player lacks them
     [Fact]

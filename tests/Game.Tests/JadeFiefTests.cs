@@ -75,6 +75,50 @@ public class JadeFiefTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // J53: the fief's red packets (7011) open on one not robbed yet, whose detail (7012) leaves "rob" live; one robbed
+    // already greys it, and it takes no click; back on the first, "rob" takes clicks again and robs that packet (7013)
+    [Fact]
+    public void RedPacketRobButtonIsDeadOnlyOnAPacketAlreadyRobbed()
+    {
+        using TestServer server = new TestServer();
+        ShowCitysResponse cities = new ShowCitysResponse { messageResponse = Ok(), searchCost = 20 };
+        cities.cityInfos.Add(new CityInfo { cityId = 29001, seedItemId = 29101, gainValue = 150, ripeTime = 600 });
+        server.Answer((int)CMD.FIEF_GET_ALL, cities);
+        CityRedPacketListResponse packets = new CityRedPacketListResponse { messageResponse = Ok(), robCount = 3 };
+        packets.redPacketList.Add(new RedPacketInfo { redPacketID = 2, roleId = 9, name = "Asu", timer = 600, isRob = true });
+        packets.redPacketList.Add(new RedPacketInfo { redPacketID = 1, roleId = 8, name = "Cao Ren", timer = 600 });
+        server.Answer((int)CMD.FIEF_RED_PACKET_LIST, packets);
+        System.Func<int, bool, CheckRedPacketDetailResponse> Detail = (id, robbed) => new CheckRedPacketDetailResponse
+            { messageResponse = Ok(), redPacketDetail = new RedPacketDetail { RedPacketID = id, roleId = 10 - id, seedId = 29101, isRob = robbed, maxCount = 10, surplusCount = 5 } };
+        server.Answer((int)CMD.FIEF_CHACK_PACKET_DETAIL, Detail(1, false));
+        RPGManage city = EnterCity(server);
+        city.OpenPage(UIPageName.Fief);
+        TestServer.RunUntil(() => Find("UI_Fief_Panel(Clone)/MyFief").activeSelf);
+
+        Click("UI_Fief_Panel(Clone)/Bottom/BtnRedPacket");
+        const string R = "UI_Fief_RedPacketPanel(Clone)/Window/";
+        TestServer.RunUntil(() => Has(R + "Table/Scroll/Grid") && Find(R + "Table/Scroll/Grid").GetComponentsInChildren<UI_Fief_RedPacket_Cell>().Length == 2
+            && Find(R + "Packet").GetComponent<UISprite>().spriteName == "hongbaoguan");
+        UI_Fief_RedPacket_Cell[] cells = Find(R + "Table/Scroll/Grid").GetComponentsInChildren<UI_Fief_RedPacket_Cell>();
+        Assert.Equal(new[] { "Cao Ren", "Asu" }, System.Array.ConvertAll(cells, c => c._name.text));
+
+        server.ClearAnswer((int)CMD.FIEF_CHACK_PACKET_DETAIL);
+        server.Answer((int)CMD.FIEF_CHACK_PACKET_DETAIL, Detail(2, true));
+        Assert.True(UICamera.Click(cells[1].gameObject));
+        TestServer.RunUntil(() => Find(R + "Packet").GetComponent<UISprite>().spriteName == "hongbaokai");
+        Assert.False(UICamera.Click(Find(R + "BtnRob")));
+
+        server.ClearAnswer((int)CMD.FIEF_CHACK_PACKET_DETAIL);
+        server.Answer((int)CMD.FIEF_CHACK_PACKET_DETAIL, Detail(1, false));
+        Assert.True(UICamera.Click(cells[0].gameObject));
+        TestServer.RunUntil(() => Find(R + "Packet").GetComponent<UISprite>().spriteName == "hongbaoguan");
+        Click(R + "BtnRob");
+        WaitRequest(server, CMD.FIEF_ROB_PACKET);
+        CityRobRedPacketRequest rob = server.Request<CityRobRedPacketRequest>((int)CMD.FIEF_ROB_PACKET);
+        Assert.Equal((1, 9L), (rob.redPacketID, rob.roleId));
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // J53: "search" costs soul (short of it, refused); after the magnifier's 2 s it asks the server (7006), which found
     // Cao Cao's plot: it shows what can be robbed; its logo opens the defender's popup, and "rob" goes through the
     // formation, whose start asks for the rob fight (7008) on that plot and player; the fight won (7009: 40 robbed),

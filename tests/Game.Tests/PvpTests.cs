@@ -122,7 +122,8 @@ public class PvpTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J58: the rankings open on the level list (the player's own place found by role id), switch to war power, show a player's detail
+    // J58: the rankings open on the level list (the player's own place found by role id), switch to war power, show a player's
+    // detail with his generals
     [Fact]
     public void RankingsShowTheListsAndMyPlaceAndAPlayersDetail()
     {
@@ -134,7 +135,9 @@ public class PvpTests
         RankingWarResponse war = new RankingWarResponse { messageResponse = Ok() };
         war.RankingWarList.Add(new RankingInfo { ranking = 4, name = "Sun Quan", roleID = 5, roleWar = 9000 });
         server.Answer((int)CMD.RANKING_WAR, war);
-        server.Answer((int)CMD.RANKING_CHECK, new RankingCheckResponse { messageResponse = Ok(), playerDetailInfo = new ArenaRankPlayerInfo { playerName = "Sun Quan", playerRankOrder = 4, playerPower = 9000 } });
+        ArenaRankPlayerInfo detail = new ArenaRankPlayerInfo { playerName = "Sun Quan", playerRankOrder = 4, playerPower = 9000 };
+        detail.officerInfos.Add(new ArenaPlayerOfficerInfo { dataId = 102, level = 30, qLevel = OfficerQualityLevel.NORMAL });
+        server.Answer((int)CMD.RANKING_CHECK, new RankingCheckResponse { messageResponse = Ok(), playerDetailInfo = detail });
         EnterCity(server);
 
         Click("UI_RPG_Main(Clone)/FunOther/BtnRanking");
@@ -158,6 +161,8 @@ public class PvpTests
         Assert.Equal((4, RankingType.War), (check.ranking, check.rankingType));
         Assert.Equal("Sun Quan", Text("UI_Normal_Pk_Rank_Detail(Clone)/Window/Name"));
         Assert.False(Find("UI_Normal_Pk_Rank_Detail(Clone)/Window").transform.Find("Society").gameObject.activeSelf);
+        Assert.Equal(("Guan Yu", "30"), (Text("UI_Normal_Pk_Rank_Detail(Clone)/Window/Heads/Head1/Name"), Text("UI_Normal_Pk_Rank_Detail(Clone)/Window/Heads/Head1/Level")));
+        Assert.False(Find("UI_Normal_Pk_Rank_Detail(Clone)/Window").transform.Find("Heads/Head2").gameObject.activeSelf);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -166,7 +171,7 @@ public class PvpTests
         return new ArenaPlayerInfo { playerName = name, playerRankOrder = rank, playerLevel = 20, playerPower = 1000 + rank };
     }
 
-    // J56: the arena shows my rank, attempts and the opponents by rank; "change" asks for new ones; a challenge
+    // J56: the arena shows my rank, team, attempts and the opponents by rank; "change" asks for new ones; a challenge
     // prepares an arena battle on that rank; with the cool-down running the button offers the diamond reset instead
     [Fact]
     public void ArenaShowsRankAttemptsOpponentsChangesThemAndChallenges()
@@ -180,6 +185,9 @@ public class PvpTests
         search.arenaPlayerInfos.AddRange(new[] { Enemy("Dong Zhuo", 55), Enemy("Ma Teng", 45), Enemy("Gongsun Zan", 52) });
         server.Answer((int)CMD.ARENA_CHANGE_ENEMY, search);
         RPGManage city = EnterCity(server);
+        AllCardsResponse cards = new AllCardsResponse { messageResponse = Ok() };
+        cards.officerList.Add(new OfficerInfo { officerId = 601, dataId = 21001, level = 10, position = 1, state = OfficerState.BATTLE, qLevel = OfficerQualityLevel.NORMAL });
+        Receive(CMD.CMD_ALL_CARDS, cards);
 
         city.OpenPage(UIPageName.Arena);
         const string P = "UI_Normal_Pk_Panel(Clone)/";
@@ -187,6 +195,8 @@ public class PvpTests
         Assert.Equal(("57", "4/5", Language.Get("换一批")), (Text(P + "Rank"), Text(P + "Bottom/Count"), Text(P + "Bottom/BtnChange/Label")));
         Assert.Equal(new[] { "Lu Bu", "Yuan Shao", "Npc" }, new[] { Text(P + "Center/Enemy1/Name"), Text(P + "Center/Enemy2/Name"), Text(P + "Center/Enemy3/Name") });
         Assert.Equal(Language.Get("排名:{0}", "10000+"), Text(P + "Center/Enemy3/Rank"));
+        Assert.Equal(("Ma Chao", "10"), (Text(P + "MyTeam/Head1/Name"), Text(P + "MyTeam/Head1/Level")));
+        Assert.False(Find(P + "MyTeam/Head2").activeSelf);
         Assert.Contains((int)CMD.ARENA_RECORD, server.RequestCmds());
 
         Click(P + "Bottom/BtnChange");

@@ -111,6 +111,35 @@ public class SocialTests
         NoErrors();
     }
 
+    // J62: a player at the create level (Config: 32, a level of p_role_upgrade) names a society, picks its flag in the flag
+    // list, which hands the choice back as it closes, and creates the society (22004) under that flag
+    [Fact]
+    public void PlayerAtTheCreateLevelCreatesASocietyUnderTheChosenFlag()
+    {
+        using TestServer server = City(32);
+        PlayerInfo player = Game.getGame()._playerInfo;
+        Assert.Equal(32, player._curLevelInfo._level);
+        player._diamond = 300;
+        server.Answer((int)CMD.SOCIETY_STATE_CHECK, new AskSociatyIdResponse { messageResponse = CityTests.Ok(), sociatyId = 0 });
+        server.Answer((int)CMD.SOCIETY_CREATE, new SociatyCreateResponse { messageResponse = CityTests.Ok() });
+        Click(HUD + "FunOther/BtnSociety");
+        const string SEARCH = CENTER + "UISocietySearchPanel(Clone)/";
+        TestServer.RunUntil(() => GameObject.Find(SEARCH + "BtnCreate") != null);
+        Click(SEARCH + "BtnCreate");
+        GameObject.Find(SEARCH + "Create/Name").GetComponent<UIInput>().value = "Wolves";
+
+        Click(SEARCH + "Create/Icon");
+        GameWorld.RunFrames(2);
+        Assert.True(UICamera.Click(GameObject.Find(CENTER + "UI_Society_Icon(Clone)/Window/Table/Panel/Table").transform.GetChild(2).Find("Icon").gameObject));
+        Click(CENTER + "UI_Society_Icon(Clone)/Bg");
+        Assert.Equal("society_icon_3", GameObject.Find(SEARCH + "Create/Icon").GetComponent<UISprite>().spriteName);
+        Click(SEARCH + "Create/BtnCreate");
+        TestServer.RunUntil(() => server.RequestCmds().Contains((int)CMD.SOCIETY_CREATE));
+        SociatyCreateRequest create = server.Request<SociatyCreateRequest>((int)CMD.SOCIETY_CREATE);
+        Assert.Equal(("Wolves", 2), (create.name, create.iconId));
+        NoErrors();
+    }
+
     // J63: the lobby lists the members under their rank titles, two to a row, online and stronger first; the leader
     // may accept applications (p_sociaty_permission): the apply tab is flagged, and accepting one (22019) removes it
     [Fact]

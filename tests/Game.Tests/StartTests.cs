@@ -27,6 +27,10 @@ public class StartTests : IDisposable
             Assert.DoesNotContain("UILoginServerInfo", ui);
             // the player's first fight is done (13001): no fight is built as the tutorial (BattleManageOnLoad)
             Assert.False(Game.getGame()._playerInfo._guideManage.CheckCurGuide(WSGuideType.FIRST_BATTLE));
+            // the online-time chest of the answers' first reward (23019) counts down its five minutes
+            UILabel chest = ((RPGManage)Object.FindObjectOfType(typeof(RPGManage)))._uiScript._activityOnline._labelTime;
+            TestServer.RunUntil(() => chest.text != "");
+            Assert.Matches("^0[45]:[0-9]{2}$", chest.text);
             Assert.Empty(Engine.Exceptions);
         }
     }

@@ -214,7 +214,7 @@ public class UITitlePanel : MonoBehaviour, OWTableViewDelegate
 				_curTitleType = TitleType.Type2;
 				_lbConfirmText.text = Language.Get("佩戴");			
 			}
-			NGUITools.SetGrey(_btnConfirm.gameObject, false, false);
+			NGUITools.SetGrey(_btnConfirm.gameObject, false, true);
 		}
 		else
 		{
