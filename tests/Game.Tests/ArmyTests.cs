@@ -56,6 +56,27 @@ public class ArmyTests
         Assert.Equal((602L, 2), (request.officerId, request.level));
         Assert.Equal(2700, Game.getGame()._playerInfo._cardSoul);
         Assert.Equal("Lv.12", Text(ARMY + "Main/Content/Info/Lv"));
+
+        // a level-40 player (p_role_upgrade's cardLevelMax) takes a level-30 general on to 40 (p_card_upgrade_soul), no further
+        Game.getGame()._playerInfo._level = 40;
+        Game.getGame()._playerInfo.GetGeneralWithGID(602).Lv = 30;
+        server.ClearAnswer((int)CMD.CMD_CARD_UPGRADE);
+        server.Answer((int)CMD.CMD_CARD_UPGRADE, new OfficerUpGradeResponse { messageResponse = CityTests.Ok(), officerId = 602, level = 10 });
+        Game.getGame()._playerInfo._cardSoul = 40000;
+        Assert.True(UICamera.Click(Find(ARMY + "Heads/Head1").gameObject));
+        Assert.True(UICamera.Click(Find(ARMY + "Heads/Head2").gameObject));
+        Assert.Equal(("2", "6300"), (Text(ARMY + "Main/Content/LeftSide/LevelValue"), Text(ARMY + "Main/Content/LeftSide/Gold")));
+        for (int i = 0; i < 8; i++)
+        {
+            Assert.True(UICamera.Click(Find(ARMY + "Main/Content/LeftSide/BtnJia").gameObject));
+        }
+        Assert.Equal(("10", "35500"), (Text(ARMY + "Main/Content/LeftSide/LevelValue"), Text(ARMY + "Main/Content/LeftSide/Gold")));
+        Assert.True(UICamera.Click(Find(ARMY + "Main/Content/LeftSide/BtnLevelUp").gameObject));
+        TestServer.RunUntil(() => Game.getGame()._playerInfo.GetGeneralWithGID(602).Lv == 40);
+        Assert.Equal(("0", "0"), (Text(ARMY + "Main/Content/LeftSide/LevelValue"), Text(ARMY + "Main/Content/LeftSide/Gold")));
+        Assert.True(UICamera.Click(Find(ARMY + "Main/Content/LeftSide/BtnLevelUp").gameObject));
+        Assert.Equal(Language.Get("当前已经是最高等级了"), LoginTests.LastMessage());
+        Assert.Equal(2, server.RequestCmds().Count(c => c == (int)CMD.CMD_CARD_UPGRADE));
         ShopActivityTests.NoExceptions();
     }
 
@@ -102,6 +123,30 @@ public class ArmyTests
         GameWorld.RunFrames(1);
         Assert.Null(Object.FindObjectOfType(typeof(UIGeneralsUpgradeStar)));
         Assert.True(Find("UI_Army_Manage(Clone)").gameObject.activeInHierarchy);
+
+        // star 5 asks a level-40 general (p_upgrade_star), one a level-40 player can raise; at the top star the page closes
+        OfficerInfo ma4 = new OfficerInfo { officerId = 601, dataId = 21001, level = 40, position = 1, state = OfficerState.BATTLE, qLevel = OfficerQualityLevel.NORMAL, officerStar = 4, officerStep = 3 };
+        ma4.officerStepLimits.AddRange(new[] { 0, 3, 3, 3, 3 });
+        AllCardsResponse cards = new AllCardsResponse { messageResponse = CityTests.Ok() };
+        cards.officerList.Add(ma4);
+        CityTests.Receive(CMD.CMD_ALL_CARDS, cards);
+        Assert.True(UICamera.Click(Find("UI_Army_Manage(Clone)/Heads/Head1").gameObject));
+        bag.itemInfoList.Clear();
+        bag.itemInfoList.Add(new ItemInfo { itemDataId = 7001, num = 5 });
+        bag.itemInfoList.Add(new ItemInfo { itemDataId = 21101, num = 50 });
+        CityTests.Receive(CMD.CMD_ALL_ITEMS, bag);
+        player._cardSoul = 5000;
+        server.ClearAnswer((int)CMD.CMD_CARD_UPGRADE_STAR);
+        server.ClearAnswer((int)CMD.CMD_ONE_CARD);
+        server.Answer((int)CMD.CMD_CARD_UPGRADE_STAR, new OfficerUpgradeStarResponse { messageResponse = CityTests.Ok(), officerId = 601, officerStar = 5 });
+        OfficerInfo ma5 = new OfficerInfo { officerId = 601, dataId = 21001, level = 40, officerStar = 5 };
+        ma5.officerStepLimits.AddRange(new[] { 0, 3, 3, 3, 3 });
+        server.Answer((int)CMD.CMD_ONE_CARD, new OneCardResponse { messageResponse = CityTests.Ok(), officerInfo = ma5 });
+        Assert.True(UICamera.Click(Find("UI_Army_Manage(Clone)/Main/Content/BtnStar").gameObject));
+        GameWorld.RunFrames(2);
+        Assert.True(UICamera.Click(Find(STAR + "BtnUpStar").gameObject));
+        TestServer.RunUntil(() => player.GetGeneralWithGID(601)._star == 5 && Object.FindObjectOfType(typeof(UIGeneralsUpgradeStar)) == null);
+        Assert.Equal((0, 0), (player.GetCItemInfoByItemId(7001)?._count ?? 0, player.GetCItemInfoByItemId(21101)?._count ?? 0));
         ShopActivityTests.NoExceptions();
     }
 
