@@ -86,7 +86,7 @@ public class PackageLoader : MonoBehaviour
 				m_strName = path;
 				m_strDebugName = strDebugName;
 
-				m_iFileStream = new FileStream( path, FileMode.Open );
+				m_iFileStream = new FileStream( path, FileMode.Open, FileAccess.Read, FileShare.Read );
 				m_iReader = new BinaryReader( m_iFileStream );
 			}
 			catch ( Exception err )
@@ -887,6 +887,7 @@ public class PackageLoader : MonoBehaviour
 		case TRequestType.EResource:
 			RequestArg_Resource arg_resource = ( RequestArg_Resource )request_arg;
 			arg_resource.resource_ref.SetError( nError );
+			arg_resource.resource_ref.SendNotify();
 			break;
 		case TRequestType.EScene:
 			RequestArg_Scene arg_scene = ( RequestArg_Scene )request_arg;
