@@ -192,7 +192,7 @@ public class OWTableView : MonoBehaviour
 		{
             if (_row > 0)
             {
-                _uiTable.columns = _cellList.Count / this._row + _cellList.Count%this._row;
+                _uiTable.columns = (_cellList.Count + this._row - 1) / this._row;
             }
             else
             {
