@@ -59,12 +59,12 @@ public class ResourceRef
 
         if (m_iObject != null)
         {
-            RaiseReadyEvent(true);
+            evtListener(this, new ResEventArgs(true));
         }
 
         if (m_nError != 0)
         {
-            RaiseReadyEvent(false);
+            evtListener(this, new ResEventArgs(false));
         }
     }
 
