@@ -582,6 +582,12 @@ public class ResourceLoader : MonoBehaviour
 
         byte[] _md5Bytes = packageData.ReadFile();
         byte[] _infoBytes = packageData.ReadFile();
+        if (_md5Bytes == null || _infoBytes == null)
+        {
+            result.Error(Language.GetForUGUI("数据无效"));
+            packageData.Close();
+            return false;
+        }
 
         MemoryStream mStream = new MemoryStream(_md5Bytes.Length + _infoBytes.Length + 8);
         BinaryWriter writer = new BinaryWriter(mStream);
