@@ -170,7 +170,7 @@ public class PGAniTool
                             }
                             else if (eventSingle.GetAttribute("key") == "time")
                             {
-                                pGAniEvent._time = float.Parse(eventSingle.GetAttribute("value"));
+                                pGAniEvent._time = float.Parse(eventSingle.GetAttribute("value"), System.Globalization.CultureInfo.InvariantCulture);
                             }
                             else if (eventSingle.GetAttribute("key") == "func")
                             {
