@@ -1477,6 +1477,10 @@ public class PlayerInfo
     public PGStageInfo GetCurStage(bool isCommon)
     {
         PGInstanceInfo curInstance = GetCurInstanceInfo(isCommon);
+        if (curInstance == null)
+        {
+            return null;
+        }
 
         foreach (PGStageInfo s in curInstance._stageList)
         {
