@@ -57,10 +57,9 @@ public class UITaskMapTool : MonoBehaviour
 
     void SaveToXml()
     {
-        XmlTextWriter writer = new XmlTextWriter(Application.dataPath + "/Resources/" + ResourcePath.RES_PATH_UI + "/package_UI/Task/task.xml", null);
+        XmlTextWriter writer = new XmlTextWriter(Application.dataPath + "/Resources/" + ResourcePath.RES_PATH_UI + "/package_UI/Task/task.xml", UnicodeEncoding.UTF8);
         writer.Formatting = Formatting.Indented;
         writer.Indentation = 4;
-        writer.Settings.Encoding = UnicodeEncoding.UTF8;
 
         writer.WriteStartDocument();
         writer.WriteStartElement("task");
