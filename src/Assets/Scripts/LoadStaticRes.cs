@@ -194,6 +194,7 @@ public class LoadStaticRes : MonoBehaviour {
 		}
 		
 		_state = LoadStaticResState.WS_LoadData;
+		_result = Result.run;
 		
 		if( Global.IsDynamicLoad( "package_Data" ) ) {
 			List<string> bundles = new List<string>();
