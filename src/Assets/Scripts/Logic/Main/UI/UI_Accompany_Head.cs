@@ -34,6 +34,7 @@ public class UI_Accompany_Head : MonoBehaviour
 	{
 		GeneralInfo general = Game.getGame()._playerInfo.GetAccompany(_gMaster._position,_type);
 		_general = general;
+		_btnSp.gameObject.SetActive(true);
 		if (general != null)
 		{
 			_icon.spriteName = general._baseGeneralInfo._icon;
