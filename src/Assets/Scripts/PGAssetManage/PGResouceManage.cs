@@ -174,8 +174,11 @@ public class PGResouceManage : MonoBehaviour
         {
             ResourceRef resRef = PackageLoader.Instance.LoadResourceSync(path + extraName, true);
 
-            sObj = InterInstantiate(T, resRef.resource);
-            AddPGResource(sObj, resRef, autoDestroy);
+            sObj = resRef != null ? InterInstantiate(T, resRef.resource) : null;
+            if (sObj != null)
+            {
+                AddPGResource(sObj, resRef, autoDestroy);
+            }
         }
 
         return sObj;
