@@ -549,7 +549,7 @@ public class UI_Normal_Pk_Panel : UIBase
     private int SortByRank(ixteTro.ArenaPlayerInfo a, ixteTro.ArenaPlayerInfo b)
     {
         if (a.playerRankOrder <= 0)
-            return 1;
+            return b.playerRankOrder <= 0 ? 0 : 1;
 
         if (b.playerRankOrder <= 0)
             return -1;
