@@ -503,7 +503,7 @@ public class UISocietyLobby : MonoBehaviour,OWTableViewDelegate
                         }
                         if (info != null)
                         {
-                            _contributeList.Remove(info);
+                            Game.getGame().SendReqSocietyContributeList();
                             _table.UpdateTable();
                         }
                     }
