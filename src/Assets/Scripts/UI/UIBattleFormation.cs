@@ -310,6 +310,8 @@ public class UIBattleFormation : FingerEvent  {
                 iTween.CameraFadeTo(0.3f, 0);
                 _guideCamera.enabled = true;
                 StartDragGuide();
+            } else {
+                _uiOperate.gameObject.SetActive(true);
             }
         } else if (guideManage.CheckCurGuide(WSGuideType.ARENA)
 			    || guideManage.CheckCurGuide(WSGuideType.STAGE_2)
