@@ -298,6 +298,7 @@ public class UIFormationItem
     public void OnHitDown(Vector2 screenPos)
     {
         _dragging = false;
+        _curUnit = null;
         int x, y;
         if (!FindCell(ScreenToGround(screenPos), out x, out y))
         {
