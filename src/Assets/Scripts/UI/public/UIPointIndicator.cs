@@ -19,7 +19,13 @@ public class UIPointIndicator : MonoBehaviour
 
     public void init(int total, int current = 0)
     {
+        foreach (GameObject old in _pointList)
+        {
+            if (old != _anchorPoint)
+                Object.Destroy(old);
+        }
         _pointList.Clear();
+        _current = -1;
         UISprite grid = _anchorPoint.GetComponent<UISprite>();
 
         UISprite point;
