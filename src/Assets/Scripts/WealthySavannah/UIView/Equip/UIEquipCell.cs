@@ -38,6 +38,8 @@ public class UIEquipCell : MonoBehaviour
             _background.spriteName = Global.GetIconBackground(info._equipQuality);
             _frame.spriteName = Global.GetIconFrame(info._equipQuality);
             _labelLevel.text = level.ToString();
+            _levelObj.SetActive(true);
+            NGUITools.SetGrey(this.gameObject, false, true);
 
             NGUITools.SetActive(_noneObj, false);
         }
