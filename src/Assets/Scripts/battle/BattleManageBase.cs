@@ -662,7 +662,7 @@ public class BattleManageBase : MonoBehaviour {
 		foreach (long id in targetOfficerIds) {
 			strTemp += id;
 			strTemp += ",";
-			strTemp += FindGeneralManage (id)._name;
+			strTemp += FindGeneralManage (id) != null ? FindGeneralManage (id)._name : string.Empty;
 			strTemp += ":";
 		} 
 		Debug.Log ("合击技击中了  : " + strTemp);
@@ -734,7 +734,7 @@ public class BattleManageBase : MonoBehaviour {
 		foreach (long id in targetOfficerIds) {
 			strTemp += id;
 			strTemp += ",";
-			strTemp += FindGeneralManage (id)._name;
+			strTemp += FindGeneralManage (id) != null ? FindGeneralManage (id)._name : string.Empty;
 			strTemp += ":";
 		} 
 		Debug.Log ("技击中了  : " + strTemp);
@@ -1226,11 +1226,11 @@ public class BattleManageBase : MonoBehaviour {
 			return null;
 		}
 		
-		if (g._battleGeneralType == BattleGeneralType.BATTLE_GENERAL_SELF) {
+		if (g._battleGeneralType != BattleGeneralType.BATTLE_GENERAL_SELF) {
 			WSMessageDlg.DoModal (Language.Get ("武将出错"), true);
-			return g;
+			return null;
 		}
-		return null;
+		return g;
 	}
 
 	protected void ShowGeneralsSkillRegion (string str)
@@ -1728,7 +1728,7 @@ public class BattleManageBase : MonoBehaviour {
 					}
 					StartCoroutine(EndComboPreAnim(evt._time, generals));
 
-					StartCoroutine(EndPauseAfterCombo(info._generalId, info._comboSkillInfo._skillId, evt._time));
+					StartCoroutine(EndPauseAfterCombo(info != null ? info._generalId : (myCombo ? _battleInfo._selfRoleId : _battleInfo._enemyRoleId), comboSkill._skillId, evt._time));
 
 				}
 			}
