@@ -91,6 +91,10 @@ public class UIJadeOncePanel : MonoBehaviour
 
     public void ClickSwitch()
     {
+        if (_curInfo == null)
+        {
+            return;
+        }
         _curInfo = Game.getGame()._wsJadeContainer.GetNextPrototype(_curInfo._id);
         RefreshUI();
     }
