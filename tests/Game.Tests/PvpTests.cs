@@ -254,7 +254,8 @@ public class PvpTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J54: the mission page opens on the daily missions (finished first); a finished one is claimed: reward shown, mission gone
+    // J54: the mission page opens on the daily missions (finished first); a finished one is claimed: reward shown, mission gone,
+    // also when the player has turned to another tab before the answer
     [Fact]
     public void DailyMissionsListFinishedFirstAndClaimingRemovesTheMission()
     {
@@ -280,6 +281,7 @@ public class PvpTests
         // the cells as the interface prints them (InstanceCellPool names each by its prefab path)
         Assert.True(Host.Click(Host.FindPath(CENTER + GRID + "/EmptyCell_1//package_UI/Mission/UIMissionCell")));     // not finished: nothing to claim
         Assert.True(Host.Click(Host.FindPath(CENTER + GRID + "/EmptyCell_0//package_UI/Mission/UIMissionCell")));
+        Click("UIMissionPanel(Clone)/BtnTarget");     // another tab before the answer comes
         TestServer.RunUntil(() => GameObject.Find(CENTER + "UIAwardPanel(Clone)") != null);
         Assert.Single(server.RequestCmds().FindAll(c => c == (int)CMD.MISSION_DAILY_REWARD));
         Assert.Equal(24001, server.Request<DailyMissionAwardRequest>((int)CMD.MISSION_DAILY_REWARD).missionId);
@@ -287,6 +289,7 @@ public class PvpTests
         Assert.Equal(new[] { 24002 }, Game.getGame()._playerInfo._dailyMissionList.ConvertAll(m => m._id));
 
         Click("UIAwardPanel(Clone)/Window/BtnOk");
+        Click("UIMissionPanel(Clone)/BtnDaily");
         TestServer.RunUntil(() => Find(GRID).GetComponentsInChildren<UIMissionCell>().Length == 1);
         Assert.Empty(Engine.Exceptions);
     }

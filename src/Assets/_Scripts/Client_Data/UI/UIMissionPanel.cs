@@ -437,7 +437,15 @@ public class UIMissionPanel : UIBase, OWTableViewDelegate
                 Game.DebugPort(CMD.OTHER_MISSION_REWARD, otherMissionResponse, 1);
                 if (otherMissionResponse.messageResponse.state == 0)
                 {
-                    COtherMission info = FindMissionInfo(otherMissionResponse.missionId);
+                    COtherMission info = null;
+                    foreach (COtherMission item in Game.getGame()._playerInfo._otherMissionList)
+                    {
+                        if (item._id == otherMissionResponse.missionId)
+                        {
+                            info = item;
+                            break;
+                        }
+                    }
                     ixteTro.DropResult rewardResult = otherMissionResponse.dropResult;
 
                     if (info != null)
@@ -479,7 +487,7 @@ public class UIMissionPanel : UIBase, OWTableViewDelegate
                 if (dalilyMissionAwardResponse.messageResponse.state == 0)
                 {
                     COtherMission info = null;
-                    foreach (COtherMission item in _infoList)
+                    foreach (COtherMission item in Game.getGame()._playerInfo._dailyMissionList)
                     {
                         if (item._id == dalilyMissionAwardResponse.missionId)
                         {
