@@ -529,15 +529,15 @@ public class GeneralManage : MonoBehaviour
         }
         Shader cShader = Shader.Find("hhp/TransparentFlash");
         _colorShader = new Material(cShader);
-        _colorShader.mainTexture = _originalShader.mainTexture;
+        _colorShader.mainTexture = _originalShader != null ? _originalShader.mainTexture : null;
 
         Shader oShader = Shader.Find("ls/DarkAndShine");
         _outlineShader = new Material(oShader);
-        _outlineShader.mainTexture = _originalShader.mainTexture;
+        _outlineShader.mainTexture = _originalShader != null ? _originalShader.mainTexture : null;
 
         Shader tShader = Shader.Find("Mobile/Transparent/Vertex Color");
         _transparentShader = new Material(tShader);
-        _transparentShader.mainTexture = _originalShader.mainTexture;
+        _transparentShader.mainTexture = _originalShader != null ? _originalShader.mainTexture : null;
 
         InitRoleNode();
         InitTitleBar(_ui3dParent);
@@ -681,7 +681,7 @@ public class GeneralManage : MonoBehaviour
         if (_invisible)
         {
             SetBloolProgressVisible(false);
-            if (_transparentShader != null)
+            if (_transparentShader != null && _skinRender != null)
             {
                 _skinRender.sharedMaterial = _transparentShader;
                 _skinRender.sharedMaterial.SetColor("_Color", new Color(0.553f, 0.553f, 0.553f, 0.3f));
