@@ -213,7 +213,7 @@ public class SoundManage
         if (obj != null)
         {
             AudioSource source = PlaySound((AudioClip)obj);
-            PGResouceManage.Instance.DestroyRes(obj, 0f);
+            PGResouceManage.Instance.DestroyRes(obj, ((AudioClip)obj).length);
             return source;
         }
         return null;
@@ -419,6 +419,7 @@ public class SoundManage
                     source.Pause();
                 }
 
+                if (!mMusicSourceList.Contains(source)) mMusicSourceList.Add(source);
                 return source;
             }
         }
