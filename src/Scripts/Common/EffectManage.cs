@@ -44,12 +44,13 @@ public class EffectManage : MonoBehaviour
 		}
 		this.Init(delegaet, handle);
 		this._running = true;
-		this._curTime = this._time;
 		EffectItem[] list = this._list;
 		for (int i = 0; i < list.Length; i++)
 		{
 			list[i].Play(this._autoHide);
 		}
+		this.Init(delegaet, handle);
+		this._curTime = this._time;
 	}
 
 	public float Play()
