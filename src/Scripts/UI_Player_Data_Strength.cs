@@ -95,7 +95,10 @@ public class UI_Player_Data_Strength:MonoBehaviour {
             }
             else
             {
-                ShowFull();
+                if (_lackScript != null)
+                {
+                    ShowFull();
+                }
                 CancelInvoke("UpdateTime");
                 return;
             }
