@@ -61,6 +61,7 @@ public class UIPrelude : MonoBehaviour
         if (_finishDel != null)
         {
             _finishDel();
+            _finishDel = null;
         }
     }
 
@@ -78,6 +79,7 @@ public class UIPrelude : MonoBehaviour
         if (_finishDel != null)
         {
             _finishDel();
+            _finishDel = null;
         }
         Close();
         iTween.CameraFadeAdd();
