@@ -16,6 +16,7 @@ public class WSMessageBox : MonoBehaviour {
 	
 	int _userData;
 	WSMessageBoxDelegate _delegate;
+	bool _closing;
 	
 	public static GameObject DoModal(WSMessageBoxDelegate deleFunction, int userData, string title, string msg, string btName1, string btName2 = null, bool bCloseBut = false) {
 		GameObject prefab = null;
@@ -98,6 +99,8 @@ public class WSMessageBox : MonoBehaviour {
 	}
 	
 	IEnumerator CloseDlgInner(int btIndex) {
+		if (_closing) yield break;
+		_closing = true;
 		_tweener.Play(false);
 		yield return new WaitForSeconds (0.3f);
 		if (btIndex != -1 && _delegate != null) {
