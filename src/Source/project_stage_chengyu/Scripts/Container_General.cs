@@ -66,7 +66,7 @@ public class WSGeneralBaseInfo
         _armyType = (ArmyType)WSXmlTools.XmlGetInt(iObj, "army_type");
         _quality = (GeneralQuality)WSXmlTools.XmlGetInt(iObj, "star");
         _value = WSXmlTools.XmlGetInt(iObj, "value");
-        _radius = WSXmlTools.XmlGetInt(iObj, "radius");
+        _radius = WSXmlTools.XmlGetFloat(iObj, "radius");
         _classify = (GeneralClassify)WSXmlTools.XmlGetInt(iObj, "classify");
         _strength = WSXmlTools.XmlGetInt(iObj, "strength");
         _intelligence = WSXmlTools.XmlGetInt(iObj, "intelligence");
