@@ -13,6 +13,7 @@ public class UIPreludePanel : MonoBehaviour
     private char[] _words;
     private OnDelegateWithNoArgs _delegate;
     private bool _animating = true;
+    private bool _closing = false;
     private Object _typingClip;
 
     private AudioSource _source;
@@ -35,11 +36,12 @@ public class UIPreludePanel : MonoBehaviour
 
     void Close()
     {
-        if (_animating)
+        if (_animating || _closing)
         {
             return;
         }
 
+        _closing = true;
         StartCoroutine(CloseDelay());
     }
     IEnumerator CloseDelay()
