@@ -74,6 +74,8 @@ public class UIBattleMainGeneralCell : MonoBehaviour
         {
             case E_BattleGeneralsStatus.Normal:
                 NGUITools.SetActive(_skillObject, false);
+                NormalIcon();
+                _isCanSkill = false;
                 SPSilenceAni silenceNormalData = _silenceObject.GetComponent<SPSilenceAni>();
                 silenceNormalData.Stop();
                 SPVertigoAni vertigoNormalData = _vertigoObject.GetComponent<SPVertigoAni>();
