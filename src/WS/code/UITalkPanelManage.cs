@@ -162,6 +162,10 @@ public class UITalkPanelManage : MonoBehaviour
         yield return StartCoroutine(PGResouceManage.Instance.InstantiateRes(refRes, path, ".prefab", typeof(GameObject), true));
         GameObject model = refRes.Obj as GameObject;
         model.transform.parent = gameObject.transform;
+        if (_model != null)
+        {
+            Destroy(_model);
+        }
         _model = model;
         SetModelPos(leftTurn);
         _lastModelPath = path;
