@@ -105,6 +105,7 @@ public class WSEquipChipInfoContainer
 			if(item == null)
 			{
 				Debuger.Log("null     " + info._itemId);
+				continue;
 			}
 			info._uniqueId = item._uniqueId;
 			info._name = item._name;
