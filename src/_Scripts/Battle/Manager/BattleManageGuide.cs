@@ -485,7 +485,7 @@ public class BattleManageGuide : BattleManageBase {
 
 			g.TargetGeneral.SetMorale( g.TargetGeneral._morale + hurter._beAttackMorale );
 			if ( g.TargetGeneral._battleGeneralType == BattleGeneralType.BATTLE_GENERAL_SELF ) {
-				_totalMorale += hurter._attackMorale;
+				_totalMorale += hurter._beAttackMorale;
 			}
 
 			_uiBattleManage.UpdateGeneralMorale( g.BattleUnitId.ToString(), 1.0f * g._morale / attacker._needMorale );
@@ -609,10 +609,11 @@ public class BattleManageGuide : BattleManageBase {
 				if ( buffInfo._buffType == BuffType.hp 
 				    || buffInfo._buffType == BuffType.moreHp 
 				    || buffInfo._buffType == BuffType.zhanSha ) {
+					int hitValue = value;
 					if ( buffInfo._buffType == BuffType.moreHp ) {
-						value = (int)( - target._hp * value / 100.0f );
+						hitValue = (int)( - target._hp * value / 100.0f );
 					}
-					infoBuff.value = target._defenseMagic + value;
+					infoBuff.value = target._defenseMagic + hitValue;
 					if ( infoBuff.value > 0 ) {
 						infoBuff.value = 0;
 					}
@@ -629,10 +630,11 @@ public class BattleManageGuide : BattleManageBase {
 					if ( buffInfo._buffType == BuffType.hp 
 					    || buffInfo._buffType == BuffType.moreHp 
 					    || buffInfo._buffType == BuffType.zhanSha ) {
+						int hitValue = value;
 						if ( buffInfo._buffType == BuffType.moreHp ) {
-							value = (int)( - target._hp * value / 100.0f );
+							hitValue = (int)( - target._hp * value / 100.0f );
 						}
-						res._value = target._defenseMagic + value;
+						res._value = target._defenseMagic + hitValue;
 						if ( res._value > 0 ) {
 							res._value = 0;
 						}
