@@ -366,6 +366,7 @@ public class UIInstanceScript : UIBase, OWTableViewDelegate
 		if (playerInfo._dailyStrength < m)
 		{
 			_rpgManageDelegate.BuyStrength();
+			return false;
 		}
 		return true;
 	}
