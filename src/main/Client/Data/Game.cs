@@ -878,9 +878,9 @@ public partial class Game : SocketClassListener
         XmlSerializer serializer = new XmlSerializer(obj.GetType());
         MemoryStream ms = new MemoryStream();
         serializer.Serialize(ms, obj);
-        byte[] bytes = ms.GetBuffer();
+        byte[] bytes = ms.ToArray();
 
-        string xml = System.Text.Encoding.Default.GetString(bytes);
+        string xml = new StreamReader(new MemoryStream(bytes), System.Text.Encoding.UTF8).ReadToEnd();
 
         return xml;
     }
