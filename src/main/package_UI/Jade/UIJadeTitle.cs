@@ -66,6 +66,9 @@ public class UIJadeTitle : MonoBehaviour {
 	}
 	
 	private void MessageBoxDelegate(int userData, int btnIndex) {
+		if (btnIndex != 1 && _msgBoxDel != null) {
+			_msgBoxDel(false);
+		}
 		if (userData == 1 && btnIndex == 1) {
 			GameObject resource;
 			if (LCClientConfig.Instance._clientConfig._isAppleCheck)
