@@ -117,7 +117,8 @@ public class PveTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J50: a trial stage's sweep with a ticket asks for the proving sweep (12004, not the common 5005); the loot goes to the bag
+    // J50: a trial stage's sweep with a ticket asks for the proving sweep (12004, not the common 5005), and only with the
+    // stage's strength (6) left: with 5 it offers the strength purchase instead; the loot goes to the bag
     // and the list asked again (12001) shows the attempts left (none: the buy button shows); "fight" goes through the
     // formation and asks for the proving fight (12002) of that stage
     [Fact]
@@ -143,6 +144,11 @@ public class PveTests
         list.provingInstanceInfos[0].currentFinishNum = 2;
         server.ClearAnswer((int)CMD.PROVING_LIST);
         server.Answer((int)CMD.PROVING_LIST, list);
+        Game.getGame()._playerInfo._dailyStrength = 5;
+        Click("UIInstanceDropPanel(Clone)/Window/BtnWipe");
+        Assert.DoesNotContain((int)CMD.PROVING_STAGE_WIPE, server.RequestCmds());
+        Click("UIBuyStrengthBox(Clone)/Mask");
+        Game.getGame()._playerInfo._dailyStrength = 30;
         Click("UIInstanceDropPanel(Clone)/Window/BtnWipe");
         TestServer.RunUntil(() => Text("UIProvingPopPanel(Clone)/Count") == Language.Get("{0}次", "0"));
         Assert.Equal(22101, server.Request<QuickProvingRequest>((int)CMD.PROVING_STAGE_WIPE).stageId);

@@ -355,6 +355,7 @@ public class UIProvingPanel : UIBase
         if (info._dailyStrength < m)
         {
             _rpgDelegate.BuyStrength();
+            return false;
         }
 
         return true;
