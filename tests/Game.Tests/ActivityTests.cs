@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static ShopActivityTests;
 
-// Group J79–J84: limited gift packs, the seven-day carnival, the activity centre, the online reward and titles, each
+// Limited gift packs, the seven-day carnival, the activity centre, the online reward and titles, each
 // opened from the city the way the game opens it (ShopActivityTests' city), answered by a TestServer on 127.0.0.1
 public class ActivityTests
 {
@@ -16,7 +16,7 @@ public class ActivityTests
 
     private static MessageResponse Ok() => CityTests.Ok();
 
-    // J79: the reward list's VIP gift button opens the packs (23011), centred on the player's own VIP; the own pack is bought
+    // the reward list's VIP gift button opens the packs (23011), centred on the player's own VIP; the own pack is bought
     // (confirm, 23012: diamonds, items, reward pop-up, "bought"); the right arrow moves to a higher VIP's pack, whose
     // purchase is refused for the VIP level and offers the recharge page
     [Fact]
@@ -69,7 +69,7 @@ public class ActivityTests
         Assert.Single(server.RequestCmds(), c => c == (int)CMD.ACTIVITY_VIP_GIFT_BUY);
         NoExceptions();
     }
-    // J80: the reward list's gift button opens the limited-time packs (23009), centred on the first one not sold out; a
+    // the reward list's gift button opens the limited-time packs (23009), centred on the first one not sold out; a
     // choose-one pack asks for a choice (none chosen: refused), then buys the chosen item (23010) and shows it
     [Fact]
     public void GiftChooseOnePackBuysTheChosenItem()
@@ -114,7 +114,7 @@ public class ActivityTests
         Assert.Null(GameObject.Find(CENTER + "UI_Award_Select_Panel(Clone)"));
         NoExceptions();
     }
-    // J84: the player's titles (the login's 24001 answer, handed to InitAllData as LoadPlayerInfo does); a title the server
+    // the player's titles (the login's 24001 answer, handed to InitAllData as LoadPlayerInfo does); a title the server
     // grants (push 24004) is had and new and shows the "new title" toast, which fades away; a replaced one (24005) is lost.
     // The head icon opens the title list (the head's "new" mark goes); the new title, chosen on its tab, is put on (24002)
     // and shows as the one worn when the list opens again; "cancel" closes the list
@@ -156,7 +156,7 @@ public class ActivityTests
         GameWorld.RunUntil(() => GameObject.Find(CENTER + "UITitlePanel(Clone)") == null, 30);
         NoExceptions();
     }
-    // J81: the HUD's seven-day button opens the carnival (23013) on the server's current day, with the daily ad the first
+    // the HUD's seven-day button opens the carnival (23013) on the server's current day, with the daily ad the first
     // time that day; an earlier day with its reward not taken is marked, a later one is grey; the current day's login
     // reward (p_open_seven's drop) is taken (23014): the chip joins the bag, the reward pop-up shows, the button reads "taken"
     [Fact]
@@ -194,7 +194,7 @@ public class ActivityTests
         Assert.Null(GameObject.Find(CENTER + "UI_Activity_Seven_Ad(Clone)"));
         NoExceptions();
     }
-    // J82: the HUD's activity button opens the activity centre (23003): the activities in p_activity_client's order, the
+    // the HUD's activity button opens the activity centre (23003): the activities in p_activity_client's order, the
     // first one's page (its prefab from the config) with the awards not taken; a level award the player reaches is taken
     // (23005) and leaves the list, one above his level stays grey; another activity's page shows the charge still needed
     [Fact]
@@ -247,7 +247,7 @@ public class ActivityTests
         Assert.Equal(Language.Get("再充值{0}钻石可领取", 40), Assert.Single(rows)._labelTitle.text);
         NoExceptions();
     }
-    // J83: the city asks for the online reward (23019): the HUD's chest counts down to the answer's time; held, it shows
+    // the city asks for the online reward (23019): the HUD's chest counts down to the answer's time; held, it shows
     // the reward's drops (p_online's drop); once the time is out a tap takes it (23020): the award pops up, the items join
     // the bag and the chest asks again and counts down to the next reward
     [Fact]
@@ -281,7 +281,7 @@ public class ActivityTests
         Assert.Equal((1, false), (Game.getGame()._playerInfo.GetItemCount(7001), chest._tip.activeSelf));
         NoExceptions();
     }
-    // J81: the carnival's mission tab (23013's missions of the day, p_seven_achievement) lists the reached ones first; an
+    // the carnival's mission tab (23013's missions of the day, p_seven_achievement) lists the reached ones first; an
     // unreached one takes no click, a reached one is taken (23016) and leaves the list; the half-price tab buys the day's
     // pack after the diamond confirm (23015): the price is paid and the button reads "bought"
     [Fact]
@@ -328,7 +328,7 @@ public class ActivityTests
         Assert.Equal(460L, (long)Game.getGame()._playerInfo._diamond);
         NoExceptions();
     }
-    // J82: an exchange activity (23003's exchangeInfos, p_activity_client's page) offers each trade with the materials the
+    // an exchange activity (23003's exchangeInfos, p_activity_client's page) offers each trade with the materials the
     // player holds; one he lacks the materials for is grey and takes no click, the other is exchanged (23018): the
     // materials leave the bag, the reward joins it, and the trade used up leaves the list
     [Fact]
@@ -364,7 +364,7 @@ public class ActivityTests
         Assert.Equal("1/5", Assert.Single(Find(RIGHT + "Table/Panel/Grid").GetComponentsInChildren<UIActivityExchangeCell>())._countMaterial.text);
         NoExceptions();
     }
-    // J82: the fund (23003's fundInfo, p_fund) shows two pages; the welfare page counts the buyers and lists the awards not
+    // the fund (23003's fundInfo, p_fund) shows two pages; the welfare page counts the buyers and lists the awards not
     // taken, its "me too" button opens the growth fund, which is bought after the diamond confirm (23004: diamonds paid,
     // "bought"); a fund level award the player reaches is taken (23006) and leaves the list, one above his level stays grey
     [Fact]
@@ -411,7 +411,7 @@ public class ActivityTests
         Assert.Equal(Language.Get("君主等级达到{0}级可领取", 30), row._labelTitle.text);
         NoExceptions();
     }
-    // J82: server-controlled pages (23003's serverControlInfos): the single-charge page lists the awards the server marks
+    // server-controlled pages (23003's serverControlInfos): the single-charge page lists the awards the server marks
     // takeable first and greys the others; a take (23005) goes to the server-controlled activity and leaves its list; the
     // society-charge page shows its dates in the intro and, its last award taken, says all are taken
     [Fact]
@@ -459,7 +459,7 @@ public class ActivityTests
         Assert.False(Find(SOCIETY).GetComponent<UIActivityRightSocietyCharge>()._table.gameObject.activeSelf);
         NoExceptions();
     }
-    // J82: the describe-only pages: the arena race lists its rank awards without a take button, its rule button swaps the
+    // the describe-only pages: the arena race lists its rank awards without a take button, its rule button swaps the
     // list for the ranking (23003's players) and back; the thanks page breaks its intro at [n]; the welcome-back page shows
     // the charge returned and takes it (23017): the diamonds join the player and the button reads "taken", greyed
     [Fact]

@@ -4,7 +4,7 @@ using ixteTro;
 using UnityEngine;
 using Xunit;
 
-// J32–J41: the army page and what hangs off it (star-up, equipment, accompany, stats, cards, famous, technology)
+// The army page and what hangs off it (star-up, equipment, accompany, stats, cards, famous, technology)
 public class ArmyTests
 {
     internal static RPGManage City(params OfficerInfo[] officers)
@@ -20,7 +20,7 @@ public class ArmyTests
 
     private static string Text(string path) => CityTests.Text(path);
 
-    // J32: the HUD opens the army on the first general of the team; a head shows another (his star cost reads his chip,
+    // the HUD opens the army on the first general of the team; a head shows another (his star cost reads his chip,
     // p_general_chip); + and level-up send 3007
     [Fact]
     public void ArmyPageShowsTheTeamAndLevelsAGeneralUp()
@@ -80,7 +80,7 @@ public class ArmyTests
         ShopActivityTests.NoExceptions();
     }
 
-    // J33: the star button opens star-up at the step limit (star-up button, the talent it opens, its cost); star-up
+    // the star button opens star-up at the step limit (star-up button, the talent it opens, its cost); star-up
     // sends 3020, spends the stone and chips, and asks 3002 for the general, whose new star the army page takes; the
     // page closes
     [Fact]
@@ -150,7 +150,7 @@ public class ArmyTests
         ShopActivityTests.NoExceptions();
     }
 
-    // J32: the team button opens the team editor: an idle general takes the first free place, a second general of the same
+    // the team button opens the team editor: an idle general takes the first free place, a second general of the same
     // kind is refused, a head takes its general off; closing sends the team (3004)
     [Fact]
     public void TeamEditorFillsTheFirstFreePlaceRefusesTheSameGeneralTwiceAndSendsTheTeam()
@@ -187,7 +187,7 @@ public class ArmyTests
         ShopActivityTests.NoExceptions();
     }
 
-    // J32: up-quality shows the next rank and its cost (p_up_quality_cost); short of chips it refuses, with enough it asks,
+    // up-quality shows the next rank and its cost (p_up_quality_cost); short of chips it refuses, with enough it asks,
     // sends 3008 and, on the answer, raises the rank and takes the soul stones and chips
     [Fact]
     public void UpQualityRefusesWithoutTheChipsAndSpendsTheCostOnTheAnswer()
@@ -219,7 +219,7 @@ public class ArmyTests
         ShopActivityTests.NoExceptions();
     }
 
-    // J38: a general's skill follows his quality; his three values add quality, level, star, talents, the friend bonus of a
+    // a general's skill follows his quality; his three values add quality, level, star, talents, the friend bonus of a
     // named retainer and a morale retainer
     [Fact]
     public void GeneralValueAddsQualityLevelStarAndRetainers()

@@ -19,7 +19,7 @@ public class BattleFlowTests : IDisposable
         _server.Dispose();
     }
 
-    // J27 + J31: a new player's first fight: the prelude (skipped), the opening talk (clicked through), the story
+    // a new player's first fight: the prelude (skipped), the opening talk (clicked through), the story
     // skip to the end, the first general's card, the random name; the guide is reported done (13002) and the city loads
     [Fact]
     public void FirstBattleRunsPreludeAndTalkThenSkipShowsCardNameAndReportsTheGuide()
@@ -54,7 +54,7 @@ public class BattleFlowTests : IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J31: a stage with a prelude (p_prelude, stage 101) shows it once before its detail; the main mission's stage
+    // a stage with a prelude (p_prelude, stage 101) shows it once before its detail; the main mission's stage
     // (mission 1, 8002) shows the mission's talks: before the formation, at the fight's start and after it is won, when
     // the talk's end is reported (8001) and the result shows
     [Fact]
@@ -104,7 +104,7 @@ public class BattleFlowTests : IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J21: once the first battle and the stage guide are done and the elite stages open (level 8), a player with no
+    // once the first battle and the stage guide are done and the elite stages open (level 8), a player with no
     // elite star yet is pointed at the elite button by the non-forced guide, which goes once the button is pressed
     [Fact]
     public void StageMapPointsAtTheEliteButtonOnceEliteStagesOpen()
@@ -127,7 +127,7 @@ public class BattleFlowTests : IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J21: a forced stage guide (STAGE_2, after the first stage is won) masks the stage map and lifts the second stage
+    // a forced stage guide (STAGE_2, after the first stage is won) masks the stage map and lifts the second stage
     // above the mask once the chapter is built
     [Fact]
     public void StageMapForcedGuideLiftsTheNextStageAboveTheMask()
@@ -146,7 +146,7 @@ public class BattleFlowTests : IDisposable
         Assert.Equal(guide.transform, Find("UI_Guide_New_Panel(Clone)/Stage2").transform.parent);
     }
 
-    // J28: a stage fight from the city goes through the formation page: it shows the formation the server keeps (2001),
+    // a stage fight from the city goes through the formation page: it shows the formation the server keeps (2001),
     // "start" saves it (2002) and then asks to fight the stage (2003); the answer's units make the battle, which loads
     [Fact]
     public void FormationPageSavesTheFormationThenStartsTheStageFightWithTheServersUnits()
@@ -171,7 +171,7 @@ public class BattleFlowTests : IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J47: on the stage map's elite side a stage opens its detail (name, attempts left of the stage's limit, the chapter's
+    // on the stage map's elite side a stage opens its detail (name, attempts left of the stage's limit, the chapter's
     // stamina, the enemies and drops beside it); "fight" closes both and the formation's "start" asks for that elite stage;
     // the map the player comes back to after a three-star win shows the stars
     [Fact]
@@ -207,7 +207,7 @@ public class BattleFlowTests : IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J47: an elite stage whose attempts are used up: "fight" offers to buy more instead, at the VIP table's price, and the
+    // an elite stage whose attempts are used up: "fight" offers to buy more instead, at the VIP table's price, and the
     // server's answer (5006) gives the detail its attempts back
     [Fact]
     public void EliteStageWithoutAttemptsBuysMoreForDiamonds()
@@ -231,7 +231,7 @@ public class BattleFlowTests : IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J47: a three-star elite stage shows the sweep: with a sweep ticket "sweep once" asks for a quick fight (5005) of that stage;
+    // a three-star elite stage shows the sweep: with a sweep ticket "sweep once" asks for a quick fight (5005) of that stage;
     // the answer's loot goes to the bag and into the trophy panel, the stage loses an attempt, and the stamina the server
     // then reports (the money check) limits the sweeps the detail offers
     [Fact]
@@ -259,7 +259,7 @@ public class BattleFlowTests : IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J49: the second instance of the list (its cell as the interface prints it): its stage already won offers the sweep: with
+    // the second instance of the list (its cell as the interface prints it): its stage already won offers the sweep: with
     // a ticket it asks for a quick fight (5005) of that hero stage, shows the loot and asks the instances again (5003), whose
     // answer shows the attempts left; "fight" then goes through the formation and asks to fight that hero stage (2003)
     [Fact]
@@ -306,7 +306,7 @@ public class BattleFlowTests : IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J30: an arena challenge won: with the server's end pushes (rank 9006, level-up 1012, fight end 2008) the victory panel
+    // an arena challenge won: with the server's end pushes (rank 9006, level-up 1012, fight end 2008) the victory panel
     // shows, then the arena rank panel and the level-up popup (levels and stamina before and after); the level-up push is
     // handled to its end (the device SDK kept out)
     [Fact]
@@ -345,7 +345,7 @@ public class BattleFlowTests : IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J28 + J21: a stage not yet won that has a story guide (p_guide_formation) opens its formation under the guide: each
+    // a stage not yet won that has a story guide (p_guide_formation) opens its formation under the guide: each
     // click on the mask shows the next line on the side of the units it speaks of; after the last, the drag guide
     // (p_guide_formation_drag) points the player's spearman to the front row
     [Fact]

@@ -10,7 +10,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Group "boot" (J1, J2, J5, J9, J13): the launch scene's debug chooser, MainGame's error branches, the account centre of
+// The boot: the launch scene's debug chooser, MainGame's error branches, the account centre of
 // the login screen, a dropped connection and a kick from the city, and the launch steps sent to the log address
 public class BootTests : IDisposable
 {
@@ -22,7 +22,7 @@ public class BootTests : IDisposable
         SDKAccount.Password = null;
     }
 
-    // J1: the first scene shows its logo (a splash of 3 s), then the test version goes to the debug chooser; its buttons
+    // the first scene shows its logo (a splash of 3 s), then the test version goes to the debug chooser; its buttons
     // pick the version and start the boot scene
     [Fact]
     public void TestVersionLaunchShowsTheLogoThenOpensTheChooserWhoseButtonStartsTheBootScene()
@@ -45,7 +45,7 @@ public class BootTests : IDisposable
         Assert.NotNull(Object.FindObjectOfType(typeof(HUDFPS)));   // the test version's frame counter
     }
 
-    // J2: no network: the box retries the check; then a client config that cannot be downloaded: the box closes the game
+    // no network: the box retries the check; then a client config that cannot be downloaded: the box closes the game
     [Fact]
     public void BootWithoutNetworkRetriesAndAConfigThatCannotBeDownloadedQuits()
     {
@@ -67,7 +67,7 @@ public class BootTests : IDisposable
         Assert.Null(Object.FindObjectOfType(typeof(UILoginServerInfo)));
     }
 
-    // J13: the launch steps after the client config go to its log address, each step once per device
+    // the launch steps after the client config go to its log address, each step once per device
     [Fact]
     public void LaunchStepsReachTheConfiguredLogAddressOncePerDevice()
     {
@@ -91,7 +91,7 @@ public class BootTests : IDisposable
         }
     }
 
-    // J5: on the login screen: the user centre forgets this device's account (sign-in refused), the player registers a new
+    // on the login screen: the user centre forgets this device's account (sign-in refused), the player registers a new
     // account and is signed in with it, then changes its password (the panel closes on the service's answer)
     [Fact]
     public void UserCenterCleanThenRegisterSignsInTheNewAccountAndItsPasswordChanges()
@@ -136,7 +136,7 @@ public class BootTests : IDisposable
         Assert.Equal("bob@mail.com", LoginController.Instance._userId);
     }
 
-    // J9: the server drops the connection in the city: the box offers to reconnect; scene "Reconnectioin" shows its panel,
+    // the server drops the connection in the city: the box offers to reconnect; scene "Reconnectioin" shows its panel,
     // logs in again and goes back to the city
     [Fact]
     public void DroppedConnectionInTheCityReconnectsAndReturnsToTheCity()
@@ -161,7 +161,7 @@ public class BootTests : IDisposable
         }
     }
 
-    // J9: the server says the account logged in elsewhere (1014) and closes: the box closes the game session and the
+    // the server says the account logged in elsewhere (1014) and closes: the box closes the game session and the
     // player is back on the login screen, signed in again
     [Fact]
     public void KickedFromTheCityLogsOutToTheLoginScreen()

@@ -3,7 +3,7 @@ using ixteTro;
 using UnityEngine;
 using Xunit;
 
-// J71 chat, J70 player card, J68 world mine rush, J67 society mine: opened from the city as the player opens them,
+// Chat, the player card, the world mine rush and the society mine: opened from the city as the player opens them,
 // with the requests answered by a TestServer
 public class ChatMineTests
 {
@@ -25,7 +25,7 @@ public class ChatMineTests
 
     private static void NoErrors() => ShopActivityTests.NoExceptions();
 
-    // J71: the HUD's chat button opens the world channel; a line typed and sent goes out as 17002, the server's answer
+    // the HUD's chat button opens the world channel; a line typed and sent goes out as 17002, the server's answer
     // (the player's line and another player's) fills the channel newest first; a second line within 10 seconds is not
     // sent but answered by a system line; closing the chat leaves the mini chat bar with the last lines
     [Fact]
@@ -72,7 +72,7 @@ public class ChatMineTests
         NoErrors();
     }
 
-    // J70: a friend's icon on the friends page opens the player card, which asks the player's society and title (1041);
+    // a friend's icon on the friends page opens the player card, which asks the player's society and title (1041);
     // shielding from the card (17003) puts the player on the chat's shield list, so the card then offers to unshield
     [Fact]
     public void FriendCardShowsTheSocietyAndShieldingTurnsTheButtonToUnshield()
@@ -115,7 +115,7 @@ public class ChatMineTests
         SocialTests.OpenHub(server, society);
     }
 
-    // J68: the hub's world-mine button opens the mine panel over the mine map (27000 fills the holes of the gold mine,
+    // the hub's world-mine button opens the mine panel over the mine map (27000 fills the holes of the gold mine,
     // p_worldMine); another society's hole shows its occupier's generals (27010); a free hole shows its yield and is occupied (27011); while the player occupies one (push 27001)
     // another hole is refused; closing leaves the mine (27016) and takes the map down
     [Fact]
@@ -172,7 +172,7 @@ public class ChatMineTests
         NoErrors();
     }
 
-    // J68: a hole held by the player's own society opens the occupier's view (27010) instead of the attack; on a rare
+    // a hole held by the player's own society opens the occupier's view (27010) instead of the attack; on a rare
     // hole a member may guard a free place (27013), after which the hole is asked again and the player's place offers
     // to leave, with the guard's yield (p_mineType)
     [Fact]
@@ -210,7 +210,7 @@ public class ChatMineTests
         NoErrors();
     }
 
-    // J67: the hub's mine button opens the society mine map and its panel and asks for the mines (22062); the mines of
+    // the hub's mine button opens the society mine map and its panel and asks for the mines (22062); the mines of
     // p_sociaty_mine stand on the map in front of its camera, a mine being worked under its countdown; a tap on it shows
     // its detail; a tap on the free general altar asks to go in, and the general chosen there works it (22063); the
     // panel's close takes the map down

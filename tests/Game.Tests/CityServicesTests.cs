@@ -2,7 +2,7 @@ using ixteTro;
 using UnityEngine;
 using Xunit;
 
-// City services (J14, J17–J25): the currency bar and stamina, the money tree, the help list, the city NPC dialog,
+// City services: the currency bar and stamina, the money tree, the help list, the city NPC dialog,
 // notices and the nickname, each reached the way the city reaches it
 public class CityServicesTests
 {
@@ -33,7 +33,7 @@ public class CityServicesTests
         GameWorld.RunFrames(1);
     }
 
-    // J19: the stamina "+" of the currency bar opens the buy box at the VIP's price; buying sends 1020,
+    // the stamina "+" of the currency bar opens the buy box at the VIP's price; buying sends 1020,
     // and the server's yes brings the player info again; a stamina potion is used from the box (4015)
     [Fact]
     public void StaminaPlusBuysStaminaAndTheAnswerReloadsThePlayer()
@@ -76,7 +76,7 @@ public class CityServicesTests
         }
     }
 
-    // J20: the coin "+" opens the money tree; ten shakes are over VIP 0's daily limit, one shake sends 1021,
+    // the coin "+" opens the money tree; ten shakes are over VIP 0's daily limit, one shake sends 1021,
     // the answer shows the coins won and asks the money again (1040), whose answer refreshes the count; at VIP 3
     // ten shakes are sent
     [Fact]
@@ -114,7 +114,7 @@ public class CityServicesTests
             Assert.Empty(Engine.Exceptions);
         }
     }
-    // J22: the HUD's help button lists what the player could do now (the tech entry waits for level 12);
+    // the HUD's help button lists what the player could do now (the tech entry waits for level 12);
     // an entry's go button jumps to its page
     [Fact]
     public void HelpListsOnlyWhatThePlayerCanDoAndGoOpensThatPage()
@@ -135,7 +135,7 @@ public class CityServicesTests
         }
     }
 
-    // J17: a tap on a city NPC walks the player up to it, and its dialog shows its function and the intros the
+    // a tap on a city NPC walks the player up to it, and its dialog shows its function and the intros the
     // player's level has reached; the function opens its page once the dialog has closed
     [Fact]
     public void NpcDialogShowsItsFunctionAndOpensTheMoneyTree()
@@ -160,7 +160,7 @@ public class CityServicesTests
         }
     }
 
-    // J25: the gift messenger NPC's function opens the gift-code panel; an empty code is refused without asking the
+    // the gift messenger NPC's function opens the gift-code panel; an empty code is refused without asking the
     // server, a typed one is sent (20001) and the answer's gift shows
     [Fact]
     public void GiftCodeIsSentAndItsGiftShowsButAnEmptyCodeIsRefused()
@@ -188,7 +188,7 @@ public class CityServicesTests
         }
     }
 
-    // J23: the login screen shows the bulletin, the client config's notice file (a cell a notice), until it is closed;
+    // the login screen shows the bulletin, the client config's notice file (a cell a notice), until it is closed;
     // the marquee that the login screen puts up shows roll notices (19001) from the bulletin table with
     // their parameters, the most urgent first, and copies them into the public chat
     [Fact]
@@ -233,7 +233,7 @@ public class CityServicesTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J14: the HUD's settings button opens the settings page with SoundManage's switches (on); the music switch turns
+    // the HUD's settings button opens the settings page with SoundManage's switches (on); the music switch turns
     // the music off (PlayerPrefs), the close brings the city back; after a restart (the prefs saved as the game quits,
     // read by the next run) the page shows the music off
     [Fact]
@@ -261,7 +261,7 @@ public class CityServicesTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J24: after the first battle the game offers a random name (no cancel); a name with a space is refused,
+    // after the first battle the game offers a random name (no cancel); a name with a space is refused,
     // a good one is sent (1013) and, once the server agrees, becomes the player's and the player info reloads
     [Fact]
     public void FirstNicknameIsRandomAndTheServersYesMakesItThePlayers()

@@ -136,7 +136,7 @@ public class CityTests
         return Find(path).GetComponent<UILabel>().text;
     }
 
-    // J47: a chapter's star boxes: one short of stars shows on a long press what each box needs and gives, and a click
+    // a chapter's star boxes: one short of stars shows on a long press what each box needs and gives, and a click
     // asks nothing; one with enough stars asks the server for it (5004), shows the reward and turns empty. The ranking
     // button asks for the common stars ranking (5008) and lists it under the player's own place
     [Fact]

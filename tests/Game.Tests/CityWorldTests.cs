@@ -5,7 +5,7 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 using Xunit;
 
-// The city world (J16, J18): the player, the NPCs and the other players that the city puts in its scene, reached by
+// The city world: the player, the NPCs and the other players that the city puts in its scene, reached by
 // taps in the 3D world and by the server's reports
 public class CityWorldTests
 {
@@ -31,7 +31,7 @@ public class CityWorldTests
         return dir;
     }
 
-    // J18: the arena #1 statue carries the name of the first player that the login's 9020 answer named; entering the city
+    // the arena #1 statue carries the name of the first player that the login's 9020 answer named; entering the city
     // tells the server (1010), whose report of a player (1006) puts them there with a head title; a tap on the ground walks
     // the player and sends the move (1004), which the server answers here with a report that walks the other player (1009),
     // and the next move with their leave (1007)
@@ -68,7 +68,7 @@ public class CityWorldTests
         }
     }
 
-    // J16: a player whose first fight and stage guide are done (13001), and not the money-tree guide (p_guide_line): the HUD's
+    // a player whose first fight and stage guide are done (13001), and not the money-tree guide (p_guide_line): the HUD's
     // guide button names its NPC; pressed, the player walks there by itself (auto-routing: its banner's cells bounce in turn,
     // the rest of the screen masked)
     // and the NPC's dialog opens at the end of the walk

@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Job "load all config" (J7) and MainGame's base config and texts (J2), over the data files in Resources/
+// Loading all config and MainGame's base config and texts, over the data files in Resources/
 public class ConfigDataTests
 {
     // declared on Game, but no code loads or reads them

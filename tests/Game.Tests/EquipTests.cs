@@ -3,7 +3,7 @@ using ixteTro;
 using UnityEngine;
 using Xunit;
 
-// J34–J41: equipment (equip, strengthen/refine, compose), accompany generals, card collection, famous generals, army technology
+// Equipment (equip, strengthen/refine, compose), accompany generals, card collection, famous generals, army technology
 public class EquipTests
 {
     // the city of a level-20 player with these generals (ArmyTests' city) and this bag, connected to the test server
@@ -42,7 +42,7 @@ public class EquipTests
         return dlg == null ? null : dlg._lbMsg.text;
     }
 
-    // J34: the army's equip button opens the four slots; a slot's + lists the idle equipment of its kind, the recommended
+    // the army's equip button opens the four slots; a slot's + lists the idle equipment of its kind, the recommended
     // first, and a choice sends 4009; the master needs all four; one-key puts on the recommended set
     [Fact]
     public void EquipSlotsChooseOneKeyAndMasterNeedsFour()
@@ -88,7 +88,7 @@ public class EquipTests
         Assert.Equal("1", Text(EQUIP + "Weapon/SpLevel/Level"));
     }
 
-    // J37: the accompany button shows the four retainer places (intellect opens at level 35); the force place lists the idle
+    // the accompany button shows the four retainer places (intellect opens at level 35); the force place lists the idle
     // generals, the named friend first; a choice takes the place and closing sends 3005 with every place
     [Fact]
     public void AccompanyPlaceTakesAnIdleGeneralAndCloseSendsTheChange()
@@ -125,7 +125,7 @@ public class EquipTests
         Assert.Null(Object.FindObjectOfType(typeof(UIArmyAccompany)));
     }
 
-    // J39: the card collection shows the chips that can make a general first, then the owned generals, then every chip;
+    // the card collection shows the chips that can make a general first, then the owned generals, then every chip;
     // a short chip's access panel lists its ways and refuses to compose; a full chip's compose sends 3009 and, on
     // success, asks 4003 for the chip and shows the card
     [Fact]

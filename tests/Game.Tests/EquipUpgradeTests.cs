@@ -3,7 +3,7 @@ using ixteTro;
 using UnityEngine;
 using Xunit;
 
-// J35, J36, J40, J41: equipment strengthen/refine and compose, famous generals, army technology
+// Equipment strengthen/refine and compose, famous generals, army technology
 public class EquipUpgradeTests
 {
     private static Transform Find(string path) => CityTests.Find(path);
@@ -34,7 +34,7 @@ public class EquipUpgradeTests
     // the city of a level-20 player with Ma Chao in the team and this bag, connected to the test server
     private static RPGManage City(TestServer server, EquipInfo[] equips, params ItemInfo[] items) => EquipTests.City(server, new[] { EquipTests.MaChao() }, equips, items);
 
-    // J35: a worn equipment's icon opens its detail on the strengthen tab: exp books first, then idle equipment to eat;
+    // a worn equipment's icon opens its detail on the strengthen tab: exp books first, then idle equipment to eat;
     // a book sends 4005 and the answer sets the level and takes the book; the refine tab spends stones and gold (4014)
     [Fact]
     public void EquipDetailStrengthensWithABookAndRefinesWithStones()
@@ -81,7 +81,7 @@ public class EquipUpgradeTests
         ShopActivityTests.NoExceptions();
     }
 
-    // J36: an empty slot's recommended equipment opens its detail on the compose part: the equipment it is made from and its
+    // an empty slot's recommended equipment opens its detail on the compose part: the equipment it is made from and its
     // chips; a chip shows where to get it (its stages); compose sends 4006 and the answer swaps the base for the new one
     [Fact]
     public void RecommendedEquipComposesFromChipsAndShowsWhereToGetThem()
@@ -121,7 +121,7 @@ public class EquipUpgradeTests
         ShopActivityTests.NoExceptions();
     }
 
-    // J40: the HUD's famous button asks 3012 and shows each kingdom's progress; a kingdom lists its famous generals; a general
+    // the HUD's famous button asks 3012 and shows each kingdom's progress; a kingdom lists its famous generals; a general
     // opens its upgrade panel with the tonics in the bag; a tonic sends 3013, the answer raises the level and takes the tonic;
     // quick upgrade sends 3014 and its answer uses up the tonics it does not list
     [Fact]
@@ -170,7 +170,7 @@ public class EquipUpgradeTests
         ShopActivityTests.NoExceptions();
     }
 
-    // J41: the HUD's tech button shows the three troop techs; a troop opens its detail, where a part's strengthen needs
+    // the HUD's tech button shows the three troop techs; a troop opens its detail, where a part's strengthen needs
     // enough hammers, sends 6002 and, answered, reloads 6001 (new star, attribute gain shown); reset asks and sends 6005
     [Fact]
     public void TechStrengthensAPartWithHammersAndResetsByDiamond()

@@ -3,7 +3,7 @@ using ixteTro;
 using UnityEngine;
 using Xunit;
 
-// Group "items" (J43–J46, J52): bag, item info, recycle, manual and explore, opened from the city with a test server answering
+// Items: bag, item info, recycle, manual and explore, opened from the city with a test server answering
 public class ItemTests
 {
     private const string CENTER = "UIRoot_2D(Clone)/Camera/Anchor_Center/";
@@ -37,7 +37,7 @@ public class ItemTests
         return item == null ? 0 : item._count;
     }
 
-    // J45: the bag's box tab lists the chests; opening two sends 4010 and the answer takes them and shows the loot;
+    // the bag's box tab lists the chests; opening two sends 4010 and the answer takes them and shows the loot;
     // the treasure tab sells a scroll (4008) and the answer takes it from the bag
     [Fact]
     public void BagOpensChestsAndSellsAnItem()
@@ -84,7 +84,7 @@ public class ItemTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J46: "details" on a bag item opens its "where to get" page (p_item's achievingWayId): the stages of its way, a stage
+    // "details" on a bag item opens its "where to get" page (p_item's achievingWayId): the stages of its way, a stage
     // not open yet is refused, an open one opens the stage map on that stage
     [Fact]
     public void ItemWayListsItsStagesAndOpensTheMapOnAnOpenOne()
@@ -119,7 +119,7 @@ public class ItemTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J43: the recycle page opens on generals (none idle: a tip); the chip tab selects the first chip,
+    // the recycle page opens on generals (none idle: a tip); the chip tab selects the first chip,
     // the count picks how many and shows the soul they return, and the confirmed recycle (4013) takes them from the bag
     [Fact]
     public void RecycleGeneralChipsSendsTheChosenCountAndTakesThem()
@@ -149,7 +149,7 @@ public class ItemTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J43: a general chosen on the recycle page shows what he returns: 80% of the gold spent on his levels and on his quality
+    // a general chosen on the recycle page shows what he returns: 80% of the gold spent on his levels and on his quality
     // levels from the first (p_card_upgrade_soul, p_up_quality_cost) plus his value, and his quality level's soul stones and
     // chips; the confirmed dismantle (3006) puts them in the bag and takes him off the list
     [Fact]
@@ -181,7 +181,7 @@ public class ItemTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J44: the manual opens on the generals: owned ones first and in colour, a grey head shows "not obtained";
+    // the manual opens on the generals: owned ones first and in colour, a grey head shows "not obtained";
     // the combo-skill tab opens on the first combo; a combo shows the generals it needs, grey where the player lacks them
     [Fact]
     public void ManualShowsOwnedGeneralsFirstAndTheGeneralsAComboNeeds()
@@ -217,7 +217,7 @@ public class ItemTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J52: the HUD's explore button opens the explore scene, which asks the server for its state (16001); with no run
+    // the HUD's explore button opens the explore scene, which asks the server for its state (16001); with no run
     // in progress it offers the server's guides, and starting with the chosen guide sends 16002. The answer asks for the
     // map: the won stage's box opens by itself (16008) and shows the loot; then the next stage is attackable (its ice
     // breaks), the one after it refuses a tap, and fighting the attackable one opens the explore formation (16003)

@@ -3,7 +3,7 @@ using ixteTro;
 using UnityEngine;
 using Xunit;
 
-// Group "fief, sky ladder, jade" (J53, J57, J59, J60): each page opened from the city the way the game opens it,
+// Fief, sky ladder, jade: each page opened from the city the way the game opens it,
 // its requests answered by a TestServer, what the player sees checked
 public class JadeFiefTests
 {
@@ -32,7 +32,7 @@ public class JadeFiefTests
 
     private static void WaitRequest(TestServer server, CMD cmd) => PvpTests.WaitRequest(server, cmd);
 
-    // J53: the fief lists the plots (a ripe one shows its output, one above the player's level is locked);
+    // the fief lists the plots (a ripe one shows its output, one above the player's level is locked);
     // clicking the ripe plot harvests it: the gain is announced and added, the share panel shows it, sharing sends 7010
     [Fact]
     public void FiefHarvestsARipePlotAndSharesTheGain()
@@ -75,7 +75,7 @@ public class JadeFiefTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J53: the fief's red packets (7011) open on one not robbed yet, whose detail (7012) leaves "rob" live; one robbed
+    // the fief's red packets (7011) open on one not robbed yet, whose detail (7012) leaves "rob" live; one robbed
     // already greys it, and it takes no click; back on the first, "rob" takes clicks again and robs that packet (7013)
     [Fact]
     public void RedPacketRobButtonIsDeadOnlyOnAPacketAlreadyRobbed()
@@ -119,7 +119,7 @@ public class JadeFiefTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J53: "search" costs soul (short of it, refused); after the magnifier's 2 s it asks the server (7006), which found
+    // "search" costs soul (short of it, refused); after the magnifier's 2 s it asks the server (7006), which found
     // Cao Cao's plot: it shows what can be robbed; its logo opens the defender's popup, and "rob" goes through the
     // formation, whose start asks for the rob fight (7008) on that plot and player; the fight won (7009: 40 robbed),
     // "continue" brings the city back with the fief page, which shows what was robbed
@@ -186,7 +186,7 @@ public class JadeFiefTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J53: a growing plot shows what its seed yields (per hour, with the plot's +50%) and how long it still grows; "change"
+    // a growing plot shows what its seed yields (per hour, with the plot's +50%) and how long it still grows; "change"
     // lists the seeds in the bag (the first chosen), and sowing over the growing seed warns that it is lost and clears it
     // (7004) before sowing (7003)
     [Fact]
@@ -227,7 +227,7 @@ public class JadeFiefTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J57: the sky ladder shows my season record and the world ranks; inside the open hours (the server's clock says
+    // the sky ladder shows my season record and the world ranks; inside the open hours (the server's clock says
     // 12:30) "search" asks for a match, joins the center server, and on a match the ready answer starts the fight; the fight
     // runs on the center socket (load finish, unit states) and its end is the server's: the ladder result panel, then the city's ladder page
     [Fact]
@@ -296,7 +296,7 @@ public class JadeFiefTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J57: the rival drops out while both sides load (2027 answered by the offline push): the fight stops with "the other
+    // the rival drops out while both sides load (2027 answered by the offline push): the fight stops with "the other
     // side is offline", and the server's end (2008, won) still brings the ladder result; nothing more goes to the center
     [Fact]
     public void SkyLadderFightWhoseRivalDropsOutEndsOnTheServersResult()
@@ -349,7 +349,7 @@ public class JadeFiefTests
         return city;
     }
 
-    // J59: the lobby shows the counters, the rob cool-down and page 1's tables; "right" asks for page 2;
+    // the lobby shows the counters, the rob cool-down and page 1's tables; "right" asks for page 2;
     // the cool-down is reset for diamonds after the confirmation; a pushed record is listed
     [Fact]
     public void JadeLobbyBrowsesTablesAndResetsTheRobCoolDown()
@@ -384,7 +384,7 @@ public class JadeFiefTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J60 + J30: Cao Cao's table starts composing (push 26010); robbing him from his table (26015) starts the fight at once,
+    // Cao Cao's table starts composing (push 26010); robbing him from his table (26015) starts the fight at once,
     // and the fight won with the server's rob result (26016) shows the jade award after the victory panel
     [Fact]
     public void JadeRobOfAComposingPlayerFightsAndShowsTheAward()
@@ -419,7 +419,7 @@ public class JadeFiefTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J60: a table opened from the lobby: sitting on the free Yu seat, calling for the Xi seat in the world chat, getting ready;
+    // a table opened from the lobby: sitting on the free Yu seat, calling for the Xi seat in the world chat, getting ready;
     // a ready player cannot leave
     [Fact]
     public void JadeTableSitsCallsForHelpAndGetsReady()

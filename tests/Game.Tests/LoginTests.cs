@@ -6,7 +6,7 @@ using ProtoBuf;
 using UnityEngine;
 using Xunit;
 
-// J4/J5 with the sign-in stand-in (issues 5, 12): the login screen of scene "serverChoose", the game's own
+// Sign-in with the sign-in stand-in: the login screen of scene "serverChoose", the game's own
 // account sign-in (PalmLoginSDK), the server list, the socket to the chosen server and the login answers
 public class LoginTests
 {

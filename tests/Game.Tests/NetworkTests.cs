@@ -8,7 +8,7 @@ using ProtoBuf;
 using UnityEngine;
 using Xunit;
 
-// J9: the game socket (SocketClass behind Game.CreateSocket/Send), the frame pump (GameDontDestroy → Game.UpdateGame)
+// The game socket (SocketClass behind Game.CreateSocket/Send), the frame pump (GameDontDestroy → Game.UpdateGame)
 // and the reconnect message box
 public class NetworkTests
 {

@@ -3,7 +3,7 @@ using ixteTro;
 using UnityEngine;
 using Xunit;
 
-// J8/J11/J12: after login, LoadPlayerInfo asks the server for the player's state, one request after the other;
+// After login, LoadPlayerInfo asks the server for the player's state, one request after the other;
 // each answer goes through Game's push handler into PlayerInfo before LoadPlayerInfo asks the next
 public class PlayerSyncTests
 {

@@ -2,7 +2,7 @@ using ixteTro;
 using UnityEngine;
 using Xunit;
 
-// J10/J11: a request built by Game goes out under the number its response handler reads, and the answer lands in PlayerInfo
+// A request built by Game goes out under the number its response handler reads, and the answer lands in PlayerInfo
 public class ProtocolTests
 {
     [Fact]

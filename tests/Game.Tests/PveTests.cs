@@ -3,7 +3,7 @@ using ixteTro;
 using UnityEngine;
 using Xunit;
 
-// Group "PvE and collection" (J42–J52): the pages opened from the city through RPGManage, with a test server answering
+// PvE and collection: the pages opened from the city through RPGManage, with a test server answering
 public class PveTests
 {
     private const string CENTER = "UIRoot_2D(Clone)/Camera/Anchor_Center/";
@@ -34,7 +34,7 @@ public class PveTests
         return new MessageResponse { state = 0, msg = "ok" };
     }
 
-    // J48: the HUD's battle button opens the overview, which asks the server which entries have news (30001)
+    // the HUD's battle button opens the overview, which asks the server which entries have news (30001)
     // and greys and refuses the entries the player's level has not opened
     [Fact]
     public void OverviewShowsServerRedDotsAndRefusesEntriesAboveTheLevel()
@@ -59,7 +59,7 @@ public class PveTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J51: the tactics list (5010) fills the cells and the count; an instance whose common stage is not won is refused;
+    // the tactics list (5010) fills the cells and the count; an instance whose common stage is not won is refused;
     // with no attempts left the buy button offers one for diamonds and the answer (5011) shows the new count
     [Fact]
     public void TacticsListRefusesLockedInstanceAndBuysAnAttempt()
@@ -90,7 +90,7 @@ public class PveTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J50: the proving list (12001) marks the open trials; a trial above the level is refused, an open one shows its attempts left
+    // the proving list (12001) marks the open trials; a trial above the level is refused, an open one shows its attempts left
     [Fact]
     public void ProvingListOpensTheTrialTheServerOpenedWithItsAttemptsLeft()
     {
@@ -117,7 +117,7 @@ public class PveTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J50: a trial stage's sweep with a ticket asks for the proving sweep (12004, not the common 5005), and only with the
+    // a trial stage's sweep with a ticket asks for the proving sweep (12004, not the common 5005), and only with the
     // stage's strength (6) left: with 5 it offers the strength purchase instead; the loot goes to the bag
     // and the list asked again (12001) shows the attempts left (none: the buy button shows); "fight" goes through the
     // formation and asks for the proving fight (12002) of that stage
@@ -166,7 +166,7 @@ public class PveTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J51: a tactics stage swept without a ticket offers a sweep for a diamond, then asks for the quick fight (5005) of the
+    // a tactics stage swept without a ticket offers a sweep for a diamond, then asks for the quick fight (5005) of the
     // destroy stage; the list asked again (5010) marks the stage done today, so a second sweep is refused
     [Fact]
     public void TacticsStageSweepsForADiamondOnceADay()
@@ -206,7 +206,7 @@ public class PveTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J49: hero instances (5003): an instance with no attempts left shows the buy button; buying asks for diamonds and sends 5007
+    // hero instances (5003): an instance with no attempts left shows the buy button; buying asks for diamonds and sends 5007
     [Fact]
     public void HeroInstanceWithoutAttemptsBuysOneForDiamonds()
     {
@@ -241,7 +241,7 @@ public class PveTests
         return Go(path).GetComponent<UILabel>().text;
     }
 
-    // J42: the tavern shows the free draws from the server's pub info (3011); a paid gold draw without the diamonds
+    // the tavern shows the free draws from the server's pub info (3011); a paid gold draw without the diamonds
     // offers the recharge instead, a free silver draw sends the draw (3010)
     [Fact]
     public void TavernShowsFreeDrawsAndSendsOnlyTheDrawThePlayerCanPay()
@@ -276,7 +276,7 @@ public class PveTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J42: the shrine shows the items the server's pub info (3011) names; below VIP 2 its draw offers the VIP page instead;
+    // the shrine shows the items the server's pub info (3011) names; below VIP 2 its draw offers the VIP page instead;
     // at VIP 2 it sends the draw (3010), whose answer shows the drawn items and the new general's card, then closes
     [Fact]
     public void ShrineNeedsVip2AndShowsTheDrawResult()

@@ -2,7 +2,7 @@ using ixteTro;
 using UnityEngine;
 using Xunit;
 
-// Group "PvP and competition" (J53–J60, J73): each page opened from the city the way the game opens it,
+// PvP and competition: each page opened from the city the way the game opens it,
 // its requests answered by a TestServer, what the player sees checked
 public class PvpTests
 {
@@ -43,7 +43,7 @@ public class PvpTests
         TestServer.RunUntil(() => server.RequestCmds().Contains((int)cmd));
     }
 
-    // J55: the calendar asks for the month's list when it has opened, signing marks today's cell and shows the reward,
+    // the calendar asks for the month's list when it has opened, signing marks today's cell and shows the reward,
     // whose pop-up closes
     [Fact]
     public void SignCalendarListsTheMonthAndSigningShowsTheReward()
@@ -83,7 +83,7 @@ public class PvpTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J73: the pyramid lists the invited players and their rewards; a reward is claimed up to its limit, after which its
+    // the pyramid lists the invited players and their rewards; a reward is claimed up to its limit, after which its
     // greyed button takes no click; an invite code is made
     [Fact]
     public void PyramidListsChildrenClaimsARewardAndCreatesACode()
@@ -122,7 +122,7 @@ public class PvpTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J58: the rankings open on the level list (the player's own place found by role id), switch to war power, show a player's
+    // the rankings open on the level list (the player's own place found by role id), switch to war power, show a player's
     // detail with his generals
     [Fact]
     public void RankingsShowTheListsAndMyPlaceAndAPlayersDetail()
@@ -171,7 +171,7 @@ public class PvpTests
         return new ArenaPlayerInfo { playerName = name, playerRankOrder = rank, playerLevel = 20, playerPower = 1000 + rank };
     }
 
-    // J56: the arena shows my rank, team, attempts and the opponents by rank; "change" asks for new ones; a challenge
+    // the arena shows my rank, team, attempts and the opponents by rank; "change" asks for new ones; a challenge
     // prepares an arena battle on that rank; with the cool-down running the button offers the diamond reset instead
     [Fact]
     public void ArenaShowsRankAttemptsOpponentsChangesThemAndChallenges()
@@ -219,7 +219,7 @@ public class PvpTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J56: the records screen (from the arena) lists the fights newest first and remembers the newest one's time (what the
+    // the records screen (from the arena) lists the fights newest first and remembers the newest one's time (what the
     // arena's "new record" mark compares with); a record's detail shows that enemy's generals, unused heads hidden
     [Fact]
     public void ArenaRecordsListNewestFirstRememberTheNewestAndShowAnEnemysGenerals()
@@ -254,7 +254,7 @@ public class PvpTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J54: the mission page opens on the daily missions (finished first); a finished one is claimed: reward shown, mission gone,
+    // the mission page opens on the daily missions (finished first); a finished one is claimed: reward shown, mission gone,
     // also when the player has turned to another tab before the answer
     [Fact]
     public void DailyMissionsListFinishedFirstAndClaimingRemovesTheMission()
@@ -294,7 +294,7 @@ public class PvpTests
         Assert.Empty(Engine.Exceptions);
     }
 
-    // J54: the HUD's main-mission button opens the mission page on the target tab; the achievements tab lists 25001's
+    // the HUD's main-mission button opens the mission page on the target tab; the achievements tab lists 25001's
     // answer finished first, claiming one shows the reward, puts the next achievement in its place and refreshes the HUD's main mission
     [Fact]
     public void MainMissionButtonOpensTheTargetTabAndAClaimedAchievementMakesWayForTheNext()

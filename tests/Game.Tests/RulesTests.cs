@@ -3,8 +3,8 @@ using ixteTro;
 using UnityEngine;
 using Xunit;
 
-// J16 (the city HUD), J12 (the shared rules: open levels, role level and exp, double-drop windows, drops into the bag)
-// and J11 (server pushes no other test feeds: role upgrade, global setting, mission reward)
+// The city HUD, the shared rules (open levels, role level and exp, double-drop windows, drops into the bag)
+// and the server pushes no other test feeds (role upgrade, global setting, mission reward)
 public class RulesTests
 {
     private const string HUD = "UI_RPG_Main(Clone)/";

@@ -2,7 +2,7 @@ using ixteTro;
 using UnityEngine;
 using Xunit;
 
-// J6 / issue 5: the channel SDK bridge (SDKManage) with the payment stand-in, which answers unpaid
+// The channel SDK bridge (SDKManage) with the payment stand-in, which answers unpaid
 public class SdkTests
 {
     // from the start to the city, the diamond's "+" opens the recharge page (21005: nothing bought yet; 21008: the products'

@@ -4,7 +4,7 @@ using ixteTro;
 using UnityEngine;
 using Xunit;
 
-// Group J75–J85: shops, payment, activities and titles, each opened from the city the way the game opens it,
+// Shops, payment, activities and titles, each opened from the city the way the game opens it,
 // answered by a TestServer on 127.0.0.1
 public class ShopActivityTests
 {
@@ -55,7 +55,7 @@ public class ShopActivityTests
         Assert.True(Engine.Exceptions.Count == 0, string.Join("\n----\n", Engine.Exceptions));
     }
 
-    // J75: the HUD's store button opens the diamond store; the server's list fills the cells; junk in the bag is offered
+    // the HUD's store button opens the diamond store; the server's list fills the cells; junk in the bag is offered
     // for sale (4011); a cell's confirm buys (11002) and the answer marks it sold out and puts the items in the bag
     [Fact]
     public void StoreListsTheServersProductsSellsJunkAndBuysAProduct()
@@ -110,7 +110,7 @@ public class ShopActivityTests
         NoExceptions();
     }
 
-    // J76 + J85: the pyramid point store lists the server's groceries (11010, dearest first), a long press shows an item's
+    // the pyramid point store lists the server's groceries (11010, dearest first), a long press shows an item's
     // tip; buying one (11011) puts the items in the bag and shows them in the shared reward pop-up (Game.ShowAwardUI),
     // which closes on its button; "get more" shows where pyramid points come from
     [Fact]
@@ -165,7 +165,7 @@ public class ShopActivityTests
         NoExceptions();
     }
 
-    // J78: the first-charge boxes (23001, sorted by the money they need) on the HUD's panel; a box the charge reaches is
+    // the first-charge boxes (23001, sorted by the money they need) on the HUD's panel; a box the charge reaches is
     // taken (23002): the general joins the player, is shown, and the box then reads "taken"; one not reached stays grey
     [Fact]
     public void FirstChargePanelShowsProgressAndTakesTheReachedBox()
@@ -202,7 +202,7 @@ public class ShopActivityTests
         NoExceptions();
     }
 
-    // J77 + J78: recharge from the first-charge panel: the VIP page's recharge tab lists the products in the server's
+    // recharge from the first-charge panel: the VIP page's recharge tab lists the products in the server's
     // order (21005, 21008); buying one gets a transaction id (21002) and goes to the SDK; with the payment set paid by
     // this test, the server's "transaction done" push (21003) refreshes the player and the first-charge boxes (23001),
     // and closing the page shows the new progress

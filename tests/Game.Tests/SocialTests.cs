@@ -2,7 +2,7 @@ using ixteTro;
 using UnityEngine;
 using Xunit;
 
-// J61–J74: the society pages and the social pages (friends, player card, chat, mail, the Facebook share), opened from the
+// The society pages and the social pages (friends, player card, chat, mail, the Facebook share), opened from the
 // city's HUD as the player opens them, with the requests answered by a TestServer
 public class SocialTests
 {
@@ -44,7 +44,7 @@ public class SocialTests
 
     private static void NoErrors() => ShopActivityTests.NoExceptions();
 
-    // J61: the HUD's society button asks the society state (22026); a member gets the hub, which loads the society (22006)
+    // the HUD's society button asks the society state (22026); a member gets the hub, which loads the society (22006)
     [Fact]
     public void SocietyButtonOfAMemberOpensTheHubAndLoadsTheSociety()
     {
@@ -66,7 +66,7 @@ public class SocialTests
         NoErrors();
     }
 
-    // J62: without a society the page is the search page: its list (22001) is sorted by power; applying to a
+    // without a society the page is the search page: its list (22001) is sorted by power; applying to a
     // society that checks applicants turns the button into "revoke", joining one open to everyone opens the hub
     [Fact]
     public void PlayerWithoutSocietyAppliesAndJoinsFromTheList()
@@ -111,7 +111,7 @@ public class SocialTests
         NoErrors();
     }
 
-    // J62: a player at the create level (Config: 32, a level of p_role_upgrade) names a society, picks its flag in the flag
+    // a player at the create level (Config: 32, a level of p_role_upgrade) names a society, picks its flag in the flag
     // list, which hands the choice back as it closes, and creates the society (22004) under that flag
     [Fact]
     public void PlayerAtTheCreateLevelCreatesASocietyUnderTheChosenFlag()
@@ -140,7 +140,7 @@ public class SocialTests
         NoErrors();
     }
 
-    // J63: the lobby lists the members under their rank titles, two to a row, online and stronger first; the leader
+    // the lobby lists the members under their rank titles, two to a row, online and stronger first; the leader
     // may accept applications (p_sociaty_permission): the apply tab is flagged, and accepting one (22019) removes it
     [Fact]
     public void LobbyGroupsMembersByRankAndTheLeaderAcceptsAnApplicant()
@@ -181,7 +181,7 @@ public class SocialTests
         NoErrors();
     }
 
-    // J64: the leader's management menu offers to disband; the leader changes the join rule from it, and the answer
+    // the leader's management menu offers to disband; the leader changes the join rule from it, and the answer
     // (22022) becomes the society's rule, which the setting shows when it opens again
     [Fact]
     public void LeaderChangesTheJoinRuleAndTheAnswerBecomesTheSocietysRule()
@@ -213,7 +213,7 @@ public class SocialTests
         NoErrors();
     }
 
-    // J63: the leader taps a member in the lobby: the member's card offers to hand over the lead; promoting the member
+    // the leader taps a member in the lobby: the member's card offers to hand over the lead; promoting the member
     // (confirmed, 22051; p_sociaty_permission) raises their rank, kicking them (confirmed, 22021) takes them off the
     // society and the lobby, and the card closes each time
     [Fact]
@@ -254,7 +254,7 @@ public class SocialTests
         NoErrors();
     }
 
-    // J64: the management menu's log (22027) lists the entries newest first under a line per day; the society's own
+    // the management menu's log (22027) lists the entries newest first under a line per day; the society's own
     // entries are written from p_sociaty_log with their parameters, the others as sent
     [Fact]
     public void SocietyLogListsEntriesNewestFirstUnderALinePerDay()
@@ -280,7 +280,7 @@ public class SocialTests
         NoErrors();
     }
 
-    // J65: the tech page lists the society's techs (22056, p_sociaty_tech_normal); a tech opens its contribution
+    // the tech page lists the society's techs (22056, p_sociaty_tech_normal); a tech opens its contribution
     // choices (22057, p_sociaty_contribute); contributing (22058) raises the tech, takes the diamonds and adds the
     // player's contribution; the war tab lists the war techs
     [Fact]
@@ -332,7 +332,7 @@ public class SocialTests
         NoErrors();
     }
 
-    // J72: the mail page loads the list (10001), unread first, then newest first; reading a mail (10002) marks it
+    // the mail page loads the list (10001), unread first, then newest first; reading a mail (10002) marks it
     // read, a mail without attachments is deleted from its reading panel (10005), one with attachments gives them (10003)
     [Fact]
     public void MailListReadsDeletesAMailAndTakesAnAttachment()
@@ -382,7 +382,7 @@ public class SocialTests
         NoErrors();
     }
 
-    // J69: the server's friend push (18012) makes the game fetch the friend list (18001); the friends page lists the
+    // the server's friend push (18012) makes the game fetch the friend list (18001); the friends page lists the
     // friends not yet given stamina today first; giving (18007) greys the friend, and a friend given once gets no request
     [Fact]
     public void FriendsPageListsFriendsAndGivesStaminaOncePerFriend()
@@ -414,7 +414,7 @@ public class SocialTests
         NoErrors();
     }
 
-    // J74: on the VTC channel the HUD's share button opens the Facebook share page: its check (32003) gives the share
+    // on the VTC channel the HUD's share button opens the Facebook share page: its check (32003) gives the share
     // state and the award's drop; the award waits for a share; a share that the channel SDK (signed in by the login
     // screen) reports made is sent (32001) and lets the award be taken (32002), which then reads "taken"
     [Fact]

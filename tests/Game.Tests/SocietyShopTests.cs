@@ -2,7 +2,7 @@ using ixteTro;
 using UnityEngine;
 using Xunit;
 
-// J66: the society shop (UISocietyShop and its cells): opened from the society hub, filled from the server's 22059
+// The society shop (UISocietyShop and its cells): opened from the society hub, filled from the server's 22059
 // answer, a cell click and the choose pop-up send the buy request 22060; the restock tab lists p_sociaty_shop
 public class SocietyShopTests
 {

@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// The start (issue 13): scene "Default" through MainGame, the login screen, LoadStaticRes and LoadPlayerInfo to the
+// The start: scene "Default" through MainGame, the login screen, LoadStaticRes and LoadPlayerInfo to the
 // city, on the host's scene table, with the game server stand-in answering from the example answers folder
 public class StartTests : IDisposable
 {
