@@ -20,9 +20,9 @@ public class SoundManage
     }
 
     private static bool _soundLoaded = false;
-    private static bool _soundMute = true;
+    private static bool _soundOn = true;
     private static bool _musicLoaded = false;
-    private static bool _musicMute = true;
+    private static bool _musicOn = true;
     private static List<AudioSource> mMusicSourceList = new List<AudioSource>();
 
     static AudioListener listener
@@ -58,7 +58,7 @@ public class SoundManage
 
     static private AudioListener mListener;
 
-    static bool soundMute
+    static bool soundOn
     {
         get
         {
@@ -66,23 +66,23 @@ public class SoundManage
             {
                 _soundLoaded = true;
                 int temp = PlayerPrefs.GetInt("IxteTro_Sound_Mute", 1);
-                _soundMute = (temp == 0 ? false : true);
+                _soundOn = (temp == 0 ? false : true);
             }
-            return _soundMute;
+            return _soundOn;
         }
         set
         {
-            if (_soundMute != value)
+            if (_soundOn != value)
             {
                 _soundLoaded = true;
-                _soundMute = value;
-                int temp = _soundMute ? 1 : 0;
+                _soundOn = value;
+                int temp = _soundOn ? 1 : 0;
                 PlayerPrefs.SetInt("IxteTro_Sound_Mute", temp);
             }
         }
     }
 
-    static bool musicMute
+    static bool musicOn
     {
         get
         {
@@ -90,17 +90,17 @@ public class SoundManage
             {
                 _musicLoaded = true;
                 int temp = PlayerPrefs.GetInt("IxteTro_Music_Mute", 1);
-                _musicMute = (temp == 0 ? false : true);
+                _musicOn = (temp == 0 ? false : true);
             }
-            return _musicMute;
+            return _musicOn;
         }
         set
         {
-            if (_musicMute != value)
+            if (_musicOn != value)
             {
-                _musicMute = value;
+                _musicOn = value;
                 _musicLoaded = true;
-                int temp = _musicMute ? 1 : 0;
+                int temp = _musicOn ? 1 : 0;
                 PlayerPrefs.SetInt("IxteTro_Music_Mute", temp);
             }
         }
@@ -110,7 +110,7 @@ public class SoundManage
     {
         get
         {
-            if (soundMute) return 1f;
+            if (soundOn) return 1f;
             return 0f;
         }
     }
@@ -123,20 +123,20 @@ public class SoundManage
         }
     }
 
-    public static bool GetMusicMute()
+    public static bool GetMusicOn()
     {
-        return musicMute;
+        return musicOn;
     }
 
-    public static bool GetSoundMute()
+    public static bool GetSoundOn()
     {
-        return soundMute;
+        return soundOn;
     }
 
     public static void MusicSwitch(bool b)
     {
-        musicMute = b;
-        if (!musicMute)
+        musicOn = b;
+        if (!musicOn)
         {
             PauseMainMusic();
         }
@@ -148,7 +148,7 @@ public class SoundManage
 
     public static void SoundSwitch(bool b)
     {
-        soundMute = b;
+        soundOn = b;
     }
 
     public static AudioSource PlaySoundUI(UISoundType type)
@@ -410,7 +410,7 @@ public class SoundManage
                 source.loop = loop;
                 source.volume = volume;
 
-                if (musicMute)
+                if (musicOn)
                 {
                     source.Play();
                 }
@@ -442,7 +442,7 @@ public class SoundManage
             source.loop = loop;
             source.volume = volume;
 
-            if (musicMute)
+            if (musicOn)
             {
                 source.Play();
             }
@@ -497,7 +497,7 @@ public class SoundManage
             {
                 if (v != null)
                 {
-                    if (musicMute)
+                    if (musicOn)
                     {
                         v.Play();
                     }
@@ -515,7 +515,7 @@ public class SoundManage
     {
         if (audioSource != null)
         {
-            if (soundMute)
+            if (soundOn)
             {
                 if (!audioSource.isPlaying)
                 {

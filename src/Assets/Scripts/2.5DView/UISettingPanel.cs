@@ -18,21 +18,21 @@ public class UISettingPanel : UIBase
     // the switches' buttons
     public void ClickMusic()
     {
-        SoundManage.MusicSwitch(!SoundManage.GetMusicMute());
+        SoundManage.MusicSwitch(!SoundManage.GetMusicOn());
         UpdateView();
     }
 
     public void ClickSound()
     {
-        SoundManage.SoundSwitch(!SoundManage.GetSoundMute());
+        SoundManage.SoundSwitch(!SoundManage.GetSoundOn());
         UpdateView();
     }
 
     // SoundManage's "mute" states are true while the music / the sounds play
     private void UpdateView()
     {
-        _labelMusic.text = Language.Get(SoundManage.GetMusicMute() ? "开" : "关");
-        _labelSound.text = Language.Get(SoundManage.GetSoundMute() ? "开" : "关");
+        _labelMusic.text = Language.Get(SoundManage.GetMusicOn() ? "开" : "关");
+        _labelSound.text = Language.Get(SoundManage.GetSoundOn() ? "开" : "关");
     }
 
     public override void Close()
