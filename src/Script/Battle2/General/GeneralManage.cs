@@ -105,10 +105,10 @@ public class GeneralManage : MonoBehaviour
 
     List<AttackDropHp> _beAttackDropHpList = new List<AttackDropHp>();
     bool _invisible;
-    Material _originalShader;
-    Material _colorShader;
-    Material _outlineShader;
-    Material _transparentShader;
+    Material _originalSkinMaterial;
+    Material _colorMaterial;
+    Material _outlineMaterial;
+    Material _transparentMaterial;
     SkinnedMeshRenderer _skinRender;
     UI_General_Head_Text _headText;
     Animation _animation;
@@ -525,19 +525,19 @@ public class GeneralManage : MonoBehaviour
         _skinRender = _generalModel.GetComponentInChildren<SkinnedMeshRenderer>();
         if (_skinRender != null)
         {
-            _originalShader = _skinRender.sharedMaterial;
+            _originalSkinMaterial = _skinRender.sharedMaterial;
         }
         Shader cShader = Shader.Find("hhp/TransparentFlash");
-        _colorShader = new Material(cShader);
-        _colorShader.mainTexture = _originalShader != null ? _originalShader.mainTexture : null;
+        _colorMaterial = new Material(cShader);
+        _colorMaterial.mainTexture = _originalSkinMaterial != null ? _originalSkinMaterial.mainTexture : null;
 
         Shader oShader = Shader.Find("ls/DarkAndShine");
-        _outlineShader = new Material(oShader);
-        _outlineShader.mainTexture = _originalShader != null ? _originalShader.mainTexture : null;
+        _outlineMaterial = new Material(oShader);
+        _outlineMaterial.mainTexture = _originalSkinMaterial != null ? _originalSkinMaterial.mainTexture : null;
 
         Shader tShader = Shader.Find("Mobile/Transparent/Vertex Color");
-        _transparentShader = new Material(tShader);
-        _transparentShader.mainTexture = _originalShader != null ? _originalShader.mainTexture : null;
+        _transparentMaterial = new Material(tShader);
+        _transparentMaterial.mainTexture = _originalSkinMaterial != null ? _originalSkinMaterial.mainTexture : null;
 
         InitRoleNode();
         InitTitleBar(_ui3dParent);
@@ -681,9 +681,9 @@ public class GeneralManage : MonoBehaviour
         if (_invisible)
         {
             SetBloolProgressVisible(false);
-            if (_transparentShader != null && _skinRender != null)
+            if (_transparentMaterial != null && _skinRender != null)
             {
-                _skinRender.sharedMaterial = _transparentShader;
+                _skinRender.sharedMaterial = _transparentMaterial;
                 _skinRender.sharedMaterial.SetColor("_Color", new Color(0.553f, 0.553f, 0.553f, 0.3f));
             }
             if (_battleGeneralType != BattleGeneralType.BATTLE_GENERAL_SELF)
@@ -2845,15 +2845,15 @@ public class GeneralManage : MonoBehaviour
         {
             return;
         }
-        if(_skinRender.sharedMaterial != _colorShader)
+        if(_skinRender.sharedMaterial != _colorMaterial)
         {
-            _skinRender.sharedMaterial = _outlineShader;
+            _skinRender.sharedMaterial = _outlineMaterial;
             foreach(ArmyManage manage in _armyList)
             {
                 manage.ChangeSkinColor(c,blink);
             }
         }
-        _skinRender.sharedMaterial = _colorShader;
+        _skinRender.sharedMaterial = _colorMaterial;
         
         _skinRender.sharedMaterial.SetColor("_Color", c);
         if (blink)
@@ -2877,9 +2877,9 @@ public class GeneralManage : MonoBehaviour
         {
             return;
         }
-        if (_skinRender.sharedMaterial != _outlineShader)
+        if (_skinRender.sharedMaterial != _outlineMaterial)
         {
-            _skinRender.sharedMaterial = _outlineShader;
+            _skinRender.sharedMaterial = _outlineMaterial;
             _skinRender.sharedMaterial.SetColor("_Color", Color.white);
 
             _skinRender.sharedMaterial.SetFloat("_sliderValue",1f);
@@ -2900,7 +2900,7 @@ public class GeneralManage : MonoBehaviour
     {
         if (_skinRender != null)
         {
-            _skinRender.sharedMaterial = _originalShader;
+            _skinRender.sharedMaterial = _originalSkinMaterial;
         }
         foreach (ArmyManage manage in _armyList)
         {
