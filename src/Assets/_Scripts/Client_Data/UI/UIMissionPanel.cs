@@ -356,11 +356,12 @@ public class UIMissionPanel : UIBase, OWTableViewDelegate
 
     COtherMission FindMissionInfo(int id)
     {
-        for (int i = 0; i < _infoList.Count; i++)
+        List<COtherMission> missions = Game.getGame()._playerInfo._otherMissionList;
+        for (int i = 0; i < missions.Count; i++)
         {
-            if (_infoList[i]._id == id)
+            if (missions[i]._id == id)
             {
-                return _infoList[i];
+                return missions[i];
             }
         }
         return null;
@@ -437,15 +438,7 @@ public class UIMissionPanel : UIBase, OWTableViewDelegate
                 Game.DebugPort(CMD.OTHER_MISSION_REWARD, otherMissionResponse, 1);
                 if (otherMissionResponse.messageResponse.state == 0)
                 {
-                    COtherMission info = null;
-                    foreach (COtherMission item in Game.getGame()._playerInfo._otherMissionList)
-                    {
-                        if (item._id == otherMissionResponse.missionId)
-                        {
-                            info = item;
-                            break;
-                        }
-                    }
+                    COtherMission info = FindMissionInfo(otherMissionResponse.missionId);
                     ixteTro.DropResult rewardResult = otherMissionResponse.dropResult;
 
                     if (info != null)
