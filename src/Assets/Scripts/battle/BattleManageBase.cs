@@ -662,7 +662,8 @@ public class BattleManageBase : MonoBehaviour {
 		foreach (long id in targetOfficerIds) {
 			strTemp += id;
 			strTemp += ",";
-			strTemp += FindGeneralManage (id) != null ? FindGeneralManage (id)._name : string.Empty;
+			GeneralManage target = FindGeneralManage (id);
+			strTemp += target != null ? target._name : string.Empty;
 			strTemp += ":";
 		} 
 		Debug.Log ("合击技击中了  : " + strTemp);
@@ -734,7 +735,8 @@ public class BattleManageBase : MonoBehaviour {
 		foreach (long id in targetOfficerIds) {
 			strTemp += id;
 			strTemp += ",";
-			strTemp += FindGeneralManage (id) != null ? FindGeneralManage (id)._name : string.Empty;
+			GeneralManage target = FindGeneralManage (id);
+			strTemp += target != null ? target._name : string.Empty;
 			strTemp += ":";
 		} 
 		Debug.Log ("技击中了  : " + strTemp);
