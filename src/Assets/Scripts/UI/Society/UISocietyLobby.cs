@@ -504,7 +504,6 @@ public class UISocietyLobby : MonoBehaviour,OWTableViewDelegate
                         if (info != null)
                         {
                             Game.getGame().SendReqSocietyContributeList();
-                            _table.UpdateTable();
                         }
                     }
                 }
