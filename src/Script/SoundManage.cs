@@ -212,8 +212,9 @@ public class SoundManage
 
         if (obj != null)
         {
-            AudioSource source = PlaySound((AudioClip)obj);
-            PGResouceManage.Instance.DestroyRes(obj, ((AudioClip)obj).length);
+            AudioClip clip = (AudioClip)obj;
+            AudioSource source = PlaySound(clip);
+            PGResouceManage.Instance.DestroyRes(obj, clip.length);
             return source;
         }
         return null;
